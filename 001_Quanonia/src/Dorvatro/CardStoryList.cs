@@ -1,0 +1,26 @@
+using ProtoBuf;
+using System;
+using System.Collections.Generic;
+namespace Dorvatro
+{
+    /// <summary>
+    /// Holds a repeated CardStory field at tag 1. Each entry is length-prefixed, and an empty list
+    /// writes nothing.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"CardStoryList")]
+    public class CardStoryList : global::ProtoBuf.IExtensible
+    {
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing) => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        /// <summary>
+        /// Getter-only so the deserializer fills it. It is never null, and reading into a reused
+        /// instance appends to its contents.
+        /// </summary>
+        private readonly global::System.Collections.Generic.List<CardStory> _list = new global::System.Collections.Generic.List<CardStory>();
+        [global::ProtoBuf.ProtoMember(1, Name = @"list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<CardStory> list
+        {
+            get { return _list; }
+        }
+    }
+}

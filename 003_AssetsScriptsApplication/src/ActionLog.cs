@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.DesignPattern;
+
+
+
+namespace Assets.Scripts.Application {
+    public class ActionLog : Singleton<ActionLog>
+    {
+        /// <summary>
+        /// Event names passed as the type argument of SendLog.
+        /// </summary>
+        public static readonly string TypeArStart = "ar::start";
+        public static readonly string TypePv = "pv";
+        public static readonly string TypeOfferWallOpen = "offer_wall::open";
+        public static readonly string TypeOfferWallClick = "offer_wall::click";
+        public static readonly string TypeOfferWallClose = "offer_wall::close";
+        public static readonly string TypeTutorialFunctionAct = "tutorial::function::act";
+
+        /// <summary>
+        /// Both type and parameters, which may be null, are discarded; calls have no effect.
+        /// </summary>
+        public void SendLog(
+            string type,
+            Dictionary<string, string> parameters = null)
+        {
+        }
+    }
+}

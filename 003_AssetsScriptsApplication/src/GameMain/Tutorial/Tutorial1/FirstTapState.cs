@@ -1,0 +1,13 @@
+namespace Assets.Scripts.Application.GameMain.Tutorial.Tutorial1
+{
+    /// <summary>
+    /// After the first tap, the second explanation follows.
+    /// </summary>
+    public class FirstTapState : TutorialTapState
+    {
+        public override void StepNextState()
+        {
+            base.ChangeState<SecondExplainState>(null);
+        }
+    }
+}

@@ -1,0 +1,213 @@
+using Quanonia;
+using Dorvatro;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Application.Service;
+
+namespace Assets.Scripts.Application.Menu.Album.DB
+{
+  /// <summary>
+  /// Builds chapter and stage lock and new data for the first type 1 quest in the current quest
+  /// list. Initialize appends without clearing.
+  /// </summary>
+  public class AlbumDBMainStory
+  {
+    private List<AlbumDBMainStory.ChapterData> chapterList = new List<AlbumDBMainStory.ChapterData>();
+
+    public List<AlbumDBMainStory.ChapterData> ChapterList
+    {
+      get
+      {
+        return this.chapterList;
+      }
+    }
+
+    public AlbumDBMainStory()
+    {
+    }
+
+    public void Initialize(bool noAlbumScene = false)
+    {
+      this.MakeData(noAlbumScene);
+    }
+
+    ~AlbumDBMainStory()
+    {
+      foreach (AlbumDBMainStory.ChapterData chapterData in this.chapterList)
+        chapterData.stageList.Clear();
+      this.chapterList.Clear();
+    }
+
+    private void MakeData(bool noAlbumScene = false)
+    {
+      // A current quest of type 1 must exist, because quest.id is read on the next lines without a
+      // null check.
+      Quanonia.Quest quest = MasterUtil.GetQuestCurrentList().FirstOrDefault<Quanonia.Quest>((Func<Quanonia.Quest, bool>) (d => d.type == 1L));
+      List<Quanonia.Story> storyList1 = MasterUtil.GetStoryList();
+      List<Dorvatro.Story> storyList2 = UserService.StoredData.story;
+      List<Quanonia.Chapter> chapterList = !this.IsGetAllChapterWrap() ? MasterUtil.GetChapterCurrentPublishList(quest.id) : MasterUtil.GetChapterList(quest.id);
+      foreach (Quanonia.Chapter chapter in chapterList)
+      {
+        // Every chapter starts locked. The second pass unlocks a chapter only if one of its stages
+        // is unlocked.
+        AlbumDBMainStory.ChapterData chapterData = new AlbumDBMainStory.ChapterData();
+        chapterData.masterChapterID = chapter.id;
+        chapterData.isLock = true;
+        chapterData.isNew = false;
+        this.chapterList.Add(chapterData);
+      }
+      using (List<AlbumDBMainStory.ChapterData>.Enumerator enumerator = this.chapterList.GetEnumerator())
+      {
+        while (enumerator.MoveNext())
+        {
+          AlbumDBMainStory.ChapterData current1 = enumerator.Current;
+          List<Quanonia.Stage> stageList = MasterUtil.GetStageList(current1.masterChapterID);
+          // stageNo advances for every master stage, including stages skipped for having no story.
+          // So numbers can have gaps: if stage 2 has no story, the kept stages are numbered 1 and
+          // 3.
+          int stageNo = 1;
+          bool flag1 = true;
+          foreach (Quanonia.Stage stage in stageList)
+          {
+            List<Quanonia.Story> list = storyList1.Where<Quanonia.Story>((Func<Quanonia.Story, bool>) (d => stage.id == d.target_id)).ToList<Quanonia.Story>();
+            if (list.Count != 0)
+            {
+              AlbumDBMainStory.StageData current2 = new AlbumDBMainStory.StageData();
+              current2.masterStageID = stage.id;
+              current2.chapterID = current1.masterChapterID;
+              current2.stageNo = stageNo;
+              current2.isStageLock = true;
+              current2.isStoryBeforeLock = true;
+              current2.isStoryAfterLock = true;
+              // Type 4 is the before story and type 5 the after story. If there are several of one
+              // type the last wins; if there are none, the ID stays 0.
+              foreach (Quanonia.Story story in list)
+              {
+                if (story.story_type == 4L)
+                  current2.storyIDBefore = story.id;
+                if (story.story_type == 5L)
+                  current2.storyIDAfter = story.id;
+              }
+              bool flag2 = storyList2.FirstOrDefault<Dorvatro.Story>((Func<Dorvatro.Story, bool>) (d => d.status == 2L && d.story_id == current2.storyIDBefore)) != null;
+              bool flag3 = storyList2.FirstOrDefault<Dorvatro.Story>((Func<Dorvatro.Story, bool>) (d => d.status == 2L && d.story_id == current2.storyIDAfter)) != null;
+              // Playing either story unlocks the stage and its before story. The after story
+              // unlocks only once it has been played itself.
+              if (flag2 || flag3)
+              {
+                current2.isStageLock = false;
+                if (!flag3)
+                  current2.isStoryBeforeLock = false;
+                else
+                  current2.isStoryBeforeLock = current2.isStoryAfterLock = false;
+              }
+              // A chapter stays locked only if every kept stage is locked, or if it has no kept
+              // stages at all.
+              if (!current2.isStageLock)
+                flag1 = false;
+              if (!noAlbumScene)
+              {
+                current2.isStoryBeforeNew = false;
+                current2.isStoryAfterNew = false;
+              }
+              current1.newNum += current2.isStoryBeforeNew ? 1 : 0;
+              current1.newNum += current2.isStoryAfterNew ? 1 : 0;
+              current1.stageList.Add(current2);
+            }
+            ++stageNo;
+          }
+          current1.isLock = flag1;
+          current1.isNew = current1.newNum > 0;
+        }
+      }
+    }
+
+    public void UpdatePlayed(bool isPlayed, long chapterID, long stageID, bool isBefore)
+    {
+      AlbumDBMainStory.ChapterData chapterData = this.chapterList.FirstOrDefault<AlbumDBMainStory.ChapterData>((Func<AlbumDBMainStory.ChapterData, bool>) (d => d.masterChapterID == chapterID));
+      if (chapterData == null)
+        return;
+      AlbumDBMainStory.StageData stageData = chapterData.stageList.FirstOrDefault<AlbumDBMainStory.StageData>((Func<AlbumDBMainStory.StageData, bool>) (d => d.masterStageID == stageID));
+      if (stageData == null)
+        return;
+      if (isBefore)
+        stageData.isStoryBeforeNew = !isPlayed;
+      else
+        stageData.isStoryAfterNew = !isPlayed;
+      // Only a call with isPlayed true lowers newNum. Marking a story unplayed sets its flag but
+      // leaves the count unchanged.
+      if (!isPlayed)
+        return;
+      --chapterData.newNum;
+    }
+
+    /// <summary>
+    /// Walks chapters in list order and stops at the first locked one. Returns the chapter just
+    /// before it, or null if the first chapter is locked or the list is empty.
+    /// </summary>
+    public AlbumDBMainStory.ChapterData GetYoungChapterData()
+    {
+      AlbumDBMainStory.ChapterData chapterData = null;
+      foreach (AlbumDBMainStory.ChapterData chapter in this.chapterList)
+      {
+        if (chapter.isLock)
+          break;
+        chapterData = chapter;
+      }
+      return chapterData;
+    }
+
+    public bool IsExistNew()
+    {
+      foreach (AlbumDBMainStory.ChapterData chapter in this.chapterList)
+      {
+        if (chapter.newNum > 0)
+          return true;
+      }
+      return false;
+    }
+
+    public AlbumDBMainStory.ChapterData GetChapterData(long masterChapterID)
+    {
+      return this.chapterList.Find((Predicate<AlbumDBMainStory.ChapterData>) (d => d.masterChapterID == masterChapterID));
+    }
+
+    private bool IsGetAllChapterWrap()
+    {
+      return false;
+    }
+
+    private bool IsOpenAllStoryWrap()
+    {
+      return false;
+    }
+
+    private bool IsLockAllStoryWrap()
+    {
+      return false;
+    }
+
+    public class ChapterData
+    {
+      public List<AlbumDBMainStory.StageData> stageList = new List<AlbumDBMainStory.StageData>();
+      public long masterChapterID;
+      public bool isLock;
+      public bool isNew;
+      public int newNum;
+    }
+
+    public class StageData
+    {
+      public long masterStageID;
+      public int stageNo;
+      public long chapterID;
+      public bool isStageLock;
+      public long storyIDBefore;
+      public bool isStoryBeforeLock;
+      public bool isStoryBeforeNew;
+      public long storyIDAfter;
+      public bool isStoryAfterLock;
+      public bool isStoryAfterNew;
+    }
+  }
+}

@@ -1,0 +1,40 @@
+namespace Assets.Scripts.Application.Menu.Friend
+{
+    using UnityEngine;
+
+    public class ClipBoardPlatform
+    {
+        private static ClipBoardPlatform instance = null;
+
+        public static ClipBoardPlatform Instance
+        {
+            // Created lazily on first access. The instance is always the Android subclass.
+            get { return instance ?? (instance = new ClipBoardPlatformAndroid()); }
+        }
+
+        public virtual void SetClipboard(string value)
+        {
+            GUIUtility.systemCopyBuffer = value;
+        }
+    }
+
+    class ClipBoardPlatformAndroid : ClipBoardPlatform
+    {
+        public override void SetClipboard(string value)
+        {
+            var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            // The clipboard calls run inside a runnable posted to the current activity's UI
+            // thread. value is captured by the closure.
+            androidJavaObject.Call("runOnUiThread", new AndroidJavaRunnable(() =>
+            {
+                var clipboardManager = androidJavaObject.Call<AndroidJavaObject>("getSystemService", "clipboard");
+                var clipData = new AndroidJavaClass("android.content.ClipData");
+                // "clip text" is the clip's label; value is the copied content.
+                var clipDataObject = clipData.CallStatic<AndroidJavaObject>("newPlainText", "clip text", value);
+                clipboardManager.Call("setPrimaryClip", clipDataObject);
+            }));
+        }
+    }
+
+}

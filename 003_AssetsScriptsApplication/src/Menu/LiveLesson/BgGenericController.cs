@@ -1,0 +1,10 @@
+using Assets.Scripts.Application.Menu.LiveLesson.Base;
+
+namespace Assets.Scripts.Application.Menu.LiveLesson {
+  /// <summary>
+  /// Only chooses which content this controller switches on.
+  /// </summary>
+  public class BgGenericController : ControllerBase {
+    protected override LiveLessonSceneModel.Content ActivateContent => LiveLessonSceneModel.Content.BgGenericBlue;
+  }
+}

@@ -1,0 +1,263 @@
+namespace Assets.Scripts.Application.Menu.Member
+{
+    using Assets.Scripts.Application.Dialog;
+    using Assets.Scripts.Application.Interactions;
+    using Assets.Scripts.Application.Menu.LiveLesson;
+    using Assets.Scripts.Application.Service;
+    using Assets.Scripts.Application.UI;
+    using DG.Tweening;
+    using Quanonia;
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using UnityEngine;
+    using UnityEngine.Events;
+    using UnityEngine.UI;
+
+    /// <summary>
+    /// Dialog for one item, listing the stages that drop it. Tapping a stage whose chapter is
+    /// opened jumps to the live lesson launcher.
+    /// </summary>
+    public class WindowAwakeningItemAreaController : ControllerBase
+    {
+        [SerializeField]
+        private GameObject dialogWindowObj;
+        [SerializeField]
+        private UIButton buttonCancel;
+        [SerializeField]
+        private Text titleText;
+        [SerializeField]
+        private ScrollListController scrollListController;
+        private Item masterItem;
+        private List<StageInfoNodeModel> stageInfoModelList = new List<StageInfoNodeModel>();
+        private List<StageInfoNodeModel> stageInfoModelCloseList = new List<StageInfoNodeModel>();
+        private IDisposable backKeyEvent;
+
+        /// <summary>
+        /// Cleanup runs in the end-animation callback so the dialog stays visible while it animates
+        /// out. It releases the back-key redirect, terminates the list and hides both objects.
+        /// </summary>
+        private void CloseDialog()
+        {
+            DialogManager.Instance.EndDialogAnimation(base.gameObject, () => {
+                if (this.backKeyEvent != null)
+                {
+                    this.backKeyEvent.Dispose();
+                    this.backKeyEvent = null;
+                }
+                this.scrollListController.Terminate();
+                this.dialogWindowObj.SetActive(false);
+                base.gameObject.SetActive(false);
+            });
+        }
+
+        /// <summary>
+        /// First reward of type 1 whose reward_id is the item. Null if there is none.
+        /// </summary>
+        public Reward GetStageRewardItem(long rewardId, long itemId)
+        {
+            return MasterUtil.GetRewardsFromId(rewardId).FirstOrDefault<Reward>(v => (v.type == 1L) && (v.reward_id == itemId));
+        }
+
+        /// <summary>
+        /// Checks the clear reward and the three drop rewards, and returns the matching one with
+        /// the lowest weight. Example: weights 30 and 10 give the 10 reward. Null if none of them
+        /// contains the item.
+        /// </summary>
+        public Reward GetStageRewardItemTopWeight(Stage stage, long itemId)
+        {
+            Reward stageRewardItem = this.GetStageRewardItem(stage.clear_reward_id, itemId);
+            Reward reward2 = this.GetStageRewardItem(stage.drop_reward1_id, itemId);
+            Reward reward3 = this.GetStageRewardItem(stage.drop_reward2_id, itemId);
+            Reward reward4 = this.GetStageRewardItem(stage.drop_reward3_id, itemId);
+            List<Reward> list = new List<Reward>();
+            if (stageRewardItem != null)
+            {
+                list.Add(stageRewardItem);
+            }
+            if (reward2 != null)
+            {
+                list.Add(reward2);
+            }
+            if (reward3 != null)
+            {
+                list.Add(reward3);
+            }
+            if (reward4 != null)
+            {
+                list.Add(reward4);
+            }
+            if (list.Count > 0)
+            {
+                return (from c in list
+                    orderby c.weight
+                    select c).ToList<Reward>()[0];
+            }
+            return null;
+        }
+
+        public void Initialize(Item item)
+        {
+            this.masterItem = item;
+            this.buttonCancel.onClick.AddListener(new UnityAction(this.CloseDialog));
+            // Releases the earlier redirect so that repeated calls do not stack back-key handlers.
+            if (this.backKeyEvent != null)
+            {
+                this.backKeyEvent.Dispose();
+            }
+            this.backKeyEvent = BackKeyEvent.AsInterface().RedirectTo(this.buttonCancel);
+            this.titleText.text = this.masterItem.name;
+            this.dialogWindowObj.SetActive(true);
+            base.gameObject.SetActive(true);
+            DialogManager.Instance.StartDialogAnimation(base.gameObject, null);
+            IEnumerable<Reward> source = MasterUtil.GetRewardsFromTypeAndId(MasterUtil.RewardType.Item, item.id);
+            List<Stage> list2 = MasterUtil.GetStageMasterListFormDropRewardList(source);
+            this.stageInfoModelList.Clear();
+            this.stageInfoModelCloseList.Clear();
+            List<StageInfoNodeModel> list3 = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> list4 = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> list5 = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> list6 = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> list7 = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> list8 = new List<StageInfoNodeModel>();
+            // Player level has reached the event unlock level. This decides whether in-session
+            // event stages appear open or locked.
+            bool flag = MasterUtil.IsUnlockLevel(ConstantKeyString.unlock_level_event, UserService.User.level);
+            long constantValue = MasterUtil.GetConstantValue<long>(ConstantKeyString.awakening_stage_reward_weight, 0L);
+            long num2 = MasterUtil.GetConstantValue<long>(ConstantKeyString.awakening_stage_reward_num, 0L);
+            foreach (Stage stage in list2)
+            {
+                StageInfoNodeModel model = new StageInfoNodeModel {
+                    MasterStage = stage,
+                    MasterChapter = MasterUtil.GetChapter(stage.chapter_id)
+                };
+                if (model.MasterChapter != null)
+                {
+                    model.MasterQuest = MasterUtil.GetQuest(model.MasterChapter.quest_id);
+                    if (model.MasterQuest != null)
+                    {
+                        model.MasterReward = this.GetStageRewardItemTopWeight(stage, item.id);
+                        // Quest types 2 and 3 are always kept. Other stages need a reward weight
+                        // of at least awakening_stage_reward_weight (default 0).
+                        if ((model.MasterReward != null) && (((model.MasterQuest.type == 2L) || (model.MasterQuest.type == 3L)) || (model.MasterReward.weight >= constantValue)))
+                        {
+                            model.MasterFeature = MasterUtil.GetFeatureByFeatureId(model.MasterQuest.feature_id);
+                            model.IsStageOpen = MasterUtil.IsStageUnlock(model.MasterStage) && MasterUtil.IsChapterUnlock(model.MasterChapter);
+                            if (model.IsStageOpen)
+                            {
+                                if (model.MasterFeature == null)
+                                {
+                                    // Buckets: list6 open type-2 chapters; list7 type-2 chapters
+                                    // that are closed or locked; list3 unlocked stages without a
+                                    // feature; list8 in-session events the player may enter; list5
+                                    // in-session events that are locked or above the player's
+                                    // level; list4 locked stages in published chapters. Events
+                                    // outside their session are dropped.
+                                    if ((model.MasterQuest.type == 2L) && (model.MasterQuest.type != 3L))
+                                    {
+                                        if (MasterUtil.IsChapterOpened(model.MasterChapter))
+                                        {
+                                            list6.Add(model);
+                                        }
+                                        else
+                                        {
+                                            list7.Add(model);
+                                        }
+                                    }
+                                    else
+                                    {
+                                        list3.Add(model);
+                                    }
+                                }
+                                else if (MasterUtil.IsFeatureSession(model.MasterFeature, AppTimeUtil.Now))
+                                {
+                                    if (flag)
+                                    {
+                                        list8.Add(model);
+                                    }
+                                    else
+                                    {
+                                        // Below the event unlock level the stage is shown as
+                                        // locked even though it is unlocked.
+                                        model.IsStageOpen = false;
+                                        list5.Add(model);
+                                    }
+                                }
+                            }
+                            else if ((model.MasterQuest.type == 2L) && (model.MasterQuest.type != 3L))
+                            {
+                                list7.Add(model);
+                            }
+                            else if (model.MasterFeature != null)
+                            {
+                                if (MasterUtil.IsFeatureSession(model.MasterFeature, AppTimeUtil.Now))
+                                {
+                                    list5.Add(model);
+                                }
+                            }
+                            else if (MasterUtil.IsChapterPublish(model.MasterChapter))
+                            {
+                                list4.Add(model);
+                            }
+                        }
+                    }
+                }
+            }
+            // Final order: list6, capped list8, then list3 filling the rest of the cap; after that
+            // list7, capped list5, then list4 filling its cap. Example: cap 3 with one list8 stage
+            // leaves room for 2 from list3.
+            this.stageInfoModelList.AddRange(list6);
+            // Sorting by ascending weight and then reversing gives descending weight. Equal
+            // weights come out in reverse insertion order.
+            list8 = (from a in list8 orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
+            long num3 = num2 - list8.Count;
+            // The count is clamped to the list size so GetRange does not throw when there are
+            // fewer stages than the cap.
+            this.stageInfoModelList.AddRange(list8.GetRange(0, Math.Min((int) num2, list8.Count)));
+            if (num3 > 0L)
+            {
+                list3 = (from a in list3 orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
+                this.stageInfoModelList.AddRange(list3.GetRange(0, Math.Min((int) num3, list3.Count)));
+            }
+            // Type-2 stages are added without any cap.
+            this.stageInfoModelList.AddRange(list7);
+            list5 = (from a in list5 orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
+            num3 = num2 - list5.Count;
+            this.stageInfoModelList.AddRange(list5.GetRange(0, Math.Min((int) num2, list5.Count)));
+            if (num3 > 0L)
+            {
+                list4 = (from a in list4 orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
+                this.stageInfoModelList.AddRange(list4.GetRange(0, Mathf.Min((int) num3, list4.Count)));
+            }
+            this.scrollListController.Initialize(null);
+            this.scrollListController.UpdateList(this.stageInfoModelList);
+            this.scrollListController.onSelectNode = new Action<int, object, ScrollListNode>(this.OnSelectNode);
+        }
+
+        private void OnSelectNode(int index, object data, ScrollListNode node)
+        {
+            StageInfoNodeModel model = data as StageInfoNodeModel;
+            // A tap on a closed chapter is ignored and the dialog stays open.
+            if (MasterUtil.IsChapterOpened(model.MasterChapter))
+            {
+                MemberSceneManager.Instance.IsDone = MemberSceneManager.Instance.SetNextScene("livelessonlauncher", null, false);
+                MemberSceneManager.Instance.SetJumpArg<LiveLessonSceneModel>(LiveLessonSceneModel.Create(model.MasterStage));
+                this.CloseDialog();
+            }
+        }
+
+        /// <summary>
+        /// Row data for the dialog. IsStageOpen false is drawn as locked.
+        /// </summary>
+        public class StageInfoNodeModel
+        {
+            public Stage MasterStage;
+            public Chapter MasterChapter;
+            public Quest MasterQuest;
+            public Feature MasterFeature;
+            public Reward MasterReward;
+            public bool IsStageOpen;
+            public bool IsEventClose;
+        }
+    }
+}

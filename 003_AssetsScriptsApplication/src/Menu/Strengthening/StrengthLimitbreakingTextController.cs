@@ -1,0 +1,83 @@
+using Assets.Scripts.Application.Util;
+using UnityEngine;
+
+namespace Assets.Scripts.Application.Menu.Strengthening
+{
+	// 強化した文章とアニメーション
+	class StrengthLimitbreakingTextController : ControllerBase
+	{
+		[SerializeField]
+		GameObject objectBase = null;
+
+		[SerializeField]
+		Animator animatorBase = null;
+
+		UnityAnimatorSupport animationBaseSupport = null;
+
+		
+		#region ControllerBase
+
+		/// <summary>
+		/// Hides the text before the support object exists, so Stop is not called this time.
+		/// </summary>
+		protected override void OnInitailize()
+		{
+			Enable( false );
+			animationBaseSupport = new UnityAnimatorSupport( animatorBase );
+		}
+
+		public void Update()
+		{
+			if( animationBaseSupport != null )
+			{
+				animationBaseSupport.Update();
+			}
+		}
+
+		#endregion
+
+		public void Enable( bool isEnable )
+		{
+			objectBase.SetActive( isEnable );
+			if( isEnable == false & animationBaseSupport != null )
+			{
+				animationBaseSupport.Stop();
+			}
+		}
+
+		/// <summary>
+		/// startTime is not used; playback always starts at layer 0, time 0.
+		/// </summary>
+		public void PlayAnimation( string animationName, float startTime )
+		{
+			animationBaseSupport.Play( animationName, 0, 0 );
+
+		}
+
+		// 再生時間取得
+		public float GetPlayTime()
+		{
+			return animationBaseSupport.GetCurrentPlayTime();
+		}
+
+		// 再生ステップ取得
+		public int GetPlayStep()
+		{
+			return animationBaseSupport.GetStep();
+		}
+
+		public string GetCurrrentAnimationName()
+		{
+			return animationBaseSupport.GetCurrentAnimationName();
+		}
+
+
+		/// <summary>
+		/// Throws if called before OnInitailize, since the support object is still null.
+		/// </summary>
+		public bool IsEnd()
+		{
+			return animationBaseSupport.IsPlayEnd();
+		}
+	}
+}
