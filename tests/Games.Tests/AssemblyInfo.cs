@@ -1,0 +1,4 @@
+using Xunit;
+
+// The engine stand-in keeps one frame loop and one object tree per process, as Unity does.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
