@@ -34,6 +34,17 @@ namespace UnityEngine
         public static float FrameTime { get; set; } = 1f / 60f;
         public static bool Paced { get; set; }
 
+        // Settings of the stand-in: where Application keeps its files (persistentDataPath,
+        // temporaryCachePath), where Resources.Load finds text files, the platform, the app version.
+        public static string DataFolder { get; set; } = Environment.GetEnvironmentVariable("UNITY_DATA_FOLDER")
+            ?? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-stand-in");
+        public static string ResourcesFolder { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static RuntimePlatform Platform { get; set; } = RuntimePlatform.LinuxPlayer;
+        public static string Version { get; set; } = "1.0.0";
+
+        // Set by Application.Quit.
+        public static bool QuitRequested { get; internal set; }
+
         // Raised at the end of Reset, for the stand-ins that keep state of their own.
         public static event Action Resetting;
 
@@ -42,6 +53,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<KeyValuePair<Func<bool>, Action>> watches = new List<KeyValuePair<Func<bool>, Action>>();
         static bool inEndOfFrame;
 
         sealed class InvokeEntry
@@ -87,9 +99,15 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
-            var watch = Stopwatch.StartNew();
+            var clock = Stopwatch.StartNew();
             Time.Advance(FrameTime);
             SceneManager.RunLoads();
+            foreach (var watch in watches.ToArray())
+                if (watch.Key())
+                {
+                    watches.Remove(watch);
+                    watch.Value();
+                }
 
             foreach (var b in behaviours.ToArray())
                 if (b.onEnabled && !b.started && !b.destroyed)
@@ -115,7 +133,7 @@ namespace UnityEngine
 
             if (Paced)
             {
-                int rest = (int)(FrameTime * 1000f - watch.ElapsedMilliseconds);
+                int rest = (int)(FrameTime * 1000f - clock.ElapsedMilliseconds);
                 if (rest > 0) Thread.Sleep(rest);
             }
         }
@@ -129,9 +147,18 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             pendingDestroys.Clear();
+            watches.Clear();
             Time.Reset();
             SceneManager.Reset();
+            QuitRequested = false;
             Resetting?.Invoke();
+        }
+
+        // A message to every behaviour that is enabled (OnApplicationQuit, OnApplicationPause...).
+        public static void SendToAll(string message, object value = null)
+        {
+            foreach (var b in behaviours.ToArray())
+                if (b.onEnabled && !b.destroyed && b is MonoBehaviour) Messages.Send(b, message, value);
         }
 
         static void CallAll(string message)
@@ -145,6 +172,12 @@ namespace UnityEngine
         {
             foreach (var c in go.components.ToArray())
                 if (c is MonoBehaviour b && b.onEnabled) Messages.Send(b, message);
+        }
+
+        // Runs then() at the start of the first frame at which done() holds (background work finishing).
+        internal static void WhenDone(Func<bool> done, Action then)
+        {
+            watches.Add(new KeyValuePair<Func<bool>, Action>(done, then));
         }
 
         internal static void Register(Component c)

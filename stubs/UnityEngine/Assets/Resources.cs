@@ -1,0 +1,168 @@
+// Stand-in for the Unity engine: loading assets. No asset of the game exists here: Resources.Load
+// gives a TextAsset from a file under EngineLoop.ResourcesFolder (path plus .txt, .json, .bytes,
+// .csv or .xml), a blank placeholder for art (textures, sprites, materials, audio, animation clips)
+// and null for anything else (prefabs, scriptable objects), as for a path that holds nothing. An
+// asset bundle opens from a file that exists and holds blank placeholders in the same way.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
+
+        public string text { get { return Encoding.UTF8.GetString(data); } }
+        public byte[] bytes { get { return data; } }
+        public override string ToString() { return text; }
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            var instance = (ScriptableObject)Activator.CreateInstance(type, true);
+            instance.name = "";
+            Messages.Send(instance, "Awake");
+            Messages.Send(instance, "OnEnable");
+            return instance;
+        }
+        public static ScriptableObject CreateInstance(string className)
+        {
+            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).FirstOrDefault(t => t != null);
+            return type == null ? null : CreateInstance(type);
+        }
+    }
+
+    public sealed class AnimationClip : Object
+    {
+        public float length { get; set; }
+        public float frameRate { get; set; } = 60f;
+        public WrapMode wrapMode { get; set; }
+        public bool legacy { get; set; }
+        public void SampleAnimation(GameObject go, float time) { }
+    }
+
+    public sealed class AudioClip : Object
+    {
+        public float length { get { return 0f; } }
+        public int samples { get { return 0; } }
+        public int channels { get { return 1; } }
+        public int frequency { get { return 44100; } }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal ResourceRequest(Object asset) { this.asset = asset; Complete(); }
+        public Object asset { get; }
+    }
+
+    public static class Resources
+    {
+        static readonly string[] textExtensions = { ".txt", ".json", ".bytes", ".csv", ".xml", ".html", "" };
+
+        internal static Object Placeholder(string path, Type type)
+        {
+            string name = Path.GetFileNameWithoutExtension(path);
+            if (type.IsAssignableFrom(typeof(TextAsset)) && type != typeof(Object))
+                return LoadText(path);
+            if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(2, 2) { name = name };
+            if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(2, 2) { name = name }, new Rect(0f, 0f, 2f, 2f), new Vector2(0.5f, 0.5f));
+            if (type == typeof(Material)) return new Material(Shader.Find("Default")) { name = name };
+            if (type == typeof(AudioClip)) return new AudioClip { name = name };
+            if (type == typeof(AnimationClip)) return new AnimationClip { name = name };
+            if (type == typeof(Object)) return LoadText(path);
+            return null;
+        }
+
+        static TextAsset LoadText(string path)
+        {
+            foreach (var extension in textExtensions)
+            {
+                string file = Path.Combine(EngineLoop.ResourcesFolder, path + extension);
+                if (File.Exists(file)) return new TextAsset(Path.GetFileName(path), File.ReadAllBytes(file));
+            }
+            return null;
+        }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path, Type systemTypeInstance) { return Placeholder(path, systemTypeInstance); }
+        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest(Load(path)); }
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest(Load<T>(path)); }
+        public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest(Load(path, type)); }
+
+        // Every text file in the folder of that path.
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            string folder = Path.Combine(EngineLoop.ResourcesFolder, path);
+            if (!Directory.Exists(folder) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return new Object[0];
+            return Directory.GetFiles(folder)
+                .Select(f => (Object)new TextAsset(Path.GetFileNameWithoutExtension(f), File.ReadAllBytes(f)))
+                .ToArray();
+        }
+
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static AsyncOperation UnloadUnusedAssets() { return new ResourceRequest(null); }
+    }
+
+    public class AssetBundleRequest : AsyncOperation
+    {
+        internal AssetBundleRequest(Object asset, Object[] allAssets) { this.asset = asset; this.allAssets = allAssets; Complete(); }
+        public Object asset { get; }
+        public Object[] allAssets { get; }
+    }
+
+    public class AssetBundleCreateRequest : AsyncOperation
+    {
+        internal AssetBundleCreateRequest(AssetBundle bundle) { assetBundle = bundle; Complete(); }
+        public AssetBundle assetBundle { get; }
+    }
+
+    public class AssetBundle : Object
+    {
+        static readonly List<AssetBundle> loaded = new List<AssetBundle>();
+
+        AssetBundle(string name) { this.name = name; loaded.Add(this); }
+
+        public bool isStreamedSceneAssetBundle { get { return false; } }
+
+        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle(Path.GetFileName(path)) : null; }
+        public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path); }
+        public static AssetBundle LoadFromFile(string path, uint crc, ulong offset) { return LoadFromFile(path); }
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest(LoadFromFile(path)); }
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) { return new AssetBundleCreateRequest(LoadFromFile(path)); }
+        public static AssetBundle LoadFromMemory(byte[] binary) { return binary != null && binary.Length > 0 ? new AssetBundle("memory") : null; }
+        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) { return LoadFromMemory(binary); }
+        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(LoadFromMemory(binary)); }
+        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc) { return new AssetBundleCreateRequest(LoadFromMemory(binary)); }
+        public static AssetBundle[] GetAllLoadedAssetBundles() { return loaded.ToArray(); }
+        public static void UnloadAllAssetBundles(bool unloadAllObjects) { loaded.Clear(); }
+
+        public bool Contains(string name) { return false; }
+        public string[] GetAllAssetNames() { return new string[0]; }
+        public string[] GetAllScenePaths() { return new string[0]; }
+        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
+        public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
+        public Object LoadAsset(string name, Type type) { return type == typeof(Object) ? null : Resources.Placeholder(name, type); }
+        public AssetBundleRequest LoadAssetAsync(string name) { return new AssetBundleRequest(LoadAsset(name), new Object[0]); }
+        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest(LoadAsset<T>(name), new Object[0]); }
+        public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type), new Object[0]); }
+        public Object[] LoadAllAssets() { return new Object[0]; }
+        public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
+        public Object[] LoadAllAssets(Type type) { return new Object[0]; }
+        public AssetBundleRequest LoadAllAssetsAsync() { return new AssetBundleRequest(null, new Object[0]); }
+        public AssetBundleRequest LoadAllAssetsAsync<T>() { return new AssetBundleRequest(null, new Object[0]); }
+        public void Unload(bool unloadAllLoadedObjects) { loaded.Remove(this); }
+    }
+}

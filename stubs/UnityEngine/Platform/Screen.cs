@@ -1,0 +1,164 @@
+// Stand-in for the Unity engine: the screen, the device and the input of a phone held upright with
+// nothing touching it and no keys pressed.
+using System;
+
+namespace UnityEngine
+{
+    public enum ScreenOrientation
+    {
+        Unknown = 0,
+        Portrait = 1,
+        PortraitUpsideDown = 2,
+        LandscapeLeft = 3,
+        LandscapeRight = 4,
+        AutoRotation = 5,
+        Landscape = 3
+    }
+
+    public struct Resolution
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+        public int refreshRate { get; set; }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; private set; } = 1080;
+        public static int height { get; private set; } = 1920;
+        public static float dpi { get { return 320f; } }
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+        public static bool fullScreen { get; set; } = true;
+        public static int sleepTimeout { get; set; }
+        public static bool autorotateToPortrait { get; set; } = true;
+        public static bool autorotateToPortraitUpsideDown { get; set; }
+        public static bool autorotateToLandscapeLeft { get; set; }
+        public static bool autorotateToLandscapeRight { get; set; }
+        public static Rect safeArea { get { return new Rect(0f, 0f, width, height); } }
+        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; fullScreen = fullscreen; }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public enum DeviceType
+    {
+        Unknown = 0,
+        Handheld = 1,
+        Console = 2,
+        Desktop = 3
+    }
+
+    public static class SystemInfo
+    {
+        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+        public static string deviceModel { get { return "stand-in"; } }
+        public static string deviceName { get { return Environment.MachineName; } }
+        public static string deviceUniqueIdentifier { get { return "00000000-0000-0000-0000-000000000000"; } }
+        public static DeviceType deviceType { get { return DeviceType.Handheld; } }
+        public static int systemMemorySize { get { return 4096; } }
+        public static int graphicsMemorySize { get { return 1024; } }
+        public static string graphicsDeviceName { get { return "none"; } }
+        public static int processorCount { get { return Environment.ProcessorCount; } }
+        public static bool supportsGyroscope { get { return false; } }
+    }
+
+    public static class QualitySettings
+    {
+        public static int vSyncCount { get; set; }
+        public static int antiAliasing { get; set; }
+    }
+
+    public enum TouchPhase
+    {
+        Began = 0,
+        Moved = 1,
+        Stationary = 2,
+        Ended = 3,
+        Canceled = 4
+    }
+
+    public enum TouchType
+    {
+        Direct = 0,
+        Indirect = 1,
+        Stylus = 2
+    }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 rawPosition { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+        public TouchType type { get; set; }
+    }
+
+    public class Gyroscope
+    {
+        public bool enabled { get; set; }
+        public Vector3 rotationRate { get { return Vector3.zero; } }
+        public Vector3 rotationRateUnbiased { get { return Vector3.zero; } }
+        public Vector3 gravity { get { return new Vector3(0f, -1f, 0f); } }
+        public Vector3 userAcceleration { get { return Vector3.zero; } }
+        public Quaternion attitude { get { return Quaternion.identity; } }
+        public float updateInterval { get; set; }
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Backspace = 8,
+        Tab = 9,
+        Return = 13,
+        Escape = 27,
+        Space = 32,
+        UpArrow = 273,
+        DownArrow = 274,
+        RightArrow = 275,
+        LeftArrow = 276,
+        Mouse0 = 323,
+        Mouse1 = 324
+    }
+
+    public static class Input
+    {
+        static readonly Gyroscope gyroscope = new Gyroscope();
+
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
+        public static bool mousePresent { get { return false; } }
+        public static bool multiTouchEnabled { get; set; } = true;
+        public static bool touchSupported { get { return true; } }
+        public static int touchCount { get { return 0; } }
+        public static Touch[] touches { get { return new Touch[0]; } }
+        public static Gyroscope gyro { get { return gyroscope; } }
+        public static Vector3 acceleration { get { return Vector3.zero; } }
+        public static bool anyKey { get { return false; } }
+        public static bool anyKeyDown { get { return false; } }
+
+        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKey(string name) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(string name) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetButtonDown(string buttonName) { return false; }
+        public static float GetAxis(string axisName) { return 0f; }
+    }
+
+    public static class GUIUtility
+    {
+        public static string systemCopyBuffer { get; set; } = "";
+    }
+}
