@@ -17,7 +17,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.feature_id;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)1, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -25,7 +25,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.seq;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -194,7 +194,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.id;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)1, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -211,7 +211,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.order;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)3, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -219,7 +219,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.target;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)4, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)4, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -227,7 +227,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.type;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)5, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)5, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -235,7 +235,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.min_level;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)6, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)6, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -243,7 +243,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.max_level;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)7, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)7, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -412,7 +412,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.id;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)1, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -428,7 +428,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.level;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)3, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -454,7 +454,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.version;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)6, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)6, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -565,7 +565,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.id;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)1, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -573,7 +573,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.type;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -581,7 +581,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.priority;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)3, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -605,7 +605,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.lineup_id;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)6, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)6, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -615,7 +615,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.limit_count;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)7, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)7, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -623,7 +623,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.limit_over;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)8, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)8, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -641,7 +641,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.step_repeat;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)10, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)10, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -657,7 +657,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.gacha_option_id;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)12, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)12, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -665,7 +665,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.ticket_id;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)13, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)13, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -689,7 +689,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.banner_num;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)16, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)16, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -697,7 +697,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.disable_period;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)17, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)17, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -722,7 +722,7 @@ public sealed partial class ProtoSerializer : TypeModel
             long val = obj.open_week;
             if(val!=default(long))
             {
-                ProtoWriter.WriteFieldHeader((int)20, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader((int)20, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }

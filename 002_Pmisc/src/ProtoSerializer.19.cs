@@ -6,7 +6,7 @@ using ProtoBuf.Meta;
 /// same field numbers and wire types, or data written by one side is read into the wrong members or
 /// sent to extension data.
 /// </summary>
-public sealed class ProtoSerializer : TypeModel
+public sealed partial class ProtoSerializer : TypeModel
 {
     /// <summary>
     /// Only the exact OfferWall type is accepted. A subclass throws rather than having its extra
@@ -19,44 +19,44 @@ public sealed class ProtoSerializer : TypeModel
             // A zero value is never written, so zero and absent look the same on the wire. A
             // reader that starts from a fresh object gets zero back either way. The header for
             // field 1 as a varint is the single byte (1 << 3) | 0 = 8.
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 // Int64 is written as a plain varint, not zigzag. For example, 150 takes two
                 // bytes, while any negative value such as -1 takes ten.
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.type;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.resource_type;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.resource_id_1;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.resource_id_2;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.resource_id_3;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.priority;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.interval;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
@@ -163,12 +163,12 @@ public sealed class ProtoSerializer : TypeModel
     { if(((object)obj).GetType() != typeof(global::Quanonia.PassiveSkill)) TypeModel.ThrowUnexpectedSubtype(typeof(global::Quanonia.PassiveSkill), ((object)obj).GetType());
         {
             long val = obj.id;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.level;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
@@ -183,7 +183,7 @@ public sealed class ProtoSerializer : TypeModel
         }
         {
             long val = obj.type;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
@@ -195,32 +195,32 @@ public sealed class ProtoSerializer : TypeModel
         }
         {
             long val = obj.invoke_type;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.invoke_value1;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.invoke_value2;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.stage_type;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.target_stage;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.invoke_rate;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);
@@ -285,17 +285,17 @@ public sealed class ProtoSerializer : TypeModel
     { if(((object)obj).GetType() != typeof(global::Quanonia.Player)) TypeModel.ThrowUnexpectedSubtype(typeof(global::Quanonia.Player), ((object)obj).GetType());
         {
             long val = obj.level;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.exp;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         {
             long val = obj.limit_follow;
-            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+            if (val != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt64(val, writer); }
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);

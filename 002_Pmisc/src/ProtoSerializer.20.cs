@@ -18,7 +18,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 				// Zero is the default, so it is left off the wire. Read leaves an absent field at
 				// zero, which means a written zero and a missing field decode the same way.
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(1, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(1, WireType.Variant, output);
 					// WriteInt64 on a negative value takes the full ten-byte varint form. For
 					// example, -1 costs ten bytes, while 1 costs one.
 					ProtoWriter.WriteInt64(num, output);
@@ -28,7 +28,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.red;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(2, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(2, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -36,7 +36,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.green;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(3, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(3, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -44,7 +44,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.blue;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(4, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(4, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -52,7 +52,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.yellow;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(5, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(5, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -60,7 +60,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.purple;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(6, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(6, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -68,7 +68,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.obstacle;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(7, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(7, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -76,7 +76,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.cold;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(8, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(8, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -84,7 +84,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.block;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(9, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(9, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -92,7 +92,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.ameba;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(10, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(10, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -100,7 +100,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.chest;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(11, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(11, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -108,7 +108,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.countdown;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(12, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(12, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -116,7 +116,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.trap;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(13, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(13, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -124,7 +124,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.barrier;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(14, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(14, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -132,7 +132,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.normal;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(15, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(15, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -140,7 +140,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.normal_level1;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(16, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(16, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -148,7 +148,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.normal_level2;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(17, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(17, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -156,7 +156,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.normal_level3;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(18, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(18, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -164,7 +164,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.universal_ball;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(19, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(19, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -172,7 +172,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.special_param;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(20, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(20, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -183,7 +183,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 				// zero.
 				long num = value.obstacle_life_min;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(21, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(21, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -191,7 +191,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.obstacle_life_max;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(22, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(22, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -199,7 +199,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.cold_life_min;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(23, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(23, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -207,7 +207,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.cold_life_max;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(24, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(24, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -215,7 +215,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.block_life_min;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(25, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(25, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -223,7 +223,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.block_life_max;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(26, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(26, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -231,7 +231,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.countdown_life_min;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(27, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(27, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -239,7 +239,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.countdown_life_max;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(28, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(28, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -247,7 +247,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.trap_life_min;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(29, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(29, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -255,7 +255,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.trap_life_max;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(30, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(30, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -263,7 +263,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.trap_param_min;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(31, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(31, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -271,7 +271,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.trap_param_max;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(32, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(32, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -279,7 +279,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.barrier_life_min;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(33, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(33, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -287,7 +287,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.barrier_life_max;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(34, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(34, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -295,7 +295,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.special_param_min;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(35, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(35, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -303,7 +303,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.special_param_max;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(36, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(36, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -311,7 +311,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.event_small;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(37, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(37, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -319,7 +319,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.event_medium;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(38, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(38, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -327,7 +327,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.event_large;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(39, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(39, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -461,7 +461,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 							SubItemToken token = ProtoReader.StartSubItem(input);
 							// Each element is read into a fresh PopRatio by passing null, so
 							// elements never merge with one another.
-							Quanonia.PopRatio item = Read(null, input);
+							Quanonia.PopRatio item = Read((Quanonia.PopRatio)null, input);
 							ProtoReader.EndSubItem(token, input);
 							obj.Add(item);
 						} while (input.TryReadFieldHeader(fieldNumber));
@@ -486,7 +486,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.id;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(1, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(1, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}
@@ -521,7 +521,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 			{
 				long num = value.coin;
 				if (num != 0L) {
-					ProtoWriter.WriteFieldHeader(5, WireType.Varint, output);
+					ProtoWriter.WriteFieldHeader(5, WireType.Variant, output);
 					ProtoWriter.WriteInt64(num, output);
 				} else {
 				}

@@ -286,7 +286,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				// 0x08 followed by two bytes.
 				if(___val100 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				// Negative values are written as ten-byte varints, because WriteInt64 does not
 				// zigzag-encode.
 				ProtoWriter.WriteInt64(___val100, dest);
@@ -296,7 +296,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val101 = obj.sort_id;
 				if(___val101 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val101, dest);
 				}
 			}
@@ -314,7 +314,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val102 = obj.type;
 				if(___val102 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val102, dest);
 				}
 			}
@@ -322,7 +322,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val103 = obj.pay;
 				if(___val103 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val103, dest);
 				}
 			}
@@ -330,7 +330,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val104 = obj.group_id;
 				if(___val104 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val104, dest);
 				}
 			}
@@ -338,7 +338,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val105 = obj.group_seq;
 				if(___val105 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val105, dest);
 				}
 			}
@@ -370,7 +370,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val106 = obj.img_id;
 				if(___val106 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val106, dest);
 				}
 			}
@@ -378,7 +378,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val107 = obj.reward_id;
 				if(___val107 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val107, dest);
 				}
 			}
@@ -386,7 +386,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val108 = obj.price;
 				if(___val108 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val108, dest);
 				}
 			}
@@ -394,7 +394,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val109 = obj.stock;
 				if(___val109 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(14, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(14, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val109, dest);
 				}
 			}
@@ -402,7 +402,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val110 = obj.restock_type;
 				if(___val110 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(15, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(15, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val110, dest);
 				}
 			}
@@ -412,7 +412,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				{
 					// Field numbers 16 and above need a two-byte tag: (16 << 3) | 0 = 128, which
 					// does not fit in seven bits.
-					ProtoWriter.WriteFieldHeader(16, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(16, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val111, dest);
 				}
 			}
@@ -428,7 +428,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val112 = obj.is_limit;
 				if(___val112 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(18, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(18, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val112, dest);
 				}
 			}
@@ -452,7 +452,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val113 = obj.open_week;
 				if(___val113 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(21, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(21, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val113, dest);
 				}
 			}
@@ -517,7 +517,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val116 = obj.group_id;
 				if(___val116 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val116, dest);
 				}
 			}
@@ -525,7 +525,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				long ___val117 = obj.num;
 				if(___val117 != default(long)) 
 				{
-					ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+					ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(___val117, dest);
 				}
 			}

@@ -177,13 +177,13 @@ if (field != (long)0)
 {
 // The header for field 1 as a varint is the single byte 0x08 (1 << 3 | 0). A value of 300 follows
 // as the two bytes 0xAC 0x02, and any negative value takes ten bytes.
-ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 field = a.type;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 string stringVal;
@@ -383,7 +383,7 @@ long field;
 field = a.step;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 string stringVal;
@@ -558,7 +558,7 @@ long field;
 field = a.id;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 string stringVal;
@@ -736,7 +736,7 @@ long field;
 field = a.id;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 // group_id and member_id are independent varints. A member with group_id 0 is written without
@@ -744,13 +744,13 @@ ProtoBuf.ProtoWriter.WriteInt64(field, b);
 field = a.group_id;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 field = a.member_id;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -979,25 +979,25 @@ long field;
 field = a.resource;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 field = a.master;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 field = a.term;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 field = a.revision;
 if (field != (long)0)
 {
-ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
 ProtoBuf.ProtoWriter.WriteInt64(field, b);
 }
 ProtoBuf.ProtoWriter.AppendExtensionData(a, b);

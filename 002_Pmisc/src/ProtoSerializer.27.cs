@@ -92,7 +92,7 @@ public sealed partial class ProtoSerializer : TypeModel
         // default of 0.
         if(tmpValue_1 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             // WriteInt64 with a Varint header is the TwosComplement format: 5 takes one byte and
             // -1 takes ten.
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_1, dest);
@@ -100,13 +100,13 @@ public sealed partial class ProtoSerializer : TypeModel
         var tmpValue_2 = instance.seq;
         if(tmpValue_2 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_2, dest);
         }
         var tmpValue_3 = instance.uid;
         if(tmpValue_3 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_3, dest);
         }
         var tmpValue_4 = instance.message;
@@ -119,25 +119,25 @@ public sealed partial class ProtoSerializer : TypeModel
         var tmpValue_5 = instance.reply_seq;
         if(tmpValue_5 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_5, dest);
         }
         var tmpValue_6 = instance.reply_uid;
         if(tmpValue_6 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_6, dest);
         }
         var tmpValue_7 = instance.is_deleted;
         if(tmpValue_7 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_7, dest);
         }
         var tmpValue_8 = instance.is_corrected;
         if(tmpValue_8 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_8, dest);
         }
         // Unknown fields kept from an earlier read are appended after the known ones.
@@ -346,19 +346,19 @@ public sealed partial class ProtoSerializer : TypeModel
         var tmpValue_1 = instance.uid;
         if(tmpValue_1 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_1, dest);
         }
         var tmpValue_2 = instance.topic_id;
         if(tmpValue_2 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_2, dest);
         }
         var tmpValue_3 = instance.bbs_type;
         if(tmpValue_3 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_3, dest);
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
@@ -513,13 +513,13 @@ public sealed partial class ProtoSerializer : TypeModel
         var tmpValue_1 = instance.id;
         if(tmpValue_1 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_1, dest);
         }
         var tmpValue_2 = instance.post_by;
         if(tmpValue_2 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_2, dest);
         }
         // An empty title is omitted and reads back as "", not null.
@@ -538,25 +538,25 @@ public sealed partial class ProtoSerializer : TypeModel
         var tmpValue_5 = instance.num_posts;
         if(tmpValue_5 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_5, dest);
         }
         var tmpValue_6 = instance.is_bookmark;
         if(tmpValue_6 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_6, dest);
         }
         var tmpValue_7 = instance.is_corrected;
         if(tmpValue_7 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_7, dest);
         }
         var tmpValue_8 = instance.has_reply;
         if(tmpValue_8 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_8, dest);
         }
         var tmpValue_9 = instance.updated_at;
@@ -703,13 +703,13 @@ public sealed partial class ProtoSerializer : TypeModel
         var tmpValue_1 = instance.id;
         if(tmpValue_1 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_1, dest);
         }
         var tmpValue_2 = instance.post_by;
         if(tmpValue_2 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_2, dest);
         }
         var tmpValue_3 = instance.title;
@@ -723,13 +723,13 @@ public sealed partial class ProtoSerializer : TypeModel
         var tmpValue_4 = instance.num_posts;
         if(tmpValue_4 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_4, dest);
         }
         var tmpValue_5 = instance.is_corrected;
         if(tmpValue_5 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_5, dest);
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
@@ -919,25 +919,25 @@ public sealed partial class ProtoSerializer : TypeModel
         var tmpValue_1 = instance.page;
         if(tmpValue_1 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_1, dest);
         }
         var tmpValue_2 = instance.per_page;
         if(tmpValue_2 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_2, dest);
         }
         var tmpValue_3 = instance.last_page;
         if(tmpValue_3 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_3, dest);
         }
         var tmpValue_4 = instance.total;
         if(tmpValue_4 != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(tmpValue_4, dest);
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);

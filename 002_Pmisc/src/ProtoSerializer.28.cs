@@ -94,14 +94,14 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 		if (__instance_id != default) {
 			// The header is (field << 3) | wire type, so field 1 as a varint is the single byte
 			// 0x08.
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			// The value is a base-128 varint. For example, 300 encodes as 0xAC 0x02. A negative
 			// long always takes 10 bytes because it is not zigzag-encoded.
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_id, dest);
 		}
 		long __instance_post_by = instance.post_by;
 		if (__instance_post_by != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_post_by, dest);
 		}
 		string __instance_title = instance.title;
@@ -117,12 +117,12 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		long __instance_num_posts = instance.num_posts;
 		if (__instance_num_posts != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_num_posts, dest);
 		}
 		long __instance_is_corrected = instance.is_corrected;
 		if (__instance_is_corrected != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_is_corrected, dest);
 		}
 		// Unknown fields kept from a previous read go after all known fields. Field order on the
@@ -251,17 +251,17 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		long __instance_uid = instance.uid;
 		if (__instance_uid != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_uid, dest);
 		}
 		long __instance_birth_festival_id = instance.birth_festival_id;
 		if (__instance_birth_festival_id != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_birth_festival_id, dest);
 		}
 		long __instance_status = instance.status;
 		if (__instance_status != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_status, dest);
 		}
 		global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
@@ -367,27 +367,27 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		long __instance_uid = instance.uid;
 		if (__instance_uid != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_uid, dest);
 		}
 		long __instance_challenge_id = instance.challenge_id;
 		if (__instance_challenge_id != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_challenge_id, dest);
 		}
 		long __instance_status = instance.status;
 		if (__instance_status != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_status, dest);
 		}
 		long __instance_value = instance.value;
 		if (__instance_value != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_value, dest);
 		}
 		long __instance_step = instance.step;
 		if (__instance_step != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_step, dest);
 		}
 		global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
@@ -503,27 +503,27 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		long __instance_uid = instance.uid;
 		if (__instance_uid != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_uid, dest);
 		}
 		long __instance_category = instance.category;
 		if (__instance_category != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_category, dest);
 		}
 		long __instance_target_a = instance.target_a;
 		if (__instance_target_a != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_target_a, dest);
 		}
 		long __instance_target_b = instance.target_b;
 		if (__instance_target_b != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_target_b, dest);
 		}
 		long __instance_value = instance.value;
 		if (__instance_value != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_value, dest);
 		}
 		global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
@@ -641,12 +641,12 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		long __instance_feature_id = instance.feature_id;
 		if (__instance_feature_id != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_feature_id, dest);
 		}
 		long __instance_uid = instance.uid;
 		if (__instance_uid != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_uid, dest);
 		}
 		// Unlike the other types, status is a string here, so it is written length-delimited
@@ -678,17 +678,17 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 		// more than the order they are written in.
 		long __instance_ep_summary = instance.ep_summary;
 		if (__instance_ep_summary != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_ep_summary, dest);
 		}
 		long __instance_ep_rank = instance.ep_rank;
 		if (__instance_ep_rank != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_ep_rank, dest);
 		}
 		long __instance_tutorial = instance.tutorial;
 		if (__instance_tutorial != default) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt64(__instance_tutorial, dest);
 		}
 		global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);

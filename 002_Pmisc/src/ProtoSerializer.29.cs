@@ -212,15 +212,15 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         // Example: uid = 300 writes header 0x08 ((1 << 3) | 0) and then the varint bytes AC 02. A
         // negative value is written as a 64-bit varint and always takes 10 bytes.
         if(uid != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(uid, writer);}
         var id = obj.id;
         if(id != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(id, writer);}
         var isDone = obj.is_done;
         if(isDone != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(isDone, writer);}
         ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);
     }
@@ -368,31 +368,31 @@ global::ProtoBuf.ProtoWriter.WriteInt64(isDone, writer);}
         }
         var uid = obj.uid;
         if(uid != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(uid, writer);}
         var gachaId = obj.gacha_id;
         if(gachaId != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(gachaId, writer);}
         var step = obj.step;
         if(step != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(step, writer);}
         var singleCnt = obj.single_cnt;
         if(singleCnt != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(singleCnt, writer);}
         var lumpCnt = obj.lump_cnt;
         if(lumpCnt != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(lumpCnt, writer);}
         var totalCnt = obj.total_cnt;
         if(totalCnt != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(totalCnt, writer);}
         var isPaid = obj.is_paid;
         if(isPaid != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(isPaid, writer);}
         var paidDate = obj.paid_date;
         // Field 8 has the header (8 << 3) | 2 = 0x42, followed by the UTF-8 byte length and the
@@ -594,23 +594,23 @@ global::ProtoBuf.ProtoWriter.WriteString(lastGachaDate, writer);}
         }
         var id = obj.id;
         if(id != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(id, writer);}
         var uid = obj.uid;
         if(uid != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(uid, writer);}
         var status = obj.status;
         if(status != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(status, writer);}
         var gachaId = obj.gacha_id;
         if(gachaId != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(gachaId, writer);}
         var cardId = obj.card_id;
         if(cardId != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(cardId, writer);}
         var comment = obj.comment;
         // Field 6 has the header (6 << 3) | 2 = 0x32, followed by the UTF-8 length and bytes.
@@ -783,20 +783,20 @@ global::ProtoBuf.ProtoWriter.WriteString(comment, writer);}
         }
         var uid = obj.uid;
         if(uid != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(uid, writer);}
         var loginBonusId = obj.login_bonus_id;
         if(loginBonusId != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(loginBonusId, writer);}
         var loginNum = obj.login_num;
         if(loginNum != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(loginNum, writer);}
         var isConfirmed = obj.is_confirmed;
         // Example: is_confirmed = 1 writes header (4 << 3) | 0 = 0x20 and then the single byte 01.
         if(isConfirmed != default(global::System.Int64)) {
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 global::ProtoBuf.ProtoWriter.WriteInt64(isConfirmed, writer);}
         ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);
     }

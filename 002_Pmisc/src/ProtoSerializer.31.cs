@@ -333,7 +333,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
                     // Passing null makes every entry a fresh PaymentLog instead of refilling a
                     // shared instance.
-                    Pmisc.PaymentLog item = Read(null, reader);
+                    Pmisc.PaymentLog item = Read((Pmisc.PaymentLog)null, reader);
                     global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                     list2.Add(item);
                 }
@@ -847,7 +847,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     List<Pmisc.Present> list2 = list;
                     global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
                     // Each entry is read into a new instance, so entries never share state.
-                    Pmisc.Present item = Read(null, reader);
+                    Pmisc.Present item = Read((Pmisc.Present)null, reader);
                     global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                     list2.Add(item);
                 }
@@ -1001,7 +1001,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 {
                     List<Pmisc.Reparation> list2 = list;
                     global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    Pmisc.Reparation item = Read(null, reader);
+                    Pmisc.Reparation item = Read((Pmisc.Reparation)null, reader);
                     global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                     list2.Add(item);
                 }

@@ -287,7 +287,7 @@ public sealed partial class ProtoSerializer : TypeModel
                         // Passing null makes every element a fresh object. An element whose
                         // sub-message is empty still comes back as a default ReparationMaster,
                         // never as null.
-                        Pmisc.ReparationMaster __t2 = Read(null, source);
+                        Pmisc.ReparationMaster __t2 = Read((Pmisc.ReparationMaster)null, source);
                         // Must pair with the StartSubItem token above. It restores the outer
                         // message's limit before the next header is read.
                         ProtoReader.EndSubItem(__tk1, source);
@@ -531,7 +531,7 @@ public sealed partial class ProtoSerializer : TypeModel
                     {
                         SubItemToken __tk1 = ProtoReader.StartSubItem(source);
                         // Each element is read into a new Review, never into an existing one.
-                        Pmisc.Review __t2 = Read(null, source);
+                        Pmisc.Review __t2 = Read((Pmisc.Review)null, source);
                         ProtoReader.EndSubItem(__tk1, source);
                         __t0.Add(__t2);
                     }
@@ -901,7 +901,7 @@ public sealed partial class ProtoSerializer : TypeModel
                     do
                     {
                         SubItemToken __tk1 = ProtoReader.StartSubItem(source);
-                        Pmisc.ShopFragmentLock __t2 = Read(null, source);
+                        Pmisc.ShopFragmentLock __t2 = Read((Pmisc.ShopFragmentLock)null, source);
                         ProtoReader.EndSubItem(__tk1, source);
                         __t0.Add(__t2);
                     }
@@ -982,7 +982,7 @@ public sealed partial class ProtoSerializer : TypeModel
                     do
                     {
                         SubItemToken __tk1 = ProtoReader.StartSubItem(source);
-                        Pmisc.Shop __t2 = Read(null, source);
+                        Pmisc.Shop __t2 = Read((Pmisc.Shop)null, source);
                         ProtoReader.EndSubItem(__tk1, source);
                         __t0.Add(__t2);
                     }

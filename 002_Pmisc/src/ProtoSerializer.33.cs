@@ -93,13 +93,13 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
 		// takes 2 bytes and -1 takes 10.
 		if (id != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(id, dest);
 		}
 		long uid = obj.uid;
 		if (uid != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(uid, dest);
 		}
 		string status = obj.status;
@@ -332,7 +332,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
 		long dearpoint = obj.dearpoint;
 		if (dearpoint != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(dearpoint, dest);
 		}
 		ProtoWriter.AppendExtensionData(obj, dest);
@@ -448,13 +448,13 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
 		long before_resource_idx = obj.before_resource_idx;
 		if (before_resource_idx != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(before_resource_idx, dest);
 		}
 		long after_resource_idx = obj.after_resource_idx;
 		if (after_resource_idx != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(after_resource_idx, dest);
 		}
 		ProtoWriter.AppendExtensionData(obj, dest);
@@ -636,25 +636,25 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
 		long total = obj.total;
 		if (total != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(total, dest);
 		}
 		long daily = obj.daily;
 		if (daily != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(daily, dest);
 		}
 		long limit_day = obj.limit_day;
 		if (limit_day != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(limit_day, dest);
 		}
 		long beginner = obj.beginner;
 		if (beginner != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt64(beginner, dest);
 		}
 		List<long> beginner_list = obj.beginner_list;
@@ -665,7 +665,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
 			// skip defaults. Three values cost three headers plus three varints.
 			foreach (long current in values)
 			{
-				ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 				ProtoWriter.WriteInt64(current, dest);
 			}
 		}
@@ -749,7 +749,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
 				if (source.WireType == WireType.String)
 				{
 					ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(source);
-					while (ProtoReader.HasSubValue(WireType.Varint, source))
+					while (ProtoReader.HasSubValue(WireType.Variant, source))
 					{
 						long value = source.ReadInt64();
 						list.Add(value);

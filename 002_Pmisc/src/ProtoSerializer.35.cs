@@ -28,7 +28,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         // 64-bit varint each takes 10 bytes; 300 takes 2 (0xAC 0x02).
         if (_ep != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_ep, dest);
         }
         string _label = obj.label;
@@ -40,7 +40,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         long _effect = obj.effect;
         if (_effect != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_effect, dest);
         }
         // Unknown fields go last, after every known field, so the byte order is not the same as
@@ -107,7 +107,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         long _ep = obj.ep;
         if (_ep != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_ep, dest);
         }
         global::Proto.Goods __reward = obj.reward;
@@ -230,13 +230,13 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         long _total_ep = obj.total_ep;
         if (_total_ep != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_total_ep, dest);
         }
         long _rank = obj.rank;
         if (_rank != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_rank, dest);
         }
         System.Collections.Generic.List<global::Proto.EpDetail> __ep_detail = obj.ep_detail;
@@ -335,13 +335,13 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         long _encore_id = obj.encore_id;
         if (_encore_id != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_encore_id, dest);
         }
         long _encore_stage_id = obj.encore_stage_id;
         if (_encore_stage_id != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_encore_stage_id, dest);
         }
         // Unknown fields are appended after field 11, whatever their own field numbers are.
@@ -510,7 +510,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         long _feature_id = obj.feature_id;
         if (_feature_id != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_feature_id, dest);
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -574,25 +574,25 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         long _feature_id = obj.feature_id;
         if (_feature_id != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_feature_id, dest);
         }
         long _ep = obj.ep;
         if (_ep != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_ep, dest);
         }
         long _rank = obj.rank;
         if (_rank != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_rank, dest);
         }
         long _tutorial = obj.tutorial;
         if (_tutorial != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_tutorial, dest);
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -652,19 +652,19 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         long _follow_count = obj.follow_count;
         if (_follow_count != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_follow_count, dest);
         }
         long _follower_count = obj.follower_count;
         if (_follower_count != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_follower_count, dest);
         }
         long _block_count = obj.block_count;
         if (_block_count != default(long))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(_block_count, dest);
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);

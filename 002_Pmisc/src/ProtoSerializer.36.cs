@@ -169,7 +169,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         if(catetory != 0L)
         {
             // Header byte for field 1 as a varint: (1 << 3) | 0 = 8.
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             // Int64 is a plain varint, not zigzag. 300 takes two bytes (0xAC 0x02), but any
             // negative value takes the full 10 bytes.
             ProtoBuf.ProtoWriter.WriteInt64(catetory, writer);
@@ -177,13 +177,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         long targetId = value.target_id;
         if(targetId != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(targetId, writer);
         }
         long quantity = value.quantity;
         if(quantity != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(quantity, writer);
         }
         Proto.GoodsCardParam cardParam = value.card_param;
@@ -209,13 +209,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         long rewardId = value.reward_id;
         if(rewardId != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(rewardId, writer);
         }
         long rewardSeqId = value.reward_seq_id;
         if(rewardSeqId != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(rewardSeqId, writer);
         }
         // Extension data goes last, after field 7.
@@ -357,55 +357,55 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         long level = value.level;
         if(level != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(level, writer);
         }
         long activeSkillLevel = value.active_skill_level;
         if(activeSkillLevel != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(activeSkillLevel, writer);
         }
         long propertyId = value.property_id;
         if(propertyId != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(propertyId, writer);
         }
         long limibreakRank = value.limibreak_rank;
         if(limibreakRank != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(limibreakRank, writer);
         }
         long interludeVoice1 = value.interlude_voice1;
         if(interludeVoice1 != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(interludeVoice1, writer);
         }
         long interludeVoice2 = value.interlude_voice2;
         if(interludeVoice2 != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(interludeVoice2, writer);
         }
         long interludeVoice3 = value.interlude_voice3;
         if(interludeVoice3 != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(interludeVoice3, writer);
         }
         long interludeVoice4 = value.interlude_voice4;
         if(interludeVoice4 != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(interludeVoice4, writer);
         }
         long interludeVoice5 = value.interlude_voice5;
         if(interludeVoice5 != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(interludeVoice5, writer);
         }
         ProtoBuf.ProtoWriter.AppendExtensionData(value, writer);
@@ -614,13 +614,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         long uid = value.uid;
         if(uid != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(uid, writer);
         }
         long level = value.level;
         if(level != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(level, writer);
         }
         string name = value.name;
@@ -640,13 +640,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         long lastLoginTs = value.last_login_ts;
         if(lastLoginTs != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(lastLoginTs, writer);
         }
         long block = value.block;
         if(block != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(block, writer);
         }
         Dorvatro.Follow follow = value.follow;
@@ -662,7 +662,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         long isFollower = value.isFollower;
         if(isFollower != 0L)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(isFollower, writer);
         }
         Dorvatro.Card leader = value.leader;

@@ -268,14 +268,14 @@ using System.Collections.Generic;
                 // 3 | varint 0) and then 0x05. A negative key is written as a 10-byte varint.
                 if(key != default(global::System.Int64))
                 {
- global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+ global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
  global::ProtoBuf.ProtoWriter.WriteInt64(key, dest);
                 }
                 global::System.Int64 value1 = value.value;
                 // The same zero-skip applies to value, on field 2: 7 gives 0x10 0x07.
                 if(value1 != default(global::System.Int64))
                 {
- global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+ global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
  global::ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
                 }
                 // Unknown fields captured during Read are emitted last, after all known fields.
@@ -347,13 +347,13 @@ using System.Collections.Generic;
                 // base_exp and vip_exp are left out when zero, so a reader sees 0 either way.
                 if(base_exp != default(global::System.Int64))
                 {
- global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+ global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
  global::ProtoBuf.ProtoWriter.WriteInt64(base_exp, dest);
                 }
                 global::System.Int64 vip_exp = value.vip_exp;
                 if(vip_exp != default(global::System.Int64))
                 {
- global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+ global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
  global::ProtoBuf.ProtoWriter.WriteInt64(vip_exp, dest);
                 }
                 var list0 = value.bonus;
@@ -623,14 +623,14 @@ using System.Collections.Generic;
                 // 0x01.
                 if(new_record != default(global::System.Boolean))
                 {
- global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+ global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
  global::ProtoBuf.ProtoWriter.WriteBoolean(new_record, dest);
                 }
                 global::System.Int64 score = value.score;
                 // A zero score is not written, so a reader keeps its default of 0.
                 if(score != default(global::System.Int64))
                 {
- global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+ global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
  global::ProtoBuf.ProtoWriter.WriteInt64(score, dest);
                 }
                 var list0 = value.stage_clear_reward;
@@ -652,13 +652,13 @@ using System.Collections.Generic;
                 // player_level and player_exp are skipped when zero, the same as score.
                 if(player_level != default(global::System.Int64))
                 {
- global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, dest);
+ global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
  global::ProtoBuf.ProtoWriter.WriteInt64(player_level, dest);
                 }
                 global::System.Int64 player_exp = value.player_exp;
                 if(player_exp != default(global::System.Int64))
                 {
- global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, dest);
+ global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, dest);
  global::ProtoBuf.ProtoWriter.WriteInt64(player_exp, dest);
                 }
                 var list6 = value.unit;

@@ -347,7 +347,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 // Varint wire type encodes small non-negative values in few bytes, for example 5
                 // takes one byte and 300 takes two; a negative long always takes ten bytes.
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(23, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(23, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt64(__present_count, dest);
             } // value not default
 
@@ -375,7 +375,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             long __review = obj.review;
             if(__review != default(long))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(25, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(25, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt64(__review, dest);
             } // value not default
 
@@ -386,7 +386,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             long __login_bonus_flag = obj.login_bonus_flag;
             if(__login_bonus_flag != default(long))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(26, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(26, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt64(__login_bonus_flag, dest);
             } // value not default
 
@@ -396,7 +396,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             long __news_latest_id = obj.news_latest_id;
             if(__news_latest_id != default(long))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(27, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(27, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt64(__news_latest_id, dest);
             } // value not default
 
@@ -406,7 +406,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             long __news_unread_count = obj.news_unread_count;
             if(__news_unread_count != default(long))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(28, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(28, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt64(__news_unread_count, dest);
             } // value not default
 
@@ -467,7 +467,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
                 {
                     // A zero id inside the list is still written, unlike the single scalar fields,
                     // because repeated elements are never skipped by value.
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(32, global::ProtoBuf.WireType.Varint, dest);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(32, global::ProtoBuf.WireType.Variant, dest);
                     global::ProtoBuf.ProtoWriter.WriteInt64(__func_tutorial_ids_item, dest);
                 } // foreach item in __func_tutorial_ids_list
             } // __func_tutorial_ids_list != null
@@ -479,7 +479,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             long __received_greeting_count = obj.received_greeting_count;
             if(__received_greeting_count != default(long))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(33, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(33, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt64(__received_greeting_count, dest);
             } // value not default
 

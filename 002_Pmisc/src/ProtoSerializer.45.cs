@@ -17,7 +17,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			{
 			    // The header byte is (field << 3) | wire type; for field 1 as a varint that is
 			    // 0x08. The wire type must match what the reader expects for this field number.
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				// int64 is written as a plain varint without zigzag. 300 takes two bytes (0xAC
 				// 0x02), while any negative value, -1 included, takes ten bytes.
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
@@ -28,7 +28,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.feature_id;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -48,7 +48,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.status;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -57,7 +57,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.retry_count;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -66,7 +66,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.appear_stage_id;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -75,7 +75,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.encore_stage_id;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -84,7 +84,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.streak;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -93,7 +93,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.round_id;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -102,7 +102,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.score;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -111,7 +111,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.helper_uid;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -120,7 +120,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.helper_use;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -129,7 +129,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.boost_item_use_cnt;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -377,7 +377,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			// ep is written before the item list, but a reader accepts the fields in any order.
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -457,7 +457,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.item_id;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -468,7 +468,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.quantity;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -518,7 +518,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.id;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -536,7 +536,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.uid;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -690,7 +690,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.uid;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -699,7 +699,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.follow_uid;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -710,7 +710,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.is_greeting;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -845,7 +845,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.uid;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}
@@ -856,7 +856,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 			long schemaValue = obj.home_background_id;
 			if (schemaValue != default(long))
 			{
-			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteInt64(schemaValue, dest);
 			}
 		}

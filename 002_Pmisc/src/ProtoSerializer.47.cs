@@ -12,7 +12,7 @@ public sealed partial class ProtoSerializer:TypeModel {
 		// reading into an existing instance an absent field keeps the value it already had.
 		var __obj = obj.uid;
 		if(__obj!=default(long)){
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__obj, dest);
 		}
 		var __objName0 = obj.name;
@@ -29,17 +29,17 @@ public sealed partial class ProtoSerializer:TypeModel {
 		}
 		var __objName2 = obj.card_id;
 		if(__objName2!=default(long)){
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName2, dest);
 		}
 		var __objName3 = obj.card_level;
 		if(__objName3!=default(long)){
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName3, dest);
 		}
 		var __objName4 = obj.active_skill_level;
 		if(__objName4!=default(long)){
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName4, dest);
 		}
 		var __objName5 = obj.last_access_date;
@@ -66,12 +66,12 @@ public sealed partial class ProtoSerializer:TypeModel {
 			// A header is the field number shifted left by three, combined with the wire type. For
 			// field 9 as a varint that is (9 << 3) | 0 = 72, which is one byte. Field numbers up
 			// to 15 keep the header to one byte.
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName7, dest);
 		}
 		var __objName8 = obj.level;
 		if(__objName8!=default(long)){
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName8, dest);
 		}
 		// Unknown fields kept by Read are written after the known ones, so a message that passes
@@ -284,7 +284,7 @@ __tmp0.Add(newVal);
 		if((object)obj.GetType()!=typeof(global::Dorvatro.Profile))ThrowUnexpectedSubtype( typeof(global::Dorvatro.Profile),obj.GetType());
 		var __obj = obj.uid;
 		if(__obj!=default(long)){
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__obj, dest);
 		}
 		var __objName0 = obj.name;
@@ -294,7 +294,7 @@ __tmp0.Add(newVal);
 		}
 		var __objName1 = obj.birthday;
 		if(__objName1!=default(long)){
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName1, dest);
 		}
 		var __objName2 = obj.constellation;
@@ -311,7 +311,7 @@ __tmp0.Add(newVal);
 		// message at field 8. A reader built for one layout will reject the other's wire type.
 		var __objName4 = obj.following;
 		if(__objName4!=default(long)){
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName4, dest);
 		}
 		// other_leader and owner_leader are both ProfileCard sub-messages and differ only by field
@@ -336,7 +336,7 @@ __tmp0.Add(newVal);
 		}
 		var __objName7 = obj.friendship;
 		if(__objName7!=default(long)){
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName7, dest);
 		}
 		var __objName8 = obj.unit;
@@ -499,17 +499,17 @@ __tmp1.Add(newVal);
 		if((object)obj.GetType()!=typeof(global::Dorvatro.ProfileCard))ThrowUnexpectedSubtype( typeof(global::Dorvatro.ProfileCard),obj.GetType());
 		var __obj = obj.id;
 		if(__obj!=default(long)){
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__obj, dest);
 		}
 		var __objName0 = obj.level;
 		if(__objName0!=default(long)){
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName0, dest);
 		}
 		var __objName1 = obj.active_skill_level;
 		if(__objName1!=default(long)){
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName1, dest);
 		}
 		ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, dest);
@@ -567,7 +567,7 @@ __tmp1.Add(newVal);
 		if((object)obj.GetType()!=typeof(global::Dorvatro.ProfileUnit))ThrowUnexpectedSubtype( typeof(global::Dorvatro.ProfileUnit),obj.GetType());
 		var __obj = obj.idx;
 		if(__obj!=default(long)){
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__obj, dest);
 		}
 		var __objName0 = obj.card;
@@ -634,7 +634,7 @@ __tmp1.Add(newVal);
 		if((object)obj.GetType()!=typeof(global::Dorvatro.Puzzle))ThrowUnexpectedSubtype( typeof(global::Dorvatro.Puzzle),obj.GetType());
 		var __obj = obj.uid;
 		if(__obj!=default(long)){
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__obj, dest);
 		}
 		var __objName0 = obj.puid;
@@ -644,56 +644,56 @@ __tmp1.Add(newVal);
 		}
 		var __objName1 = obj.status;
 		if(__objName1!=default(long)){
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName1, dest);
 		}
 		var __objName2 = obj.retry_count;
 		// The counters are written as signed 64-bit varints, so a negative count costs ten bytes
 		// instead of failing.
 		if(__objName2!=default(long)){
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName2, dest);
 		}
 		var __objName3 = obj.continue_count;
 		if(__objName3!=default(long)){
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName3, dest);
 		}
 		var __objName4 = obj.stage_id;
 		if(__objName4!=default(long)){
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName4, dest);
 		}
 		var __objName5 = obj.round_id;
 		if(__objName5!=default(long)){
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName5, dest);
 		}
 		var __objName6 = obj.score;
 		if(__objName6!=default(long)){
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName6, dest);
 		}
 		var __objName7 = obj.remain_second;
 		if(__objName7!=default(long)){
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName7, dest);
 		}
 		var __objName8 = obj.remain_count;
 		if(__objName8!=default(long)){
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName8, dest);
 		}
 		var __objName9 = obj.helper_uid;
 		if(__objName9!=default(long)){
-			ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName9, dest);
 		}
 		var __objName10 = obj.helper_use;
 		// helper_use is an integer like the others. A value of zero is left out, so "not used" and
 		// "absent" read back alike.
 		if(__objName10!=default(long)){
-			ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
 	ProtoWriter.WriteInt64(__objName10, dest);
 		}
 		// started_at is carried as text and never parsed here, so its format is whatever the

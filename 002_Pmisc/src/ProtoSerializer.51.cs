@@ -10,7 +10,7 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// numbering here must match the order used when the model assigns keys; inserting or removing
 	/// a type in the middle shifts every key after it and sends values to the wrong writer.
 	/// </summary>
-	protected internal override void Serialize(int key, object value, ProtoWriter dest)
+	protected override void Serialize(int key, object value, ProtoWriter dest)
 	{
 		// Each case casts the value to the one type tied to that key and hands it to the matching
 		// Write overload. A value whose runtime type differs from the type for its key fails with

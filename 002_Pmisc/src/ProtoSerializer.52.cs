@@ -14,7 +14,7 @@ using ProtoBuf.Meta;
 /// name within each group. Adding a type in the middle of that order would shift every later
 /// number. Every place that hands out these numbers would then have to change with this switch.
 /// </summary>
-protected internal object Deserialize(int key, object value, ProtoReader source) {
+protected override object Deserialize(int key, object value, ProtoReader source) {
     switch(key) {
 // Pcommon.Error and Proto.Error (230) share a simple name but are distinct types with distinct
 // numbers. The number alone picks which one is read, so the two must not be swapped.

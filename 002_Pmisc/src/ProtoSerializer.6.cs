@@ -55,7 +55,7 @@ public sealed partial class ProtoSerializer : TypeModel {
 						var token = ProtoReader.StartSubItem(reader);
 						// Each element is read into a fresh instance (null argument), so elements
 						// never share state.
-						tmp3.Add(Read(null, reader));
+						tmp3.Add(Read((global::Quanonia.AwakeningReceipe)null, reader));
 						ProtoReader.EndSubItem(token, reader);
 					} while(reader.TryReadFieldHeader(oldField));
 					break;
@@ -87,21 +87,21 @@ public sealed partial class ProtoSerializer : TypeModel {
 			if(tmp5 != 0L) {
 				// The header for field 1 as a varint is (1 << 3) | 0 = 0x08. A negative Int64
 				// always takes 10 bytes as a varint.
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp5, writer);
 			}
 		}
 		{ // type
 			var tmp8 = obj.type;
 			if(tmp8 != 0L) {
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp8, writer);
 			}
 		}
 		{ // priority
 			var tmp11 = obj.priority;
 			if(tmp11 != 0L) {
-				ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp11, writer);
 			}
 		}
@@ -119,21 +119,21 @@ public sealed partial class ProtoSerializer : TypeModel {
 		{ // feature_id
 			var tmp17 = obj.feature_id;
 			if(tmp17 != 0L) {
-				ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp17, writer);
 			}
 		}
 		{ // resource_type
 			var tmp20 = obj.resource_type;
 			if(tmp20 != 0L) {
-				ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp20, writer);
 			}
 		}
 		{ // resource_id
 			var tmp23 = obj.resource_id;
 			if(tmp23 != 0L) {
-				ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp23, writer);
 			}
 		}
@@ -147,7 +147,7 @@ public sealed partial class ProtoSerializer : TypeModel {
 		{ // link_type
 			var tmp29 = obj.link_type;
 			if(tmp29 != 0L) {
-				ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp29, writer);
 			}
 		}
@@ -322,7 +322,7 @@ public sealed partial class ProtoSerializer : TypeModel {
 					do {
 						var token = ProtoReader.StartSubItem(reader);
 						// Every element is read into a new Banner, so elements never share state.
-						tmp3.Add(Read(null, reader));
+						tmp3.Add(Read((global::Quanonia.Banner)null, reader));
 						ProtoReader.EndSubItem(token, reader);
 					} while(reader.TryReadFieldHeader(oldField));
 					break;
@@ -351,42 +351,42 @@ public sealed partial class ProtoSerializer : TypeModel {
 			// Zero-valued integers are left out, so an all-zero record writes only its extension
 			// data.
 			if(tmp5 != 0L) {
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp5, writer);
 			}
 		}
 		{ // member_id
 			var tmp8 = obj.member_id;
 			if(tmp8 != 0L) {
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp8, writer);
 			}
 		}
 		{ // seq_id
 			var tmp11 = obj.seq_id;
 			if(tmp11 != 0L) {
-				ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp11, writer);
 			}
 		}
 		{ // gacha_id
 			var tmp14 = obj.gacha_id;
 			if(tmp14 != 0L) {
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp14, writer);
 			}
 		}
 		{ // eve_reward_id
 			var tmp17 = obj.eve_reward_id;
 			if(tmp17 != 0L) {
-				ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp17, writer);
 			}
 		}
 		{ // reward_id
 			var tmp20 = obj.reward_id;
 			if(tmp20 != 0L) {
-				ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp20, writer);
 			}
 		}
@@ -532,7 +532,7 @@ public sealed partial class ProtoSerializer : TypeModel {
 					int oldField = reader.FieldNumber;
 					do {
 						var token = ProtoReader.StartSubItem(reader);
-						tmp3.Add(Read(null, reader));
+						tmp3.Add(Read((global::Quanonia.BirthFestival)null, reader));
 						ProtoReader.EndSubItem(token, reader);
 					} while(reader.TryReadFieldHeader(oldField));
 					break;
@@ -559,14 +559,14 @@ public sealed partial class ProtoSerializer : TypeModel {
 			var tmp5 = obj.id;
 			// Zero is left out. BirthPlayer with both fields at 0 writes no known fields.
 			if(tmp5 != 0L) {
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp5, writer);
 			}
 		}
 		{ // reward_id
 			var tmp8 = obj.reward_id;
 			if(tmp8 != 0L) {
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp8, writer);
 			}
 		}
@@ -640,7 +640,7 @@ public sealed partial class ProtoSerializer : TypeModel {
 					int oldField = reader.FieldNumber;
 					do {
 						var token = ProtoReader.StartSubItem(reader);
-						tmp3.Add(Read(null, reader));
+						tmp3.Add(Read((global::Quanonia.BirthPlayer)null, reader));
 						ProtoReader.EndSubItem(token, reader);
 					} while(reader.TryReadFieldHeader(oldField));
 					break;
@@ -666,28 +666,28 @@ public sealed partial class ProtoSerializer : TypeModel {
 		{ // id
 			var tmp5 = obj.id;
 			if(tmp5 != 0L) {
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp5, writer);
 			}
 		}
 		{ // feature_id
 			var tmp8 = obj.feature_id;
 			if(tmp8 != 0L) {
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp8, writer);
 			}
 		}
 		{ // card_id
 			var tmp11 = obj.card_id;
 			if(tmp11 != 0L) {
-				ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp11, writer);
 			}
 		}
 		{ // value
 			var tmp14 = obj.value;
 			if(tmp14 != 0L) {
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp14, writer);
 			}
 		}
@@ -695,35 +695,35 @@ public sealed partial class ProtoSerializer : TypeModel {
 			var tmp17 = obj.r1;
 			// r1 to r5 take fields 5 to 9 in order. Each is left out when it is zero.
 			if(tmp17 != 0L) {
-				ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp17, writer);
 			}
 		}
 		{ // r2
 			var tmp20 = obj.r2;
 			if(tmp20 != 0L) {
-				ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp20, writer);
 			}
 		}
 		{ // r3
 			var tmp23 = obj.r3;
 			if(tmp23 != 0L) {
-				ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp23, writer);
 			}
 		}
 		{ // r4
 			var tmp26 = obj.r4;
 			if(tmp26 != 0L) {
-				ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp26, writer);
 			}
 		}
 		{ // r5
 			var tmp29 = obj.r5;
 			if(tmp29 != 0L) {
-				ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
 				ProtoWriter.WriteInt64(tmp29, writer);
 			}
 		}

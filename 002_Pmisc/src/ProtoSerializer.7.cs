@@ -129,7 +129,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                             // Passing null makes the nested Read create a fresh Boost for each
                             // element. An element with zero bytes still becomes a default Boost,
                             // never null, so the list holds no null entries.
-                            Quanonia.Boost item = Read(null, source);
+                            Quanonia.Boost item = Read((Quanonia.Boost)null, source);
                             // EndSubItem must follow the nested read before the next header is
                             // read. It checks that the reader consumed exactly the declared length
                             // and restores the parent's limit.
@@ -388,7 +388,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         {
                             System.Collections.Generic.List<Quanonia.CampaignChapter> target = list;
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                            Quanonia.CampaignChapter item = Read(null, source);
+                            Quanonia.CampaignChapter item = Read((Quanonia.CampaignChapter)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             target.Add(item);
                         }
@@ -449,7 +449,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         {
                             System.Collections.Generic.List<Quanonia.Campaign> target = list;
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                            Quanonia.Campaign item = Read(null, source);
+                            Quanonia.Campaign item = Read((Quanonia.Campaign)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             target.Add(item);
                         }
@@ -580,7 +580,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         {
                             System.Collections.Generic.List<Quanonia.CampaignReward> target = list;
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                            Quanonia.CampaignReward item = Read(null, source);
+                            Quanonia.CampaignReward item = Read((Quanonia.CampaignReward)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             target.Add(item);
                         }

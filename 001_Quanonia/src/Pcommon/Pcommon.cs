@@ -119,6 +119,9 @@ namespace Pcommon
     {
       get { return _resource; }
     }
+    private IExtension extensionObject;
+      IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
   
       [global::System.Serializable, ProtoContract(Name=@"ResourceEntry")]
     public partial class ResourceEntry : IExtensible

@@ -286,8 +286,8 @@ namespace Pmisc
       { return Extensible.GetExtensionObject(ref _extensionObject, createIfMissing); }
   }
 
-  [global::System.Serializable, ProtoContract(Name=@"BbsPost")]
-  public partial class BbsPost : IExtensible
+  [global::System.Serializable, ProtoContract(Name=@"BbsPostFree")]
+  public partial class BbsPostFree : IExtensible
   {
     /// <summary>
     /// Mirrors BbsPostMember field for field, from topic_id as 1 through is_corrected as 8.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
-namespace Quanonia {
     public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         /// <summary>
         /// Reads one Constant. Fields 1, 4 and 5 are varint longs, and fields 2, 3 and 6 to 9 are
@@ -622,4 +621,3 @@ namespace Quanonia {
             ProtoBuf.ProtoWriter.AppendExtensionData(value, writer);
         }
     }
-}

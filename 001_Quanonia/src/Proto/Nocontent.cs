@@ -1,0 +1,28 @@
+using ProtoBuf;
+using System;
+using System.ComponentModel;
+
+namespace Proto
+{
+  /// <summary>
+  /// The Nocontent message as ProtoSerializer reads and writes it: fields 1 to 1. A field holding
+  /// 0, "" or null is left out on write.
+  /// </summary>
+  [global::System.Serializable, ProtoContract(Name=@"Nocontent")]
+  public partial class Nocontent : IExtensible
+  {
+    public Nocontent() {}
+
+    private StoredData _stored_data = null;
+    [ProtoMember(1, IsRequired = false, Name=@"stored_data", DataFormat = DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public StoredData stored_data
+    {
+      get { return _stored_data; }
+      set { _stored_data = value; }
+    }
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace Quanonia
+{
+  /// <summary>
+  /// Repeated Card entries under field 1, appended into the list on read.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CardList")]
+  public class CardList : global::ProtoBuf.IExtensible
+  {
+    public CardList() {}
+
+    private readonly global::System.Collections.Generic.List<Card> _list = new global::System.Collections.Generic.List<Card>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<Card> list
+    {
+      get { return _list; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}
