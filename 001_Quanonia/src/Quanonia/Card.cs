@@ -13,6 +13,15 @@ namespace Quanonia
   {
     public Card() {}
 
+    /// <summary>
+    /// Values of type that the game names: 0 is a normal card, which has a property; any other type
+    /// is a material.
+    /// </summary>
+    public static class TYPE
+    {
+      public const long Normal = 0;
+    }
+
     private long _id = default(long);
     [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(default(long))]

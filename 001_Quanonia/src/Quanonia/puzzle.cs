@@ -147,6 +147,12 @@ namespace Quanonia{
 			get { return _mission_value; }
 			set { _mission_value = value; }
 		}
+		/// <summary>
+		/// Values of mission_type that the game names. A chest mission (14) counts opened chests.
+		/// </summary>
+		public static class MissionTypeEnum{
+			public const long ChestOpen = 14;
+		}
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
 			{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing);}
