@@ -69,8 +69,7 @@ namespace UniRx
 
                 public override void OnNext(T value)
                 {
-                    try { observer.OnNext(Tuple.Create(value, state)); }
-                    finally { Dispose(); }
+                    observer.OnNext(Tuple.Create(value, state));
                 }
 
                 public override void OnError(Exception error)
@@ -122,8 +121,7 @@ namespace UniRx
 
                 public override void OnNext(T value)
                 {
-                    try { observer.OnNext(Tuple.Create(value, state1, state2)); }
-                    finally { Dispose(); }
+                    observer.OnNext(Tuple.Create(value, state1, state2));
                 }
 
                 public override void OnError(Exception error)
@@ -179,8 +177,7 @@ namespace UniRx
 
                 public override void OnNext(T value)
                 {
-                    try { observer.OnNext(Tuple.Create(value, state1, state2, state3)); }
-                    finally { Dispose(); }
+                    observer.OnNext(Tuple.Create(value, state1, state2, state3));
                 }
 
                 public override void OnError(Exception error)

@@ -158,6 +158,11 @@ namespace UnityEngine
         public AssetBundleRequest LoadAssetAsync(string name) { return new AssetBundleRequest(LoadAsset(name), new Object[0]); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest(LoadAsset<T>(name), new Object[0]); }
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type), new Object[0]); }
+        public Object[] LoadAssetWithSubAssets(string name) { return LoadAssetWithSubAssets(name, typeof(Object)); }
+        public T[] LoadAssetWithSubAssets<T>(string name) where T : Object { return LoadAssetWithSubAssets(name, typeof(T)).Cast<T>().ToArray(); }
+        public Object[] LoadAssetWithSubAssets(string name, Type type) { var asset = LoadAsset(name, type); return asset == null ? new Object[0] : new[] { asset }; }
+        public AssetBundleRequest LoadAssetWithSubAssetsAsync(string name) { return new AssetBundleRequest(LoadAsset(name), LoadAssetWithSubAssets(name)); }
+        public AssetBundleRequest LoadAssetWithSubAssetsAsync<T>(string name) where T : Object { return new AssetBundleRequest(LoadAsset<T>(name), LoadAssetWithSubAssets<T>(name)); }
         public Object[] LoadAllAssets() { return new Object[0]; }
         public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
         public Object[] LoadAllAssets(Type type) { return new Object[0]; }

@@ -186,6 +186,9 @@ namespace UnityEngine
         public RenderTextureFormat format { get; set; }
         public int antiAliasing { get; set; } = 1;
         public bool useMipMap { get; set; }
+        public bool autoGenerateMips { get; set; } = true;
+        public bool enableRandomWrite { get; set; }
+        public Rendering.TextureDimension dimension { get; set; } = Rendering.TextureDimension.Tex2D;
 
         public bool Create() { created = true; return true; }
         public bool IsCreated() { return created; }
@@ -208,6 +211,25 @@ namespace UnityEngine
         public float pixelsPerUnit { get; private set; } = 100f;
         public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
         public Texture2D associatedAlphaSplitTexture { get { return null; } }
+
+        // The sprite's mesh: its rectangle as two triangles, in units around the pivot.
+        public Vector2[] vertices
+        {
+            get
+            {
+                Vector2 min = -pivot / pixelsPerUnit, max = (rect.size - pivot) / pixelsPerUnit;
+                return new[] { min, new Vector2(min.x, max.y), max, new Vector2(max.x, min.y) };
+            }
+        }
+        public Vector2[] uv
+        {
+            get
+            {
+                float w = texture != null && texture.width > 0 ? texture.width : 1f, h = texture != null && texture.height > 0 ? texture.height : 1f;
+                return new[] { new Vector2(rect.xMin / w, rect.yMin / h), new Vector2(rect.xMin / w, rect.yMax / h), new Vector2(rect.xMax / w, rect.yMax / h), new Vector2(rect.xMax / w, rect.yMin / h) };
+            }
+        }
+        public ushort[] triangles { get { return new ushort[] { 0, 1, 2, 2, 3, 0 }; } }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f, 0, SpriteMeshType.Tight, Vector4.zero); }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero); }
@@ -390,6 +412,16 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
+    public enum TextureDimension
+    {
+        Unknown = -1,
+        None = 0,
+        Any = 1,
+        Tex2D = 2,
+        Tex3D = 3,
+        Cube = 4
+    }
+
     public enum GraphicsTier
     {
         Tier1 = 0,

@@ -231,6 +231,7 @@ namespace UnityEngine
             {
                 var tree = new List<GameObject>();
                 Collect(go, tree);
+                foreach (var g in tree) g.destroying = true;
                 var all = tree.SelectMany(g => g.components.OfType<Behaviour>()).ToList();
                 foreach (var b in all)
                     if (b.onEnabled) { b.onEnabled = false; Messages.Send(b, "OnDisable"); }
@@ -251,6 +252,7 @@ namespace UnityEngine
             else if (obj is Component component)
             {
                 if (component is Transform) { Debug.LogError("Can't destroy Transform component of '" + component.name + "'."); return; }
+                component.destroying = true;
                 if (component is Behaviour b)
                 {
                     if (b.onEnabled) { b.onEnabled = false; Messages.Send(b, "OnDisable"); }

@@ -33,6 +33,8 @@ namespace UnityEngine
         [NonSerialized] readonly int instanceId = ++nextInstanceId;
         [NonSerialized] string m_Name;
         [NonSerialized] internal bool destroyed;
+        // Set while its OnDisable and OnDestroy run: it is no longer found.
+        [NonSerialized] internal bool destroying;
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
         public HideFlags hideFlags { get; set; }
@@ -77,10 +79,10 @@ namespace UnityEngine
             var found = new List<Object>();
             foreach (var go in EngineLoop.gameObjects.ToArray())
             {
-                if (go.destroyed || !go.activeInHierarchy) continue;
+                if (go.destroyed || go.destroying || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (var c in go.components)
-                    if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
+                    if (type.IsInstanceOfType(c) && !c.destroying && (!(c is Behaviour b) || b.enabled)) found.Add(c);
             }
             return found.ToArray();
         }

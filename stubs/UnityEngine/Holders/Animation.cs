@@ -26,6 +26,14 @@ namespace UnityEngine
         public bool IsTag(string tag) { return false; }
     }
 
+    public struct AnimatorClipInfo
+    {
+        internal AnimationClip m_Clip;
+        internal float m_Weight;
+        public AnimationClip clip { get { return m_Clip; } }
+        public float weight { get { return m_Weight; } }
+    }
+
     public class RuntimeAnimatorController : Object
     {
         public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
@@ -129,6 +137,11 @@ namespace UnityEngine
                 m_Length = length,
                 m_NormalizedTime = length > 0f ? (Time.time - start) * speed / length : 1f
             };
+        }
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+        {
+            var clip = runtimeAnimatorController?.animationClips.FirstOrDefault(c => c != null && StringToHash(c.name) == currentState);
+            return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { m_Clip = clip, m_Weight = 1f } };
         }
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
         public bool IsInTransition(int layerIndex) { return false; }

@@ -30,6 +30,9 @@ namespace UnityEngine.Playables
         internal List<object> behaviours;
         public static PlayableGraph Create() { return new PlayableGraph { behaviours = new List<object>() }; }
         public static PlayableGraph Create(string name) { return Create(); }
+        internal IExposedPropertyTable resolver;
+        public IExposedPropertyTable GetResolver() { return resolver; }
+        public void SetResolver(IExposedPropertyTable value) { resolver = value; }
         public bool IsValid() { return behaviours != null; }
         public void Destroy() { behaviours = null; }
     }

@@ -157,6 +157,40 @@ namespace UnityEngine
         public static float GetAxis(string axisName) { return 0f; }
     }
 
+    public enum TouchScreenKeyboardType
+    {
+        Default = 0,
+        ASCIICapable = 1,
+        NumbersAndPunctuation = 2,
+        URL = 3,
+        NumberPad = 4,
+        PhonePad = 5,
+        NamePhonePad = 6,
+        EmailAddress = 7
+    }
+
+    // No software keyboard shows: an opened one holds its text and stays open until closed.
+    public class TouchScreenKeyboard
+    {
+        TouchScreenKeyboard(string text) { this.text = text; active = true; }
+
+        public static bool isSupported { get { return false; } }
+        public static bool hideInput { get; set; }
+        public static bool visible { get { return false; } }
+        public string text { get; set; }
+        public bool active { get; set; }
+        public bool done { get { return !active; } }
+        public bool wasCanceled { get { return false; } }
+
+        public static TouchScreenKeyboard Open(string text) { return new TouchScreenKeyboard(text); }
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) { return new TouchScreenKeyboard(text); }
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection) { return new TouchScreenKeyboard(text); }
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline) { return new TouchScreenKeyboard(text); }
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure) { return new TouchScreenKeyboard(text); }
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert) { return new TouchScreenKeyboard(text); }
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder) { return new TouchScreenKeyboard(text); }
+    }
+
     public static class GUIUtility
     {
         public static string systemCopyBuffer { get; set; } = "";
