@@ -8,7 +8,7 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        private readonly List<Delegate> listeners = new List<Delegate>();
+        [System.NonSerialized] private readonly List<Delegate> listeners = new List<Delegate>();
 
         protected void AddDelegate(Delegate listener)
         {
