@@ -1,5 +1,7 @@
 using Assets.Scripts.Application.Cards;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Assets.Scripts.Application.Menu.Shop
 {
@@ -29,6 +31,39 @@ namespace Assets.Scripts.Application.Menu.Shop
 		{
 			this.passiveSkill = passiveSkill;
 			this.levelGrowthGroup = levelGrowthGroup;
+		}
+
+		/// <summary>
+		/// One step a growth level: from RequiredLevel of the card on, the passive skill stands at
+		/// the level the growth gives, with that level's name and description. Steps whose skill
+		/// level the skill does not have are left out.
+		/// </summary>
+		public IEnumerable<Step> GetSteps()
+		{
+			var skillSteps = this.passiveSkill.Steps;
+			return this.levelGrowthGroup.Steps
+				.Where(x => skillSteps.Any(y => y.Level == x.Value))
+				.Select(x =>
+				{
+					var skillStep = skillSteps.First(y => y.Level == x.Value);
+					return new Step(x.Level, skillStep.Name, skillStep.Description);
+				});
+		}
+
+		public struct Step
+		{
+			public Step(long requiredLevel, string name, string description)
+			{
+				RequiredLevel = requiredLevel;
+				Name = name;
+				Description = description;
+			}
+
+			public long RequiredLevel { get; }
+
+			public string Name { get; }
+
+			public string Description { get; }
 		}
 
 		public bool Equals(MasterBonusEffect other)

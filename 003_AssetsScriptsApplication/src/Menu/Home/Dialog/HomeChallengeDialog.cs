@@ -17,8 +17,6 @@ using System.Linq;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Quanonia = Proto.Master.Model;
-using Pmisc = Proto.Misc.Model;
 
 namespace Assets.Scripts.Application.Menu.Home.Dialog
 {

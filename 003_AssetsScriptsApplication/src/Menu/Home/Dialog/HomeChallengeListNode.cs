@@ -7,7 +7,6 @@ using Assets.Scripts.Application.Menu.Icon;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
-using Quanonia = Proto.Master.Model;
 
 namespace Assets.Scripts.Application.Menu.Home.Dialog
 {

@@ -2,8 +2,6 @@ using Assets.Scripts.Application.Clocks;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.UI;
 using I2.Loc;
-using Quanonia = Proto.Master.Model;
-using Pmisc = Proto.Misc.Model;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
