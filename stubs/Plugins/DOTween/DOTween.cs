@@ -36,6 +36,11 @@ namespace DG.Tweening
         private static readonly List<Tween> tweens = new List<Tween>();
         private static DOTweenComponent component;
 
+        static TweenManager()
+        {
+            EngineLoop.Resetting += tweens.Clear;
+        }
+
         internal static T Add<T>(T tween) where T : Tween
         {
             if (component == null)

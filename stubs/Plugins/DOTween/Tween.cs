@@ -245,7 +245,7 @@ namespace DG.Tweening
         {
             Lerp = UnityEngine.Color.LerpUnclamped,
             Add = (a, b) => a + b,
-            Distance = (a, b) => UnityEngine.Vector4.Distance(a, b),
+            Distance = (a, b) => (float)Math.Sqrt((b.r - a.r) * (b.r - a.r) + (b.g - a.g) * (b.g - a.g) + (b.b - a.b) * (b.b - a.b) + (b.a - a.a) * (b.a - a.a)),
         };
     }
 
