@@ -4,19 +4,10 @@ using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Modal;
 using Assets.Scripts.Application.AsyncLoading;
-using Assets.Scripts.Application.FormatString;
 using Assets.Scripts.Application.Random;
 using Assets.Scripts.Application.Util;
-using Assets.Scripts.Application.Purchase;
 using Assets.Scripts.Application.Cri;
-using Assets.Scripts.Application.Utage.Anim;
-using Assets.Scripts.Application.Utage;
-using Assets.Scripts.Application.GoogleAnalytics;
-using Assets.Scripts.Application.AppsFlyer;
-using Assets.Scripts.Application.GA4;
-using Assets.Scripts.Application.I2.I2Tool;
 using Assets.Scripts.Application.Notification;
 using UniRx;
 using Assets.Scripts.Application.Adventure;
@@ -67,7 +58,7 @@ namespace Assets.Scripts.Application
                     break;
                 case LogType.Warning:
                     {
-                        DesignPattern.Singleton<Assets.Debug.DebugNotify>.Instance.Add(log + Environment.NewLine, Assets.Debug.DebugNotify.Color.Yellow);
+                        DesignPattern.Singleton<Assets.DebugNotify>.Instance.Add(log + Environment.NewLine, Assets.DebugNotify.Color.Yellow);
                     }
                     break;
                 case LogType.Error:
@@ -75,7 +66,7 @@ namespace Assets.Scripts.Application
                     {
                         // Counts both errors and exceptions.
                         ExceptionCount++;
-                        DesignPattern.Singleton<Assets.Debug.DebugNotify>.Instance.Add(log + Environment.NewLine, Assets.Debug.DebugNotify.Color.Red);
+                        DesignPattern.Singleton<Assets.DebugNotify>.Instance.Add(log + Environment.NewLine, Assets.DebugNotify.Color.Red);
                         // A failed send is logged at Log level, which this handler ignores, so the
                         // failure does not trigger another send.
                         notifior.Notify(log + Environment.NewLine + stackTrace).Subscribe(_ => { }, e => UnityEngine.Debug.Log(e.Message));

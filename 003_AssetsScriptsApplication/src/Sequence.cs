@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Debug;
 using Assets.Scripts.Application.Scene;
 using System;
 using System.Collections;

@@ -3,24 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Modal;
-using Assets.Scripts.Application.DeepLink;
-using Assets.Scripts.Application.UnityEventListener;
 using Assets.Scripts.Application.AsyncLoading;
-using Assets.Scripts.Application.FormatString;
 using Assets.Scripts.Application.Random;
 using Assets.Scripts.Application.Util;
-using Assets.Scripts.Application.Purchase;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.Menu;
-using Assets.Scripts.Application.Utage;
-using Assets.Scripts.Application.Utage.Anim;
-using Assets.Scripts.Application.GoogleAnalytics;
-using Assets.Scripts.Application.AppsFlyer;
-using Assets.Scripts.Application.GA4;
-using Assets.Scripts.Application.Event;
-using Assets.Scripts.Application.I2.I2Tool;
-using Column = Assets.Scripts.Application.I2.I2Tool.Column;
 
 namespace Assets.Scripts.Application.Scene
 {

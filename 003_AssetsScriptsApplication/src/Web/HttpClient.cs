@@ -6,7 +6,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Networking;
 using UniRx;
-using Assets.Scripts.Application.Dialog.Common;
 using Pcommon;
 using Assets.Scripts.Application.Web.ErrorSequence;
 using Assets.Scripts.Application.Menu.Common;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using Assets.Scripts.Application.Menu;
-using Assets.Scripts.Application.Menu.Beginning;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.DesignPattern;
@@ -55,6 +54,9 @@ namespace Assets.Scripts.Application.Web
 		}
 
 		public SimpleHttpClient(string path, IScheduler parseScheduler = null, InteractableMask onConnectingMask = InteractableMask.Connecting, ScreenMask onScreenMask = ScreenMask.Connecting, RequestEndErrorHandler onRequestEndError = null, Action<Pcommon.Error> onError = null, Action onRecoverFromError = null) : this(HttpClient.DefaultHttpConfig, path, parseScheduler, onConnectingMask, onScreenMask, onRequestEndError, onError, onRecoverFromError) {
+		}
+
+		public SimpleHttpClient(string endpoint, InteractableMask mask, ScreenMask IsDrawScreenMask = ScreenMask.Connecting) : this(endpoint, null, mask, IsDrawScreenMask) {
 		}
 
 		public T Result {

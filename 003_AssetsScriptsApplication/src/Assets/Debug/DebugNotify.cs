@@ -1,4 +1,4 @@
-namespace Assets.Debug
+namespace Assets
 {
     using Assets.Scripts.Application.DesignPattern;
     using UnityEngine;

@@ -218,6 +218,17 @@ namespace Assets.Scripts
         }
 
         /// <summary>
+        /// Read-only views of the keys and values, in insertion order.
+        /// </summary>
+        public interface IExternalKeyCollection : ICollection<TKey>
+        {
+        }
+
+        public interface IExternalValueCollection : IList<TValue>
+        {
+        }
+
+        /// <summary>
         /// <see cref="externalKeys"/>の書き込み不可のコレクション
         /// </summary>
         private class ExternalKeyCollection : IExternalKeyCollection

@@ -1,5 +1,4 @@
 using Assets.Scripts.Application.Dialog;
-using Assets.Scripts.Application.Dialog.Common;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.UI;
 using Pcommon;

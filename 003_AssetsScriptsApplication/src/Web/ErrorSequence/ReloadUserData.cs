@@ -1,5 +1,4 @@
 using Assets.Scripts.Application.Dialog;
-using Assets.Scripts.Application.Dialog.Common;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.UI;
 using Pcommon;
@@ -26,7 +25,7 @@ namespace Assets.Scripts.Application.Web.ErrorSequence
 				, GetErrorCodeToLabelName("ServerError/Description_Default")
 				, "Label_Error_BackToAuthDetail"
 				, () => { }
-				, isResetIfDialogClosed: true
+				, true
 			);
 			dialog.AddTextAreaDetailInfo(GetDebugDetails());
 

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Assets.Scripts.Profiles
+{
+    public interface IReportFormatter
+    {
+        string Format(IEnumerable<ITracing> tracings);
+    }
+}
