@@ -1,0 +1,167 @@
+// Stand-in for the game's API server: one handler a path that the game's services request, each
+// reading or changing GameState. A reply that changes the user's data carries the changed parts in
+// its stored_data, named in clear, which is how the game merges them into its copy. Paths not
+// listed here (puzzles, gacha, shop purchases, cards, appointments, events, debug...) are answered
+// with the error reply the game shows and moves on from.
+using System;
+using System.Collections;
+using System.Linq;
+
+namespace Stubs
+{
+    public sealed partial class GameServer
+    {
+        /// <summary>Every part of the user's data; unlock_stories is sent only when stories unlock.</summary>
+        static readonly string[] UserDataNames = typeof(Proto.StoredData).GetProperties()
+            .Select(p => p.Name).Where(n => n != "clear" && n != "unlock_stories").ToArray();
+
+        Dorvatro.User User { get { return State.Data.user; } }
+
+        void AddApiRoutes()
+        {
+            Add("GET cert", Cert);
+            Add("GET master/all", r => Proto(State.Master));
+            Add("GET resource/list/{platform}", r => Proto(State.Resources));
+            Add("GET user/load", r => Changed(UserDataNames));
+            Add("GET user/reset", r =>
+            {
+                State.Data = GameState.NewUser(GameState.UserInTutorial, 0);
+                return Proto(new Pcommon.Nocontent());
+            });
+            Add("POST user/setprofile", r =>
+            {
+                User.firstname = r.Text("firstname");
+                User.lastname = r.Text("lastname");
+                User.nickname = r.Text("nickname");
+                User.birthday = r.Long("birth");
+                return Changed("user");
+            });
+            Add("POST user/changecomment", r => { User.comment = r.Text("comment"); return Changed("user"); });
+            Add("POST user/changename", r =>
+            {
+                User.firstname = r.Text("firstname");
+                User.lastname = r.Text("lastname");
+                return Changed("user");
+            });
+            Add("POST user/changenickname", r => { User.nickname = r.Text("nickname"); return Changed("user"); });
+            Add("POST user/setbirthday", r => { User.birthday = r.Long("birth"); return Changed("user"); });
+            Add("POST user/oshimen", r =>
+            {
+                var id = r.Long("oshimen_id");
+                if (!State.Data.member.Any(m => m.member_id == id)) throw new Refusal(400, 400, "no such member: " + id);
+                User.oshimen_id = id;
+                User.last_oshimen_date = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+                return Changed("user");
+            });
+            Add("POST user/changebackground", r =>
+            {
+                var id = r.Long("background_id");
+                if (!State.Data.home_background.Any(b => b.home_background_id == id)) throw new Refusal(400, 400, "background not owned: " + id);
+                User.home_background_id = id;
+                return Changed("user");
+            });
+            Add("POST user/oshimenpicture", r =>
+            {
+                var id = r.Long("member_picture_id");
+                var picture = State.Master.home_member_picture.FirstOrDefault(p => p.id == id);
+                var oshimen = State.Data.member.FirstOrDefault(m => m.member_id == User.oshimen_id);
+                if (picture == null || oshimen == null || picture.target_id != oshimen.member_id || !State.Data.member_picture.Any(p => p.member_picture_id == id))
+                    throw new Refusal(400, 400, "picture not owned for the oshimen: " + id);
+                oshimen.member_picture_id = id;
+                return Changed("member");
+            });
+            Add("POST user/profile", r =>
+            {
+                if (r.Long("uid") != User.uid) throw new Refusal(404, 404, "no such user");
+                return Proto(new Proto.Profile
+                {
+                    uid = User.uid, level = User.level, nickname = User.nickname, lastname = User.lastname, firstname = User.firstname,
+                    comment = User.comment, oshimen = State.Data.member.FirstOrDefault(m => m.member_id == User.oshimen_id),
+                });
+            });
+            // The one user is alone here: there is nobody else to find, follow or block.
+            Add("POST user/search", r => { r.Long("uid"); return Proto(new Proto.ListUsers()); });
+            Add("POST user/recommand", r => Proto(new Proto.ListUsers()));
+            Add("GET blocks", r => Proto(new Proto.ListUsers()));
+            Add("GET friend/follows", r => Proto(new Proto.ListUsers()));
+            Add("GET friend/followers", r => Proto(new Proto.ListUsers()));
+            Add("GET friend/friendcount", r => Proto(new Proto.FollowCount()));
+            Add("POST tutorial/done", r =>
+            {
+                var step = r.Long("step");
+                if (step > User.tutorial) User.tutorial = step;
+                if (User.tutorial >= MasterData.LastTutorialStep) User.status = GameState.UserOpen;
+                return Changed("user");
+            });
+            Add("POST functutorial/done", r =>
+            {
+                var id = r.Long("id");
+                if (!State.Data.func_tutorial_ids.Contains(id)) State.Data.func_tutorial_ids.Add(id);
+                return Changed("func_tutorial_ids");
+            });
+            Add("POST options/change", r =>
+            {
+                var o = State.Data.options;
+                o.bgm = r.Long("bgm");
+                o.se = r.Long("se");
+                o.voice = r.Long("voice");
+                o.push_system = r.Long("push_system");
+                o.push_appointment = r.Long("push_appointment");
+                o.push_ap = r.Long("push_ap");
+                o.push_guerrilla = r.Long("push_guerrilla");
+                o.gyro = r.Long("gyro");
+                o.power_saving = r.Long("power_saving");
+                return Changed("options");
+            });
+            Add("POST fcm/token", r => { State.FcmToken = r.Text("token"); return Proto(new Proto.Nocontent()); });
+            Add("GET notifications", r => { r.Long("flag"); return Proto(new Proto.NoticeAll()); });
+            Add("POST news/read", r =>
+            {
+                var read = r.Text("news_ids").Split(',').Count(s => s.Length > 0);
+                State.Data.news_unread_count = Math.Max(0, State.Data.news_unread_count - read);
+                return Changed("news_unread_count");
+            });
+            Add("GET item/list", r => Changed("item"));
+            // The present box is empty (present_count 0), as is every challenge list.
+            Add("GET present/list", r => Proto(new Proto.PresentList()));
+            Add("GET challenge/listall", r => Proto(new Proto.ChallengeListAll()));
+            Add("GET challenge/list/{category}", r => Proto(new Proto.ChallengeList()));
+            // Coins bought through the platform bridge become the user's paid coins; unpaid, none come.
+            Add("POST shop/buybilling", r =>
+            {
+                var currency = State.Data.currency;
+                currency.pay_coin = State.PaidCurrency;
+                currency.total_coin = currency.free_coin + currency.pay_coin;
+                return Changed("currency");
+            });
+        }
+
+        /// <summary>The token for a session the bridge has signed in, with the versions the game checks its caches against.</summary>
+        Reply Cert(Request request)
+        {
+            var session = request.Headers["X-Sollevik-Session-ID"];
+            if (string.IsNullOrEmpty(session) || session != State.SessionId) throw new Refusal(401, 401, "not signed in");
+            State.Token = System.Guid.NewGuid().ToString("N");
+            return Proto(new Proto.Cert
+            {
+                token = State.Token,
+                version = new Quanonia.Version { platform = "android", master = State.MasterVersion, resource = State.ResourceVersion },
+            });
+        }
+
+        /// <summary>A Nocontent whose stored_data holds the named parts of the user's data and names them in clear.</summary>
+        Reply Changed(params string[] names)
+        {
+            var part = new Proto.StoredData();
+            foreach (var name in names)
+            {
+                var property = typeof(Proto.StoredData).GetProperty(name);
+                var value = property.GetValue(State.Data);
+                if (property.CanWrite) property.SetValue(part, value);
+                else foreach (var item in (IEnumerable)value) ((IList)property.GetValue(part)).Add(item);
+                part.clear.Add(name);
+            }
+            return Proto(new Proto.Nocontent { stored_data = part });
+        }
+    }
+}

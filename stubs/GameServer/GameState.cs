@@ -1,0 +1,85 @@
+// Stand-in for the game's API server and the platform bridge's server: the state of its one user,
+// which the handlers read and change, and which a test may set and read (under lock (state)).
+using System;
+using System.Collections.Generic;
+
+namespace Stubs
+{
+    public sealed class GameState
+    {
+        // The game's API side.
+
+        /// <summary>The user's data as user/load sends it whole; other replies send the parts they change.</summary>
+        public Proto.StoredData Data = NewUser(UserOpen, MasterData.LastTutorialStep);
+        /// <summary>The master data master/all sends; cert announces MasterVersion with it.</summary>
+        public Quanonia.All Master = MasterData.Build();
+        public long MasterVersion = 1, ResourceVersion = 1;
+        /// <summary>The downloadable files resource/list sends (none: everything the game needs is built in).</summary>
+        public Pcommon.Resources Resources = new Pcommon.Resources();
+        /// <summary>Issued by cert to a signed-in session; every other API request carries it.</summary>
+        public string Token;
+        public string FcmToken;
+
+        // The platform bridge's side: the one account, bound to a device when it first signs in.
+
+        public string Guid, Uiid, AdditionalUiid, SessionId, ResetToken;
+        public string InheritCode, InheritPassword;
+        /// <summary>The month of birth given to the age verification, "yyyyMM"; null until it is registered.</summary>
+        public string Birthmonth;
+        public int MonthlyTotalPayment;
+        /// <summary>The revision of each legal document, and which of them the user has agreed to.</summary>
+        public int TermsRevision = 1;
+        public bool AgreedApp, AgreedTradelaw, AgreedCurrency, AgreedPrivacypolicy;
+        /// <summary>What the store sells: payment is the price, currency the coins it brings.</summary>
+        public readonly List<Product> Products = new List<Product>
+        {
+            new Product { product_id = "coin_100", name = "100 coins", type = "consumable", purchase_type = "normal", payment = 120, currency = 100 },
+        };
+        /// <summary>Deposits started and not yet paid, by deposit id, holding the product id.</summary>
+        public readonly Dictionary<string, string> Deposits = new Dictionary<string, string>();
+        /// <summary>
+        /// Whether the store's receipts are paid: false, so every purchase is refused as unpaid; only a
+        /// test's own call may set it.
+        /// </summary>
+        public bool Paid;
+        public int PaidCurrency, FreeCurrency;
+
+        public sealed class Product
+        {
+            public string product_id, name, type, purchase_type;
+            public int payment, currency;
+        }
+
+        public const string UserOpen = "open", UserInTutorial = "tmp";
+
+        /// <summary>
+        /// A user with the one member of the master data as oshimen, its one card in the first unit,
+        /// and the default home background: status "tmp" at tutorial step 0 is a new user, "open" at
+        /// the last step has finished the tutorial.
+        /// </summary>
+        public static Proto.StoredData NewUser(string status, long tutorialStep)
+        {
+            const long uid = 100001;
+            var now = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+            var data = new Proto.StoredData
+            {
+                user = new Dorvatro.User
+                {
+                    uid = uid, muid = uid.ToString(), status = status, tutorial = tutorialStep,
+                    lastname = "", firstname = "", nickname = "", comment = "",
+                    home_background_id = MasterData.BackgroundId, oshimen_id = MasterData.MemberId, active_unit = 1,
+                    level = 1, ap = MasterData.MaxAp, last_ap_date = now,
+                    login_num = 1, total_login_num = 1, continue_login_num = 1, last_login_date = now, opened_at = now,
+                },
+                currency = new Dorvatro.Currency(),
+                options = new Dorvatro.Options { uid = uid, bgm = 1, se = 1, voice = 1, push_system = 1, push_appointment = 1, push_ap = 1, push_guerrilla = 1, gyro = 1 },
+            };
+            data.member.Add(new Dorvatro.Member { uid = uid, member_id = MasterData.MemberId, member_picture_id = MasterData.PictureId });
+            data.member_picture.Add(new Dorvatro.MemberPicture { uid = uid, member_picture_id = MasterData.PictureId });
+            data.home_background.Add(new Dorvatro.HomeBackground { uid = uid, home_background_id = MasterData.BackgroundId });
+            data.card.Add(new Dorvatro.Card { id = 1, uid = uid, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 1, active_skill_level = 1, resource_idx = 1 });
+            data.unit.Add(new Dorvatro.Unit { uid = uid, idx = 1, card_id_1 = 1 });
+            return data;
+        }
+    }
+}
