@@ -42,12 +42,27 @@ namespace UnityEngine
         }
     }
 
+    public sealed class AnimationEvent
+    {
+        public float time { get; set; }
+        public string functionName { get; set; }
+        public string stringParameter { get; set; }
+        public float floatParameter { get; set; }
+        public int intParameter { get; set; }
+        public Object objectReferenceParameter { get; set; }
+    }
+
     public sealed class AnimationClip : Object
     {
+        AnimationEvent[] m_Events = new AnimationEvent[0];
+
         public float length { get; set; }
         public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
+        public bool isLooping { get { return wrapMode == WrapMode.Loop; } }
         public bool legacy { get; set; }
+        public AnimationEvent[] events { get { return (AnimationEvent[])m_Events.Clone(); } set { m_Events = value ?? new AnimationEvent[0]; } }
+        public void AddEvent(AnimationEvent evt) { m_Events = m_Events.Concat(new[] { evt }).OrderBy(e => e.time).ToArray(); }
         public void SampleAnimation(GameObject go, float time) { }
     }
 
