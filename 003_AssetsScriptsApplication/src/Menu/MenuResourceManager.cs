@@ -1226,7 +1226,7 @@ namespace Assets.Scripts.Application.Menu
 				return null;
 			}
 
-			Unit unit = UnitService.GetActiveUnit();
+			Dorvatro.Unit unit = UnitService.GetActiveUnit();
 			if (unit == null)
 			{
 				return null;

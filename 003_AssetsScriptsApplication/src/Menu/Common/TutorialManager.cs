@@ -341,7 +341,7 @@ namespace Assets.Scripts.Application.Menu.Common
 			this.ClearArrows();
 		}
 
-		public UniRx.IObservable<Unit> OnBGClickAsObservable()
+		public System.IObservable<Unit> OnBGClickAsObservable()
 		{
 			return this.bgButton.OnClickAsObservable();
 		}

@@ -1,3 +1,4 @@
+using System;
 using Assets.Scripts.Application.Menu.Gacha.Model;
 using Assets.Scripts.Application.Menu.GachaCommon;
 using Assets.Scripts.Application.UI;

@@ -49,7 +49,7 @@ namespace Assets.Scripts.Application.Menu.GachaCommon
 		/// 確認ダイアログ押下時の処理を開始します
 		/// </summary>
 		/// <param name="observable">Observable.</param>
-		public IDisposable SubscribeConfirm(UniRx.IObservable<GachaElement> observable)
+		public IDisposable SubscribeConfirm(System.IObservable<GachaElement> observable)
 		{
 			// Confirm presses are dropped while a purchase is running. The subscription ends when
 			// this object is destroyed.
@@ -61,7 +61,7 @@ namespace Assets.Scripts.Application.Menu.GachaCommon
 		/// <summary>
 		/// ガシャ開催期間外の流れをサブスクライブします
 		/// </summary>
-		public UniRx.IObservable<GachaElement> OnExpiredAsObservable()
+		public System.IObservable<GachaElement> OnExpiredAsObservable()
 		{
 			return expiredSubject.AsObservable();
 		}

@@ -107,7 +107,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 
 		private class GachaResultSequence
 		{
-			public IObservable<Unit> observable;
+			public IObservable<UniRx.Unit> observable;
 			public Action skip;
 			public bool disableSkip;
 			public Action end;
@@ -134,7 +134,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 			Sound.Instance.PlaySE(189);
 			this.timeLineManager.gameObject.SetActive(true);
 
-			var observer = new Subject<Unit>();
+			var observer = new Subject<UniRx.Unit>();
 
 			var coroutine = StartCoroutine(this.StartSequence(observer, result));
 
@@ -173,7 +173,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 		/// a setup step and a wait step for each card. It then runs the steps in order and
 		/// completes the observer at the end.
 		/// </summary>
-		private IEnumerator StartSequence(IObserver<Unit> observer, Gacha.Args.GachaResult result)
+		private IEnumerator StartSequence(IObserver<UniRx.Unit> observer, Gacha.Args.GachaResult result)
 		{
 			var cards = result.entries.GachaResult.result_cards;
 
@@ -214,8 +214,8 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 				var cardImage = MasterUtil.GetCardImageById(card.card_id, card.suffix);
 
 				var cardWaitDisposable = new CompositeDisposable();
-				var se1 = new Subject<Unit>();
-				var se2 = new Subject<Unit>();
+				var se1 = new Subject<UniRx.Unit>();
+				var se2 = new Subject<UniRx.Unit>();
 
 				// disableSkip keeps the per-step skip handler from firing while the setup
 				// animation runs.
@@ -223,8 +223,8 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 					observable = this.CardSetupSequence(masterCard, cardImage, se1, se2).ToObservable(),
 					skip = () =>
 					{
-						se1.OnNext(Unit.Default);
-						se2.OnNext(Unit.Default);
+						se1.OnNext(UniRx.Unit.Default);
+						se2.OnNext(UniRx.Unit.Default);
 
 						var cut = this.timeLineManager.GetCut(GachaResultTimeLineManager.Cut.ChrChangeRawImage);
 						if (cut.gameObject.activeSelf) {
@@ -289,7 +289,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 
 			// Completion triggers DisableEffect and ShowResult through the subscriber in
 			// StartGachaResult.
-			observer.OnNext(Unit.Default);
+			observer.OnNext(UniRx.Unit.Default);
 			observer.OnCompleted();
 		}
 		/// <summary>
@@ -323,7 +323,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 		/// one rarity lower. After the jump-in it is raised to the real rarity and the cut-in
 		/// plays. Otherwise the cut-in plays before the jump-in. Below rarity 5 there is no cut-in.
 		/// </summary>
-		private IEnumerator CardSetupSequence(Quanonia.Card card, Texture2D tex, IObserver<Unit> se1, IObserver<Unit> se2)
+		private IEnumerator CardSetupSequence(Quanonia.Card card, Texture2D tex, IObserver<UniRx.Unit> se1, IObserver<UniRx.Unit> se2)
 		{
 			this.cardGroup.Setup(card, tex);
 			this.chibiChara.Setup(card, tex);
@@ -361,11 +361,11 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 			this.cardGroup.gameObject.SetActive(true);
 
 			// After the image change the step lasts 1 s plus 39/60 s, about 1.65 s in all.
-			se1.OnNext(Unit.Default);
+			se1.OnNext(UniRx.Unit.Default);
 
 			yield return YieldCache.WaitForSeconds(1f);
 
-			se2.OnNext(Unit.Default);
+			se2.OnNext(UniRx.Unit.Default);
 
 			yield return YieldCache.WaitForSeconds(39f / 60f);
 		}

@@ -1,3 +1,5 @@
+using System;
+
 namespace Assets.Scripts.Application.Menu.Help
 {
     using System.Collections.Generic;

@@ -781,7 +781,7 @@ namespace Assets.Scripts.Application.Menu.Home
         /// アポチュートリアルを開始する
         /// </summary>
         /// <param name="observer">アポチュートリアル終了通知イベント</param>
-        public void StartAppointmentTutorial(UniRx.IObserver<UniRx.Unit> observer)
+        public void StartAppointmentTutorial(System.IObserver<UniRx.Unit> observer)
         {
             // The tutorial handler stays on the button until EndAppointmentTutorial. Each click
             // first completes the observer and then opens the tutorial dialog.

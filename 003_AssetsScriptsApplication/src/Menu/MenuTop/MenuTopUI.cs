@@ -1,3 +1,4 @@
+using System;
 using Assets.Scripts.Application.Menu.MenuRoot;
 using Assets.Scripts.Application.UI;
 using UniRx;

@@ -1,5 +1,6 @@
 #region
 
+using System;
 using System.Collections.Generic;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;

@@ -39,7 +39,7 @@ namespace Assets.Scripts.Application.Menu.Notify
         /// Fires once per finished choice; StartNotification hooks the caller's completion callback
         /// to it.
         /// </summary>
-        Subject<Unit> doneSubject = new Subject<Unit>();
+        Subject<UniRx.Unit> doneSubject = new Subject<UniRx.Unit>();
 
         protected override void OnInitailize()
         {
@@ -50,7 +50,7 @@ namespace Assets.Scripts.Application.Menu.Notify
                 ReviewService.RequestDecline().ToObservable()
                     .Subscribe(_ =>
                     {
-                        doneSubject.OnNext(Unit.Default);
+                        doneSubject.OnNext(UniRx.Unit.Default);
                     }).AddTo(this);
 
             }).AddTo(this);
@@ -59,7 +59,7 @@ namespace Assets.Scripts.Application.Menu.Notify
             {
                 ReviewService.RequestSuspend().ToObservable()
                     .Subscribe(_ => { 
-                        doneSubject.OnNext(Unit.Default); 
+                        doneSubject.OnNext(UniRx.Unit.Default); 
                     }).AddTo(this);
 
             }).AddTo(this);
@@ -75,7 +75,7 @@ namespace Assets.Scripts.Application.Menu.Notify
                         if (!string.IsNullOrEmpty(ReviewService.ReviewUrl))
                         {
                             UnityEngine.Application.OpenURL(ReviewService.ReviewUrl);
-                            doneSubject.OnNext(Unit.Default);
+                            doneSubject.OnNext(UniRx.Unit.Default);
                         }
 
                     }).AddTo(this);
@@ -111,7 +111,7 @@ namespace Assets.Scripts.Application.Menu.Notify
                 yield return ReviewService.RequestAccept();
 
                 ReviewPlugin.RequestReview();
-                doneSubject.OnNext(Unit.Default);
+                doneSubject.OnNext(UniRx.Unit.Default);
             }
             else
             {

@@ -1,3 +1,4 @@
+using System;
 using Assets.Scripts.Application.Interactions;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Util;

@@ -1,3 +1,4 @@
+using System;
 using UniRx;
 using Assets.Scripts.Application.Scene;
 

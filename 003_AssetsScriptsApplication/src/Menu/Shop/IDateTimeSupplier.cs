@@ -9,6 +9,6 @@ namespace Assets.Scripts.Application.Menu.Shop
 		/// Fully qualified UniRx.IObservable avoids a clash with System.IObservable, which is also
 		/// imported.
 		/// </summary>
-		UniRx.IObservable<DateTime> ObserveDateTime();
+		System.IObservable<DateTime> ObserveDateTime();
 	}
 }

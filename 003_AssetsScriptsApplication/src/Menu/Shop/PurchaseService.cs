@@ -19,7 +19,7 @@ namespace Assets.Scripts.Application.Menu.Shop
             this.storedData = storedData;
         }
 
-        public UniRx.IObservable<Unit> StartTaskAsync()
+        public System.IObservable<Unit> StartTaskAsync()
         {
             // Passing false means a single Unit is emitted when the coroutine ends, not one for
             // every yield.

@@ -368,7 +368,7 @@ namespace Assets.Scripts.Application.Menu.Shop
         /// <summary> 表示状態 </summary>
         private ReactiveProperty<Visibilities> visibility = new ReactiveProperty<Visibilities>(Visibilities.Visible);
         /// <summary> ロングタップ通知用のSubject </summary>
-        private Subject<Unit> onLongTapped = new Subject<Unit>();
+        private Subject<UniRx.Unit> onLongTapped = new Subject<UniRx.Unit>();
         /// <summary> アセット名 </summary>
         private string assetName = string.Empty;
         private Guid textureHandle = Guid.Empty;
@@ -509,7 +509,7 @@ namespace Assets.Scripts.Application.Menu.Shop
                     .OnPointerLongDownAsObservable()
                     .SubscribeWithState(onLongTapped, (_, subject) =>
                         {
-                            subject.OnNext(Unit.Default);
+                            subject.OnNext(UniRx.Unit.Default);
                         })
                     .AddTo(this)
                     ;
@@ -602,7 +602,7 @@ namespace Assets.Scripts.Application.Menu.Shop
         }
 
         /// <summary> 登録するオブジェクトが長押しされたことを監視する通知処理を返す </summary>
-        public UniRx.IObservable<Unit> ObserveLongTapped()
+        public System.IObservable<UniRx.Unit> ObserveLongTapped()
         {
             return onLongTapped;
         }
@@ -614,7 +614,7 @@ namespace Assets.Scripts.Application.Menu.Shop
 
         /// <summary> カード画像をプリロードする Observable を返す </summary>
         /// <param name="card">カード</param>
-        private static UniRx.IObservable<Unit> PreloadCardImage(MasterCard card)
+        private static System.IObservable<UniRx.Unit> PreloadCardImage(MasterCard card)
         {
             // The observable completes when the coroutine ends, and that completion is what
             // triggers card icon creation; the main-thread hop keeps the Unity calls there.

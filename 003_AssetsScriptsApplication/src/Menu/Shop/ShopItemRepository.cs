@@ -10,7 +10,7 @@ namespace Assets.Scripts.Application.Menu.Shop
 
         /// <summary> コレクション作成メソッド </summary>
         /// <param name="items">アイテム</param>
-        protected override UniRx.IObservable<IItemCollection> CreateCollectionAsync(IEnumerable<Item> items)
+        protected override System.IObservable<IItemCollection> CreateCollectionAsync(IEnumerable<Item> items)
         {
             // Wraps the items at once in an ItemCollection; items is still the lazy sequence built
             // by the base class.

@@ -49,7 +49,7 @@ namespace Assets.Scripts.Application.Menu.Shop
 
         /// <summary> コレクション作成メソッド </summary>
         /// <param name="items">アイテム</param>
-        protected abstract UniRx.IObservable<IItemCollection> CreateCollectionAsync(IEnumerable<Item> items);
+        protected abstract System.IObservable<IItemCollection> CreateCollectionAsync(IEnumerable<Item> items);
 
 
         #endregion
@@ -58,7 +58,7 @@ namespace Assets.Scripts.Application.Menu.Shop
         #region IShopItemRepository
 
         /// <summary> 全アイテム取得メソッド </summary>
-        public UniRx.IObservable<IItemCollection> GetAllAsync()
+        public System.IObservable<IItemCollection> GetAllAsync()
         {
             // Defer gives each subscription its own masters and histories, so every subscription
             // fetches again and concurrent ones share no results.
@@ -81,7 +81,7 @@ namespace Assets.Scripts.Application.Menu.Shop
                             })
                             .AsUnitObservable()
                     )
-                    .Select(_ => UniRx.Tuple.Create(masters, histories))
+                    .Select(_ => System.Tuple.Create(masters, histories))
                     .Select(tuple => tuple.Item1.Select(x => new Item(x, tuple.Item2.ContainsKey(x.ShopItemId) ? tuple.Item2[x.ShopItemId] : new ShopBuyingHistory(x.ShopItemId), user)))
                     .Select(x => x.Where(item => matcher.IsMatch(item)))
                     .ChainTo(CreateCollectionAsync)

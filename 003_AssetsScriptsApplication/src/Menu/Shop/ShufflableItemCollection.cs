@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application.Menu.Shop
 			Clear();
 			// Sorting by fresh Guids gives a random order. At most 10 items are shown, and all of
 			// them if there are fewer.
-			items.Select(x => UniRx.Tuple.Create(x, Guid.NewGuid()))
+			items.Select(x => System.Tuple.Create(x, Guid.NewGuid()))
 				.OrderBy(x => x.Item2)
 				.Select(x => x.Item1)
 				.Take(10)
