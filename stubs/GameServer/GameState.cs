@@ -72,6 +72,8 @@ namespace Stubs
                     login_num = 1, total_login_num = 1, continue_login_num = 1, last_login_date = now, opened_at = now,
                 },
                 currency = new Dorvatro.Currency(),
+                appointment = new Dorvatro.Appointment { uid = uid, start_date = "" },
+                challenge_done = new Proto.ChallengeDoneCount(),
                 options = new Dorvatro.Options { uid = uid, bgm = 1, se = 1, voice = 1, push_system = 1, push_appointment = 1, push_ap = 1, push_guerrilla = 1, gyro = 1 },
             };
             data.member.Add(new Dorvatro.Member { uid = uid, member_id = MasterData.MemberId, member_picture_id = MasterData.PictureId });
