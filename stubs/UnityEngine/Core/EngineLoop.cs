@@ -15,7 +15,8 @@
 // WaitForFixedUpdate, Update, coroutines (yield null, WaitForSeconds, a Coroutine, an
 // AsyncOperation, nested IEnumerators), Invoke/InvokeRepeating, LateUpdate, coroutines waiting for
 // WaitForEndOfFrame, then the objects given to Destroy. With Paced set, a frame lasts at least
-// FrameTime of wall-clock time, so that work in the background (HTTP) runs at its real pace.
+// FrameTime of wall-clock time; so does every frame while a web request is under way, so that game
+// time measured against the network (timeouts) passes at its real pace.
 // Exceptions thrown by scripts are logged (Debug.LogException), as the engine does, and the frame
 // goes on.
 using System;
@@ -131,7 +132,7 @@ namespace UnityEngine
                     DestroyNow(pending.Key);
                 }
 
-            if (Paced)
+            if (Paced || Networking.HttpExchange.AnyInFlight)
             {
                 int rest = (int)(FrameTime * 1000f - clock.ElapsedMilliseconds);
                 if (rest > 0) Thread.Sleep(rest);

@@ -18,6 +18,11 @@ namespace UnityEngine.Networking
             Timeout = System.Threading.Timeout.InfiniteTimeSpan
         };
 
+        static int inFlight;
+
+        // Exchanges still running: while there are any, frames run at their real pace (EngineLoop).
+        public static bool AnyInFlight { get { return Volatile.Read(ref inFlight) > 0; } }
+
         readonly CancellationTokenSource cancel = new CancellationTokenSource();
         volatile bool done;
 
@@ -36,6 +41,7 @@ namespace UnityEngine.Networking
             var exchange = new HttpExchange();
             if (timeoutSeconds > 0) exchange.cancel.CancelAfter(TimeSpan.FromSeconds(timeoutSeconds));
             var headerList = requestHeaders.ToList();
+            Interlocked.Increment(ref inFlight);
             Task.Run(() => exchange.Run(url, method, requestBody, headerList));
             return exchange;
         }
@@ -87,6 +93,7 @@ namespace UnityEngine.Networking
             finally
             {
                 done = true;
+                Interlocked.Decrement(ref inFlight);
             }
         }
 
