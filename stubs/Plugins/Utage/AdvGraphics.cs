@@ -107,6 +107,9 @@ namespace Utage
 
         public Camera Camera => layerCamera;
 
+        /// <summary>The layer's canvas, which holds its sorting order.</summary>
+        public Canvas Canvas => GetComponent<Canvas>();
+
         public AdvGraphicManager Manager { get; internal set; }
 
         /// <summary>The objects on this layer by name.</summary>
