@@ -97,7 +97,8 @@ namespace Stubs
             Add("POST v1/users/identitytoken", r =>
             {
                 SignedIn(r);
-                return Json(new { identity_id = "local:" + State.Guid, identity_token = NewId(), identity_token_duration = "3600" });
+                State.IdentityToken = NewId();
+                return Json(new { identity_id = "local:" + State.Guid, identity_token = State.IdentityToken, identity_token_duration = "3600" });
             });
             Add("GET v1/products", r => Products(r, p => p.purchase_type == "normal"));
             Add("GET v1/allproducts", r => Products(r, p => true));

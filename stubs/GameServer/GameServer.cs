@@ -1,7 +1,7 @@
 // Stand-in for the game's API server and for the platform bridge's server: a plain HTTP server on
 // 127.0.0.1 that answers the paths the game requests. The game's API answers in the protocol's own
-// encoding (ProtoSerializer), the bridge (paths under v1/) in JSON, both from GameState, the one
-// user's state. Start it with GameServer.Start(port) (0 takes any free port), or alone with
+// encoding (ProtoSerializer), the bridge (paths under v1/, and its action log at the root) in JSON,
+// both from GameState, the one user's state. Start it with GameServer.Start(port) (0 takes any free port), or alone with
 // `dotnet run --project stubs/GameServer -- --port N`.
 using System;
 using System.Collections.Generic;
@@ -20,7 +20,7 @@ namespace Stubs
     public sealed partial class GameServer : IDisposable
     {
         /// <summary>Levels of Pcommon.Error as the game's error sequences tell them apart.</summary>
-        public const long LevelBackToAuth = 5, LevelDialogOnly = 6;
+        public const long LevelBackToAuth = 3, LevelDialogOnly = 6;
 
         static readonly ProtoSerializer Serializer = new ProtoSerializer();
 
@@ -46,6 +46,7 @@ namespace Stubs
             listener.Prefixes.Add(BaseUrl + "/");
             AddApiRoutes();
             AddBridgeRoutes();
+            AddActionLogRoutes();
             listener.Start();
             new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
         }
@@ -119,7 +120,7 @@ namespace Stubs
         /// </summary>
         Reply Route(Request request)
         {
-            bool bridge = request.Path.StartsWith("v1/");
+            bool bridge = request.Path.StartsWith("v1/") || request.Path == "";
             var method = request.Params["_method"] ?? request.Method;
             var segments = (method + "/" + request.Path).Split('/');
             foreach (var route in routes)
@@ -182,7 +183,7 @@ namespace Stubs
 
         public sealed class Request
         {
-            public string Method, Path;
+            public string Method, Path, Body = "";
             public NameValueCollection Params, Headers;
 
             /// <summary>
@@ -204,7 +205,8 @@ namespace Stubs
                 if (raw.HasEntityBody)
                 {
                     using (var reader = new StreamReader(raw.InputStream, Encoding.UTF8))
-                        request.Params.Add(HttpUtility.ParseQueryString(reader.ReadToEnd()));
+                        request.Body = reader.ReadToEnd();
+                    if (!(raw.ContentType ?? "").StartsWith("application/x-amz-json")) request.Params.Add(HttpUtility.ParseQueryString(request.Body));
                 }
                 return request;
             }

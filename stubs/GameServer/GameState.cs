@@ -43,6 +43,10 @@ namespace Stubs
         /// </summary>
         public bool Paid;
         public int PaidCurrency, FreeCurrency;
+        /// <summary>The identity token the bridge issued, and the action log's credentials for it.</summary>
+        public string IdentityToken, AwsAccessKeyId, AwsSessionToken;
+        /// <summary>Each record put into the action log stream, as the JSON text it carries.</summary>
+        public readonly List<string> ActionLogs = new List<string>();
 
         public sealed class Product
         {
