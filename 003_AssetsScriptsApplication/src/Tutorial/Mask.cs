@@ -63,7 +63,7 @@ namespace Assets.Scripts.Application.Tutorial
             return this;
         }
 
-        public Mask Set(RectTransform t, Shape shape)
+        public Mask Set(RectTransform t, Shape shape = Shape.Rectangle)
         {
             TutorialUtil.SetRectTransform(rectTransform, t);
             this.mask.material.SetInt("_Shape", (int)shape);

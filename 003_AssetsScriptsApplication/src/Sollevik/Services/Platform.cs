@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Linq;
 using System.Security.Cryptography;
-using TapBridge;
 using System.Collections.Generic;
 
 namespace Sollevik.Services

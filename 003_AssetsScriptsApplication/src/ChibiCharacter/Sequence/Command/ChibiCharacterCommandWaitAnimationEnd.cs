@@ -1,4 +1,4 @@
-using System;using System.Collections.Generic;using System.Text;using UnityEngine;using cpr;using cpr.command;using cpr.enemy;using cpr.scenario;using DG.Tweening;
+using System;using System.Collections.Generic;using System.Text;using UnityEngine;using DG.Tweening;
 namespace Assets.Scripts.Application.ChibiCharacter.Sequence.Command
 {
     /// <summary>

@@ -1,0 +1,9 @@
+using System;
+
+namespace Sollevik
+{
+	public interface IAgreementService
+	{
+		void GetUsePolicy(Action<Agreement> onSuccess, Action<Error> onError);
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Sollevik
+{
+	public interface IInheritCodeService
+	{
+		void CreateWithPassword(string password, Action<InheritCode> onSuccess, Action<Error> onError);
+	}
+}

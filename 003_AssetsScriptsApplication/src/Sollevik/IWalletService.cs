@@ -1,0 +1,6 @@
+namespace Sollevik
+{
+	public interface IWalletService
+	{
+	}
+}
