@@ -293,7 +293,7 @@ namespace Assets.Scripts.Application
         /// </summary>
         private IEnumerator UpdateProductList(long? shopItemId)
         {
-            var purchaseService = Sollevik.Service.GetService<IPurchaseService>();
+            var purchaseService = Sollevik.Service.GetService<Sollevik.IPurchaseService>();
             if (BridgeProductList == null)
             {
                 var allProductListStatus = ServiceStatus.Process;
@@ -572,7 +572,7 @@ namespace Assets.Scripts.Application
             ObjectScreenMask.LoadingObjectOn(ScreenMask.Connecting);
             yield return ShopService.SetBillingFlag();
             productBuyStatus = ServiceStatus.Process;
-            var purchaseService = Sollevik.Service.GetService<IPurchaseService>();
+            var purchaseService = Sollevik.Service.GetService<Sollevik.IPurchaseService>();
             purchaseService.Create(product.productId, (model) =>
             {
                 Ads.SaleCompleted((int)product.payment);

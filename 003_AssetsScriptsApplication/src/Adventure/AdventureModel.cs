@@ -138,12 +138,12 @@ namespace Assets.Scripts.Application.Adventure
 			}
 		}
 
-		public Stage MasterStage { get; private set; }
-		private Story _masterStory;
+		public Quanonia.Stage MasterStage { get; private set; }
+		private Quanonia.Story _masterStory;
 		/// <summary>
 		/// Setting the story also loads or clears its choice data, so both always match.
 		/// </summary>
-		public Story MasterStory { get { return _masterStory; } set { _masterStory = value; if(null != _masterStory) { MasterScenarioChoices = MasterUtil.GetScenarioChoicesFromStoryId(_masterStory.id); } else { MasterScenarioChoices = null; } } }
+		public Quanonia.Story MasterStory { get { return _masterStory; } set { _masterStory = value; if(null != _masterStory) { MasterScenarioChoices = MasterUtil.GetScenarioChoicesFromStoryId(_masterStory.id); } else { MasterScenarioChoices = null; } } }
 		public ScenarioChoices MasterScenarioChoices { get; private set; }
 
 		public long ScenarioIdLong
@@ -169,7 +169,7 @@ namespace Assets.Scripts.Application.Adventure
 		{
 			get
 			{
-				Story story = MasterStory;
+				Quanonia.Story story = MasterStory;
 				if(null == story)
 				{
 					// Without a story, look it up by the numeric scenario id as media id.
@@ -186,7 +186,7 @@ namespace Assets.Scripts.Application.Adventure
 		{
 			get
 			{
-				Story story = MasterStory;
+				Quanonia.Story story = MasterStory;
 				if(null == story)
 				{
 					story = MasterUtil.GetStoryListFromMediaId(MasterUtil.StoryMediaType.Story, ScenarioIdLong).FirstOrDefault();
@@ -219,8 +219,8 @@ namespace Assets.Scripts.Application.Adventure
 			}
 		}
 
-		public int NameRank { get { if(null == MasterStory) { return 0; } Member member = Service.UserService.GetMember(MasterStory.target_id); return null == member ? 0 : (int)member.name_rank; } }
-		public bool IsTutorialAfterProfile { get { Tutorial profile = MasterUtil.GetTutorialByTitle(MasterUtil.TutorialTitle.Profile); return profile.step <= Service.UserService.User.tutorial; } }
+		public int NameRank { get { if(null == MasterStory) { return 0; } Dorvatro.Member member = Service.UserService.GetMember(MasterStory.target_id); return null == member ? 0 : (int)member.name_rank; } }
+		public bool IsTutorialAfterProfile { get { Quanonia.Tutorial profile = MasterUtil.GetTutorialByTitle(MasterUtil.TutorialTitle.Profile); return profile.step <= Service.UserService.User.tutorial; } }
 		public bool IsEnd { get; set; }
 		public bool IsAbort { get; set; }
 
@@ -243,7 +243,7 @@ namespace Assets.Scripts.Application.Adventure
 			return CreateFromScenarioId(scenarioId.ToString());
 		}
 
-		public static AdventureModel CreateFromStory(Story story)
+		public static AdventureModel CreateFromStory(Quanonia.Story story)
 		{
 			if(null == story)
 			{
@@ -298,7 +298,7 @@ namespace Assets.Scripts.Application.Adventure
 
 		public static AdventureModel CreateFromCardId(long cardId, long storyId)
 		{
-			Story story = MasterUtil.GetStoryListFromCardId(cardId).FirstOrDefault(s => s.id == storyId);
+			Quanonia.Story story = MasterUtil.GetStoryListFromCardId(cardId).FirstOrDefault(s => s.id == storyId);
 			if(null == story)
 			{
 				return null;
@@ -309,7 +309,7 @@ namespace Assets.Scripts.Application.Adventure
 
 		public static List<AdventureModel> CreateFromUserCardId(long userCardId)
 		{
-			Card card = Service.UserService.StoredData.card.FirstOrDefault(c => c.id == userCardId);
+			Dorvatro.Card card = Service.UserService.StoredData.card.FirstOrDefault(c => c.id == userCardId);
 			if(null == card)
 			{
 				// Returns null, not an empty list, when the user does not own the card.
@@ -323,7 +323,7 @@ namespace Assets.Scripts.Application.Adventure
 
 		public static AdventureModel CreateFromUserCardId(long userCardId, long storyId)
 		{
-			Card card = Service.UserService.StoredData.card.FirstOrDefault(c => c.id == userCardId);
+			Dorvatro.Card card = Service.UserService.StoredData.card.FirstOrDefault(c => c.id == userCardId);
 			if (null == card)
 			{
 				return null;
@@ -385,31 +385,31 @@ namespace Assets.Scripts.Application.Adventure
 			return PreLoadCoroutine(scenarioId, onComplete);
 		}
 
-		public IObservable<Unit> PreLoadAsObservable()
+		public System.IObservable<UniRx.Unit> PreLoadAsObservable()
 		{
 			return PreLoadAsObservable(this);
 		}
 
-		public static IObservable<Unit> PreLoadAsObservable(AdventureModel model)
+		public static System.IObservable<UniRx.Unit> PreLoadAsObservable(AdventureModel model)
 		{
 			if(null == model)
 			{
 				// Completes without emitting, unlike the id overload, which emits one Unit.
-				return Observable.Empty<Unit>();
+				return Observable.Empty<UniRx.Unit>();
 			}
 			return PreLoadAsObservable(model.ScenarioId);
 		}
 		
-		public static IObservable<Unit> PreLoadAsObservable(string scenarioId)
+		public static System.IObservable<UniRx.Unit> PreLoadAsObservable(string scenarioId)
 		{
-			return Observable.FromCoroutine<Unit>(observer => PreLoadCoroutine(scenarioId, null, observer));
+			return Observable.FromCoroutine<UniRx.Unit>(observer => PreLoadCoroutine(scenarioId, null, observer));
 		}
 
 		/// <summary>
 		/// Callbacks run even when nothing needs downloading. When something does, they run only
 		/// after the download indicator is closed and destroyed.
 		/// </summary>
-		private static IEnumerator PreLoadCoroutine(string scenarioId, System.Action onComplete = null, IObserver<Unit> observer = null)
+		private static IEnumerator PreLoadCoroutine(string scenarioId, System.Action onComplete = null, System.IObserver<UniRx.Unit> observer = null)
 		{
 			if(false == string.IsNullOrEmpty(scenarioId))
 			{
@@ -444,7 +444,7 @@ namespace Assets.Scripts.Application.Adventure
 
 			if(null != observer)
 			{
-				observer.OnNext(Unit.Default);
+				observer.OnNext(UniRx.Unit.Default);
 				observer.OnCompleted();
 			}
 		}
@@ -485,7 +485,7 @@ namespace Assets.Scripts.Application.Adventure
 			}
 
 			// Names missing from the resource list are never requested.
-			return DesignPattern.Singleton<ResourceFile.Storage>.Instance.IsExistResourceList(pathName) && false == DesignPattern.Singleton<ResourceFile.Storage>.Instance.IsDownloaded(pathName);
+			return DesignPattern.Singleton<Application.ResourceFile.Storage>.Instance.IsExistResourceList(pathName) && false == DesignPattern.Singleton<Application.ResourceFile.Storage>.Instance.IsDownloaded(pathName);
 		}
 
 		private static void RequestPreloadResource(string pathName)

@@ -1,14 +1,7 @@
-using Assets.Scripts.Application.Core;
-using Assets.Scripts.Application.Core.AppLogics;
-using Assets.Scripts.Application.Core.Entities.GameObjects;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.Common;
-using Assets.Scripts.Application.Model;
-using Assets.Scripts.Application.Sequence;
 using Assets.Scripts.Application.Tutorial.Input;
-using Brarevel.Live;
-using Brarevel.SCENE;
 using System;
 using System.Collections;
 using System.Collections.Generic;

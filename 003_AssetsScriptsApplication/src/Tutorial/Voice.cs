@@ -1,5 +1,3 @@
-using Brarevel.Common;
-using Brarevel.VOICE;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,10 +8,10 @@ namespace Assets.Scripts.Application.Tutorial
     public class Voice
     {
         /// <summary>
-        /// Enum.GetValues returns members sorted by value, and Range relies on this ascending
-        /// order.
+        /// The cue indices of the TUTORIAL voices, sorted by value, the ascending order Range
+        /// relies on.
         /// </summary>
-        public readonly static List<VOICE> List = Enum.GetValues(typeof(VOICE)).Cast<VOICE>().Where(v => v.ToString().StartsWith("TUTORIAL")).ToList();
+        public readonly static List<int> List = typeof(VOICE).GetFields().Where(f => f.Name.StartsWith("TUTORIAL")).Select(f => (int)f.GetValue(null)).OrderBy(v => v).ToList();
         public readonly static RangeData Home01 = new RangeData(VOICE.TUTORIAL0001, VOICE.TUTORIAL0006);
         public readonly static RangeData LiveLesson01 = new RangeData(VOICE.TUTORIAL0007, VOICE.TUTORIAL0014);
         public readonly static RangeData PuzzleResult = new RangeData(VOICE.TUTORIAL0066, VOICE.TUTORIAL0068);
@@ -63,7 +61,7 @@ namespace Assets.Scripts.Application.Tutorial
             else return null;
         }
 
-        public static List<VOICE> Range(RangeData data)
+        public static List<int> Range(RangeData data)
 		{
 			// start and end are inclusive and compared by enum value. Members absent from the enum
 			// are simply skipped, and start > end gives an empty list.
@@ -74,10 +72,10 @@ namespace Assets.Scripts.Application.Tutorial
 		}
         
         
-        private readonly List<VOICE> innerList;
+        private readonly List<int> innerList;
 		private int currentIndex;
 
-		public Voice(List<VOICE> list)
+		public Voice(List<int> list)
         {
             innerList = list;
 			currentIndex = -1;
@@ -110,13 +108,13 @@ namespace Assets.Scripts.Application.Tutorial
 
 		public struct RangeData
 		{
-			public readonly VOICE start, end;
+			public readonly int start, end;
 			/// <summary>
 			/// Empty when no extra voices are passed. Null only if null is passed explicitly, which
 			/// Range checks.
 			/// </summary>
-			public readonly VOICE[] ins;
-            public RangeData(VOICE s, VOICE e, params VOICE[] ins)
+			public readonly int[] ins;
+            public RangeData(int s, int e, params int[] ins)
             {
                 this.start = s;
                 this.end = e;

@@ -136,7 +136,7 @@ namespace Assets.Scripts.Application.Adventure.CustomCommand
             CurrentController.SetUpPoint(value);
             CurrentController.gameObject.SetActive(true);
 
-            Sound.Instance.PlaySE(CueSheet.CueEnum.main_0083_se_00);
+            Sound.Instance.PlaySE("main_0083_se_00");
             // The flag is set only after the effect has been shown. A missing model or index
             // leaves it unplayed.
             model.IsPlayedChoiceEffect = true;

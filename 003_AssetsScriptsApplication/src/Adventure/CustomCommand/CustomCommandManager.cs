@@ -6,8 +6,6 @@ using Assets.Scripts.Application.Adventure.UtageExtension;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Domain.Data.User.Story;
-using Assets.Scripts.Domain.Repository;
 using UnityEngine;
 using Utage;
 
@@ -425,7 +423,7 @@ namespace Assets.Scripts.Application.Adventure.CustomCommand
         private void OnSelectionSelected(AdvSelectionManager manager)
         {
             // 決定した時にだけ再生される音
-            Sound.Instance.PlayInBuildSE(CueSheet.CueEnum.main_1001_sys);
+            Sound.Instance.PlayInBuildSE("main_1001_sys");
             // The skip button returns after any selection, even if no index is recorded below.
             SkipButton.SetActive(true);
 

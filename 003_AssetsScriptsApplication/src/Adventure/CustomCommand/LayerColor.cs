@@ -59,7 +59,7 @@ namespace Assets.Scripts.Application.Adventure.CustomCommand
                 Observable.EveryUpdate().Select((long _) => (Time.time - startTime) / duration).TakeWhile((float t) => t < 1f).Subscribe(delegate (float t)
                 {
                     AdvEffectColor.SetLayerColor(type, Color.Lerp(startColor, color, t));
-                }, delegate
+                }, delegate ()
                 {
                     AdvEffectColor.SetLayerColor(type, color);
                     isComplete = true;

@@ -106,7 +106,7 @@ namespace Assets.Scripts.Application.Adventure.UI
 
         #region Observable
 
-        private IObservable<float> OnChangeCurrentAlphaAsObservable()
+        private System.IObservable<float> OnChangeCurrentAlphaAsObservable()
         {
             return this.currentAlpha.AsObservable();
         }

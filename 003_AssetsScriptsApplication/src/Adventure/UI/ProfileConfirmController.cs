@@ -3,9 +3,6 @@ namespace Assets.Scripts.Application.Adventure.UI
     using Interactions;
 
     using Menu;
-    using Menu.LiveLesson.Birth;
-    using Menu.LiveLesson.Smile.DialogWindow;
-    using Menu.StaticData;
 
     using UniRx;
 

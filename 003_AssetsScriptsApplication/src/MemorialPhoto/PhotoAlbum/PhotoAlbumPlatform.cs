@@ -21,7 +21,7 @@ namespace Assets.Scripts.Application.MemorialPhoto.PhotoAlbum
         public virtual string CreatePath(string fileName)
         {
             //PersistentDataPathにPhotoAlbumに登録する画像を保存する
-            return Path.Combine(Application.persistentDataPath, fileName).Replace('\\', '/');
+            return Path.Combine(UnityEngine.Application.persistentDataPath, fileName).Replace('\\', '/');
         }
 
         /// <summary>

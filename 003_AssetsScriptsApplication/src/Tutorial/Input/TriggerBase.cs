@@ -28,7 +28,7 @@ namespace Assets.Scripts.Application.Tutorial.Input
             }
         }
 
-        public IObservable<TriggerBase> OnTriggerSuccessAsObservable()
+        public System.IObservable<TriggerBase> OnTriggerSuccessAsObservable()
         {
             return triggerSuccess.AsObservable();
         }
