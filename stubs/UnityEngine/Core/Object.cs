@@ -207,6 +207,8 @@ namespace UnityEngine
                 return true;
             }
             if (valueType.IsValueType) return true;
+            // Collections other than lists (dictionaries, sets) are not serialized: the clone keeps its own.
+            if (valueType.Namespace != null && valueType.Namespace.StartsWith("System")) return false;
             if (!valueType.IsSerializable && valueType.Assembly != typeof(Object).Assembly) return false;
             if (valueType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return true;
             copy = Activator.CreateInstance(valueType, true);
