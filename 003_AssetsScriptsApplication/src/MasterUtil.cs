@@ -6,7 +6,6 @@ using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.Service.LiveLessonService;
 using Assets.Scripts.Raid.GuerrillaBoss.Root.Application.Services;
-using ModestTree;
 using Quanonia;
 using ProtoBuf;
 using UniRx;

@@ -10,7 +10,6 @@ using DG.Tweening;
 using Brarevel.SE;
 using Quanonia;
 using Dorvatro;
-using Tween3DPlugins;
 using UnityEngine;
 using UnityEngine.UI;
 

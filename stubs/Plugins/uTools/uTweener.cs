@@ -78,6 +78,12 @@ namespace uTools
         public T to;
 
         public virtual T value { get; set; }
+
+        /// <summary>Puts the start value in place.</summary>
+        public void SetCurrentValueToStart()
+        {
+            value = from;
+        }
     }
 
     /// <summary>Fades the object's CanvasGroup, or else its Graphic.</summary>
