@@ -5,11 +5,10 @@ using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Util;
 using I2.Loc;
-using Proto.StoredData;
+using static Proto.StoredData;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Quanonia = Proto.Master;
 using Assets.Scripts.Application.Menu.Common;
 
 namespace Assets.Scripts.Application.Dialog

@@ -12,7 +12,6 @@ using Quanonia;
 using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.DoTween;
-using Assets.Scripts.Application.Localize;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Scene;
 namespace Assets.Scripts.Application.Dialog

@@ -11,6 +11,13 @@ namespace Assets.Scripts.Application.Interactions
     public static partial class IBackKeyEventExtensions
     {
         /// <summary>
+        /// A coroutine that can be stopped by disposing it.
+        /// </summary>
+        public interface IDisposableCoroutine : IDisposable, IEnumerator
+        {
+        }
+
+        /// <summary>
         /// One shared no-op delegate, so ignoring the back key never allocates a new action per
         /// call.
         /// </summary>

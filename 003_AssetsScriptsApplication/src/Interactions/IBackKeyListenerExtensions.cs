@@ -5,6 +5,13 @@ namespace Assets.Scripts.Application.Interactions
 {
     public static partial class IBackKeyListenerExtensions
     {
+        /// <summary>
+        /// A coroutine that can be stopped, and that gives back what it holds, by disposing it.
+        /// </summary>
+        public interface IDisposableEnumerator : IDisposable, IEnumerator
+        {
+        }
+
         public static IDisposableEnumerator DisableUntilCoroutineCompleted(
             this IBackKeyListener backKeyListener,
             Func<IEnumerator> coroutineSupplier)

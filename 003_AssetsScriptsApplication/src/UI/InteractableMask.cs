@@ -5,6 +5,26 @@ using UnityEngine;
 
 namespace Assets.Scripts.Application.UI
 {
+    /// <summary>
+    /// One bit a reason to block input; a control whose mask is above every bit raised in
+    /// SharedInteractableMask stays usable.
+    /// </summary>
+    [Flags]
+    public enum InteractableMask
+    {
+        None = 0,
+        Default = 1 << 0,
+        HeaderAndFooter = 1 << 1,
+        DialogOver = 1 << 2,
+        DialogOverDialog = 1 << 3,
+        Sequence = 1 << 4,
+        DialogAnimation = 1 << 5,
+        Connecting = 1 << 6,
+        DLIndicator = 1 << 7,
+        ErrorResponse = 1 << 8,
+        ErrorDialog = 1 << 9
+    }
+
     [Serializable]
     public class InteractableMaskReactiveProperty : ReactiveProperty<InteractableMask>
     {
@@ -64,6 +84,7 @@ namespace Assets.Scripts.Application.UI
         [Flags]
         public enum LockFlag
         {
+            None = 0,
             State = 1,
             Mask = 2,
             CanExecute = 4
