@@ -8,6 +8,7 @@ using UnityEngine;
 using Assets.Scripts.Application.Application.Controller.Screen.Menu;
 using db;
 using Assets.Scripts.Application.DesignPattern;
+using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Application.Controller.Screen.Menu.StatusScreen;
 using Card = Dorvatro.Card;
 

@@ -428,6 +428,13 @@ namespace Assets.Scripts.Application.Menu.Item
             }
         }
 
+        /// <summary>
+        /// A display in this window, which the window destroys when the item changes.
+        /// </summary>
+        interface IItemDisplay : Item.IItemDisplay, IDisposable
+        {
+        }
+
         interface IItemDisplayCreator
         {
             IItemDisplay Create(RectTransform parent);

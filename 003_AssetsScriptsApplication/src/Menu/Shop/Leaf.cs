@@ -40,5 +40,10 @@ namespace Assets.Scripts.Application.Menu.Shop
 		/// </summary>
 		public static Leaf operator +(Leaf left, Leaf right) { return new Leaf(left.Value + right.Value); }
 		public static Leaf operator -(Leaf left, Leaf right) { return new Leaf(left.Value - right.Value); }
+
+		/// <summary>
+		/// The amount for a count of things, e.g. a sale price times the count sold.
+		/// </summary>
+		public static Leaf operator *(Leaf left, long right) { return new Leaf(left.Value * right); }
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using Assets.Scripts.Application.UIParts.MagicianInfos.HomeSettingsEdit;
 
 namespace Assets.Scripts.Application.Menu.Shop
 {

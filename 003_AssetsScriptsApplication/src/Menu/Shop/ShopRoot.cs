@@ -1,5 +1,3 @@
-using Assets.Scripts.Application.UIParts.MagicianInfos.HomeSettingsEdit;
-
 namespace Assets.Scripts.Application.Menu.Shop
 {
     /// <summary> ショップのルートです </summary>

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Application.Menu.Item
+{
+	public interface IItemUsingService : IItemOperationService
+	{
+	}
+}
