@@ -6,7 +6,6 @@ using UnityEngine;
 using DG;
 
 using DG.Tweening;
-using Unity;
 
 using UnityEngine.UI;
 namespace Assets.Scripts.Application.GameMain {
