@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Utility;
 using DG.Tweening;
 using UnityEngine;
 

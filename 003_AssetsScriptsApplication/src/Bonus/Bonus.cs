@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Linq;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.Icon.Contents;
+using Type = Assets.Scripts.Application.MasterUtil.RewardType;
 
 namespace Assets.Scripts.Application.Bonus
 {

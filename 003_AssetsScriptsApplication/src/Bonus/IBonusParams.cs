@@ -1,4 +1,5 @@
 using System;
+using Type = Assets.Scripts.Application.MasterUtil.RewardType;
 
 namespace Assets.Scripts.Application.Bonus {
     /// <summary>

@@ -31,7 +31,7 @@ namespace Assets.Scripts.Application.GameMain
 		public float PlayAnimationPattern()
 		{
 			// Any pattern may repeat; the returned duration lets the caller time the stop.
-			int index = Random.Range(0, animationList.Count);
+			int index = UnityEngine.Random.Range(0, animationList.Count);
 			currentPattern = animationList[index];
 			currentPattern.gameObject.SetActive(true);
 			return currentPattern.Duration;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Linq;
-using Global;
 
 namespace Assets.Scripts.Application.GameMain
 {

@@ -1,4 +1,3 @@
-using Brarevel.Extension;
 using UnityEngine;
 
 namespace Assets.Scripts.Application.GameMain

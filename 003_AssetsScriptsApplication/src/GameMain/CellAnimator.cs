@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using UnityEngine.UI;
 using Holoville.HOTween;
-using Assets.Scripts.Framework.Utils;
 
 namespace Assets.Scripts.Application.GameMain
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using PuzzleUtil;
 using System.Linq;
-using Global;
 using DG.Tweening;
 
 namespace Assets.Scripts.Application.GameMain

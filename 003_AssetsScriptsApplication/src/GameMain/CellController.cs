@@ -174,7 +174,7 @@ namespace Assets.Scripts.Application.GameMain
             {
                 // MEMO : ピースが出現する時点で、色をランダムにしてしまう.
                 colorType = GameMainManager.GetInstance().DiscController.GetRandomColorFromPopRatio();
-                param1 = Random.Range(param1, param2 + 1);
+                param1 = UnityEngine.Random.Range(param1, param2 + 1);
             }
 
             InitializeBehaviour(param1, param2, param3);
@@ -199,7 +199,7 @@ namespace Assets.Scripts.Application.GameMain
             {
                 // MEMO : ピースが出現する時点で、色をランダムにしてしまう.
                 colorType = GameMainManager.GetInstance().DiscController.GetRandomColorFromPopRatio();
-                param1 = Random.Range(param1, param2 + 1);
+                param1 = UnityEngine.Random.Range(param1, param2 + 1);
             }
 
             InitializeBehaviour(param1, param2, param3);
@@ -355,7 +355,7 @@ namespace Assets.Scripts.Application.GameMain
             // ±5 scaled by 3. Otherwise the cell starts 5 units out along the direction.
             if (Mathf.Approximately(dir.sqrMagnitude, 0))
             {
-                transform.localPosition = new Vector3(Random.Range(-3f, 3f), Random.Range(-5f, 5f)) * 3f;
+                transform.localPosition = new Vector3(UnityEngine.Random.Range(-3f, 3f), UnityEngine.Random.Range(-5f, 5f)) * 3f;
             }
             else
             {
@@ -369,7 +369,7 @@ namespace Assets.Scripts.Application.GameMain
         /// <summary>
         /// 選択された時に大きくなるアニメーション.
         /// </summary>
-        Sequence seq;
+        DG.Tweening.Sequence seq;
 
         public void Select(float scale = 1.5f)
         {
@@ -461,7 +461,7 @@ namespace Assets.Scripts.Application.GameMain
             if (connectableCells.Count > 0)
             {
                 // Picks randomly among the candidates and returns null when there are none.
-                return connectableCells[Random.Range(0, connectableCells.Count)];
+                return connectableCells[UnityEngine.Random.Range(0, connectableCells.Count)];
             }
 
             return null;

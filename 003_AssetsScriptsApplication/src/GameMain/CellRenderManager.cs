@@ -57,7 +57,7 @@ namespace Assets.Scripts.Application.GameMain {
 
             // Empty renders are created fresh each time and never pooled, so RemoveRender only
             // parks and hides them.
-            if (type == CellController.CellType.Empty) {
+            if (type == CellController.CellType.No) {
                 return GetEmptyRender ();
             }
 

@@ -54,7 +54,7 @@ namespace Assets.Scripts.Application.GameMain
             cache.transform.parent.position = position;
             // The popup moves by the x and y offsets over duration, holds for wait, then hides
             // itself. With the defaults it is visible for 0.3 + 0.5 = 0.8 seconds.
-            Sequence seq = DOTween.Sequence();
+            DG.Tweening.Sequence seq = DOTween.Sequence();
             seq.Append(cache.transform.parent.DOMove(position + Vector3.up * this.yOffset + Vector3.right * xOffset, duration));
             seq.AppendInterval(this.wait);
             seq.AppendCallback(() => cache.transform.parent.gameObject.SetActive(false));

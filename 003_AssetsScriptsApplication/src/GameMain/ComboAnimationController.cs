@@ -1,5 +1,4 @@
 using System.Collections;
-using Assets.Scripts.Core.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 

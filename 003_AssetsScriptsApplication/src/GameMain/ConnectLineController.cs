@@ -1,4 +1,3 @@
-using Assets.Scripts.Core.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -56,7 +56,7 @@ namespace Assets.Scripts.Application.GameMain
         [SerializeField] Text[] targetProgressText;
         [SerializeField] Text scoreTargetText;
 
-        private Item ticket;
+        private Dorvatro.Item ticket;
         private bool hasTicket;
 
         public void Initialize()
@@ -95,8 +95,8 @@ namespace Assets.Scripts.Application.GameMain
             }
             foreach (var q in GameMainManager.GetInstance().StageManager.Puzzle.mission_list)
             {
-                var state = Quanonia.MasterUtil.ConvertMissionType(q.mission_type);
-                if (state == MissionType.NOTHING)
+                var state = MasterUtil.ConvertMissionType(q.mission_type);
+                if (state == MissionType.NO)
                 {
                     continue;
                 }
@@ -127,7 +127,7 @@ namespace Assets.Scripts.Application.GameMain
         {
             // A ticket is the first stored item whose master type is 4, and it only counts when
             // its quantity is above 0.
-            ticket = UserService.StoredData.item.FirstOrDefault(arg => Quanonia.MasterUtil.GetItem(arg).type == 4);
+            ticket = UserService.StoredData.item.FirstOrDefault(arg => MasterUtil.GetItem(arg).type == 4);
 
             hasTicket = ticket != null && ticket.quantity > 0;
             if (UserService.StoredData == null)
@@ -146,7 +146,7 @@ namespace Assets.Scripts.Application.GameMain
             {
                 coinCount.text = UserService.StoredData.currency.total_coin.ToString("#,0");
                 // The coin price is the retryCoin constant, with 0 used when it is absent.
-                needCoinCount.text = Quanonia.MasterUtil.GetConstantValue(
+                needCoinCount.text = MasterUtil.GetConstantValue(
                     ConstantKeyString.retryCoin,0).ToString("#,0");    
             }
 
@@ -181,7 +181,7 @@ namespace Assets.Scripts.Application.GameMain
             GameMainManager.GetInstance().GameMainAudioManager.PlayButtonSE();
 
             //チケットかコインが足りていればAPIリクエストを送る
-            if (hasTicket || UserService.StoredData.currency.total_coin >= Quanonia.MasterUtil.GetConstantValue(ConstantKeyString.retryCoin, 0))
+            if (hasTicket || UserService.StoredData.currency.total_coin >= MasterUtil.GetConstantValue(ConstantKeyString.retryCoin, 0))
             {
                 StartCoroutine(RetryRoutine());
             }

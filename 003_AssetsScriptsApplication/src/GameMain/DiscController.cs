@@ -500,7 +500,7 @@ namespace Assets.Scripts.Application.GameMain
             return controller;
         }
 
-        public CellController PopSkillCell(int x, int y, Card card)
+        public CellController PopSkillCell(int x, int y, Dorvatro.Card card)
         {
             ActiveSkill skill = MasterUtil.GetSkillFromCard(card);
             CellController controller = GameMainManager.GetInstance().ResourceManager.PopSkillCell(x, y);
@@ -586,7 +586,7 @@ namespace Assets.Scripts.Application.GameMain
             {
                 // A hint longer than 3 cells on the Normal board, or 4 on others, ends the call
                 // without toggling anything.
-                int num = (GameMainManager.GetInstance().DiscGridController.CurrentBoardSize != CurrentBoardSize.Normal) ? 4 : 3;
+                int num = (GameMainManager.GetInstance().DiscGridController.CurrentBoardSize != BoardSize.Small) ? 4 : 3;
                 List<CellController> list = new List<CellController>();
                 // Ten tries, keeping the longest hint, because FindHint breaks ties at random.
                 for (int i = 0; i < 10; i++)

@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Scenes.Services;
 
 using Quanonia;
 

@@ -1,13 +1,11 @@
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.GameMain.State;
-using Assets.Scripts.Application.GameMain.State.Tutorial;
 using Assets.Scripts.Application.GameMain.Tutorial;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Service;
 using JsonFx;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using proto;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -392,7 +390,7 @@ namespace Assets.Scripts.Application.GameMain
             // endpoint keyed by stage name and chapter id. Both send the score, a flag that is
             // true for move-limited stages, the remaining count, both JSON strings, max chain and
             // max combo.
-            if (GameType == GameType.PUZZLE)
+            if (GameType == GameType.Default)
             {
                 yield return StartCoroutine(PuzzleService.RequestPostClear(
                     UserService.StoredData.puzzle.puid,

@@ -122,7 +122,7 @@ namespace Assets.Scripts.Application.GameMain
         /// </summary>
         public int RemainCount
         {
-            get { return GameMainManager.GetInstance().StageManager.CurrentLimitType == StageManager.LimitType.TAP ? remainTapCount : Mathf.FloorToInt(remainTime); }
+            get { return GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.POKECOUNT ? remainTapCount : Mathf.FloorToInt(remainTime); }
         }
 
         public bool AmebaDeleted

@@ -7,5 +7,6 @@ namespace Assets.Scripts.Application.GameMain
 	{
 		Default = 0,
 		Encore  = 1,
+		DUNGEON = 2,
 	}
 }

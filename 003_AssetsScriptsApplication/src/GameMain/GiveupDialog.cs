@@ -68,7 +68,7 @@ namespace Assets.Scripts.Application.GameMain
 			// StartCoroutine runs this body up to its first yield at once, so the flag is already
 			// set when OnClickOK returns.
 			this.hasRequest = true;
-			if (GameMainManager.GetInstance().GameType == GameType.Normal)
+			if (GameMainManager.GetInstance().GameType == GameType.Default)
 			{
 				yield return base.StartCoroutine(this.DefaultFailRoutine());
 			}
@@ -84,8 +84,8 @@ namespace Assets.Scripts.Application.GameMain
 
 		private IEnumerator DefaultFailRoutine()
 		{
-			// A give-up from the pause menu is reported as Pause, otherwise as GiveUp.
-			PuzzleService.FailReason failType = (!this.onPause) ? PuzzleService.FailReason.GiveUp : PuzzleService.FailReason.Pause;
+			// A give-up from the pause menu is reported as Retire, otherwise as NoContinue.
+			PuzzleService.FailReason failType = (!this.onPause) ? PuzzleService.FailReason.NoContinue : PuzzleService.FailReason.Retire;
 			yield return PuzzleService.RequestPostFail(UserService.StoredData.puzzle.puid, failType);
 			yield break;
 		}

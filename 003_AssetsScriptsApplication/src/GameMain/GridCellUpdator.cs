@@ -189,7 +189,7 @@ namespace Assets.Scripts.Application.GameMain {
         }
 
         Vector3 tempLocalPosition;
-        Sequence seq;
+        DG.Tweening.Sequence seq;
 
         /// <summary>
         /// 削除時の処理、nullセルに入れ替える

@@ -10,7 +10,6 @@ using DG.Tweening;
 using Brarevel.SE;
 using Quanonia;
 using Dorvatro;
-using Tween3DPlugins;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,7 +23,7 @@ namespace Assets.Scripts.Application.GameMain
 	{
 		public int GuestLevel { get; private set; }
 
-		public Card GuestCard { get; private set; }
+		public Dorvatro.Card GuestCard { get; private set; }
 
 		public string GuestName { get; private set; }
 

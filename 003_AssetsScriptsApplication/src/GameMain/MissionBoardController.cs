@@ -221,7 +221,7 @@ namespace Assets.Scripts.Application.GameMain
 		{
 			// Only normal stages rebuild. Old entries are destroyed first, so calling this again
 			// neither leaves stale entries nor hits a duplicate key in contentDict.Add.
-			if (GameMainManager.GetInstance().GameType == GameType.Normal)
+			if (GameMainManager.GetInstance().GameType == GameType.Default)
 			{
 				if (this.contentDict.Count > 0)
 				{
@@ -262,7 +262,7 @@ namespace Assets.Scripts.Application.GameMain
 
 		public void UpdateMissionStatus()
 		{
-			if (GameMainManager.GetInstance().GameType == GameType.Normal)
+			if (GameMainManager.GetInstance().GameType == GameType.Default)
 			{
 				// Entries are looked up by the Mission objects in Puzzle.mission_list, so this
 				// list must hold the same missions given to InitializeMissionList.

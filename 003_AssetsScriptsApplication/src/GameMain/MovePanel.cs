@@ -1,5 +1,4 @@
 using System.Collections;
-using Assets.Scripts.Framework.Utils;
 using UnityEngine;
 
 namespace Assets.Scripts.Application.GameMain

@@ -13,14 +13,14 @@ namespace Assets.Scripts.Application.GameMain
     /// </summary>
     public class PassiveSkillManager
     {
-        private Dictionary<Card, List<PassiveSkill>> passiveSkillDict =
-            new Dictionary<Card, List<PassiveSkill>>();
+        private Dictionary<Dorvatro.Card, List<PassiveSkill>> passiveSkillDict =
+            new Dictionary<Dorvatro.Card, List<PassiveSkill>>();
 
         /// <summary>
         /// Encore games register no skills, so every lookup there returns an empty list.
         /// Registering the same card twice throws, because Dictionary.Add rejects duplicate keys.
         /// </summary>
-        public void InitializePassiveSkillList(Card card)
+        public void InitializePassiveSkillList(Dorvatro.Card card)
         {
             if (GameMainManager.GetInstance().GameType == GameType.Encore) {
                 return;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Audio;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Interactions;
@@ -84,7 +83,7 @@ namespace Assets.Scripts.Application.GameMain
 
         private Quanonia.Stage stageMaster;
         private Dorvatro.Stage currentStageData;
-        private Chapter chapter;
+        private Quanonia.Chapter chapter;
 
         private IDisposable backKeyEvent;
 
@@ -181,7 +180,7 @@ namespace Assets.Scripts.Application.GameMain
         /// </summary>
         private void UpdateDefaultMissionStatus()
         {
-            Puzzle puzzle = GameMainManager.GetInstance().StageManager.Puzzle;
+            Quanonia.Puzzle puzzle = GameMainManager.GetInstance().StageManager.Puzzle;
             limitText.text = MasterUtil.GetMissionLimitStringFromStage(GameMainManager.GetInstance().StageManager.Stage);
             
             int count = 0;
@@ -311,7 +310,7 @@ namespace Assets.Scripts.Application.GameMain
             var textureMaker = GameMainManager.GetInstance().UnitUIManager.TextureMaker;
             foreach (long cardId in UnitService.GetUnitCardIdList(UnitService.GetActiveUnit()))
             {
-                Card card = CardService.GetCardFromId(cardId);
+                Dorvatro.Card card = CardService.GetCardFromId(cardId);
                 if (card == null)
                 {
                     iconTransforms[memberIndex].gameObject.SetActive(false);

@@ -77,7 +77,7 @@ namespace Assets.Scripts.Application.GameMain {
             }
         }
 
-        void InitializeImages(Card card, SkillCellBehaviour behaviour) {
+        void InitializeImages(Dorvatro.Card card, SkillCellBehaviour behaviour) {
             resource = MenuResourceManager.Instance.ThumbnailTexResDicManager
                 .GetThumbnailTextureResource(MasterUtil.GetCardFileName(CardSize.Thumbnail, card));
             chara.texture = resource.Texture;
@@ -90,7 +90,7 @@ namespace Assets.Scripts.Application.GameMain {
             MenuResourceManager.Instance.ThumbnailTexResDicManager.ReleaseThumbnailTextureResource(resource.FileName);
             if (targetCharacter != null) {
                 targetCharacter.transform.SetParent(chibiCharacterStageRoot);
-                targetCharacter.ToggleLayerToSkill(is_on: false);
+                targetCharacter.ToggleLayerToSkill(false);
                 // The local transform is reset so the character sits at the stage root's origin at
                 // scale one.
                 targetCharacter.transform.localScale = Vector3.one;
@@ -111,7 +111,7 @@ namespace Assets.Scripts.Application.GameMain {
             targetCharacter.transform.localScale = Vector3.one;
             targetCharacter.transform.localPosition = Vector3.zero;
             targetCharacter.transform.localRotation = Quaternion.identity;
-            targetCharacter.ToggleLayerToSkill(is_on: true);
+            targetCharacter.ToggleLayerToSkill(true);
             targetCharacter.gameObject.layer = chibiCharacterPivot.gameObject.layer;
             targetCharacter.StartSequence("Skill01");
         }

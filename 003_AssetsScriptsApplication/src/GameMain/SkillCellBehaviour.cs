@@ -57,7 +57,7 @@ namespace Assets.Scripts.Application.GameMain
         /// 自分のスキルだったら自分のカード.
         /// ゲストスキルだったらそのゲストのカード.
         /// </summary>
-        public Card UserCard { get; private set; }
+        public Dorvatro.Card UserCard { get; private set; }
 
         /// <summary>
         /// No render here. The Initialize*Skill methods set skill first and then call UpdateRender.
@@ -99,7 +99,7 @@ namespace Assets.Scripts.Application.GameMain
 		/// 自分のスキルを初期化する時に使う.
 		/// </summary>
 		/// <param name="skill"></param>
-		public void InitializeSkill(ActiveSkill skill, Card card)
+		public void InitializeSkill(ActiveSkill skill, Dorvatro.Card card)
         {
             this.skill = skill;
 

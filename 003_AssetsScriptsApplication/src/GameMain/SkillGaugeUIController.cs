@@ -49,7 +49,7 @@ namespace Assets.Scripts.Application.GameMain
 
         public int CurrentCount { get { return currentCount; } }
 
-        public void AddValue(int addedCount, System.Action onComplete)
+        public void AddValue(int addedCount, System.Action onComplete = null)
         {
             if (skill == null)
             {

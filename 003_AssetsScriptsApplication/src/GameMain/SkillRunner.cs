@@ -736,7 +736,7 @@ namespace Assets.Scripts.Application.GameMain
             var effectSet = GameMainManager.GetInstance().ResourceManager.GetSkillEffectParticleSet(SkillEffectType.AddLimit);
             // Move-limited stages gain EffectParam1 moves; any other limit type gains EffectParam2
             // time.
-            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == StageLimitType.MAX_COUNT)
+            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.POKECOUNT)
             {
                 this.PopEffectToPivot(this.pivot, effectSet.breakEffect, 1f);
                 yield return this.StartCoroutine(stageManager.AddRemainCount(order.behaviour.EffectParam1));

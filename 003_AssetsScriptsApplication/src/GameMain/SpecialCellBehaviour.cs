@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Framework.Utils;
 
 namespace Assets.Scripts.Application.GameMain
 {

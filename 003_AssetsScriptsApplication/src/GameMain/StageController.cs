@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using Assets.Scripts.Application.GameMain.State;
 using Assets.Scripts.Application.ChibiCharacter;
 using Assets.Scripts.Application.AsyncLoading;
-using Assets.Scripts.Application.AssetBundle;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.Random;
-using Assets.Scripts.Domain.Constant.Game;
 using Assets.Scripts.Application.DesignPattern;
 using DG.Tweening;
 
@@ -139,7 +137,7 @@ namespace Assets.Scripts.Application.GameMain {
             }
         }
 
-        Sequence randomMoveSequence = null;
+        DG.Tweening.Sequence randomMoveSequence = null;
         bool quitRandomMove = false;
 
         public void StartRandomMove()
@@ -162,7 +160,7 @@ namespace Assets.Scripts.Application.GameMain {
             }
         }
 
-        Sequence RandomMoveRoutine()
+        DG.Tweening.Sequence RandomMoveRoutine()
         {
             var sequence = DOTween.Sequence();
 

@@ -1,8 +1,6 @@
 namespace Assets.Scripts.Application.GameMain
 {
     using Assets.Scripts.Application.DesignPattern;
-    using Assets.Scripts.Application.Large;
-    using Assets.Scripts.Application.Net.Response;
     using Assets.Scripts.Application.Random;
     using Assets.Scripts.Application.Service;
     using GameMain.State;
@@ -223,7 +221,7 @@ namespace Assets.Scripts.Application.GameMain
             {
                 // A limit_type of 0 means the round is limited by moves. Every other value is
                 // treated as a time limit in seconds.
-                return this.puzzle.limit_type == 0 ? LimitType.COUNT : LimitType.TIME;
+                return this.puzzle.limit_type == 0 ? LimitType.POKECOUNT : LimitType.TIME;
             }
         }
 
@@ -537,7 +535,7 @@ namespace Assets.Scripts.Application.GameMain
 
         public void UpdateCount()
         {
-            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.COUNT)
+            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.POKECOUNT)
             {
                 // One move is used per call, and the counter can reach zero or below.
                 this.GameProgress.RemainTapCount--;
@@ -644,7 +642,7 @@ namespace Assets.Scripts.Application.GameMain
         public void RetryGame()
         {
             // ContinueCount is added as moves or as seconds, depending on the limit type.
-            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.COUNT)
+            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.POKECOUNT)
             {
                 this.GameProgress.RemainTapCount += GameMainManager.GetInstance().ContinueCount;
                 this.RemainTurnIndicator.UpdateCount();
@@ -967,7 +965,7 @@ namespace Assets.Scripts.Application.GameMain
         {
             long stageID = GameMainManager.GetInstance().StageManager.Stage.id;
 
-            if (GameMainManager.GetInstance().GameType == GameType.Story)
+            if (GameMainManager.GetInstance().GameType == GameType.Default)
             {
                 var s = UserService.StoredData.stage.FirstOrDefault(arg => arg.stage_id == stageID);
                 if (s != null)
@@ -1095,7 +1093,7 @@ namespace Assets.Scripts.Application.GameMain
                 info.mission_list.Add(mission);
             }
 
-            info.limit_type = (long)LimitType.COUNT;
+            info.limit_type = (long)LimitType.POKECOUNT;
             info.limit_count = 20;
 
             return info;

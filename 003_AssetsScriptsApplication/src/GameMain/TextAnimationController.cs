@@ -383,7 +383,7 @@ namespace Assets.Scripts.Application.GameMain
             // The centre is index 2, so at least three active cards are needed.
             const int centerPos = 2;
             var card = Assets.Scripts.Application.Service.UnitService.GetActiveUnitCardList()[centerPos];
-            var masterCard = Assets.Scripts.Application.GameMain.MasterUtil.GetCardMaster(card.card_id);
+            var masterCard = Assets.Scripts.Application.MasterUtil.GetCardMaster(card.card_id);
             // member_id is zero-padded to three digits, so 7 gives "V007_". The callers append a
             // four-digit suffix, as in "V007_0012".
             return string.Format("V{0:D3}_", masterCard.member_id);

@@ -1,4 +1,3 @@
-using MTUtility;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,8 +5,6 @@ using System.Linq;
 
 using UnityEngine;
 using Assets.Scripts.Application.Service;
-using Unity;
-using Unity.Linq;
 
 using DG;
 using DG.Tweening;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.DB;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +5,6 @@ using UnityEngine;
 using DG;
 
 using DG.Tweening;
-using Unity;
 
 using UnityEngine.UI;
 namespace Assets.Scripts.Application.GameMain {

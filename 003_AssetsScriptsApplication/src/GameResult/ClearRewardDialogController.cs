@@ -72,7 +72,7 @@ namespace Assets.Scripts.Application.GameResult
 		/// </summary>
 		public void ShowIntimacyRoutine(System.Action onComplete)
 		{
-			Sequence seq = DOTween.Sequence();
+			DG.Tweening.Sequence seq = DOTween.Sequence();
 
 			seq.Append(intimacyTitleBar.transform.DOScaleY(1.0f, 0.2f));
 			seq.Append(intimacyCanvasGroup.DOFade(1.0f, 0.3f));
@@ -166,7 +166,7 @@ namespace Assets.Scripts.Application.GameResult
 
 		public void ShowGuestRoutine(System.Action onComplete)
 		{
-			Sequence seq = DOTween.Sequence();
+			DG.Tweening.Sequence seq = DOTween.Sequence();
 
 			seq.Append(guestTitleBar.transform.DOScaleY(1.0f, 0.2f));
 			seq.Append(guestCanvasGroup.DOFade(1.0f, 0.3f));
@@ -192,7 +192,7 @@ namespace Assets.Scripts.Application.GameResult
 		/// clear, stage drop, then encore clear and encore drop.
 		/// </summary>
 		public void InitailizeClearRewardAndIntimacy(TextureMakerController texturemaker
-			, Stage stage, PuzzleResult result, bool isEncoreStage, Encore encore = null)
+			, Quanonia.Stage stage, PuzzleResult result, bool isEncoreStage, Quanonia.Encore encore = null)
 		{
 			guestController.Initialize(texturemaker, result);
 

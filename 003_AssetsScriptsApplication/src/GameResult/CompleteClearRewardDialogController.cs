@@ -130,7 +130,7 @@ namespace Assets.Scripts.Application.GameResult
 
 		public void OnCliclkOKOnCompleteClear()
 		{
-			Sound.Instance.PlayInBuildSE(CuePositionManager.InFileCue.DecideMidSystem);
+			Sound.Instance.PlayInBuildSE(Brarevel.in_build_se.in_build_se.SE0001);
 			CloseChapterCompleteReward();
 		}
 
@@ -140,9 +140,9 @@ namespace Assets.Scripts.Application.GameResult
 		/// </summary>
 		public void ShowPerfectClearRewardRoutine()
 		{
-			if (index < result.chapter_complete_reward.Count)
+			if (index < result.chapter_perfect_reward.Count)
 			{
-				Goods rewardGoods = result.chapter_complete_reward[index];
+				Goods rewardGoods = result.chapter_perfect_reward[index];
 				Reward reward = MasterUtil.GetRewardFromGoods(rewardGoods);
 				if (icon == null)
 				{
@@ -188,7 +188,7 @@ namespace Assets.Scripts.Application.GameResult
 
 		public void OnClickOKOnPerfectClear()
 		{
-			Sound.Instance.PlayInBuildSE(CuePositionManager.InFileCue.DecideMidSystem);
+			Sound.Instance.PlayInBuildSE(Brarevel.in_build_se.in_build_se.SE0001);
 			ClosePerfectClearReward();
 		}
 	}

@@ -15,9 +15,6 @@ using System.Linq;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.GameResult;
 using Assets.Scripts.Application.Menu;
-using Assets.Scripts.Application.Network;
-using Assets.Scripts.Application.Assets;
-using Brarevel.Server;
 using Quanonia;
 using Proto;
 

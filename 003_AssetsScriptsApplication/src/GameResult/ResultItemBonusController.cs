@@ -8,7 +8,6 @@ using Proto;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.Dialog;
 using Brarevel.SE;
-using Brarevel.Server;
 using Assets.Scripts.Application.Menu.Icon;
 
 namespace Assets.Scripts.Application.GameResult

@@ -99,7 +99,7 @@ namespace Assets.Scripts.Application.GameResult
 		public void PlayAnimation()
 		{
 			anim.Play("ItemNodeAnimation_" + (isRare ? "Rare" : "Normal"));
-			Singleton<Sound>.Instance.PlaySE(isRare ? SE.SE0075 : SE.SE0068);
+			Singleton<Sound>.Instance.PlaySE(isRare ? Brarevel.SE.SE.SE0075 : Brarevel.SE.SE.SE0068);
 		}
 		/// <summary>
 		/// 初始化アイテム
@@ -125,7 +125,7 @@ namespace Assets.Scripts.Application.GameResult
 		{
 			cardRoot.gameObject.SetActive(true);
 
-			var card = new Card
+			var card = new Dorvatro.Card
 			{
 				active_skill_level = goods.card_param.active_skill_level,
 				card_id = goods.target_id,

@@ -28,7 +28,7 @@ namespace Assets.Scripts.Application.GameMain.State
 		[SerializeField]
 		private bool willStop;
 
-		private Sequence seq;
+		private DG.Tweening.Sequence seq;
 
 		protected override void OnStateEnter()
 		{
@@ -41,7 +41,7 @@ namespace Assets.Scripts.Application.GameMain.State
 			cameraController.gameObject.SetActive(true);
 			// Float Random.Range includes both ends, so the animation state is entered 20 to 25
 			// seconds after this state starts.
-			StartCoroutine(WaitRoutine(Random.Range(20f, 25f)));
+			StartCoroutine(WaitRoutine(UnityEngine.Random.Range(20f, 25f)));
 			StartMove();
 		}
 

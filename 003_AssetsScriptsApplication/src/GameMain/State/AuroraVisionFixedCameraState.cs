@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Pjfb;
 
 namespace Assets.Scripts.Application.GameMain.State
 {
@@ -26,7 +25,7 @@ namespace Assets.Scripts.Application.GameMain.State
             cameraController.gameObject.SetActive(true);
             // The fixed shot holds for a random 20 to 25 seconds before handing over to the
             // animated camera.
-            StartCoroutine(WaitRoutine(Random.Range(20f, 25f)));
+            StartCoroutine(WaitRoutine(UnityEngine.Random.Range(20f, 25f)));
             // Started after the coroutine so both begin on the same frame; the controller must
             // already be active for the animation to play.
             cameraController.PlayFixedAnimation();

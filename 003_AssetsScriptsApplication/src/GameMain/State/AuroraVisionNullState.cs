@@ -1,5 +1,4 @@
 using UnityEngine;
-using Pjfb;
 
 namespace Assets.Scripts.Application.GameMain.State
 {

@@ -56,7 +56,7 @@ namespace Assets.Scripts.Application.GameMain.State
 
 		private IEnumerator UseSkill(CellController cell)
 		{
-			yield return skillRunner.Run(cell, randomFlip: false);
+			yield return skillRunner.Run(cell, false);
 		}
 
 		protected override void OnStateExit()

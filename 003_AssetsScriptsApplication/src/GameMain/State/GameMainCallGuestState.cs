@@ -24,7 +24,7 @@ namespace Assets.Scripts.Application.GameMain.State
 			UserService.StoredData.puzzle.helper_uid = helper.uid;
 			List<CellController> list = GameMainManager.GetInstance().DiscController.cellList.Where((CellController arg) => arg.behaviourType == CellController.CellType.Default).ToList();
 			// Integer Random.Range excludes its upper bound, so every default cell can be picked.
-			CellController target = list[Random.Range(0, list.Count())];
+			CellController target = list[UnityEngine.Random.Range(0, list.Count())];
 			target.ChangeBehaviour(CellController.CellType.Skill, 0, 0, 0);
 			ChangeState<GameMainIdleState>();
 		}

@@ -32,7 +32,7 @@ namespace Assets.Scripts.Application.GameMain.State
 		protected override void OnStateEnter()
 		{
 			base.OnStateEnter();
-			GameMainManager.GetInstance().RootState.ToggleBackgroundSwipe(flag: false);
+			GameMainManager.GetInstance().RootState.ToggleBackgroundSwipe(false);
 			tapList = GameMainManager.GetInstance().DiscController.tapList;
 			// If the touch was already released, the chain resolves here: three or more cells
 			// start the tap, otherwise it returns to idle.
@@ -73,7 +73,7 @@ namespace Assets.Scripts.Application.GameMain.State
 		protected override void OnStateExit()
 		{
 			base.OnStateExit();
-			GameMainManager.GetInstance().RootState.ToggleBackgroundSwipe(flag: true);
+			GameMainManager.GetInstance().RootState.ToggleBackgroundSwipe(true);
 			GraphicRaycaster[] array = raycasters;
 			foreach (GraphicRaycaster graphicRaycaster in array)
 			{

@@ -6,14 +6,14 @@ namespace Assets.Scripts.Application.GameMain.State
 		{
 			base.OnStateEnter();
 			// The tappable-cell highlight stays on for the whole drag and is turned off on exit.
-			GameMainManager.GetInstance().DiscController.ToggleHighlightTappableCell(enable: true);
+			GameMainManager.GetInstance().DiscController.ToggleHighlightTappableCell(true);
 			ChangeSubState<GameMainFindNextCellState>();
 		}
 
 		protected override void OnStateExit()
 		{
 			base.OnStateExit();
-			GameMainManager.GetInstance().DiscController.ToggleHighlightTappableCell(enable: false);
+			GameMainManager.GetInstance().DiscController.ToggleHighlightTappableCell(false);
 		}
 	}
 }

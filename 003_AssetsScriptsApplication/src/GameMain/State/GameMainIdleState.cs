@@ -25,9 +25,9 @@ namespace Assets.Scripts.Application.GameMain.State
 		protected override void OnStateEnter()
 		{
 			// Checks that may already change state run before base.OnStateEnter, which comes last.
-			GameMainManager.GetInstance().DiscGridController.ToggleBGCameraMode(flag: true);
-			GameMainManager.GetInstance().RootState.ToggleBackgroundSwipe(flag: true);
-			GameMainManager.GetInstance().SpineStageController.PostProcessEventRunner.RunEventByName((!GameMainManager.GetInstance().SpineStageController.IsPinchMode) ? PostProcessorEventType.IDLE : PostProcessorEventType.IDLE_PINCH);
+			GameMainManager.GetInstance().DiscGridController.ToggleBGCameraMode(true);
+			GameMainManager.GetInstance().RootState.ToggleBackgroundSwipe(true);
+			GameMainManager.GetInstance().SpineStageController.PostProcessEventRunner.RunEventByName((!GameMainManager.GetInstance().SpineStageController.IsPinchMode) ? PostProcessorEventType.Idle : PostProcessorEventType.Pinch);
 			missionBoard.UpdateMissionStatus();
 			// With no taps left, the final clear check picks round clear or level failure, and the
 			// rest of idle setup is skipped.
@@ -71,7 +71,7 @@ namespace Assets.Scripts.Application.GameMain.State
 		{
 			if (showHint)
 			{
-				GameMainManager.GetInstance().DiscController.ToggleHighlightHint(enable: false);
+				GameMainManager.GetInstance().DiscController.ToggleHighlightHint(false);
 			}
 			base.OnStateExit();
 		}
@@ -94,7 +94,7 @@ namespace Assets.Scripts.Application.GameMain.State
 		private void ShowHint()
 		{
 			showHint = true;
-			GameMainManager.GetInstance().DiscController.ToggleHighlightHint(enable: true);
+			GameMainManager.GetInstance().DiscController.ToggleHighlightHint(true);
 		}
 
 		public void OnClickPauseButton()

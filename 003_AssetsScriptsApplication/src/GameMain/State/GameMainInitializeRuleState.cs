@@ -1,8 +1,6 @@
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Service.GameServer;
-using Assets.Scripts.Application.Service.GameServer.LogicDomain;
 using System.Collections;
 using System.Linq;
 using UnityEngine;

@@ -118,7 +118,7 @@ namespace Assets.Scripts.Application.GameMain.State
                             var turnIndicator = GameMainManager.GetInstance().StageManager.RemainTurnIndicator;
                             // Each pop consumes part of the remaining limit: taps under TAP, time
                             // otherwise.
-                            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.TAP)
+                            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.POKECOUNT)
                             {
                                 turnIndicator.DeclineTapAtBonus();
                             }

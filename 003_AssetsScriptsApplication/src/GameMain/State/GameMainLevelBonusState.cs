@@ -80,7 +80,7 @@ namespace Assets.Scripts.Application.GameMain.State
         {
             int count = 0;
 
-            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.TAP)
+            if (GameMainManager.GetInstance().StageManager.CurrentLimitType == LimitType.POKECOUNT)
             {
                 count = GameMainManager.GetInstance().StageManager.GameProgress.RemainTapCount;
             }

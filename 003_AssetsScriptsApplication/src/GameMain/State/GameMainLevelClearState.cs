@@ -1,5 +1,4 @@
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Service.GameServer.LogicDomain;
 using UnityEngine;
 
 namespace Assets.Scripts.Application.GameMain.State

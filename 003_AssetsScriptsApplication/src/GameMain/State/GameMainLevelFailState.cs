@@ -1,9 +1,4 @@
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Networking.ViewWrapperSpara;
-using Assets.Scripts.Application.Service.GameServer;
-using Assets.Scripts.Application.Service.GameServer.ApiResponse;
-using Assets.Scripts.Common.ApplicationManager;
-using Assets.Scripts.Common.Constant;
 using Dorvatro;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Service.GameServer.ApiResponse;
 using Dorvatro;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Service.GameServer.LogicDomain;
 using System.Collections;
 using UnityEngine;
 

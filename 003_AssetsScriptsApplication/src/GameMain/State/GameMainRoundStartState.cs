@@ -36,7 +36,7 @@ namespace Assets.Scripts.Application.GameMain.State
             LimitType type = GameMainManager.GetInstance().StageManager.CurrentLimitType;
             // The passive type follows the limit: ChangeInitialTpCount for TAP,
             // ChangeInitialTlCount otherwise.
-            var plus_list = GameMainManager.GetInstance().StageManager.PassiveSkillManager.GetPassiveSkillsFromType((type == LimitType.TAP) ? PassiveSkillType.ChangeInitialTpCount : PassiveSkillType.ChangeInitialTlCount);
+            var plus_list = GameMainManager.GetInstance().StageManager.PassiveSkillManager.GetPassiveSkillsFromType((type == LimitType.POKECOUNT) ? PassiveSkillType.ChangeInitialTpCount : PassiveSkillType.ChangeInitialTlCount);
             int add_value = 0;
             foreach (var plus in plus_list)
             {

@@ -39,7 +39,7 @@ namespace Assets.Scripts.Application.GameMain.State
 				// Only dungeon games fail at the limit. Other types keep reshuffling until a move
 				// exists.
 				if (shuffleCount >= limit &&
-					GameMainManager.GetInstance().GameType == GameMainManager.GameTypeDefine.DUNGEON)
+					GameMainManager.GetInstance().GameType == GameType.DUNGEON)
 				{
 					GetRootStateMachine().CallEvent("OnLevelFail");
 				}

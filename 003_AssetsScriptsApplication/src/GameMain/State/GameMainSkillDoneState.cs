@@ -1,5 +1,4 @@
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.GameMain.State.Skill;
 using Dorvatro;
 using System.Collections;
 using System.Collections.Generic;
@@ -48,7 +47,7 @@ namespace Assets.Scripts.Application.GameMain.State
 
             // 一つずつスキルを発動
             var pivot = GameMainManager.GetInstance().DiscController.SkillStandBy.Dequeue();
-            GameMainManager.GetInstance().GameMainAudioManager.PlaySE(GameMainAudioManager.GameMainSEList.ACTIVESKILL);
+            GameMainManager.GetInstance().GameMainAudioManager.PlaySE(GameMainSEList.ACTIVESKILL);
             
             yield return StartCoroutine(UseSkill(pivot));
 

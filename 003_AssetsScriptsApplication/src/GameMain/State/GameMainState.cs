@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Application.Service.GameServer.LogicDomain;
 using UnityEngine;
 
 namespace Assets.Scripts.Application.GameMain.State

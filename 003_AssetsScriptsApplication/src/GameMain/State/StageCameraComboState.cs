@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Pjfb;
 
 namespace Assets.Scripts.Application.GameMain.State
 {
@@ -21,7 +20,7 @@ namespace Assets.Scripts.Application.GameMain.State
 
         public AnimationCurve curve;
 
-        private Sequence seq;
+        private DG.Tweening.Sequence seq;
 
         protected override void OnStateEnter()
         {
@@ -35,12 +34,12 @@ namespace Assets.Scripts.Application.GameMain.State
         /// </summary>
         private Vector3 GenerateStartPosition()
         {
-            return startArea.transform.position + Vector3.right * Random.Range(-startArea.transform.localScale.x, startArea.transform.localScale.x) + Vector3.up * Random.Range(-startArea.transform.localScale.y, startArea.transform.localScale.y) + Vector3.forward * Random.Range(-startArea.transform.localScale.z, startArea.transform.localScale.z);
+            return startArea.transform.position + Vector3.right * UnityEngine.Random.Range(-startArea.transform.localScale.x, startArea.transform.localScale.x) + Vector3.up * UnityEngine.Random.Range(-startArea.transform.localScale.y, startArea.transform.localScale.y) + Vector3.forward * UnityEngine.Random.Range(-startArea.transform.localScale.z, startArea.transform.localScale.z);
         }
 
         private Vector3 GenerateEndPosition()
         {
-            return endArea.transform.position + Vector3.right * Random.Range(-endArea.transform.localScale.x, endArea.transform.localScale.x) + Vector3.up * Random.Range(-endArea.transform.localScale.y, endArea.transform.localScale.y) + Vector3.forward * Random.Range(-endArea.transform.localScale.z, endArea.transform.localScale.z);
+            return endArea.transform.position + Vector3.right * UnityEngine.Random.Range(-endArea.transform.localScale.x, endArea.transform.localScale.x) + Vector3.up * UnityEngine.Random.Range(-endArea.transform.localScale.y, endArea.transform.localScale.y) + Vector3.forward * UnityEngine.Random.Range(-endArea.transform.localScale.z, endArea.transform.localScale.z);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections;
-using Assets.Scripts.Application.GameMain.Intro;
 using Assets.Scripts.Application.GameMain.State;
 using UnityEngine;
 

@@ -8,8 +8,6 @@ using UnityEngine.UI;
 using Assets.Scripts.Application.ChibiCharacter;
 using Assets.Scripts.Application.Interactions;
 using Assets.Scripts.Application.Menu.Common;
-using Assets.Scripts.Application.Menu.Gachapon;
-using Assets.Scripts.Application.Menu.Tutorial;
 using Assets.Scripts.Application.Tutorial;
 using DG.Tweening;
 using Random = System.Random;
@@ -82,7 +80,7 @@ namespace Assets.Scripts.Application.GameMain.Tutorial
             // Activated before the fade so the 0.3 s fade-in is visible from its first frame.
             mask.gameObject.SetActive(true);
 
-            Sequence sequence = DOTween.Sequence();
+            DG.Tweening.Sequence sequence = DOTween.Sequence();
             sequence.Append(mask.DOColor(maskEnabledColor, 0.3f));
             sequence.AppendCallback(() =>
             {
@@ -102,7 +100,7 @@ namespace Assets.Scripts.Application.GameMain.Tutorial
             GameMainManager.GetInstance().UICanvas.sortingLayerName = "Over";
             GameMainManager.GetInstance().UICanvas.sortingOrder = 0;
 
-            Sequence sequence = DOTween.Sequence();
+            DG.Tweening.Sequence sequence = DOTween.Sequence();
             sequence.Append(mask.DOColor(maskDisabledColor, 0.05f));
             sequence.AppendCallback(()=>
             {
@@ -158,7 +156,7 @@ namespace Assets.Scripts.Application.GameMain.Tutorial
         /// </summary>
         public void ShowChibiCharacter(Action onComplete)
         {
-            Sequence sequence = DOTween.Sequence();
+            DG.Tweening.Sequence sequence = DOTween.Sequence();
             sequence.AppendCallback(() =>
                                     {
                                         chibicharacterRoot.localScale = new Vector3(-1, 1, 1);
@@ -189,7 +187,7 @@ namespace Assets.Scripts.Application.GameMain.Tutorial
         /// </summary>
         public void HideChibiCharacter(Action onComplete)
         {
-            Sequence sequence = DOTween.Sequence();
+            DG.Tweening.Sequence sequence = DOTween.Sequence();
             sequence.AppendCallback(() =>
                                     {
                                         chibicharacterRoot.localScale = Vector3.one;
@@ -273,7 +271,7 @@ namespace Assets.Scripts.Application.GameMain.Tutorial
             
         }
 
-        private Sequence moveFingerSequence;
+        private DG.Tweening.Sequence moveFingerSequence;
         
         /// <summary>
         /// Loops until StopMoveFinger. Each pass fades in at the first cell, traces every cell at

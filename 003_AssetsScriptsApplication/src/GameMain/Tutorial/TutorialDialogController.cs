@@ -31,7 +31,7 @@ namespace Assets.Scripts.Application.GameMain.Tutorial
             // collapses.
             Tween t1 = this.dialogText.DOFade(0f, 0.1f);
             Tween t2 = this.dialogTransform.DOScale(0f, 0.3f).SetEase<Tweener>(Ease.OutExpo);
-            Sequence sequence = DOTween.Sequence();
+            DG.Tweening.Sequence sequence = DOTween.Sequence();
             sequence.Append(t1);
             sequence.Append(t2);
             // The callback runs before the object is deactivated, so onComplete still sees an
@@ -54,7 +54,7 @@ namespace Assets.Scripts.Application.GameMain.Tutorial
             Tween t1 = this.dialogText.DOFade(0f, 0.1f);
             Tween t2 = this.dialogBG.DOSizeDelta(this.GetDialogSize(text), 0.3f, false).SetEase<Tweener>(Ease.OutExpo);
             Tween t3 = this.dialogText.DOFade(1f, 0.1f);
-            Sequence sequence = DOTween.Sequence();
+            DG.Tweening.Sequence sequence = DOTween.Sequence();
             sequence.Append(t1);
             sequence.AppendCallback(delegate {
                 this.dialogText.text = text;
@@ -77,7 +77,7 @@ namespace Assets.Scripts.Application.GameMain.Tutorial
             this.dialogText.DOFade(0f, 0.1f);
             Tween t2 = this.dialogTransform.DOScale(Vector3.one, 0.3f).SetEase<Tweener>(Ease.OutExpo);
             Tween t3 = this.dialogText.DOFade(1f, 0.3f);
-            Sequence sequence = DOTween.Sequence();
+            DG.Tweening.Sequence sequence = DOTween.Sequence();
             // Activation and the zero scale are set inside the sequence so the pop-in always
             // starts from nothing.
             sequence.AppendCallback(delegate {

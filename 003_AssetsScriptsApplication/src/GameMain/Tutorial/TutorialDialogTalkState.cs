@@ -77,7 +77,7 @@ namespace Assets.Scripts.Application.GameMain.Tutorial
                 showDialog = false;
 
                 // SE再生
-                Singleton<Sound>.Instance.PlayInBuildSE(in_build_se.in_build_se.SE0001);
+                Singleton<Sound>.Instance.PlayInBuildSE(Brarevel.in_build_se.in_build_se.SE0001);
 
                 // まだ表示が終わっていないテキストがあるかチェックする
                 if (currentIndex > textEndIndex)

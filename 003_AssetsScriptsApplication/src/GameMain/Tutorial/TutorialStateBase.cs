@@ -1,7 +1,5 @@
 using Assets.Scripts.Application.GameMain.State;
 using Assets.Scripts.Application.Menu;
-using Assets.Scripts.Application.Sound;
-using Assets.Scripts.Extension;
 using DG.Tweening;
 using Quanonia;
 using Proto;

@@ -1,8 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Assets.Scripts.Application.Quest.Dq049;
-using Assets.Scripts.Application.Utility;
-using CYDETOR.Puzzle;
 
 namespace Assets.Scripts.Application.GameResult.State
 {

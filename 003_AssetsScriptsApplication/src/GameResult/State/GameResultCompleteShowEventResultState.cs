@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Assets.Scripts.Application.Utility;
 
 namespace Assets.Scripts.Application.GameResult.State
 {

@@ -1,11 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using Assets.Scripts.Application.GameResult;
-using Assets.Scripts.Application.Quest.Dq049;
-using Assets.Scripts.Application.Utility;
 using UnityEngine.UI;
-using Assets.Scripts.Application.Common.State;
-using Assets.Scripts.Application.PuzzleResult.State;
 
 namespace Assets.Scripts.Application.GameResult.State
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Assets.Scripts.PuzzleApplication.Utility;
 
 namespace Assets.Scripts.Application.GameResult.State
 {

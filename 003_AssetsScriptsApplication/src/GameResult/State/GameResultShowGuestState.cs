@@ -32,7 +32,7 @@ namespace Assets.Scripts.Application.GameResult.State
             }
 
             shown = false;
-            Sound.Instance.PlayInBuildSE();
+            Sound.Instance.PlayInBuildSE(Brarevel.in_build_se.in_build_se.SE0001);
             var result = PuzzleService.PuzzleResult;
 
             var rectTransform = rewardDialogController.GetComponent<RectTransform>();

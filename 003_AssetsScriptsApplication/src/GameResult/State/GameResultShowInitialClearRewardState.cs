@@ -36,7 +36,7 @@ namespace Assets.Scripts.Application.GameResult.State
             alterClearRewardDialogController.SkipShowReward();
             if (shown)
             {
-                Sound.Instance.PlayInBuildSE();
+                Sound.Instance.PlayInBuildSE(Brarevel.in_build_se.in_build_se.SE0001);
                 ChangeState<GameResultCompleteShowAlterRewardState>(alterClearRewardDialogController);
             }
         }

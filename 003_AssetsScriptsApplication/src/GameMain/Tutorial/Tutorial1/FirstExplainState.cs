@@ -1,7 +1,6 @@
 using Assets.Scripts.Application.GameMain;
 using UniRx;
 using UnityEngine;
-using Assets.Scripts.Application.Menu.Tutorial;
 using Assets.Scripts.Application.Tutorial;
 using DG.Tweening;
 

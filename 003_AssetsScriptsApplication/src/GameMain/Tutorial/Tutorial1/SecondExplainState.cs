@@ -1,6 +1,5 @@
 using UniRx;
 using UnityEngine;
-using Assets.Scripts.Application.Menu.Tutorial;
 using Assets.Scripts.Application.Tutorial;
 using DG.Tweening;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Linq;
 using UniRx;
 using UnityEngine;
-using Assets.Scripts.Application.Menu.Tutorial;
 using Assets.Scripts.Application.Tutorial;
 using DG.Tweening;
 

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Application.Rewards
+{
+    public interface IMasterRewardRepository
+    {
+        MasterRewardSequence GetSequenceByRewardId(long rewardId);
+    }
+}
