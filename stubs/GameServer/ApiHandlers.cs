@@ -1,8 +1,8 @@
 // Stand-in for the game's API server: one handler a path that the game's services request, each
 // reading or changing GameState. A reply that changes the user's data carries the changed parts in
 // its stored_data, named in clear, which is how the game merges them into its copy. Paths not
-// listed here (puzzles, gacha, shop purchases, cards, appointments, events, debug...) are answered
-// with the error reply the game shows and moves on from.
+// listed here (puzzles, gacha, shop purchases, card growth, appointments, events, debug...) are
+// answered with the error reply the game shows and moves on from.
 using System;
 using System.Collections;
 using System.Linq;
@@ -126,6 +126,34 @@ namespace Stubs
             Add("GET present/list", r => Proto(new Proto.PresentList()));
             Add("GET challenge/listall", r => Proto(new Proto.ChallengeListAll()));
             Add("GET challenge/list/{category}", r => Proto(new Proto.ChallengeList()));
+            Add("POST card/protect", r => { foreach (var card in Cards(r.Text("target"))) card.protect = 1; return Changed("card"); });
+            Add("POST card/unprotect", r => { foreach (var card in Cards(r.Text("target"))) card.protect = 0; return Changed("card"); });
+            Add("POST card/changepicture", r => { Cards(r.Text("ucid")).Single().resource_idx = r.Long("resource_idx"); return Changed("card"); });
+            Add("POST unit/set", r =>
+            {
+                var ids = r.Text("ucids").Split(',').Select(long.Parse).ToArray();
+                if (ids.Length > 5 || ids.Any(id => id != 0 && !State.Data.card.Any(c => c.id == id))) throw new Refusal(400, 400, "not the user's cards");
+                var idx = r.Long("uidx");
+                var unit = State.Data.unit.FirstOrDefault(u => u.idx == idx);
+                if (unit == null) State.Data.unit.Add(unit = new Dorvatro.Unit { uid = User.uid, idx = idx });
+                var slot = ids.Concat(new long[5]).ToArray();
+                unit.card_id_1 = slot[0];
+                unit.card_id_2 = slot[1];
+                unit.card_id_3 = slot[2];
+                unit.card_id_4 = slot[3];
+                unit.card_id_5 = slot[4];
+                return Changed("unit");
+            });
+            Add("POST unit/del", r => { var idx = r.Long("uidx"); State.Data.unit.RemoveAll(u => u.idx == idx); return Changed("unit"); });
+            // Status 0 is locked, 1 unread, 2 read: only an unlocked story of the user's can be read.
+            Add("POST story/read", r =>
+            {
+                var id = r.Long("story_id");
+                var story = State.Data.story.FirstOrDefault(s => s.story_id == id && s.status > 0);
+                if (story == null) throw new Refusal(400, 400, "story not unlocked: " + id);
+                story.status = 2;
+                return Changed("story");
+            });
             // Coins bought through the platform bridge become the user's paid coins; unpaid, none come.
             Add("POST shop/buybilling", r =>
             {
@@ -147,6 +175,14 @@ namespace Stubs
                 token = State.Token,
                 version = new Quanonia.Version { platform = "android", master = State.MasterVersion, resource = State.ResourceVersion },
             });
+        }
+
+        /// <summary>The user's cards with the comma-joined ids given; refused if one is not the user's.</summary>
+        Dorvatro.Card[] Cards(string ids)
+        {
+            var cards = ids.Split(',').Select(id => State.Data.card.FirstOrDefault(c => c.id.ToString() == id)).ToArray();
+            if (cards.Any(c => c == null)) throw new Refusal(400, 400, "not the user's cards: " + ids);
+            return cards;
         }
 
         /// <summary>A Nocontent whose stored_data holds the named parts of the user's data and names them in clear.</summary>

@@ -142,8 +142,10 @@ namespace Stubs
                         return ApiError(401, LevelBackToAuth, "invalid token", request.Path);
                     return route.Value(request);
                 }
-                catch (Refusal refusal)
+                catch (Exception e)
                 {
+                    // A malformed request is refused as a bad one.
+                    var refusal = e as Refusal ?? new Refusal(400, bridge ? BridgeInvalidParameters : 400, e.Message);
                     return bridge ? BridgeError(refusal.Status, refusal.Code, refusal.Message)
                         : ApiError(refusal.Status, refusal.Status == 401 ? LevelBackToAuth : LevelDialogOnly, refusal.Message, request.Path);
                 }
