@@ -26,6 +26,12 @@ namespace Utage
 
         public abstract void DoCommand(AdvEngine engine);
 
+        /// <summary>Ids of commands to put right after this one, made from the same row; next is the command that follows, or null.</summary>
+        public virtual string[] GetExtraCommandIdArray(AdvCommand next)
+        {
+            return null;
+        }
+
         /// <summary>True while the scenario must wait on this command.</summary>
         public virtual bool Wait(AdvEngine engine)
         {

@@ -113,9 +113,38 @@ namespace Utage
                 {
                     CloseSelections();
                 }
+                AddExtraCommands(command);
                 commands.Add(command);
             }
             CloseSelections();
+            AddExtraCommands(null);
+        }
+
+        /// <summary>Puts the extra commands that the last command asks for, given the next one, right after it.</summary>
+        private void AddExtraCommands(AdvCommand next)
+        {
+            var last = commands.Count > 0 ? commands[commands.Count - 1] : null;
+            var ids = last?.GetExtraCommandIdArray(next);
+            if (ids == null)
+            {
+                return;
+            }
+            var at = commands.Count;
+            foreach (var id in ids)
+            {
+                var extra = AdvCommandParser.CreateCommand(id, last.RowData, SettingDataManager);
+                if (extra != null)
+                {
+                    commands.Add(extra);
+                }
+            }
+            foreach (var label in new List<string>(labels.Keys))
+            {
+                if (labels[label] == at)
+                {
+                    labels[label] = commands.Count;
+                }
+            }
         }
 
         /// <summary>After a run of choices, the command that shows them and waits for the answer.</summary>
