@@ -62,7 +62,7 @@ namespace Assets.Scripts.Application {
 
 		/// <summary>バーチャルユーザーでマスタデータを初期化する。</summary>
 		public IEnumerator DebugInitializeMaster() {
-			yield return App.Service.SollevikBridge.Authorization.RequestAutorizeWithDevice (
+			yield return global::App.Service.SollevikBridge.Authorization.RequestAutorizeWithDevice (
 				(s) => {},
 				(e) => {}
 			);
@@ -199,7 +199,7 @@ namespace Assets.Scripts.Application {
 				var client = new SimpleHttpClient<T> (url,
 							null,
 							InteractableMask.Connecting,
-							isScreenMaskOff ? ScreenMask.None: ScreenMask.Transparent,
+							isScreenMaskOff ? ScreenMask.None: ScreenMask.Default,
 							null, null, null);
 
 				if (parallel) {

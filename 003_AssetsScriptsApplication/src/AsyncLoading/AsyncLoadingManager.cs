@@ -55,6 +55,7 @@ namespace Assets.Scripts.Application.AsyncLoading
 		[Flags]
 		public enum Option
 		{
+			None = 0,
 			/// <summary>
 			/// 常駐化.
 			/// </summary>

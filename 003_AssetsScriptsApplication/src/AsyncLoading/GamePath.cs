@@ -2,8 +2,6 @@ using System.IO;
 using UnityEngine;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.ResourceFile;
-using Assets.Scripts.Event.Event;
-using Assets.Scripts.Event;
 using System;
 using Assets.Scripts.Build;
 

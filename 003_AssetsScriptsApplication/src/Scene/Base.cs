@@ -5,10 +5,8 @@ using System.Linq;
 using Assets.Scripts.Application.Adventure;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.Interactions;
-using Assets.Scripts.Application.Sequences;
 using Assets.Scripts.Application.Transision;
 using Assets.Scripts.Application.Util;
-using Assets.Scripts.Protocol.Logic.Memorial.Tutorial;
 using UniRx;
 using UnityEngine;
 
@@ -88,7 +86,7 @@ namespace Assets.Scripts.Application.Scene
             set { SequenceProperty.Value = value; }
         }
 
-        protected UniRx.IObservable<GameObject> OnChangeSequenceAsObservable()
+        protected IObservable<GameObject> OnChangeSequenceAsObservable()
         {
             return SequenceProperty.Where(go => (null != go)).AsObservable();
         }

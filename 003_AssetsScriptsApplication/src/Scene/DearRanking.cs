@@ -4,7 +4,6 @@ using UnityEngine;
 using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.Menu.DearRanking;
-using Assets.Scripts.Application.Network;
 
 namespace Assets.Scripts.Application.Scene
 {

@@ -7,7 +7,7 @@ using Assets.Scripts.Application.Menu.Member;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.Tutorial;
 using Assets.Scripts.Application.Tutorial.Input;
-using Assets.Scripts.Application.Tutorial.Mask;
+using static Assets.Scripts.Application.Tutorial.Mask;
 using Assets.Scripts.Application.Menu.Strengthening;
 using PresetPosition = Assets.Scripts.Application.Tutorial.Navigator.PresetPosition;
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Manager;
 using Assets.Scripts.Application.Menu.MovieTheater;
 using Assets.Scripts.Application.ResourceFile;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Linq;
-using Assets.Scripts.Application.AssetFixLoader;
 using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;

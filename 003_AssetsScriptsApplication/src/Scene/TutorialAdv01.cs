@@ -1,6 +1,5 @@
 using System.Collections;
 using Assets.Scripts.Application.Adventure;
-using Assets.Scripts.Application.NetworkBridge;
 
 namespace Assets.Scripts.Application.Scene
 {

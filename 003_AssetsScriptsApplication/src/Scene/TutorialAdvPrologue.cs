@@ -1,9 +1,5 @@
 using System.Collections;
 using Assets.Scripts.Application.Adventure;
-using Assets.Scripts.Common;
-using Assets.Scripts.Common.SceneManagement;
-using Assets.Scripts.Domain;
-using Assets.Scripts.Domain.Gimmick;
 
 namespace Assets.Scripts.Application.Scene
 {

@@ -2,7 +2,6 @@ using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Service;
 using JsonFx;
 using Proto;
-using Quanonia = MasterDataTable;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections;

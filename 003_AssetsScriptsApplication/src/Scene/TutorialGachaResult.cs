@@ -1,13 +1,12 @@
 using Assets.Scripts.Application.Menu.Gacha.Args;
 using Assets.Scripts.Application.Tutorial;
 using Assets.Scripts.Application.Tutorial.Input;
-using Assets.Scripts.Application.Tutorial.Mask;
-using Assets.Scripts.Application.Tutorial.Navigator;
+using static Assets.Scripts.Application.Tutorial.Mask;
+using static Assets.Scripts.Application.Tutorial.Navigator;
 using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.GachaResult;
-using Quanonia = MasterDataTable;
 using UniRx;
 using UnityEngine;
 

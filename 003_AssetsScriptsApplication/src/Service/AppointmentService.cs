@@ -27,8 +27,8 @@ namespace Assets.Scripts.Application.Service
 			get { return responseAppointment; } 
 		}
 
-		private static Nocontent responseResult;
-		public static Nocontent ResponseResult
+		private static Proto.Nocontent responseResult;
+		public static Proto.Nocontent ResponseResult
 		{
 			get { return responseResult; }
 		}
@@ -321,7 +321,7 @@ namespace Assets.Scripts.Application.Service
 
 		public static IEnumerator RequestStart(string minutes)
 		{
-			var client = new SimpleHttpClient<Nocontent>("/appointment/start");
+			var client = new SimpleHttpClient<Proto.Nocontent>("/appointment/start");
 			client.Parameters["wait"] = minutes;
 			yield return client.Post();
 
@@ -331,7 +331,7 @@ namespace Assets.Scripts.Application.Service
 
 		public static IEnumerator RequestCancel()
 		{
-			var client = new SimpleHttpClient<Nocontent>("/appointment/cancel");
+			var client = new SimpleHttpClient<Proto.Nocontent>("/appointment/cancel");
 			yield return client.Post();
 
 			responseResult = client.Result;

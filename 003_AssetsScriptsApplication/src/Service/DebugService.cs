@@ -1,6 +1,8 @@
+using System;
 using System.Collections;
 using System.Linq;
 using Assets.Scripts.Application.Web;
+using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.UI;
 using Proto;

@@ -1,4 +1,3 @@
-using Pbattle;
 using Quanonia;
 using Dorvatro;
 using System;
@@ -6,9 +5,7 @@ using System.Collections;
 using System.Linq;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Web;
-using Assets.Scripts.Common.DebugUtil;
 using Assets.Scripts.Application.Menu.Common;
-using Assets.Scripts.Common.Define;
 using UnityEngine;
 using Proto;
 

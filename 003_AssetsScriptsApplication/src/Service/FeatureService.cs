@@ -1,10 +1,7 @@
-using Pbattle;
 using Dorvatro;
 using System.Collections;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Web;
-using Assets.Scripts.Common.Define;
-using Assets.Scripts.Common.DebugUtil;
 using Assets.Scripts.Application.Menu.Common;
 using Proto;
 

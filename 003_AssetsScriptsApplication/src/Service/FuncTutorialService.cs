@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Quanonia;
 using Dorvatro;
-using Assets.Scripts.Common.Util;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Web;
 using Proto;

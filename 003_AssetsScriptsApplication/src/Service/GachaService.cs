@@ -1,7 +1,5 @@
 using System.Collections;
 using Assets.Scripts.Application.Web;
-using Assets.Scripts.Common.DebugUtil;
-using Assets.Scripts.Common.Define;
 using Proto;
 
 

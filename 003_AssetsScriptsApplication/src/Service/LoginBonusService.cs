@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Assets.Scripts.Common.Util;
 using Proto;
-using Assets.Scripts.Common.Define;
 
 namespace Assets.Scripts.Application.Service
 {

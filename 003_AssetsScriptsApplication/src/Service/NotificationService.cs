@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Assets.Scripts.Application.Web;
 using Assets.Scripts.Application.UI;
 using Proto;
-using App.Service.SollevikBridge.Authorization;
+using App.Service.SollevikBridge;
 
 namespace Assets.Scripts.Application.Service
 {

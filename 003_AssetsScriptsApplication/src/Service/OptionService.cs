@@ -20,7 +20,7 @@ namespace Assets.Scripts.Application.Service
             InteractableMask mask = InteractableMask.Connecting
         )
         {
-            var client = new SimpleHttpClient<Nocontent>(
+            var client = new SimpleHttpClient<Proto.Nocontent>(
                              endpoint: "/options/change",
                              mask: mask
             );

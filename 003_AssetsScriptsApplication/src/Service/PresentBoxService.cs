@@ -6,7 +6,7 @@ using Assets.Scripts.Application.Bonus;
 using Assets.Scripts.Application.Web;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Menu.Common;
-using App.Service.SollevikBridge.Authorization;
+using App.Service.SollevikBridge;
 
 namespace Assets.Scripts.Application.Service
 {

@@ -29,9 +29,9 @@ namespace Assets.Scripts.Application.Service
             resourceList = null;
             // The path ends with the session's platform, so each platform gets its own list.
             var client = new SimpleHttpClient<Resources>(
-                endpoint: "resource/list/" + App.Service.SollevikBridge.Authorization.Session.Platform,
+                endpoint: "resource/list/" + global::App.Service.SollevikBridge.Authorization.Session.Platform,
                 mask: InteractableMask.Connecting,
-                IsDrawScreenMask: isScreenMaskOff ? ScreenMask.None : ScreenMask.Normal
+                IsDrawScreenMask: isScreenMaskOff ? ScreenMask.None : ScreenMask.Default
             );
             yield return client.Get();
             if (client.ErrorResponse == null)

@@ -83,7 +83,7 @@ namespace Assets.Scripts.Application.Service
             var client = new SimpleHttpClient<Nocontent>(
                 endpoint: "shop/buybilling",
                 mask: UI.InteractableMask.Connecting,
-                IsDrawScreenMask: isScreenMaskOff ? Application.Menu.Common.ScreenMask.None : Application.Menu.Common.ScreenMask.Normal
+                IsDrawScreenMask: isScreenMaskOff ? Application.Menu.Common.ScreenMask.None : Application.Menu.Common.ScreenMask.Default
             );
             yield return client.Post();
             responseResult = client.Result;

@@ -6,6 +6,7 @@ using Proto;
 using Pcommon;
 using Quanonia;
 using Dorvatro;
+using Card = Dorvatro.Card;
 using System.Collections;
 using System.Linq;
 
@@ -18,7 +19,7 @@ namespace Assets.Scripts.Application.Service
 		/// </summary>
 		public static IEnumerator RequestPostStoryRead(AdventureModel model)
 		{
-			var client = new SimpleHttpClient<Nocontent>("story/read", null, InteractableMask.None, ScreenMask.None);
+			var client = new SimpleHttpClient<Proto.Nocontent>("story/read", null, InteractableMask.None, ScreenMask.None);
 			client.Parameters["story_id"] = model.StoryId.ToString();
 			if (model.IsNameRankUp)
 			{
@@ -56,7 +57,7 @@ namespace Assets.Scripts.Application.Service
 		/// <param name="user_card_id">User card identifier.</param>
 		public static IEnumerator RequestPostStoryRead(long storyId , long user_card_id = 0 )
 		{
-			var client = new SimpleHttpClient<Nocontent>("story/read");
+			var client = new SimpleHttpClient<Proto.Nocontent>("story/read");
 			client.Parameters["story_id"] = storyId.ToString();
 			if (user_card_id == 0)
 			{
@@ -275,7 +276,7 @@ namespace Assets.Scripts.Application.Service
 		/// </summary>
 		public static IEnumerator RequestPostStoryGroupOpen(long story_id)
 		{
-			var client = new SimpleHttpClient<Nocontent>("story/group/open");
+			var client = new SimpleHttpClient<Proto.Nocontent>("story/group/open");
 			client.Parameters["story_id"] = story_id.ToString();
 			yield return client.Post();
 		}

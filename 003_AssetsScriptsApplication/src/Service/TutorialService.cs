@@ -15,7 +15,7 @@ namespace Assets.Scripts.Application.Service
 		/// </summary>
 		public static IEnumerator RequestDone(MasterUtil.TutorialTitle title)
 		{
-			Tutorial tutorial = MasterUtil.GetTutorialByTitle(title);
+			Quanonia.Tutorial tutorial = MasterUtil.GetTutorialByTitle(title);
 			yield return RequestDone(tutorial.step);
 		}
 
@@ -28,7 +28,7 @@ namespace Assets.Scripts.Application.Service
 			// nothing. The stored value is not changed here.
 			if (UserService.StoredData.user.tutorial < step)
 			{
-				var client = new SimpleHttpClient<Nocontent>("tutorial/done");
+				var client = new SimpleHttpClient<Proto.Nocontent>("tutorial/done");
 				client.Parameters["step"] = step.ToString();
 				yield return client.Post();	
 			}

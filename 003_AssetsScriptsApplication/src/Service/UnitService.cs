@@ -3,6 +3,7 @@ using System.Linq;
 
 using Dorvatro;
 using Quanonia;
+using Card = Dorvatro.Card;
 
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.UI;
@@ -189,7 +190,7 @@ namespace Assets.Scripts.Application.Service
 			var client = new SimpleHttpClient
 				<Proto.Nocontent>
 					("unit/set", null, InteractableMask.None, ScreenMask.None,
-			 		onError: onError, onRetry: onRetry);
+			 		onError: onError, onRecoverFromError: onRetry);
 			
 			client.Parameters.Add("uidx", index.ToString());
 			// Ids are sent comma-joined in array order, e.g. {"11","0","12"} becomes "11,0,12".

@@ -10,12 +10,6 @@ using Quanonia;
 using Pcommon;
 using Proto;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.GameEvents;
-using Assets.Scripts.Application.MasterDatabase;
-using Assets.Scripts.Application.Menu.GachaPopup;
-using Assets.Scripts.Application.Menu.Loading;
-using Assets.Scripts.Application.Menu.MenuDialog;
-using Assets.Scripts.Application.Menu.Title;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Web;
 using Assets.Scripts.Application.UI;
@@ -390,7 +384,7 @@ namespace Assets.Scripts.Application.Service
             var client = new SimpleHttpClient<Proto.Nocontent>("user/load",
                                                          null,
                                                          InteractableMask.Connecting,
-                                                         isScreenMaskOff ? ScreenMask.NoMask : ScreenMask.Connecting);
+                                                         isScreenMaskOff ? ScreenMask.None : ScreenMask.Connecting);
             yield return client.Get();
         }
 

@@ -35,28 +35,25 @@ namespace Assets.Scripts.Application.Web
 
 		public Pcommon.Error ErrorResponse;
 
-		public SimpleHttpClient(HttpClientConfig config, string path,
+		public SimpleHttpClient(HttpClientConfig config, string endpoint,
 			IScheduler parseScheduler = null,
-			InteractableMask onConnectingMask = InteractableMask.Connecting,
-			ScreenMask onScreenMask = ScreenMask.Connecting,
+			InteractableMask mask = InteractableMask.Connecting,
+			ScreenMask IsDrawScreenMask = ScreenMask.Connecting,
 			RequestEndErrorHandler onRequestEndError = null,
 			Action<Pcommon.Error> onError = null,
 			Action onRecoverFromError = null
-		) : base(config, path)
+		) : base(config, endpoint)
 		{
 			// With no scheduler given, decoding runs immediately on the Task.Run worker thread.
 			ParseScheduler = parseScheduler ?? Scheduler.Immediate;
-			OnConnectingMask = onConnectingMask;
-			OnScreenMask = onScreenMask;
+			OnConnectingMask = mask;
+			OnScreenMask = IsDrawScreenMask;
 			OnRequestEndError = onRequestEndError;
 			this.onError = onError;
 			this.onRecoverFromError = onRecoverFromError;
 		}
 
-		public SimpleHttpClient(string path, IScheduler parseScheduler = null, InteractableMask onConnectingMask = InteractableMask.Connecting, ScreenMask onScreenMask = ScreenMask.Connecting, RequestEndErrorHandler onRequestEndError = null, Action<Pcommon.Error> onError = null, Action onRecoverFromError = null) : this(HttpClient.DefaultHttpConfig, path, parseScheduler, onConnectingMask, onScreenMask, onRequestEndError, onError, onRecoverFromError) {
-		}
-
-		public SimpleHttpClient(string endpoint, InteractableMask mask, ScreenMask IsDrawScreenMask = ScreenMask.Connecting) : this(endpoint, null, mask, IsDrawScreenMask) {
+		public SimpleHttpClient(string endpoint, IScheduler parseScheduler = null, InteractableMask mask = InteractableMask.Connecting, ScreenMask IsDrawScreenMask = ScreenMask.Connecting, RequestEndErrorHandler onRequestEndError = null, Action<Pcommon.Error> onError = null, Action onRecoverFromError = null) : this(HttpClient.DefaultHttpConfig, endpoint, parseScheduler, mask, IsDrawScreenMask, onRequestEndError, onError, onRecoverFromError) {
 		}
 
 		public T Result {

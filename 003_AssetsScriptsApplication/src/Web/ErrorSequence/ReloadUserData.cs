@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application.Web.ErrorSequence
 
 			// Once the dialog finishes, user/load is always requested before the original call is
 			// replayed. The replay therefore runs against freshly loaded user data.
-			var client = new SimpleHttpClient<Nocontent>(
+			var client = new SimpleHttpClient<Proto.Nocontent>(
 				  "user/load"
 				, null
 				, InteractableMask.Connecting

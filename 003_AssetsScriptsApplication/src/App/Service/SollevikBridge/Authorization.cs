@@ -2,7 +2,6 @@ using Sollevik;
 using Assets.Scripts.Application.Web;
 using System;
 using System.Collections;
-using Assets.Scripts.Event;
 
 namespace App.Service.SollevikBridge
 {
@@ -45,7 +44,7 @@ namespace App.Service.SollevikBridge
             }
             else
             {
-                var authorizationService = Service.GetService<IAuthorizationService>();
+                var authorizationService = Sollevik.Service.GetService<IAuthorizationService>();
                 authorizationService.AuthorizeWithDevice(string.Empty,
                     (session) =>
                     {
@@ -104,7 +103,7 @@ namespace App.Service.SollevikBridge
         {
             var request = true;
 
-            var service = Service.GetService<IAuthorizationService>();
+            var service = Sollevik.Service.GetService<IAuthorizationService>();
             service.Reset(GetResetToken(),
                 (session)=>
                 {
@@ -148,7 +147,7 @@ namespace App.Service.SollevikBridge
         {
             var request = true;
 
-            var authorizationService = Service.GetService<IAuthorizationService>();
+            var authorizationService = Sollevik.Service.GetService<IAuthorizationService>();
             authorizationService.AuthorizeWithCode(code, password, "",
                 (session)=>
                 {
