@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Amplify.Shop;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Interactions;

@@ -543,6 +543,9 @@ namespace Assets.Scripts.Application
 
 			/// <summary>定数意外であれば更新</summary>
 			RestockTypeInf = 4,
+
+			/// <summary>Always in stock, whatever was bought before</summary>
+			RestockTypeAmplify = 5,
 		}
 
 		/// <summary>
