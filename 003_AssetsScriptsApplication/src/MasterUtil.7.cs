@@ -588,6 +588,7 @@ namespace Assets.Scripts.Application
 		/// </summary>
 		public enum StoryType
 		{
+			Other         = 0, // no story in master data
 			Group         = 1, // グループストーリー
 			Member        = 2, // メンバーストーリー
 			Card          = 3, // カードストーリー

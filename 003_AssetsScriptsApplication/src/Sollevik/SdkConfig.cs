@@ -50,6 +50,13 @@ namespace Sollevik
 
 		public string YahooGameId { get; set; }
 
+		/// <summary>
+		/// Where the bridge is served when not at the host of BridgeMode, e.g. a server on this
+		/// machine.
+		/// </summary>
+		[JsonName("bridgeUrl")]
+		public string BridgeUrl { get; set; }
+
 		private static SdkConfig _config;
 
 		public static SdkConfig Config {
@@ -101,7 +108,7 @@ namespace Sollevik
 		/// Strings are immutable, so copying the references is enough for an independent copy.
 		/// </summary>
 		public object Clone() {
-			return new SdkConfig (Version, ApplicationId, Store, BridgeMode, ApiKey, UrlScheme, GcmSenderId, GcmApiKey, YahooGameId);
+			return new SdkConfig (Version, ApplicationId, Store, BridgeMode, ApiKey, UrlScheme, GcmSenderId, GcmApiKey, YahooGameId) { BridgeUrl = BridgeUrl };
 		}
 	}
 }

@@ -56,6 +56,9 @@ namespace Sollevik.Util
             } else if (sdkConfig.BridgeMode == "stresstest") {
                 BaseUrl = "https://api-bridge-sbnjp.example";
             }
+            if (!string.IsNullOrEmpty(sdkConfig.BridgeUrl)) {
+                BaseUrl = sdkConfig.BridgeUrl;
+            }
             // Seconds of game time. Zero or less disables the timeout.
             Timeout = 10f;
             Method = method;
