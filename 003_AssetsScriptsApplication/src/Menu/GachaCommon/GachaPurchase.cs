@@ -13,11 +13,10 @@ using Assets.Scripts.Application.Menu.Gacha;
 using Assets.Scripts.Application.Menu.Gacha.Args;
 using Assets.Scripts.Application.Menu.Gacha.Model;
 using Assets.Scripts.Application.Menu.GachaCommon.Dialog;
-using Assets.Scripts.Application.Scene.Base;
+using static Assets.Scripts.Application.Scene.Base;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Web;
-using Prefab;
 
 namespace Assets.Scripts.Application.Menu.GachaCommon
 {
@@ -171,7 +170,7 @@ namespace Assets.Scripts.Application.Menu.GachaCommon
 
 			// On error, progress drops to 0 and the blind is hidden. The loop below shows the
 			// blind again once ErrorResponse is null.
-			var client = new SimpleHttpClient<Proto.GachaResult>("gacha/purchase", requestError: _ =>
+			var client = new SimpleHttpClient<Proto.GachaResult>("gacha/purchase", onError: _ =>
 			{
 				requestError = true;
 				requestProgress = 0f;

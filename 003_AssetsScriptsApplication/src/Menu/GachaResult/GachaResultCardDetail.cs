@@ -7,7 +7,6 @@ using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Gacha;
 using Assets.Scripts.Application.UI;
-using Prefab;
 
 namespace Assets.Scripts.Application.Menu.GachaResult
 {
@@ -101,7 +100,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 						});
 
 					CardDetailsStatusManager.Instance.Open(ucard, this.statusPos, this.StatusRoot,
-						pageType: CardDetailsStatusManager.Page.Parameter);
+						firstPage: CardDetailsStatusManager.Page.Parameter);
 
 					DialogManager.Instance.StartDialogAnimation(CardDetailsStatusManager.Instance.gameObject, () =>
 						{

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Effect;
-using Prefab;
 
 namespace Assets.Scripts.Application.Menu.GachaResult
 {

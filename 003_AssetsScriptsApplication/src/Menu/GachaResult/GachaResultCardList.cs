@@ -10,7 +10,6 @@ using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
-using Prefab;
 
 namespace Assets.Scripts.Application.Menu.GachaResult
 {

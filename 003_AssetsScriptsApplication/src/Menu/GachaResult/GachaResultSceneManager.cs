@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
@@ -175,30 +176,19 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 		/// </summary>
 		private IEnumerator StartSequence(IObserver<UniRx.Unit> observer, Gacha.Args.GachaResult result)
 		{
-			var cards = result.entries.GachaResult.result_cards;
+			var cards = result.GetCards();
 
-			var masterCards = cards.Select(card => MasterUtil.GetCardById(card.card_id)).ToList();
+			var masterCards = cards.Select(card => MasterUtil.GetCardMaster(card.card_id)).ToList();
 			var sequence = new List<GachaResultSequence>();
 
-			// A single draw skips the layout step. The layout step takes its image from the first
-			// card.
+			// A single draw skips the layout step.
 			if (cards.Count > 1) {
-				this.chibiChara.SetupMultiple(masterCards, MasterUtil.GetCardArtTextureById);
-
 				var showInCharalayoutSeq = new GachaResultSequence {
-					observable = this.charaLayout.ShowInGacha(
-					this.chibiChara,
-					cards,
-					masterCards,
-					MasterUtil.GetCardImageById(
-						result.entries.GachaResult.result_cards[0].card_id,
-						result.entries.GachaResult.result_cards[0].suffix
-					)
-				),
+					observable = this.charaLayout.Setup(masterCards),
 					skip = () =>
 					{
 						Sound.Instance.PlaySE(80);
-						this.chibiChara.Skip();
+						this.charaLayout.Exit();
 						this.cardGroup.Skip();
 					},
 					disableSkip = false
@@ -211,7 +201,9 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 				var card = cards[cardIndex];
 
 				var masterCard = masterCards[cardIndex];
-				var cardImage = MasterUtil.GetCardImageById(card.card_id, card.suffix);
+				// The picture GachaPurchase loaded before the scene change.
+				var cardFileName = MasterUtil.GetCardFileName(CardSize.M, card);
+				var cardImage = AsyncLoadingManager.Instance.GetData<Texture2D>(cardFileName, cardFileName);
 
 				var cardWaitDisposable = new CompositeDisposable();
 				var se1 = new Subject<UniRx.Unit>();

@@ -4,7 +4,7 @@ using Assets.Scripts.Application.Bonus;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.Gacha.Model;
-using Assets.Scripts.Application.Scene.Base;
+using static Assets.Scripts.Application.Scene.Base;
 using Brarevel.BGM;
 using Proto;
 using Dorvatro;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Scripts.Application.Menu.Gacha.Dialog;
 using Assets.Scripts.Application.Menu.Gacha.Model;
-using Assets.Scripts.Application.Menu.Gacha.Result;
 using Assets.Scripts.Application.Menu.Gacha.Args;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Service;
