@@ -165,7 +165,7 @@ namespace Assets.Scripts.Application.Dialog
             if (onCloseAction != null) onCloseAction();
         }
 
-        public UniRx.IObservable<DateTime> ObserveBirthDateSet()
+        public System.IObservable<DateTime> ObserveBirthDateSet()
         {
             return onBirthDateSet;
         }

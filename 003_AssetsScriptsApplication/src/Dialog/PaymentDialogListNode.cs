@@ -1,10 +1,8 @@
 using System;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.UI;
-using Pserver.Present;
 using UnityEngine;
 using UnityEngine.Events;
-using GameNative;
 using I2.Loc;
 using UnityEngine.UI;
 using Debug = UnityEngine.Debug;

@@ -6,6 +6,7 @@ using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using Extensions;
+using UniRx;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -41,7 +41,7 @@ namespace Assets.Scripts.Application.Dialog
         private IEnumerator getTermofServiceFromSdk()
         {
             var wait = false;
-            var agreement = Service.GetService<IAgreementService>();
+            var agreement = Sollevik.Service.GetService<IAgreementService>();
             ObjectScreenMask.LoadingObjectOn(ScreenMask.Connecting);
             SharedInteractableMask.MaskOn(InteractableMask.ErrorResponse);
 

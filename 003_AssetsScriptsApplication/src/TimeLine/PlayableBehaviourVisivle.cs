@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Playables;
 using Assets.Scripts.Application.Menu.GachaResult;
-using Assets.Scripts.Application.GameEvents;
 
 namespace Assets.Scripts.Application.TimeLine
 {

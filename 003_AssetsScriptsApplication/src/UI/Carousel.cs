@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.UI.ResourcesLoader;
 using Assets.Scripts.Application.Util;
 using DG.Tweening;
 using UniRx;

@@ -29,7 +29,7 @@ namespace Assets.Scripts.Application.UI
             onLongPress.Dispose();
         }
 
-        public IObservable<PointerEventData> OnLongPressAsObservable()
+        public System.IObservable<PointerEventData> OnLongPressAsObservable()
         {
             // The subject and the shared-state binding are created on the first request only.
             // Events are dropped while any lock flag is set.

@@ -10,7 +10,7 @@ namespace Assets.Scripts.Application.UI
         /// <summary>
         /// A missing or destroyed component yields an empty stream that completes at once.
         /// </summary>
-        public static UniRx.IObservable<PointerEventData> OnPointerLongPressAsObservable(this UIBehaviour component)
+        public static System.IObservable<PointerEventData> OnPointerLongPressAsObservable(this UIBehaviour component)
         {
             if (component == null || component.gameObject == null)
             {

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Application.UI
 {
     public static class UIButtonExtension
     {
-        public static IObservable<Unit> OnLongPressAsObservable(this UIButton button)
+        public static System.IObservable<Unit> OnLongPressAsObservable(this UIButton button)
         {
             return button.onLongPress.AsObservable();
         }

@@ -39,7 +39,7 @@ namespace Assets.Scripts.Application.UI
         /// Only the requested page number is emitted. The displayed page changes only when Setup is
         /// called again.
         /// </summary>
-        public IObservable<int> OnPaginateAsObservable()
+        public System.IObservable<int> OnPaginateAsObservable()
         {
             return paginatorSubject.AsObservable();
         }

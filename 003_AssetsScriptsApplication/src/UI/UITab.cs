@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application.UI
     }
 
     public int TabIndex { get { return this.tabIndex; } }
-    public UniRx.IObservable<int> OnTabChangedObservable { get { return this.changeTabSubject; } }
+    public System.IObservable<int> OnTabChangedObservable { get { return this.changeTabSubject; } }
 
     public void ChangeAt(int index)
     {
