@@ -7,7 +7,7 @@ public class UISlider : Slider
 {
   private UniRx.Subject<Unit> onPointerUp = new UniRx.Subject<Unit>();
 
-  public UniRx.IObservable<Unit> OnPointerUpAsObservable()
+  public System.IObservable<Unit> OnPointerUpAsObservable()
   {
     return onPointerUp;
   }
