@@ -1,6 +1,5 @@
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Sound;
 using Assets.Scripts.Application.Tutorial;
 using UnityEngine;
 using UnityEngine.Events;

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Profiling;
 using UnityEngine.UI;
-using Assets.Scripts.Application.Menu.Lobby;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.Menu.Album.DB;
 using Assets.Scripts.Application.UI;
@@ -13,12 +12,8 @@ using Assets.Scripts.Application.Util;
 using Assets.Scripts.Application.Transision;
 using Assets.Scripts.Application.Cri;
 
-using Assets.Scripts.Application.SceneManage.Lobby;
-using Assets.Scripts.Application.SceneManage.Live;
 
 using Assets.Scripts.Application.Menu.Common;
-using Assets.Scripts.Application.Menu.Live.Setting;
-using Assets.Scripts.Application.Menu.Live.Story;
 
 using MemberCardData = Assets.Scripts.Application.Menu.Album.DB.AlbumDBMember.MemberCardData;
 using MemberStoryData = Assets.Scripts.Application.Menu.Album.DB.AlbumDBMember.MemberStoryData;

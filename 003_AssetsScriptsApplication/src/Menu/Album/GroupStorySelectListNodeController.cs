@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Menu.List;
 using Assets.Scripts.Application.Transision;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Util;

@@ -1,10 +1,7 @@
 using UnityEngine;
 using Assets.Scripts.Application;
-using Assets.Scripts.Application.Models;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.UI;
-using Assets.Scripts.Application.View;
-using Assets.Scripts.Script.Application.Combat;
 using Assets.Scripts.Application.Transision;
 using UnityEngine.UI;
 

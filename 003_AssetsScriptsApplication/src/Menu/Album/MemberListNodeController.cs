@@ -1,10 +1,7 @@
 using System;
 using Assets.Scripts.Application;
-using Assets.Scripts.Application.Models;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.UI;
-using Assets.Scripts.Application.View;
-using Assets.Scripts.Script.Application.Combat;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

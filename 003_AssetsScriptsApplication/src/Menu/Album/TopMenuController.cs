@@ -1,7 +1,5 @@
-using Assets.Scripts.Application.Models.Error;
 using Assets.Scripts.Application.Tutorial;
 using Firebase;
-using Assets.Scripts.Application.Models;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using UnityEngine;

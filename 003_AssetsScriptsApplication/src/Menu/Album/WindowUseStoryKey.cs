@@ -4,7 +4,6 @@ using System;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Assets.Scripts.Application.Delegation;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Util;

@@ -16,8 +16,6 @@ using Assets.Scripts.Application.UI;
 using Proto;
 using Quanonia;
 using Dorvatro;
-using Assets.Scripts.Application.Data;
-using Assets.Scripts.Application.Animation;
 using Assets.Scripts.Application.Scene;
 
 namespace Assets.Scripts.Application.Menu.DearRanking

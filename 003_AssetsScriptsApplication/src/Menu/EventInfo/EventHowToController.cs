@@ -33,7 +33,7 @@ namespace Assets.Scripts.Application.Menu.EventInfo
             this.gameObject.SetActive(false);
         }
 
-        public UniRx.IObservable<Unit> OnCloseAsObservable()
+        public IObservable<Unit> OnCloseAsObservable()
         {
             return this.closeButton.OnClickAsObservable();
         }

@@ -1,10 +1,10 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Application.Scene;
-using Assets.Scripts.Application.Home;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.Menu.Profile;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Assets.GameScripts.Application.Asset;
 using I2.Loc;
 using Assets.Scripts.Application.Bonus;
 using Assets.Scripts.Application.Menu.EventInfo.Model;

@@ -182,37 +182,37 @@ namespace Assets.Scripts.Application.Menu.HomeSettingsEdit
             /// Emits the value captured at construction once and then completes. It does not track
             /// later changes.
             /// </summary>
-            public UniRx.IObservable<long> ObserveDearPointOfCurrentSeason()
+            public IObservable<long> ObserveDearPointOfCurrentSeason()
             {
                 return UniRx.Observable.Return(dearPointOfCurrentSeason);
             }
 
-            public UniRx.IObservable<long> ObserveDearPointOfTotal()
+            public IObservable<long> ObserveDearPointOfTotal()
             {
                 return fake.ObserveDearPointOfTotal();
             }
 
-            public UniRx.IObservable<long> ObserveNumberOfContents()
+            public IObservable<long> ObserveNumberOfContents()
             {
                 return fake.ObserveNumberOfContents();
             }
 
-            public UniRx.IObservable<long> ObserveNumberOfUnreadStories()
+            public IObservable<long> ObserveNumberOfUnreadStories()
             {
                 return fake.ObserveNumberOfUnreadStories();
             }
 
-            public UniRx.IObservable<MemberStates> ObserveState()
+            public IObservable<MemberStates> ObserveState()
             {
                 return fake.ObserveState();
             }
 
-            public UniRx.IObservable<UniRx.Unit> ObserveChangedAsOshimen()
+            public IObservable<UniRx.Unit> ObserveChangedAsOshimen()
             {
                 return fake.ObserveChangedAsOshimen();
             }
 
-            public UniRx.IObservable<UniRx.Unit> ObserveChangedAsNotOshimen()
+            public IObservable<UniRx.Unit> ObserveChangedAsNotOshimen()
             {
                 return fake.ObserveChangedAsNotOshimen();
             }
@@ -246,37 +246,37 @@ namespace Assets.Scripts.Application.Menu.HomeSettingsEdit
                 get { return default(MemberProfile); }
             }
 
-            public UniRx.IObservable<long> ObserveDearPointOfCurrentSeason()
+            public IObservable<long> ObserveDearPointOfCurrentSeason()
             {
                 return UniRx.Observable.Never<long>();
             }
 
-            public UniRx.IObservable<long> ObserveDearPointOfTotal()
+            public IObservable<long> ObserveDearPointOfTotal()
             {
                 return UniRx.Observable.Never<long>();
             }
 
-            public UniRx.IObservable<long> ObserveNumberOfContents()
+            public IObservable<long> ObserveNumberOfContents()
             {
                 return UniRx.Observable.Never<long>();
             }
 
-            public UniRx.IObservable<long> ObserveNumberOfUnreadStories()
+            public IObservable<long> ObserveNumberOfUnreadStories()
             {
                 return UniRx.Observable.Never<long>();
             }
 
-            public UniRx.IObservable<MemberStates> ObserveState()
+            public IObservable<MemberStates> ObserveState()
             {
                 return UniRx.Observable.Never<MemberStates>();
             }
 
-            public UniRx.IObservable<UniRx.Unit> ObserveChangedAsOshimen()
+            public IObservable<UniRx.Unit> ObserveChangedAsOshimen()
             {
                 return UniRx.Observable.Never<UniRx.Unit>();
             }
 
-            public UniRx.IObservable<UniRx.Unit> ObserveChangedAsNotOshimen()
+            public IObservable<UniRx.Unit> ObserveChangedAsNotOshimen()
             {
                 return UniRx.Observable.Never<UniRx.Unit>();
             }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.LiveLesson.Base;
-using MasterUtil;
 using UnityEngine;
 
 namespace Assets.Scripts.Application.Menu.LiveLesson

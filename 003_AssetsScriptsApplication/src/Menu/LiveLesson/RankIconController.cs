@@ -4,7 +4,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson
     using UniRx;
     using UniRx.Toolkit;
     using UnityEngine;
-    using Service.LiveLessonService;
+    using static Service.LiveLessonService;
 
     /// <summary>
     /// クラブの部長服のランクアイコンコントローラークラス

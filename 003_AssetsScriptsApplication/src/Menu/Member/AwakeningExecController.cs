@@ -10,7 +10,6 @@ using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.Transision;
 using Assets.Scripts.Application.UI;
-using Assets.Scripts.Application.UI.Extension;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ namespace Assets.Scripts.Application.Menu.Member
 	using UnityEngine;
 	using UnityEngine.Events;
 	using UnityEngine.UI;
-	using SRPG;
 	using Quanonia;
 	using Assets.Scripts.Application.Menu.Common;
 	using Assets.Scripts.Application.UI;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using I2.Loc;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Icon;
-using Assets.Scripts.Application.Dialog.SortFilterDialog;
+using static Assets.Scripts.Application.Dialog.SortFilterDialog;
 
 namespace Assets.Scripts.Application.Menu.Member
 {

@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Button;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Dialog;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Global;
 using Assets.Scripts.Application.Interactions;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Member.Common;
@@ -594,10 +593,10 @@ namespace Assets.Scripts.Application.Menu.Member
         /// These are tutorial hooks. Each is consumed by the first matching enable and then set to
         /// null.
         /// </summary>
-        public UniRx.IObserver<IMemberControllerActivator> OnEnableCardTraning { get; set; }
-        public UniRx.IObserver<IMemberControllerActivator> OnEnableCardAwakening { get; set; }
+        public IObserver<IMemberControllerActivator> OnEnableCardTraning { get; set; }
+        public IObserver<IMemberControllerActivator> OnEnableCardAwakening { get; set; }
 
-        public void SetUnitEditTutorial(UniRx.IObserver<UniRx.Unit> observer, long forceCenterId)
+        public void SetUnitEditTutorial(IObserver<UniRx.Unit> observer, long forceCenterId)
         {
             memberUnitEdit.OnSetUnitOnce = observer;
             memberUnitEdit.ForceCenterId = forceCenterId;

@@ -1,3 +1,4 @@
+using System;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Interactions;
 using Assets.Scripts.Application.Menu.Profile;

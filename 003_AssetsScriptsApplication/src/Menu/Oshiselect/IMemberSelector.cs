@@ -1,3 +1,4 @@
+using System;
 using Assets.Scripts.Application.Menu.Icon.MemberThumbnails;
 using UniRx;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Application.Util;
-using DefineData = Assets.Scripts.Application.Define;
 
 namespace Assets.Scripts.Application.Menu.Strengthening
 {

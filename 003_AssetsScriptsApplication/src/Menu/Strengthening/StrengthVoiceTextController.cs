@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Scripts.Application.Util;
-using DefineData = Assets.Scripts.Application.Define;
 
 namespace Assets.Scripts.Application.Menu.Strengthening
 {

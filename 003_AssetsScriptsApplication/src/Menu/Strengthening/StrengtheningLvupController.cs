@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Card;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Util;

@@ -9,7 +9,6 @@ using Assets.Scripts.Application.Util;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.GameMain;
-using Assets.Scripts.Application.Asset;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.Menu.Member;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.Common;
-using Assets.Scripts.Application.Animation;
 using Assets.Scripts.Application.AsyncLoading;
-using Assets.Scripts.Application.Menu.GachaCommon.Dialog;
 
 namespace Assets.Scripts.Application.Menu.Event.Dialog
 {

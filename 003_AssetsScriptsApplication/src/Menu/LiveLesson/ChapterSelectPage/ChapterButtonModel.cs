@@ -231,7 +231,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.ChapterSelectPage
 				});
 		}
 
-		public UniRx.IObservable<bool> OnChangeIsLockAsObservable()
+		public IObservable<bool> OnChangeIsLockAsObservable()
 		{
 			return IsLockReactive.SkipLatestValueOnSubscribe();
 		}

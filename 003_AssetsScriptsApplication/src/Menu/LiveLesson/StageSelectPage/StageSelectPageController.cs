@@ -18,19 +18,12 @@ using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Dialog;
-using Assets.Scripts.Application.Extension;
 using Assets.Scripts.Application.Interactions;
-using Assets.Scripts.Application.Menu.LiveLesson.Animation;
-using Assets.Scripts.Application.Menu.LiveLesson.BG;
-using Assets.Scripts.Application.Menu.LiveLesson.Extension;
-using Assets.Scripts.Application.Menu.LiveLesson.Page;
 using Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.BG;
 using Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.Unlock;
-using Assets.Scripts.Application.Menu.LiveLesson.View;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
-using Assets.Scripts.Sequence;
 
 namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage
 {

@@ -2,7 +2,6 @@ namespace Assets.Scripts.Application.Menu.Member.Common {
     using UnityEngine;
     using Scripts.Application.UI;
     using Scripts.Application.Menu.Common;
-    using Scripts.Application.Dialog.SortFilterDialog;
 
     public class CardListButtonController : SortFilterButtonController {
 

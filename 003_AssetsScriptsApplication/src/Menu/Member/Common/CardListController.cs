@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.AsyncLoading;
-using Assets.Scripts.Application.Dialog.SortFilterDialog;
+using static Assets.Scripts.Application.Dialog.SortFilterDialog;
 
 namespace Assets.Scripts.Application.Menu.Member.Common
 {

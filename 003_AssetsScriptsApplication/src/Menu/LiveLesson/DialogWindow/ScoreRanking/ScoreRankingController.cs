@@ -1,9 +1,9 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Application.Interactions;
 using Assets.Scripts.Application.Menu.LiveLesson.Base;
-using Assets.Scripts.Application.Menu.Lobby.Common;
 using Assets.Scripts.Application.UI;
 using UnityEngine;
 using System.Collections.Generic;

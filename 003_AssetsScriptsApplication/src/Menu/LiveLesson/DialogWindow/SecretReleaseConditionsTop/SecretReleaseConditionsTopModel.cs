@@ -2,7 +2,7 @@ using UniRx;
 using UnityEngine;
 using Quanonia;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Service.LiveLessonService;
+using static Assets.Scripts.Application.Service.LiveLessonService;
 
 namespace Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.SecretReleaseConditionsTop
 {

@@ -2,7 +2,6 @@ using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.LiveLesson.Base;
-using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.StageSelect;
 using Assets.Scripts.Application.Menu.Member;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;

@@ -1,9 +1,7 @@
 namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.BG
 {
     using System;
-    using Application.AssetBundles;
     using DesignPattern;
-    using Extensions;
     using UniRx;
     using UnityEngine;
     using UnityEngine.UI;

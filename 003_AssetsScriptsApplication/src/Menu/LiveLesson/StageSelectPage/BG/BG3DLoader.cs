@@ -5,9 +5,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.BG
     using System.Collections.Generic;
 
     using Application.AsyncLoading;
-    using Application.AssetBundles;
     using DesignPattern;
-    using Extensions;
     using UniRx;
     using UnityEngine;
     using Util;

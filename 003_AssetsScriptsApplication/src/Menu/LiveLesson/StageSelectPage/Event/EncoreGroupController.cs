@@ -6,7 +6,6 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.Event
 	using UniRx;
 
 	using Assets.Scripts.Application.UI;
-	using Assets.Scripts.Application.Service.LiveLessonService;
 
 
 	/// <summary>

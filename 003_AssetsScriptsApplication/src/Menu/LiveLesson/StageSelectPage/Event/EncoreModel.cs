@@ -4,8 +4,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.Event
 	using System.Linq;
 
 	using Assets.Scripts.Application.Service;
-	using Assets.Scripts.Application.Service.LiveLessonService;
-	using Assets.Scripts.Application.Service.UserService;
+	using static Assets.Scripts.Application.Service.LiveLessonService;
 
 
 	/// <summary>

@@ -128,7 +128,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.FadeIn
 					});
 		}
 
-		static IEnumerator DelayDurationCorutine(UniRx.IObserver<float> observer, float delay, float duration)
+		static IEnumerator DelayDurationCorutine(IObserver<float> observer, float delay, float duration)
 		{
 			yield return YieldCache.WaitForSeconds(delay);
 

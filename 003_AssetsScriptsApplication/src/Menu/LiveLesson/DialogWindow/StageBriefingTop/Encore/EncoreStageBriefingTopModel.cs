@@ -1,12 +1,9 @@
 using UnityEngine;
 using UniRx;
-using Purchase;
 using Proto;
 using Quanonia;
 using Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.Event;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Service.LiveLessonService;
-using Assets.Scripts.Application.Service.ItemService;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.LiveLesson.Util;
 

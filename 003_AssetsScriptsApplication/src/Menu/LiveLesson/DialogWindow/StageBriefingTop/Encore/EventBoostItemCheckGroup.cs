@@ -1,15 +1,9 @@
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Menu.Shop;
-using Assets.Scripts.Application.Menu.Shop.Constant;
-using Assets.Scripts.Application.Menu.ShopPurchase.Complete;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Menu.LiveLesson.SceneArg;
-using Assets.Scripts.Application.Service.ItemService;
-using Assets.Scripts.Application.Service.LiveLessonService;
 using Assets.Scripts.Application.UI;
 using Quanonia;
 using Dorvatro;
-using Purchase;
 using Proto;
 using System.Collections.Generic;
 using UniRx;

@@ -1,5 +1,5 @@
+using System;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Service.ItemService;
 using Quanonia;
 using UniRx;
 using Dorvatro;
