@@ -18,6 +18,12 @@ namespace Assets.Scripts.Application.Menu
 
 		protected bool initialize;
 
+		/// <summary>
+		/// The root object of the screen's nodes.
+		/// </summary>
+		[SerializeField]
+		protected GameObject root;
+
 		private Func<bool> isInterruptNextScene;
 
 		private Func<IEnumerator> interruptNextScene;

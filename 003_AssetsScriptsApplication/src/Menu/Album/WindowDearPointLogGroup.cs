@@ -283,7 +283,7 @@ namespace Assets.Scripts.Application.Menu.Album
                 dataIndex++;
             }
 
-            this.controllerRankingList.Initialize();
+            this.controllerRankingList.Initialize(null);
             this.controllerRankingList.UpdateList(this.rankingList);
             // Restores the position the ranking button saved. After a normal close this is
             // Vector2.zero, so the list starts at the top.

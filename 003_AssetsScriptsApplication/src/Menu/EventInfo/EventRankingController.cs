@@ -116,7 +116,7 @@ namespace Assets.Scripts.Application.Menu.EventInfo
 
       // Each pooled row gets its own thumbnail; they are released and the list terminated when
       // Cleanup clears the disposable.
-      scrollListController.Initialize();
+      scrollListController.Initialize(null);
       scrollListController.GetNodeList<RankingListNode>()
         .ForEach((RankingListNode node) =>
         {

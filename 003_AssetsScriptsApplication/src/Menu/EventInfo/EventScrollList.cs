@@ -149,7 +149,7 @@ namespace Assets.Scripts.Application.Menu.EventInfo
 			OnValueChanged(Vector2.zero);
 		}
 
-		public void Terminate(Action<GameObject> onTerminate)
+		public void Terminate(Action<GameObject> onTerminate = null)
 		{
 			var nodes = this.nodes;
 			// Fields are cleared before the callbacks run, so the visibility and stop handlers

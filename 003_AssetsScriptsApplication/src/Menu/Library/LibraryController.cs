@@ -99,7 +99,7 @@ namespace Assets.Scripts.Application.Menu.Library
             gameObject.SetActive(true);
 
             var settingData = sortFilterButtonContller.SettingData.savedata;
-            var sortedCards = SortFilterDialog.SortList<Card>(libraryCards.Select(c => c.card).ToList(), settingData.order, settingData.setting);
+            var sortedCards = SortFilterDialog.SortList(libraryCards.Select(c => c.card).ToList(), settingData.order, settingData.setting);
 
             scrollListController.OnClickCallBack = (thumbnail) =>
             {

@@ -112,7 +112,7 @@ namespace Assets.Scripts.Application.Menu.Library
             labelText.text = string.Format(Localization.ResolveLabel(ref localizeText, "Menu/LabelAvailableConfirmLabel"), reAvailableFrag.ToString("#,0"), master.name);
 
             // The available badge is hidden on the dialog's own thumbnail.
-            this.thumbnail.SetCardData(this.confirmCard, null, icon => icon.EnableAvailable(false));
+            this.thumbnail.SetCardData(this.confirmCard, null, icon => icon.EnableAvailable(false, 0));
 
             this.SetDialogEnale(true);
             confirmDialog.SetActive(true);

@@ -128,12 +128,12 @@ namespace Assets.Scripts.Application.Menu.Member
         private GameObject instanceAwakeningMeter;
         private GameObject instanceKiramekiBranch;
         private GameObject instanceTokimekiBranch;
-        private List<Common.CardDetailsStatusManager.ItemNode> awakeningItemList = new List<CardDetailsStatusManager.ItemNode>();
+        private List<Menu.Common.CardDetailsStatusManager.ItemNode> awakeningItemList = new List<CardDetailsStatusManager.ItemNode>();
         private AwakeningMeterController controllerAwakeningMetar;
         private KiramekiBranchController controllerKiramekiBranch;
         private TokimekiBranchController controllerTokimekiBranch;
 
-        private Common.CardDetailsStatusManager.ItemNode selectUseItem = null;
+        private Menu.Common.CardDetailsStatusManager.ItemNode selectUseItem = null;
 
         /// <summary>
         /// The meter and the two branch views are created once here and reused on every activation;
@@ -591,9 +591,9 @@ namespace Assets.Scripts.Application.Menu.Member
             }
         }
 
-        private void LoadAwakeningTexture(Common.CardDetailsStatusManager.ItemNode itemNode)
+        private void LoadAwakeningTexture(Menu.Common.CardDetailsStatusManager.ItemNode itemNode)
         {
-            Action<string, string, Common.CardDetailsStatusManager.ItemNode> itemIconLoadComplete = (dataPath, inDataName, node) =>
+            Action<string, string, Menu.Common.CardDetailsStatusManager.ItemNode> itemIconLoadComplete = (dataPath, inDataName, node) =>
             {
                 node.controller.SetTextureLoadingItemIcon(AsyncLoadingManager.Instance.GetData<Texture2D>(dataPath, inDataName));
                 node.controller.EnableLoadingItemIcon(true);
@@ -704,7 +704,7 @@ namespace Assets.Scripts.Application.Menu.Member
         /// isUse needs at least one owned; isBuy applies only when not usable and the item is in
         /// the diamond shop list. isActive depends on target_id and the two gauges.
         /// </summary>
-        private void DecideButotnItemNode(Common.CardDetailsStatusManager.ItemNode node)
+        private void DecideButotnItemNode(Menu.Common.CardDetailsStatusManager.ItemNode node)
         {
             var userItems = UserService.StoredData.item;
             var userCard = baseCardInfo.UserCard;

@@ -23,7 +23,7 @@ namespace Assets.Scripts.Application.Menu.Member
             // player changes the settings.
             cardlistButtonContller.OnInitailize(
                 cardlistButtonContller.Load(scene, type, new Dialog.SortFilterDialog.SettingOption() { defaultSortType = Dialog.SortFilterDialog.SortType.LabelRarityOrder, defaultSortOder = false }).savedata,
-                delegate (Common.SortFilterButtonController.SortFilterData.SaveData savedata)
+                delegate (Menu.Common.SortFilterButtonController.SortFilterData.SaveData savedata)
                 {
                     // This sorts the unitCardList captured by the latest OnSetActive, so the list
                     // must be active before the callback fires.

@@ -196,7 +196,7 @@ namespace Assets.Scripts.Application.Menu.Memorial
         private IEnumerator PreLoadTexture(MemorialPhotoArg memorialPhotoArg)
         {
 
-            memorialPhotoArg.PreLoadResources.ForEach(
+            new List<string>(memorialPhotoArg.PreLoadResources).ForEach(
                         fileName =>
                         { 
                              // One download request is queued per preload file, before the

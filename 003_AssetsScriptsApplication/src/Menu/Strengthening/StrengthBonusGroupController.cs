@@ -58,7 +58,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
         /// Needs OnInitailize to have run first, because the support is dereferenced without a
         /// check. The same holds for the getters below.
         /// </summary>
-        public void PlayAnimation(string animationName, float startTime)
+        public void PlayAnimation(string animationName, float startTime = 0f)
         {
             this.animationBaseSupport.Play(animationName, 0f, 0f);
             return;

@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
             return;
         }
 
-        public void PlayAnimation(string animationName, float startTime)
+        public void PlayAnimation(string animationName, float startTime = 0f)
         {
             // Needs OnInitailize to have run first, as do the getters below.
             this.animationBaseSupport.Play(animationName, 0f, 0f);

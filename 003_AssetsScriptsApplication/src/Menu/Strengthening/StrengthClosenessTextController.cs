@@ -46,7 +46,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 		/// <summary>
 		/// startTime is not used; playback always starts from 0.
 		/// </summary>
-		public void PlayAnimation(string animationName, float startTime)
+		public void PlayAnimation(string animationName, float startTime = 0f)
 		{
 			this.animationBaseSupport.Play(animationName, 0.0f, 0.0f);
 		}

@@ -149,7 +149,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 		/// </summary>
 		/// <param name="animationName">アニメーション名</param>
 		/// <param name="startTime">開始時間</param>
-		public void PlayAnimation( string animationName, float startTime )
+		public void PlayAnimation(string animationName, float startTime = 0f)
 		{
 			// startTime is not passed on; both remaining arguments are always 0f, so every call
 			// plays from the same position.

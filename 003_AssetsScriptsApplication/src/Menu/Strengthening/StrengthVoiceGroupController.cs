@@ -148,7 +148,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 				animationBaseSupport.Stop();
 			}
 		}
-		public void PlayAnimation( string animationName, float startTime )
+		public void PlayAnimation(string animationName, float startTime = 0f)
 		{
 			animationBaseSupport.Play( animationName, 0, 0 );
 		}

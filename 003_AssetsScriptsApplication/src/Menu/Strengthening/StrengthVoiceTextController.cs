@@ -79,7 +79,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 		/// </summary>
 		/// <param name="animationName">アニメーション名</param>
 		/// <param name="startTime">開始時間</param>
-		public void PlayAnimation( string animationName, float startTime )
+		public void PlayAnimation(string animationName, float startTime = 0f)
 		{
 			// startTime is ignored on purpose; playback always receives 0f for both remaining
 			// arguments.

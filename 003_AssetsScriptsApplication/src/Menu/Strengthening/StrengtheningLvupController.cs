@@ -160,7 +160,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 			controllerSkillIconNode.SetImageSkillIcon(sprite);
 		}
 
-		public void PlayAnimation(string animationName, float startTime)
+		public void PlayAnimation(string animationName, float startTime = 0f)
 		{
 			animationBaseSupport.Play(animationName, 0);
 		}

@@ -539,7 +539,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 		/**
 		 * ステートマシーンです.
 		 */
-		private StateMachine		stateMachine	= new StateMachine();
+		private Util.StateMachine		stateMachine	= new Util.StateMachine();
 
 
 		/**

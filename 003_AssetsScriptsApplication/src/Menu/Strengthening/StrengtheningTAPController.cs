@@ -57,7 +57,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 		/// <summary>
 		/// startTime is not used; playback always starts at layer 0, time 0.
 		/// </summary>
-		public void PlayAnimation( string animationName, float startTime )
+		public void PlayAnimation(string animationName, float startTime = 0f)
 		{
 			animationBaseSupport.Play( animationName, 0, 0 );
 		}
