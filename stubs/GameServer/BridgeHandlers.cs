@@ -73,8 +73,8 @@ namespace Stubs
             {
                 SignedIn(r);
                 DateTime month;
-                if (!DateTime.TryParseExact(r.Text("birthmonth"), "yyyyMM", null, System.Globalization.DateTimeStyles.None, out month) || month > DateTime.UtcNow)
-                    throw new Refusal(400, BridgeInvalidParameters, "birthmonth must be a past yyyyMM");
+                if (!DateTime.TryParseExact(r.Text("birthmonth"), "yyyy-MM", null, System.Globalization.DateTimeStyles.None, out month) || month > DateTime.UtcNow)
+                    throw new Refusal(400, BridgeInvalidParameters, "birthmonth must be a past yyyy-MM");
                 State.Birthmonth = r.Text("birthmonth");
                 return AgeVerification(r);
             });

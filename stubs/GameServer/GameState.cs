@@ -24,7 +24,7 @@ namespace Stubs
 
         public string Guid, Uiid, AdditionalUiid, SessionId, ResetToken;
         public string InheritCode, InheritPassword;
-        /// <summary>The month of birth given to the age verification, "yyyyMM"; null until it is registered.</summary>
+        /// <summary>The month of birth given to the age verification, "yyyy-MM"; null until it is registered.</summary>
         public string Birthmonth;
         public int MonthlyTotalPayment;
         /// <summary>The revision of each legal document, and which of them the user has agreed to.</summary>
