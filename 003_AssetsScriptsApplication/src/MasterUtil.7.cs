@@ -543,6 +543,9 @@ namespace Assets.Scripts.Application
 
 			/// <summary>定数意外であれば更新</summary>
 			RestockTypeInf = 4,
+
+			/// <summary>Always in stock, whatever was bought before</summary>
+			RestockTypeAmplify = 5,
 		}
 
 		/// <summary>
@@ -585,6 +588,7 @@ namespace Assets.Scripts.Application
 		/// </summary>
 		public enum StoryType
 		{
+			Other         = 0, // no story in master data
 			Group         = 1, // グループストーリー
 			Member        = 2, // メンバーストーリー
 			Card          = 3, // カードストーリー

@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.DB;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
