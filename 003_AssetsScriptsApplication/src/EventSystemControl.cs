@@ -63,7 +63,7 @@ namespace Assets.Scripts.Application
         /// CanvasのAwakeがこの処理の後に行われている場合があるのでシーン遷移に対応
         /// </summary>
         /// <param name="scene"> シーン </param>
-        private void RemoveEventSystemIfMultiple(Scene scene)
+        private void RemoveEventSystemIfMultiple(UnityEngine.SceneManagement.Scene scene)
         {
             // イベントシステム確認
             if (EventSystem.current != TargetEventSystem)

@@ -34,7 +34,7 @@ namespace Assets.Scripts.Application
 		/// </summary>
 		public string CreateRetryPuzzle(long stageid, bool loadtoretry = false)
 		{
-			Stage stage = MasterUtil.GetStage(stageid);
+			Quanonia.Stage stage = MasterUtil.GetStage(stageid);
 			GameStageInfo info = new GameStageInfo
 			{
 				Stage = stage,
@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application
 			GameStageInfo = info;
 			isRetryPuzzle = true;
 
-			List<Story> stories = MasterUtil.GetStoryListFromStageId(stageid);
+			List<Quanonia.Story> stories = MasterUtil.GetStoryListFromStageId(stageid);
 			if (stories.Count > 1)
 			{
 				return loadtoretry ? "retryloadpuzzleadv" : "retrypuzzleadv";
@@ -59,7 +59,7 @@ namespace Assets.Scripts.Application
 			model.SaveUnlockStageList();
 			arg.Set(model);
 
-			List<Story> stories = MasterUtil.GetStoryListFromStageId(stageid);
+			List<Quanonia.Story> stories = MasterUtil.GetStoryListFromStageId(stageid);
 			// The second story, stories[1], exists because the count is above one. It is only
 			// passed on for the adv sequences.
 			if (stories.Count > 1)
@@ -80,7 +80,7 @@ namespace Assets.Scripts.Application
 
 			// The encore is turned into a Stage. chapter_id and name are then overwritten with the
 			// feature id and puid, so later readers of GameStageInfo see those values.
-			Stage stage_ = MasterUtil.ConvertEncoreStageToStage(stage);
+			Quanonia.Stage stage_ = MasterUtil.ConvertEncoreStageToStage(stage);
 			stage_.chapter_id = encore.feature_id;
 			stage_.name = encore.puid;
 			GameStageInfo info = new GameStageInfo
@@ -96,9 +96,9 @@ namespace Assets.Scripts.Application
 
 		public void SetRetryEncoreJumpArg(EncorePuzzle encore, SequenceArg arg)
 		{
-			Quest quest = MasterUtil.GetQuestByFeatureId(encore.feature_id);
+			Quanonia.Quest quest = MasterUtil.GetQuestByFeatureId(encore.feature_id);
 			// First() throws if the quest has no currently published chapter.
-			Chapter chapter = MasterUtil.GetChapterCurrentPublishList(quest.id).First();
+			Quanonia.Chapter chapter = MasterUtil.GetChapterCurrentPublishList(quest.id).First();
 
 			LiveLessonSceneModel model = LiveLessonSceneModel.Create(chapter);
 			model.SaveUnlockStageList();

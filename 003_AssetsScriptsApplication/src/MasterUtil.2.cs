@@ -2,9 +2,7 @@ namespace Assets.Scripts.Application
 {
     using Assets.Scripts.Application.DesignPattern;
     using Assets.Scripts.Application.GameMain;
-    using Assets.Scripts.Application.Service.UnitService;
-    using Core;
-    using Core.App;
+    using static Assets.Scripts.Application.Service.UnitService;
     using Quanonia;
     using ProtoBuf;
     using Dorvatro;
@@ -14,6 +12,8 @@ namespace Assets.Scripts.Application
     using UniRx;
     using UnityEngine;
     using Card = Quanonia.Card;
+    using Chapter = Quanonia.Chapter;
+    using Quest = Quanonia.Quest;
 
     public partial class MasterUtil
     {
@@ -565,7 +565,7 @@ namespace Assets.Scripts.Application
             }
         }
 
-        private static UniRx.IObservable<UniRx.Unit> RefreshPassiveSkillCacheAsync()
+        private static IObservable<UniRx.Unit> RefreshPassiveSkillCacheAsync()
         {
             return Observable.ExecuteAsync(new Action(MasterUtil.RefreshPassiveSkillCache), true);
         }

@@ -3,13 +3,11 @@ using Quanonia;
 using Dorvatro;
 using System.Collections.Generic;
 using System;
-using Article.Time;
 using UnityEngine;
-using Assets.Scripts.Application.Application.Controller.Screen.Menu;
-using db;
+using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Application.Controller.Screen.Menu.StatusScreen;
 using Card = Dorvatro.Card;
+using Encore = Quanonia.Encore;
 
 namespace Assets.Scripts.Application
 {
@@ -633,7 +631,7 @@ namespace Assets.Scripts.Application
         public static AwakeningReceipe GetAwakeningReceipe(Card userCard, Quanonia.Card masterCard)
         {
             // Any priority other than Tokimeki falls back to the Kirameki recipe.
-            if (userCard.awake_priority == (long)Awake.Tokimeki)
+            if (userCard.awake_priority == (long)CardAwakening.Tokimeki)
             {
                 return GetAwakeningReceipe(masterCard.tokimeki_awakening_receipe_id);
             }

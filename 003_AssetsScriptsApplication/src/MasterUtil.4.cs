@@ -453,7 +453,7 @@ namespace Assets.Scripts.Application {
 
 			List<Quanonia.Item> itemList = new List<Quanonia.Item>();
 
-			List<Quanonia.Shop> contents = GetAllDiamondShopContents();
+			IEnumerable<Quanonia.Shop> contents = GetAllDiamondShopContents();
 
 			foreach (var i in contents) {
 				Quanonia.Reward r = GetRewardFromId(i.reward_id);
@@ -466,7 +466,7 @@ namespace Assets.Scripts.Application {
 
 				if( item == null ) continue;
 
-				if ( item.type != (long)ItemType.Awakening) continue;
+				if ( item.type != (long)ItemType.Evolution) continue;
 				
 				itemList.Add( item );
 			}

@@ -3,13 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.GameMain;
-using Assets.Scripts.Application.Network;
-using Assets.Scripts.Application.Network.JsonRequest;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Common.Entity;
-using Assets.Scripts.Common.Constants;
-using Pecan;
-using Pecan.UseCase;
 using Quanonia;
 using UniRx;
 using I2.Loc;
@@ -97,13 +91,6 @@ namespace Assets.Scripts.Application
 			return MasterCacher.Instance.GetMaster<Stage>().Find(arg => arg.unlock_stage_id == stage.id);
 		}
 
-		public struct ClearRewardContents
-		{
-			public Proto.Goods[] boss;
-			public Proto.Goods[] perfect;
-			public Proto.Goods[] clear;
-		}
-
 		public static ClearRewardContents GetClearRewards()
 		{
 			var ret = new ClearRewardContents();
@@ -182,7 +169,7 @@ namespace Assets.Scripts.Application
 			}
 		}
 
-		private static UniRx.IObservable<Unit> RefreshRewardMasterCacheAsync()
+		private static IObservable<Unit> RefreshRewardMasterCacheAsync()
 		{
 			return Observable.ExecuteAsync(RefreshRewardMasterCache, true);
 		}
@@ -306,7 +293,7 @@ namespace Assets.Scripts.Application
 				else
 				{
 					// The last argument is true for every awakening type except RARITY.
-					maxLevel = MasterUtil.CalcCardMaxLevel(masterMaxLevel, limitbreakRank, (cardData.awakening_type != CardAwakeningType.RARITY));
+					maxLevel = MasterUtil.CalcCardMaxLevel(masterMaxLevel, limitbreakRank, (cardData.awakening_type != (long)CardAwakening.None));
 				}
 
 				// ここだけ奇妙だがノブナガの侍の挙動確認で変更を入れる
@@ -496,12 +483,12 @@ namespace Assets.Scripts.Application
 
 		public static Quanonia.Story GetEventStoryPrologue(long featureId)
 		{
-			return GetStoryList().FirstOrDefault(story => story.feature_id == featureId && story.story_type == (int)StoryType.EventScenario && story.target_id == 1);
+			return GetStoryList().FirstOrDefault(story => story.feature_id == featureId && story.story_type == (int)StoryType.Event && story.target_id == 1);
 		}
 
 		public static Quanonia.Story GetEventStoryEpilogue(long featureId)
 		{
-			return GetStoryList().FirstOrDefault(story => story.feature_id == featureId && story.story_type == (int)StoryType.EventScenario && story.target_id == 2);
+			return GetStoryList().FirstOrDefault(story => story.feature_id == featureId && story.story_type == (int)StoryType.Event && story.target_id == 2);
 		}
 
 		public static List<Quanonia.Story> GetStoryListFromGroupId(long groupId)
@@ -526,13 +513,13 @@ namespace Assets.Scripts.Application
 
 		public static List<Quanonia.Story> GetStoryListFromStageId(long stageId, bool isBefore)
 		{
-			return GetStoryList(isBefore ? StoryType.BeforePlayStage : StoryType.StageClear, stageId);
+			return GetStoryList(isBefore ? StoryType.PuzzleBefore : StoryType.PuzzleAfter, stageId);
 		}
 
 		public static List<Quanonia.Story> GetStoryListFromStageId(long stageId)
 		{
 			return GetStoryList()
-				.Where(story => story.story_type == (int) StoryType.BeforePlayStage || story.story_type == (int)StoryType.StageClear)
+				.Where(story => story.story_type == (int) StoryType.PuzzleBefore || story.story_type == (int)StoryType.PuzzleAfter)
 				.Where(story => story.target_id == stageId).ToList();
 		}
 
@@ -558,14 +545,14 @@ namespace Assets.Scripts.Application
 		public static bool IsExistStoryFromStageId(long stageId)
 		{
 			return GetStoryList().Exists(story =>
-				(story.story_type == (int) StoryType.BeforePlayStage || story.story_type == (int) StoryType.StageClear) &&
+				(story.story_type == (int) StoryType.PuzzleBefore || story.story_type == (int) StoryType.PuzzleAfter) &&
 				story.target_id == stageId);
 		}
 
 		public static bool IsExistStoryFromStageId(long stageId, StoryMediaType mediaType)
 		{
 			return GetStoryList().Exists(story =>
-				(story.story_type == (int)StoryType.BeforePlayStage || story.story_type == (int)StoryType.StageClear) &&
+				(story.story_type == (int)StoryType.PuzzleBefore || story.story_type == (int)StoryType.PuzzleAfter) &&
 				story.target_id == stageId && story.media_type == (int) mediaType);
 		}
 
@@ -615,26 +602,26 @@ namespace Assets.Scripts.Application
 		}
 
 		// Tutorial関連
-		public static List<Tutorial> GetTutorialList()
+		public static List<Quanonia.Tutorial> GetTutorialList()
 		{
 			// The list is sorted by step on every call. First and Last throw when the master is
 			// empty.
-			return MasterCacher.Instance.GetMaster<Tutorial>().OrderBy(s => s.step).ToList();
+			return MasterCacher.Instance.GetMaster<Quanonia.Tutorial>().OrderBy(s => s.step).ToList();
 		}
 
-		public static Tutorial GetFirstTutorial()
+		public static Quanonia.Tutorial GetFirstTutorial()
 		{
 			return GetTutorialList().First();
 		}
 
-		public static Tutorial GetLastTutorial()
+		public static Quanonia.Tutorial GetLastTutorial()
 		{
 			return GetTutorialList().Last();
 		}
 
-		public static Tutorial GetNextTutorial(long step)
+		public static Quanonia.Tutorial GetNextTutorial(long step)
 		{
-			List<Tutorial> tutorialList = GetTutorialList();
+			List<Quanonia.Tutorial> tutorialList = GetTutorialList();
 
 			int currentIndex = tutorialList.FindIndex(m => m.step == step);
 			if (currentIndex == -1)
@@ -662,12 +649,12 @@ namespace Assets.Scripts.Application
 			return step >= MasterUtil.GetLastTutorial().step;
 		}
 
-		public static Tutorial GetTutorialByTitle(TutorialTitle title)
+		public static Quanonia.Tutorial GetTutorialByTitle(TutorialTitle title)
 		{
 			return GetTutorialByTitle(title.ToString());
 		}
 
-		public static Tutorial GetTutorialByTitle(string title)
+		public static Quanonia.Tutorial GetTutorialByTitle(string title)
 		{
 			return GetTutorialList().Find(m => m.title == title);
 		}
@@ -814,7 +801,7 @@ namespace Assets.Scripts.Application
 				var m = MasterUtil.GetItemFromId(itemId);
 				// One unknown or non-VIP id abandons the whole queue with 0 rather than skipping
 				// that entry.
-				if (m == null || (ItemType) m.type != ItemType.VIP)
+				if (m == null || (ItemType) m.type != ItemType.VipMember)
 				{
 					UnityEngine.Debug.LogErrorFormat("Not a vip item {0}", itemId);
 					return 0;

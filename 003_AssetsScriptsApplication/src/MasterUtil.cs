@@ -4,8 +4,6 @@ using System.Linq;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Service.LiveLessonService;
-using Assets.Scripts.Raid.GuerrillaBoss.Root.Application.Services;
 using Quanonia;
 using ProtoBuf;
 using UniRx;
@@ -399,7 +397,7 @@ namespace Assets.Scripts.Application
 
 			// The int overload of Random.Range excludes its upper bound, so the index stays within
 			// 0..Count-1. Repeated calls with the same arguments can return different messages.
-			var info = appointmentMessages[Random.Range(0, appointmentMessages.Count)];
+			var info = appointmentMessages[UnityEngine.Random.Range(0, appointmentMessages.Count)];
 			return info.message;
 		}
 
@@ -494,7 +492,7 @@ namespace Assets.Scripts.Application
 
 			// isEve only picks the Eve or BirthDay type; the member and sequence come from the
 			// master row.
-			return GetBirthFestivalScenarioId(isEve ? BirthFestivalType.Eve : BirthFestivalType.BirthDay, birthFestival.member_id, birthFestival.seq_id);
+			return GetBirthFestivalScenarioId(isEve ? BirthFestivalType.BirthEve : BirthFestivalType.BirthFestival, birthFestival.member_id, birthFestival.seq_id);
 		}
 
 		/// <summary>

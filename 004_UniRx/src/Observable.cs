@@ -44,5 +44,15 @@ namespace UniRx
         {
             return Defer(() => observableFactory(state1, state2));
         }
+
+        /// <summary>
+        /// Runs action on the thread pool; the Unit and the completion come back on the main thread
+        /// when observeOnMainThread is set.
+        /// </summary>
+        public static IObservable<Unit> ExecuteAsync(Action action, bool observeOnMainThread)
+        {
+            var execution = Start(action);
+            return observeOnMainThread ? execution.ObserveOnMainThread() : execution;
+        }
     }
 }

@@ -1269,7 +1269,7 @@ namespace Assets.Scripts.Application.AsyncLoading
 				ObjectScreenMask.LoadingObjecClear();
 
 				ConfirmationDialog dialog = DialogManager.CreateOkDialog(labelTitle, labelMessage, "Label_Error_BackToAuth",
-					Sequence.Instance.SoftReset, isCancelError: true, maskFlag: InteractableMask.ErrorDialog);
+					Sequence.Instance.SoftReset, isEnableLocalize: true, interactableMask: InteractableMask.ErrorDialog);
 				dialog.AddTextAreaDetailInfo (errorDetailsMessage);
 
 				// エラーダイアログ表示中はバックキーを受け付けない

@@ -294,7 +294,7 @@ namespace Assets.Scripts.Application.Cri
                 acb,
                 option: AsyncLoadingManager.Option.OnlyGetServer | AsyncLoadingManager.Option.ReadFromShareFolder |
                         AsyncLoadingManager.Option.AddDLIndicator,
-                onLoadAssetBundle: slot =>
+                complete: slot =>
                 {
                     var root = GamePath.RootDirectory;
                     var sheet = CriAtom.AddCueSheet(name, System.IO.Path.Combine(root, Storage.Instance.Get(acb)),

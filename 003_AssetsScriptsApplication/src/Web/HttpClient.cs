@@ -9,6 +9,7 @@ using UniRx;
 using Pcommon;
 using Assets.Scripts.Application.Web.ErrorSequence;
 using Assets.Scripts.Application.Menu.Common;
+using Assets.Scripts.Application.UI;
 
 
 namespace Assets.Scripts.Application.Web {
