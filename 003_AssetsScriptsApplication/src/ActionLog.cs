@@ -18,12 +18,14 @@ namespace Assets.Scripts.Application {
         public static readonly string TypeTutorialFunctionAct = "tutorial::function::act";
 
         /// <summary>
-        /// Both type and parameters, which may be null, are discarded; calls have no effect.
+        /// Queues the event in the platform bridge's action log, which sends it with the user's id
+        /// once that is known. Parameters may be null.
         /// </summary>
         public void SendLog(
             string type,
             Dictionary<string, string> parameters = null)
         {
+            Sollevik.Service.GetService<Sollevik.IActionLogService>().LogEvent(type, parameters ?? new Dictionary<string, string>());
         }
     }
 }

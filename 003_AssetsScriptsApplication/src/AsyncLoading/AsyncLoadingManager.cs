@@ -122,6 +122,15 @@ namespace Assets.Scripts.Application.AsyncLoading
 		}
 
 		/// <summary>
+		/// Cache levels of requests made apart from a scene: preloads by path name share one, so
+		/// that they can be cleared together.
+		/// </summary>
+		public static class RequestId
+		{
+			public const int Preload_PathName = 0x9000000;
+		}
+
+		/// <summary>
 		/// スロット.
 		/// </summary>
 		public class Slot

@@ -55,7 +55,7 @@ namespace Assets.Scripts.Application.Tutorial
 		{
 			mng.ActiveBGButton(true);
 			yield return mng.OnBGClickAsObservable().First().ToYieldInstruction<Unit>();
-			Singleton<Sound>.Instance.PlayInBuildSE();
+			Singleton<Sound>.Instance.PlayInBuildSE(Brarevel.in_build_se.in_build_se.SE0001);
 			mng.ActiveBGButton(false);
 		}
 

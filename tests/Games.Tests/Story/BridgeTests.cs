@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.DesignPattern;
+using Sollevik;
+using Sollevik.Services;
+using Xunit;
+
+namespace Games.Tests.Story
+{
+    // The platform bridge SDK (Sollevik/) against the bridge's stand-in server: sign-in, purchases,
+    // age verification and the action log, as the title, the shop and the game call them.
+    public class BridgeTests
+    {
+        [Fact]
+        public void SigningInGivesTheDeviceAnAccountAndThePlatformItsSession()
+        {
+            using (var world = new BridgeWorld())
+            {
+                var session = world.SignIn();
+
+                Assert.Equal(world.Server.State.Guid, session.Guid);
+                Assert.Equal(world.Server.State.SessionId, session.SessionId);
+                Assert.Same(session, Sollevik.Service.GetService<IPlatform>().GetSession());
+            }
+        }
+
+        [Fact]
+        public void TheSameDeviceSignsInAgainToTheSameAccount()
+        {
+            using (var world = new BridgeWorld())
+            {
+                var first = world.SignIn();
+                var second = world.SignIn();
+
+                Assert.Equal(first.Guid, second.Guid);
+                Assert.NotEqual(first.SessionId, second.SessionId);
+                Assert.Equal(string.Empty, second.ResetToken);
+            }
+        }
+
+        [Fact]
+        public void APurchaseIsRefusedAsUnpaid()
+        {
+            using (var world = new BridgeWorld())
+            {
+                world.SignIn();
+                CurrencyInfo bought = null;
+                Error error = null;
+
+                Sollevik.Service.GetService<IPurchaseService>().Create("coin_100", c => bought = c, e => error = e);
+
+                Assert.True(BridgeWorld.Wait(() => bought != null || error != null));
+                Assert.Null(bought);
+                Assert.Equal(Error.INVALID_RECEIPT, error.Code);
+                Assert.Equal(0, world.Server.State.PaidCurrency);
+            }
+        }
+
+        [Fact]
+        public void APaidReceiptIsCreditedWithTheProductsCoins()
+        {
+            using (var world = new BridgeWorld())
+            {
+                world.SignIn();
+                lock (world.Server.State) world.Server.State.Paid = true;
+                CurrencyInfo bought = null;
+                Error error = null;
+
+                Sollevik.Service.GetService<IPurchaseService>().Create("coin_100", c => bought = c, e => error = e);
+
+                Assert.True(BridgeWorld.Wait(() => bought != null || error != null));
+                Assert.Null(error);
+                Assert.Equal(100, bought.Currency.PaidQuantity);
+                Assert.Equal(100, bought.Balance.PaidCurrency);
+            }
+        }
+
+        [Fact]
+        public void OnlyStoreProductsTheBridgeListsAreOffered()
+        {
+            using (var world = new BridgeWorld())
+            {
+                world.SignIn();
+                lock (world.Server.State)
+                {
+                    world.Server.State.Products.Add(new Stubs.GameState.Product { product_id = "pack_direct", purchase_type = "direct", payment = 500, currency = 0 });
+                }
+                ModelList<Product> normal = null, all = null;
+
+                Sollevik.Service.GetService<IPurchaseService>().GetProductList(list => normal = list, e => Assert.Fail(e.Message));
+                Assert.True(BridgeWorld.Wait(() => normal != null));
+                Sollevik.Service.GetService<IPurchaseService>().GetAllProductList(list => all = list, e => Assert.Fail(e.Message));
+                Assert.True(BridgeWorld.Wait(() => all != null));
+
+                Assert.Equal(new[] { "coin_100" }, normal.List.Select(p => p.ProductId));
+                // The list of every product still keeps the normal ones only, unless asked for all types.
+                Assert.Equal(new[] { "coin_100" }, all.List.Select(p => p.ProductId));
+            }
+        }
+
+        [Fact]
+        public void TheGamesActionLogReachesTheBridgesLogStream()
+        {
+            using (var world = new BridgeWorld())
+            {
+                world.SignIn();
+                var log = (ActionLogService)Sollevik.Service.GetService<IActionLogService>();
+                log.SetUserId("42");
+
+                Singleton<ActionLog>.Instance.SendLog(ActionLog.TypePv, new Dictionary<string, string> { { "page", "title" } });
+                log.SendRecord();
+
+                Assert.True(BridgeWorld.Wait(() => { lock (world.Server.State) return world.Server.State.ActionLogs.Count > 0; }));
+                var record = world.Server.State.ActionLogs.Single();
+                Assert.Contains("\"uid\":\"42\"", record);
+                Assert.Contains("\"type\":\"pv\"", record);
+                Assert.Contains("\"page\":\"title\"", record);
+            }
+        }
+    }
+}
