@@ -28,6 +28,8 @@ namespace Assets.Scripts.Application.Menu
 
 		private Func<IEnumerator> interruptNextScene;
 
+		private Func<string, string> redirectNextScene;
+
 		public bool IsDone { get; set; }
 
 		public virtual void StartScene(Scene.Base scene)
@@ -42,6 +44,7 @@ namespace Assets.Scripts.Application.Menu
 		public virtual IEnumerator EndScene()
 		{
 			SetInterruptNextScene(null, null);
+			SetInterruptNextScene(null);
 			yield break;
 		}
 
@@ -86,6 +89,15 @@ namespace Assets.Scripts.Application.Menu
 		}
 
 		/// <summary>
+		/// While set, every sequence asked for by SetNextScene is replaced by the one redirect
+		/// gives for it, e.g. to go through a tutorial's own sequences. Null removes it.
+		/// </summary>
+		public void SetInterruptNextScene(Func<string, string> redirect)
+		{
+			redirectNextScene = redirect;
+		}
+
+		/// <summary>
 		/// Sets the jump to sequenceName, or a step back when it is null. Answers false for a
 		/// sequence that does not exist, and for a move held by the interrupt, which then moves by
 		/// itself once the interrupt has run.
@@ -95,6 +107,10 @@ namespace Assets.Scripts.Application.Menu
 			if (thisScene == null)
 			{
 				return false;
+			}
+			if (sequenceName != null && redirectNextScene != null)
+			{
+				sequenceName = redirectNextScene(sequenceName);
 			}
 			if (sequenceName != null && (thisScene.SequenceComponent == null || !thisScene.SequenceComponent.IsExist(sequenceName)))
 			{

@@ -278,6 +278,11 @@ namespace Assets.Scripts.Application.Service
 
         public static List<Proto.ListUser> SearchUsers { get; private set; }
 
+        /// <summary>
+        /// Whether the last user search found anyone.
+        /// </summary>
+        public static bool HasSearchUsers { get { return SearchUsers != null && SearchUsers.Count > 0; } }
+
         public static List<Proto.ListUser> RecommendUsers { get; private set; }
 
         public static Proto.Profile Profile { get; private set; }

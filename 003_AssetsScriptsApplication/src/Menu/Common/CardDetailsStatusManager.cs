@@ -8,7 +8,6 @@ namespace Assets.Scripts.Application.Menu.Common {
 	using Assets.Scripts.Application.Interactions;
 	using Assets.Scripts.Application.Menu.Icon;
 	using Assets.Scripts.Application.Scene;
-	using Assets.Scripts.Application.Scene.Load;
 	using Assets.Scripts.Application.Service;
 	using Assets.Scripts.Application.Transision;
 	using Assets.Scripts.Application.UI;
@@ -229,7 +228,7 @@ namespace Assets.Scripts.Application.Menu.Common {
 			this.Setup();
 			CardDetailsStatusManager.clone.SetActive(true);
 
-			this.stateMachine.Register((int)CardDetailsStatusManager.Page.None);
+			this.stateMachine.Register((int)CardDetailsStatusManager.Page.None, null);
 			this.stateMachine.Register((int)CardDetailsStatusManager.Page.Parameter, null, (int b, int c) => { this.EnableParameterPage(true); }, (int c, int n) => { this.EnableParameterPage(false); });
 			this.stateMachine.Register((int)CardDetailsStatusManager.Page.Photo, null, (int b, int c) => { this.EnablePhotoPage(true); }, (int c, int n) => { this.EnablePhotoPage(false); });
 			this.stateMachine.Register((int)CardDetailsStatusManager.Page.Voice, null, (int b, int c) => { this.EnableVoicePage(true); }, (int c, int n) => { this.EnableVoicePage(false); });
@@ -1500,7 +1499,7 @@ namespace Assets.Scripts.Application.Menu.Common {
 		//////////////////////
 		// Private variable //
 		//////////////////////
-		private StateMachine stateMachine = new StateMachine();
+		private Util.StateMachine stateMachine = new Util.StateMachine();
 
 		private class CardStatusData {
 			public long cardLevel;

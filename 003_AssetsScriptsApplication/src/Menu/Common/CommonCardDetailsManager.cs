@@ -272,8 +272,8 @@ namespace Assets.Scripts.Application.Menu.Common
             // Every state is registered before the first SetNext. In enter callbacks the first
             // argument is the state being left; in exit callbacks the second is the state being
             // entered.
-            stateMachine.Register((int)State.None);
-            stateMachine.Register((int)State.Top);
+            stateMachine.Register((int)State.None, null);
+            stateMachine.Register((int)State.Top, null);
             stateMachine.Register((int)State.DispLargeCard, null, (a, b) =>
             {
                 EnableDispLargeCard(true);

@@ -1,5 +1,4 @@
 using Assets.Scripts.Application.AsyncLoading;
-using Assets.Scripts.Application.Common;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Service;

@@ -1,6 +1,5 @@
 using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.UI;
-using Assets.Scripts.Application.Common;
 using Assets.Scripts.Application.Util;
 using UnityEngine;
 using UnityEngine.UI;

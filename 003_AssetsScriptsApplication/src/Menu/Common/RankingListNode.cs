@@ -6,7 +6,6 @@ using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Database;
 
 
 namespace Assets.Scripts.Application.Menu.Common

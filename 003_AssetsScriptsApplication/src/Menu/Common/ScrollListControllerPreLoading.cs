@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.UI;
-using Assets.Scripts.Application.Manager;
 
 namespace Assets.Scripts.Application.Menu.Common
 {

@@ -1,6 +1,5 @@
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.Localizations;
-using Assets.Scripts.Application.Manager;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using Dorvatro;

@@ -177,7 +177,7 @@ namespace Assets.Scripts.Application.Menu.Friend
 		{
 			if (DialogManager.Instance != null)
 			{
-				DialogManager.Instance.StartDialogAnimation(dialog.gameObject);
+				DialogManager.Instance.StartDialogAnimation(dialog.gameObject, null);
 			}
 		}
 

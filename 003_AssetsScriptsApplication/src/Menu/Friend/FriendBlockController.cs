@@ -26,7 +26,7 @@ namespace Assets.Scripts.Application.Menu.Friend
 			gameObject.SetActive(false);
 
 			// リスト初期化
-			scrollListController.Initialize();
+			scrollListController.Initialize(null);
 		}
 
 		public override void StartController()

@@ -30,6 +30,16 @@ namespace Assets.Scripts.Application.Menu.Friend
 		/// </summary>
 		private FriendRequest execQueue = null;
 
+		/// <summary>
+		/// A row made from the prefab under parent, outside any list's recycling.
+		/// </summary>
+		protected T CreateScrollNode<T>(GameObject prefab, GameObject parent) where T : Component
+		{
+			var instance = Instantiate(prefab, parent.transform, false);
+			instance.SetActive(true);
+			return instance.GetComponent<T>();
+		}
+
 		protected void FriendRequestFollow(long uid, Action<long> success, Action<long> error = null)
 		{
 			FriendRequestEnqueueQueue(new FriendRequest(){

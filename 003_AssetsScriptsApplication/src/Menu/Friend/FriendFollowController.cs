@@ -99,7 +99,7 @@ namespace Assets.Scripts.Application.Menu.Friend
 			gameObject.SetActive(false);
 
 			// リスト初期化
-			scrollListController.Initialize();
+			scrollListController.Initialize(null);
 
 			// nobody非表示
 			nobodyObjFollow.SetActive(false);
@@ -224,9 +224,9 @@ namespace Assets.Scripts.Application.Menu.Friend
 		IEnumerator GetFollowList()
 		{
 			// フォロー情報リストを生成してくれ
-			yield return BackKeyEvent.AsInterface().IgnoreClickWithCoroutine(FriendService.RequestFolloweeList).AddTo(this);
+			yield return BackKeyEvent.AsInterface().IgnoreClickWithCoroutine(() => FriendService.RequestFollows()).AddTo(this);
 
-			List<ListUser> datas = FriendService.FollowList;
+			List<ListUser> datas = FriendService.Follows;
 
 			// フレンドシーンに最終渡す用内部取得
 			FriendSceneManager.Instance.followCount = (datas != null) ? datas.Count : 0;
@@ -278,9 +278,9 @@ namespace Assets.Scripts.Application.Menu.Friend
 		IEnumerator GetFollowerList()
 		{
 			// フォロー情報リストを生成してくれ
-			yield return BackKeyEvent.AsInterface().IgnoreClickWithCoroutine(FriendService.RequestFollowerList).AddTo(this);
+			yield return BackKeyEvent.AsInterface().IgnoreClickWithCoroutine(() => FriendService.RequestFollowers()).AddTo(this);
 
-			List<ListUser> datas = FriendService.FollowerList;
+			List<ListUser> datas = FriendService.Followers;
 
 			// フレンドシーンに最終渡す用内部取得
 			FriendSceneManager.Instance.followerCount = (datas != null) ? datas.Count : 0;

@@ -7,6 +7,14 @@ namespace Assets.Scripts.Application.Menu.Friend
 {
 	public class FriendListController : ScrollListController
 	{
+		/// <summary>
+		/// Where the list's rows sit.
+		/// </summary>
+		public UnityEngine.GameObject ContentObj
+		{
+			get { return scrollList.NodeList.Count > 0 ? scrollList.NodeList[0].parent.gameObject : scrollList.gameObject; }
+		}
+
 		public List<FriendListNode.NodeData> GetDataList()
 		{
 			return GetList<FriendListNode.NodeData>();

@@ -12,7 +12,6 @@ using Assets.Scripts.Application.Localizations;
 using Assets.Scripts.Application.Interactions;
 using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.Cri;
-using Assets.Scripts.Application.Menu.Dialog;
 using Assets.Scripts.Application.DesignPattern;
 
 namespace Assets.Scripts.Application.Menu.Friend

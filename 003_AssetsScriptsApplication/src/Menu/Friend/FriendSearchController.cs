@@ -224,7 +224,7 @@ namespace Assets.Scripts.Application.Menu.Friend
                     // Created once and reused for every later search.
                     searchResultNode = CreateScrollNode<FriendListNode>(searchResultNodePrefab, scrollListController.ContentObj);
                 }
-                searchResultNode.UpdateNode(new FriendListNode.NodeData{
+                searchResultNode.UpdateNode(0, new FriendListNode.NodeData{
                     basedata = UserService.SearchUsers[0],
                     mode = FriendListNode.ListMode.Search,
                     // フォロー操作通知

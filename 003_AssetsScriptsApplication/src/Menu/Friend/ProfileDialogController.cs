@@ -8,7 +8,6 @@ using I2.Loc;
 using UniRx;
 
 using Assets.Scripts.Application.AsyncLoading;
-using Assets.Scripts.Application.Common;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Interactions;
 using Assets.Scripts.Application.Localizations;

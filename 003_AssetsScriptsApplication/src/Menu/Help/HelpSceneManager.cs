@@ -12,7 +12,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using System;
-using Controller;
 
 namespace Assets.Scripts.Application.Menu.Help {
 	public class HelpSceneManager : ManagerBase {

@@ -24,7 +24,6 @@ using Quanonia;
 using Assets.Scripts.Common.Loader;
 using Dorvatro;
 using System.Collections.Generic;
-using Assets.Scripts.Application.IAP;
 
 namespace Assets.Scripts.Application.Menu.Home
 {
@@ -449,7 +448,7 @@ namespace Assets.Scripts.Application.Menu.Home
                     {
                         // The jump argument is set only after the scene change succeeded, so the
                         // notify scene opens on the Information tab.
-                        HomeSceneManager.Instance.SetJumpArg(new NotifyFlag(Utility.NotifyTabKind.Information));
+                        HomeSceneManager.Instance.SetJumpArg(new NotifyFlag(NotifyFlag.News));
                         HomeSceneManager.Instance.IsDone = true;
                     }
                     break;
@@ -560,7 +559,7 @@ namespace Assets.Scripts.Application.Menu.Home
         {
             HomeSceneManager.Instance.IsDone =
                 HomeSceneManager.Instance.SetNextScene("notify", null, false);
-            HomeSceneManager.Instance.SetJumpArg(new NotifyFlag(Utility.NotifyTabKind.Information));
+            HomeSceneManager.Instance.SetJumpArg(new NotifyFlag(NotifyFlag.News));
         }
 
         #endregion

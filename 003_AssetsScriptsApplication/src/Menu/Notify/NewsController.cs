@@ -55,12 +55,12 @@ namespace Assets.Scripts.Application.Menu.Notify
             {
                 // Input stays masked until the fade-out ends. The list is cleaned up before the
                 // detail is shown, so the two panels never hold content together.
-                SharedInteractableMask.MaskOn();
+                SharedInteractableMask.MaskOn(InteractableMask.Default);
                 var notifySceneManager = NotifySceneManager.Instance;
                 notifySceneManager.StartFade(1f, notifySceneManager.FadeOutDuration).ToObservable().First()
                     .Subscribe(_ =>
                     {
-                        SharedInteractableMask.MaskOff();
+                        SharedInteractableMask.MaskOff(InteractableMask.Default);
                         newsListController.Cleanup();
                         ShowDetail(news);
                     });
@@ -70,12 +70,12 @@ namespace Assets.Scripts.Application.Menu.Notify
             newsDetailController.Initialize();
             newsDetailController.OnReturnObservable.Subscribe(_ =>
             {
-                SharedInteractableMask.MaskOn();
+                SharedInteractableMask.MaskOn(InteractableMask.Default);
                 var notifySceneManager = NotifySceneManager.Instance;
                 notifySceneManager.StartFade(1f, notifySceneManager.FadeOutDuration).ToObservable().First()
                     .Subscribe(unit =>
                     {
-                        SharedInteractableMask.MaskOff();
+                        SharedInteractableMask.MaskOff(InteractableMask.Default);
                         newsDetailController.Cleanup();
                         ShowList();
                     });
@@ -167,7 +167,7 @@ namespace Assets.Scripts.Application.Menu.Notify
             readNewsIds.Add(news.id);
         }
 
-        private System.IDisposable OnClose(IObserver<Unit> observer)
+        private System.IDisposable OnClose(System.IObserver<Unit> observer)
         {
             return closeButton.OnClickAsObservable().Subscribe(_ =>
                 {
@@ -208,7 +208,7 @@ namespace Assets.Scripts.Application.Menu.Notify
             );
         }
 
-        private System.Action CloseAction(IObserver<Unit> observer)
+        private System.Action CloseAction(System.IObserver<Unit> observer)
         {
             return () => { observer.OnCompleted(); };
         }

@@ -46,7 +46,7 @@ namespace Assets.Scripts.Application.Menu.Notify
 		private static NewsService.Category IdxToCategory(int index)
 		{
 			// Tab 0 is the normal news tab. Every other index maps to the important tab.
-			return index == 0 ? NewsService.Category.News : NewsService.Category.Important;
+			return index == 0 ? NewsService.Category.Normal : NewsService.Category.Important;
 		}
 
 		private static string BannerFileName(Proto.NoticeNews banner)
@@ -92,11 +92,11 @@ namespace Assets.Scripts.Application.Menu.Notify
 			// before showing. Otherwise the list shows straight away.
 			if (IsBannerDownloadedAt(bannerIndex))
 			{
-				SharedInteractableMask.MaskOn();
+				SharedInteractableMask.MaskOn(InteractableMask.Default);
 				carouselBanner.LoadPrepare(ResourceBanner.Prefix.Banner44_600x240,
 					BannerFileName(banners[bannerIndex])).ToObservable().First().Subscribe(_ =>
 					{
-						SharedInteractableMask.MaskOff();
+						SharedInteractableMask.MaskOff(InteractableMask.Default);
 						ShowInner();
 					});
 			}
@@ -160,7 +160,7 @@ namespace Assets.Scripts.Application.Menu.Notify
 				.OrderByDescending(m => m.open_date);
 			var filteredNews = news.Where(m => m.category == (int) category).ToList();
 			// The badges check both categories whatever tab is selected.
-			tabNormalNew.enabled = news.Any(m => NewsService.IsUnread(m) && m.category == (int) NewsService.Category.News);
+			tabNormalNew.enabled = news.Any(m => NewsService.IsUnread(m) && m.category == (int) NewsService.Category.Normal);
 			tabImportantNew.enabled = news.Any(m => NewsService.IsUnread(m) && m.category == (int) NewsService.Category.Important);
 
 			if (importantNewsNone != null)

@@ -35,7 +35,7 @@ namespace Assets.Scripts.Application.Menu.Notify
             long memberID = 1;
             long resourceID = 100101;
 
-            Member oshimen = UserService.GetMember(UserService.User.oshimen_id);
+            Dorvatro.Member oshimen = UserService.GetMember(UserService.User.oshimen_id);
             if (oshimen != null)
             {
                 HomeMemberPicture oshimenPicture = MasterUtil.GetHomeMemberPicture(oshimen.member_picture_id);

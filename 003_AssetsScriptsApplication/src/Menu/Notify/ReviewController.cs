@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using I2.Loc;
-using Assets.Scripts.Application.MasterDataAccess;
 using Assets.Scripts.Application.DesignPattern;
 using Quanonia;
 using Dorvatro;

@@ -15,10 +15,10 @@ namespace Assets.Scripts.Application.Menu.OptionMenu
     public class TextWindow : MonoBehaviour, ITextWindow
     {
         [SerializeField]
-        private UI.Text title;
+        private UnityEngine.UI.Text title;
 
         [SerializeField]
-        private UI.Text body;
+        private UnityEngine.UI.Text body;
 
         [SerializeField]
         private Buttons buttonToClose;

@@ -31,11 +31,11 @@ namespace Assets.Scripts.Application.Menu.Profile
             UnityEngine.Events.UnityAction onOkButtonClicked = () => completed = true;
 
             var dialog = DialogManager.CreateOkDialog(
-                content: "Dialog/LabelNgWordNotificationTitle",
-                body: "Dialog/LabelNgWordNotificationBody",
-                okButtonLabel: "Dialog/LabelOkButton",
-                onOkButtonClicked: onOkButtonClicked,
-                displaysExpandedBackground: true,
+                titleTerm: "Dialog/LabelNgWordNotificationTitle",
+                textAreaTerm: "Dialog/LabelNgWordNotificationBody",
+                OkTerm: "Dialog/LabelOkButton",
+                OkAction: onOkButtonClicked,
+                isEnableLocalize: true,
                 interactableMask: InteractableMask.Default
                 );
             if (dialog == null)

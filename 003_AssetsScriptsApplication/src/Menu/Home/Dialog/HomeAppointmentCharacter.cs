@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Quanonia;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Model;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.Home;
 using Assets.Scripts.Application.Util;

@@ -24,7 +24,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog {
 		public override void UpdateDialog() {
 			base.UpdateDialog();
 			// homeAppointmentDialog must be assigned before this runs.
-			Message.text = AppointmentService.GetAppointmentMessage(Quanonia.MasterUtil.AppointmentMessageType.Check, homeAppointmentDialog.tutorialAppointment);
+			Message.text = AppointmentService.GetAppointmentMessage(MasterUtil.AppointmentMessageType.Check, homeAppointmentDialog.tutorialAppointment);
 		}
 
 		private void OnCancelAppointment() {

@@ -1,5 +1,4 @@
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Model;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
@@ -44,7 +43,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog {
 
 		public override void UpdateDialog() {
 			base.UpdateDialog();
-			Message.text = $"{AppointmentService.GetAppointmentMessage(Quanonia.MasterUtil.AppointmentMessageType.ClearPrefix, homeAppointmentDialog.tutorialAppointment)}\n{AppointmentService.GetAppointmentMessage(Quanonia.MasterUtil.AppointmentMessageType.ClearPostfix, homeAppointmentDialog.tutorialAppointment)}";
+			Message.text = $"{AppointmentService.GetAppointmentMessage(MasterUtil.AppointmentMessageType.ClearPrefix, homeAppointmentDialog.tutorialAppointment)}\n{AppointmentService.GetAppointmentMessage(MasterUtil.AppointmentMessageType.ClearPostfix, homeAppointmentDialog.tutorialAppointment)}";
 
 			//報酬アイテムの設定
 			Dorvatro.Appointment appointment = UserService.Appointment;

@@ -358,7 +358,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
         return;
       }
 
-      List<Item> list = MasterUtil.GetItemList(MasterUtil.ItemType.AppointmentShortcut)
+      List<Quanonia.Item> list = MasterUtil.GetItemList(MasterUtil.ItemType.AppointmentShortcut)
         .OrderByDescending(item =>
       {
         return item.value;

@@ -6,11 +6,9 @@ using Assets.Scripts.Application.Interactions;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.Service;
-using Assets.Scripts.Application.Service.Verification;
 using Assets.Scripts.Application.UI;
 using I2.Loc;
 using Proto;
-using Proto.Web.Request;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -140,7 +138,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
             {
                 badgeList[i].Initialize();
             }
-            this.scrollListController.Initialize();
+            this.scrollListController.Initialize(null);
             this.scrollListController.onSelectNode = OnSelectNode;
             this.emptyListTextObj.SetActive(false);
             lockedLimitdayTabButton.AddOnClick(ShowLockedLimitdayDialog);

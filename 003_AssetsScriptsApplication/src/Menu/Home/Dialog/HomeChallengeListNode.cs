@@ -1,6 +1,4 @@
 using System;
-using Assets.Scripts.Application.Clocks;
-using Assets.Scripts.Application.Menu.Master;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Bonus;
 using Assets.Scripts.Application.Menu.Icon;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Clocks;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.UI;
 using I2.Loc;
@@ -8,7 +7,6 @@ using UnityEngine.UI;
 using Assets.Scripts.Application.Bonus;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.Common;
-using Assets.Scripts.Application.Menu.Master;
 
 namespace Assets.Scripts.Application.Menu.Home.Dialog
 {

@@ -66,7 +66,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
             {
                 badgeList[i].Initialize(0);
             }
-            scrollListController.Initialize();
+            scrollListController.Initialize(null);
             scrollListController.onSelectNode = OnSelectNode;
             emptyListTextObj.SetActive(false);
             ReceiveAllButton.OnClickAsObservable().Subscribe(_ => RecevieAllPresent());
@@ -338,7 +338,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
 
         private void ShowReceiveConfirmDialog(string message)
         {
-            var dialog = DialogManager.CreateOkDialog("Dialog/LabelPresentBoxTitle", message, "Dialog/LabelOkButton", transitionTarget: null, closeOtherOkDialog: false, interactableMask: InteractableMask.Default);
+            var dialog = DialogManager.CreateOkDialog("Dialog/LabelPresentBoxTitle", message, "Dialog/LabelOkButton", OkAction: null, isEnableLocalize: false, interactableMask: InteractableMask.Default);
             // The back key acts as the OK button of this dialog.
             BackKeyEvent.AsInterface().RedirectToOkayButton(dialog);
         }

@@ -82,4 +82,40 @@ namespace Assets.Scripts.Application.Menu.Home.Unlock
         }
 
     }
+
+    /// <summary>
+    /// Unlocked once the user holds the item whose id the constant named by the check string gives.
+    /// </summary>
+    public class UnlockConditionItem : UnlockConditionAbstract
+    {
+        public UnlockConditionItem(string checkStr, string name)
+        {
+            this.localDataCheckStr = checkStr;
+            this.contentsNameTerm = name;
+        }
+
+        public override bool IsUnlock()
+        {
+            var item = Assets.Scripts.Application.Service.UserService.GetItem(MasterUtil.GetConstantValue(this.localDataCheckStr, 0L));
+            return item != null && item.quantity > 0;
+        }
+    }
+
+    /// <summary>
+    /// Unlocked once the beginner challenge is cleared. Without a check string the name keys the
+    /// saved flag, so each of these conditions keeps its own.
+    /// </summary>
+    public class UnlockConditionBeginner : UnlockConditionAbstract
+    {
+        public UnlockConditionBeginner(string name)
+        {
+            this.localDataCheckStr = name;
+            this.contentsNameTerm = name;
+        }
+
+        public override bool IsUnlock()
+        {
+            return Assets.Scripts.Application.Service.UserService.IsClearBeginnerChallenge();
+        }
+    }
 }

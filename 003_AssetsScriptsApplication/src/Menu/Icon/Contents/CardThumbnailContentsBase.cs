@@ -9,7 +9,7 @@ namespace Assets.Scripts.Application.Menu.Icon.Contents
     /// <summary>
     /// カードサムネイルのデータ
     /// </summary>
-    public abstract class CardThumbnailContentsBase : IContents
+    public abstract class CardThumbnailContentsBase : IContents, ILoadingContents, IDisposable
     {
         TextureMakerController TextureMaker { get; set; }
         protected CardThumbnailContentsBase(TextureMakerController textureMaker)
@@ -85,7 +85,7 @@ namespace Assets.Scripts.Application.Menu.Icon.Contents
 		}
     }
 
-	public class RewardCardThumbnailContents : CardThumbnailContentsBase, Interface.IName
+	public class RewardCardThumbnailContents : CardThumbnailContentsBase, IName
 	{
 		public RewardCardThumbnailContents(TextureMakerController textureMaker, Quanonia.Reward reward)
 			: base(textureMaker)

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UniRx;
 
@@ -10,6 +9,6 @@ namespace Assets.Scripts.Application.Menu.Icon.Contents
 		/// <summary>
 		/// cacheLevel is zero when callers omit it; IsLoading reports whether a load is running.
 		/// </summary>
-		IObservable<Object> OnLoadContentsObservable(int cacheLevel = 0);
+		System.IObservable<Object> OnLoadContentsObservable(int cacheLevel = 0);
 	}
 }

@@ -7,7 +7,7 @@ namespace Assets.Scripts.Application.Menu.Icon.Contents
     /// Sprite contents for a master card's thumbnail. The asset bundle name is the same as the file
     /// name.
     /// </summary>
-    public class MasterCardContents : SpriteContentsBase, Interface.IName
+    public class MasterCardContents : SpriteContentsBase, IName
     {
 
 		public MasterCardContents(Quanonia.Card card)

@@ -11,7 +11,7 @@ namespace Assets.Scripts.Application.Menu.Icon.Contents
 	/// Loads one texture by file and asset bundle name. The resource object is created on the first
 	/// load and reused until Dispose.
 	/// </summary>
-	public abstract class Texture2DContentsBase : IContents
+	public abstract class Texture2DContentsBase : IContents, ILoadingContents, IDisposable
     {
         protected MenuResourceManager.TextureResource TextureResource { get; private set; }
 

@@ -44,7 +44,7 @@ namespace Assets.Scripts.Application.Menu.Notify.Html {
         /// <summary>
         /// Must be assigned by the owner; when it is null, a click is ignored.
         /// </summary>
-        public IObserver<Element> clickObserver;
+        public System.IObserver<Element> clickObserver;
 
         public Element(Type type, string text, Attr attr) {
             this.type = type;
