@@ -135,7 +135,7 @@ namespace uTools
 		/// digits is the number of decimal places passed to Math.Round, e.g. 1 turns 2.46 into
 		/// "2.5". It must be 0 to 15, or Math.Round throws.
 		/// </summary>
-		protected override void OnUpdate(float value, bool isFinished) { cacheText.text = System.Math.Round(value, digits).ToString(); }
+		protected override void OnUpdate(float value, bool isFinished) { cacheText.text = System.Math.Round(from + value * (to - from), digits).ToString(); }
 
 		public static uTweenText Begin (Text label,  float from, float to, float duration, float delay)
 		{
