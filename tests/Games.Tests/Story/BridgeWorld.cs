@@ -8,24 +8,18 @@ using Xunit;
 
 namespace Games.Tests.Story
 {
-    // The game started once in this process, as the player starts it, and the platform bridge's
-    // stand-in server for one test: the bridge SDK's settings point at it, frames keep real time so
-    // that requests answer within the SDK's timeouts, and the AWS SDK of the action log is pointed
-    // at it too.
+    // The platform bridge's stand-in server for one test, the game started: the bridge SDK's
+    // settings point at it, frames keep real time so that requests answer within the SDK's
+    // timeouts, and the AWS SDK of the action log is pointed at it too.
     sealed class BridgeWorld : IDisposable
     {
-        static bool started;
         readonly string resourcesFolder = EngineLoop.ResourcesFolder;
 
         public readonly GameServer Server = GameServer.Start();
 
         public BridgeWorld()
         {
-            if (!started)
-            {
-                started = true;
-                EngineLoop.Start(typeof(Sollevik.Service).Assembly, typeof(SollevikDevice).Assembly);
-            }
+            GameStart.Ensure();
             var folder = Path.Combine(Path.GetTempPath(), "story-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             var settings = File.ReadAllText(Path.Combine(resourcesFolder, "sollevik-sdk.json"));
