@@ -4,7 +4,6 @@ using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Menu.Notify.Args;
 using Assets.Scripts.Application.Menu.Gacha.Args;
 using Assets.Scripts.Application.Menu.LiveLesson;
-using Assets.Scripts.Application.Menu.Project;
 using Assets.Scripts.Application.Menu.EventInfo.Args;
 using Assets.Scripts.Application.Menu.Event.Args;
 using Assets.Scripts.Application.Menu.Member;
@@ -73,7 +72,7 @@ namespace Assets.Scripts.Application
             { "puzzle",
                 Create<object, object, object>(
                     new GameMain2(State.Next)
-                    , new GameResult(State.Next)
+                    , new Scene.GameResult(State.Next)
                     , new EncoreBranch(State.Next)
                 )
             },
@@ -88,7 +87,7 @@ namespace Assets.Scripts.Application
                 Create<StoryLauncherArg, object, object, StoryLauncherArg, object>(
                     new StoryLauncher(State.Next)
                     ,new GameMain2(State.Next)
-                    ,new GameResult(State.Next)
+                    ,new Scene.GameResult(State.Next)
                     ,new StoryLauncher(State.Next)
                     ,new EncoreBranch(State.Next)
                 )
@@ -98,7 +97,7 @@ namespace Assets.Scripts.Application
                 Create<object, object, object, object, LiveLessonSceneModel>(
                     new GameLoadAssets(State.Next),
                     new GameMain2(State.Next),
-                    new GameResult(State.Next),
+                    new Scene.GameResult(State.Next),
                     new EncoreBranch(State.Next),
                     new LiveLessonLauncher(State.Next)
                 )
@@ -108,7 +107,7 @@ namespace Assets.Scripts.Application
                 Create<object, object, object, StoryLauncherArg, object, LiveLessonSceneModel>(
                     new GameLoadAssets(State.Next),
                     new GameMain2(State.Next),
-                    new GameResult(State.Next),
+                    new Scene.GameResult(State.Next),
                     new StoryLauncher(State.Next),
                     new EncoreBranch(State.Next),
                     new LiveLessonLauncher(State.Next)
@@ -117,7 +116,7 @@ namespace Assets.Scripts.Application
             { "retrypuzzle",
                 Create<object, object, object, LiveLessonSceneModel>(
                     new GameMain2(State.Next)
-                    , new GameResult(State.Next)
+                    , new Scene.GameResult(State.Next)
                     , new EncoreBranch(State.Next)
                     , new LiveLessonLauncher(State.Next)
                 )
@@ -125,7 +124,7 @@ namespace Assets.Scripts.Application
             { "retrypuzzleadv",
                 Create<object, object, StoryLauncherArg, object, LiveLessonSceneModel>(
                     new GameMain2(State.Next)
-                    , new GameResult(State.Next)
+                    , new Scene.GameResult(State.Next)
                     ,new StoryLauncher(State.Next)
                     ,new EncoreBranch(State.Next)
                     , new LiveLessonLauncher(State.Next)
@@ -150,7 +149,7 @@ namespace Assets.Scripts.Application
             },
             { "encore",
                 Create<EncorePuzzle>(
-                    new Encore(State.Next)
+                    new Scene.Encore(State.Next)
                 )
             },
             { "awakening",
@@ -310,7 +309,7 @@ namespace Assets.Scripts.Application
             },
             { "memorialphoto",
                 Create<MemorialPhotoArg>(
-                    new MemorialPhoto(State.Next)
+                    new Scene.MemorialPhoto(State.Next)
                 )
             },
             { "memorial",
@@ -325,7 +324,7 @@ namespace Assets.Scripts.Application
             },
             { "help",
                 Create<object>(
-                    new Help(State.Next)
+                    new Scene.Help(State.Next)
                 )
             },
             { "inquiry",
@@ -349,13 +348,13 @@ namespace Assets.Scripts.Application
                 )
             },
             { "tutorialdownload",
-                Create<object, Tutorial>(
+                Create<object, Quanonia.Tutorial>(
                     new GameLoadAssets(State.Next),
                     new TutorialBranch(State.Next)
                 )
             },
             { "tutorialbranch",
-                Create<Tutorial>(
+                Create<Quanonia.Tutorial>(
                     new TutorialBranch(State.Next)
                 )
             },

@@ -59,7 +59,7 @@ namespace Assets.Scripts.Application.Cri
 
         public class PlayInfoInBuildBgm : PlayInfo
         {
-            public PlayInfoInBuildBgm(int index)
+            public PlayInfoInBuildBgm(int index = 0)
             {
                 CueName = InBuildBgmCueName;
                 Index = index;

@@ -1,7 +1,6 @@
 namespace Assets.Scripts.Application.Cri
 {
     using System;
-    using Assets.Scripts.Common.Database;
 
     /// <summary>
     /// ボイス用の設定・解析を行うクラスの定義

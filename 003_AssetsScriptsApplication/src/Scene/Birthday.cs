@@ -157,7 +157,7 @@ namespace Assets.Scripts.Application.Scene
             }
 
             var scenarioId = MasterUtil.GetBirthFestivalScenarioId(info.Type, info.MemberId, info.SequenceId);
-            arg = Sequence.Instance.CreateArg(seqName);
+            arg = Assets.Scripts.Application.Sequence.Instance.CreateArg(seqName);
             arg.Set(AdventureModel.CreateFromScenarioId(scenarioId));
             if (gachaArg != null)  // 誕生祭の場合はガチャシーケンスに渡す
             {

@@ -5,6 +5,7 @@ namespace Assets.Scripts.Application.Scene
     using Menu.Home;
     using Service;
     using Tutorial;
+    using TriggerButton = Assets.Scripts.Application.Tutorial.Input.TriggerButton;
     using UniRx;
     using Quanonia;
     using Interactions;
@@ -102,13 +103,13 @@ namespace Assets.Scripts.Application.Scene
                 .BGClickWait(0f, 0f)
                 .StopVoice()
                 .NavigatorLoop(Navigator.PresetPosition.Keep, "FuncTutorial/LabelAppointment_{0:D2}", 4, 5, voice, false, true)
-                .SetInputAndWaitWithManual<Tutorial.Input.TriggerButton>(
+                .SetInputAndWaitWithManual<TriggerButton>(
                     new Mask.Option(new Vector2(0f, 86f), new Vector2(240f, 85f), TextAnchor.LowerCenter),
                     TextAnchor.LowerCenter,
                     maskOption)
                 .HideAll(0f, 0.5f)
                 .FadeInBG(1f, 0f)
-                .SetInputAndWaitWithManual<Tutorial.Input.TriggerButton>(
+                .SetInputAndWaitWithManual<TriggerButton>(
                     new Mask.Option(new Vector2(0f, 86f), new Vector2(240f, 85f), TextAnchor.LowerCenter),
                     TextAnchor.LowerCenter,
                     maskOption)
@@ -116,19 +117,19 @@ namespace Assets.Scripts.Application.Scene
                 .HideAll(0f, 0f)
                 .FadeInBG(1f, 0f)
                 .NavigatorLoop(Navigator.PresetPosition.Keep, "FuncTutorial/LabelAppointment_{0:D2}", 7, 7, voice, true, true)
-                .SetInputAndWaitWithManual<Tutorial.Input.TriggerButton>(
+                .SetInputAndWaitWithManual<TriggerButton>(
                     new Mask.Option(new Vector2(129f, 86f), new Vector2(240f, 85f), TextAnchor.LowerCenter),
                     TextAnchor.LowerCenter,
                     maskOption)
                 .HideAll(0f, 0f)
                 .FadeInBG(1f, 0f)
-                .SetInputAndWaitWithManual<Tutorial.Input.TriggerButton>(
+                .SetInputAndWaitWithManual<TriggerButton>(
                     new Mask.Option(new Vector2(130f, 368f), new Vector2(280f, 115f), TextAnchor.LowerCenter),
                     TextAnchor.LowerCenter,
                     maskOption)
                 .HideAll(0f, 0f)
                 .FadeInBG(1f, 0f)
-                .SetInputAndWaitWithManual<Tutorial.Input.TriggerButton>(
+                .SetInputAndWaitWithManual<TriggerButton>(
                     new Mask.Option(new Vector2(130f, -240f), new Vector2(240f, 85f), TextAnchor.MiddleCenter),
                     TextAnchor.LowerCenter,
                     maskOption)
@@ -136,7 +137,7 @@ namespace Assets.Scripts.Application.Scene
                 .FromObservable(clearSubject.AsObservable())
                 .FadeInBG(1f, 0f)
                 .NavigatorLoop(Navigator.PresetPosition.Keep, "FuncTutorial/LabelAppointment_{0:D2}", 8, 9, voice, true, true)
-                .SetInputAndWaitWithManual<Tutorial.Input.TriggerButton>(
+                .SetInputAndWaitWithManual<TriggerButton>(
                     new Mask.Option(new Vector2(0f, 92f), new Vector2(240f, 85f), TextAnchor.LowerCenter),
                     TextAnchor.LowerCenter,
                     maskOption)

@@ -23,11 +23,9 @@ using Assets.Scripts.Application.Menu.Gacha.Model;
 using Assets.Scripts.Application.Menu.Member;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.Transision;
-using Assets.Scripts.Master.Tool;
 using Assets.Scripts.Profiles;
 using Quanonia;
 using DG.Tweening;
-using Pnetwork;
 using Dorvatro;
 
 namespace Assets.Scripts.Application.Scene

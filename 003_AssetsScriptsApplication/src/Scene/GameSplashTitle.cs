@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Jam;
-using Assets.Scripts.Definition.Constant;
 using Assets.Scripts.Profiles;
 using Assets.Scripts.Application.Title;
 using UnityEngine.UI;

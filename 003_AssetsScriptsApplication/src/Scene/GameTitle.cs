@@ -1,28 +1,20 @@
 namespace Assets.Scripts.Application.Scene
 {
-    using Assets.Scripts.Application.AssetMassageWindow;
-    using Assets.Scripts.Application.Communication;
-    using Assets.Scripts.Application.Communication.Scripts;
-    using Assets.Scripts.Application.Compat;
     using Assets.Scripts.Application.Cri;
     using Assets.Scripts.Application.DesignPattern;
     using Assets.Scripts.Application.Dialog;
-    using Assets.Scripts.Application.Exceptions;
-    using Assets.Scripts.Application.Graphing;
     using Assets.Scripts.Application.Inquiries;
     using Assets.Scripts.Application.Interactions;
     using Assets.Scripts.Application.Loading;
     using Assets.Scripts.Application.Mails;
     using Assets.Scripts.Application.Menu;
     using Assets.Scripts.Application.Menu.Common;
-    using Assets.Scripts.Application.Network;
     using Assets.Scripts.Application.ResourceFile;
     using Assets.Scripts.Application.Service;
     using Assets.Scripts.Application.Title;
     using Assets.Scripts.Application.UI;
     using Sollevik;
     using Quanonia;
-    using Proto.Messages;
     using System;
     using System.Collections;
     using System.Linq;
@@ -312,7 +304,7 @@ namespace Assets.Scripts.Application.Scene
                 yield return CreateOkDialogWait("Label_StorageInitializeError_Title", "Label_StorageInitializeError_Body", "Label_Close");
             }
 
-            var sequence = FindObjectOfType<Sequence>();
+            var sequence = UnityEngine.Object.FindObjectOfType<Sequence>();
             if (sequence != null)
             {
                 sequence.SoftReset();

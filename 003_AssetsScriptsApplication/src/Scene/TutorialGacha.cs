@@ -50,12 +50,12 @@ namespace Assets.Scripts.Application.Scene
 			// The innermost call is the first step. LabelGachaTop_{0:D2} with 1..2 gives _01 and
 			// _02. voice.NextVoiceId() for _03 runs while this expression is built, not when the
 			// line plays.
-			return TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.FromAction(TutorialSequenceEx.FadeInBG(TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.ActiveNavigator(TutorialSequenceEx.StopVoice(TutorialSequenceEx.BGClickWait(TutorialSequenceEx.UpdateNavigator(TutorialSequenceEx.SetNavigatorAnime(TutorialSequenceEx.NavigatorLoop(TutorialSequenceEx.FadeInBG(new TutorialSequence(), 1f, 0f), PresetPosition.Middle, "Tutorial/LabelGachaTop_{0:D2}", 1, 2, voice, true, false), "Talk02"), "Tutorial/LabelGachaTop_03", voice.NextVoiceId(), new object[0]), 0f, 0f)), false, PresetPosition.Keep, null, -1, new object[0]), new Option(new Vector2(-4f, -445f), new Vector2(220f, 150f), TextAnchor.MiddleCenter), TextAnchor.LowerCenter, default(TriggerOption)), 0f, 0f), 0.8f, 0f), delegate
+			return TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.FromAction(TutorialSequenceEx.FadeInBG(TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.ActiveNavigator(TutorialSequenceEx.StopVoice(TutorialSequenceEx.BGClickWait(TutorialSequenceEx.UpdateNavigator(TutorialSequenceEx.SetNavigatorAnime(TutorialSequenceEx.NavigatorLoop(TutorialSequenceEx.FadeInBG(new TutorialSequence(), 1f, 0f), PresetPosition.Middle, "Tutorial/LabelGachaTop_{0:D2}", 1, 2, voice, true, false), "Talk02"), "Tutorial/LabelGachaTop_03", voice.NextVoiceId(), new object[0]), 0f, 0f)), false, PresetPosition.Keep, null, -1, new object[0]), new Mask.Option(new Vector2(-4f, -445f), new Vector2(220f, 150f), TextAnchor.MiddleCenter), TextAnchor.LowerCenter, default(TriggerOption)), 0f, 0f), 0.8f, 0f), delegate
 			{
 				// Later scene names get a "tutorial" prefix, e.g. "gacharesult" becomes
 				// "tutorialgacharesult".
 				GachaSceneManager.Instance.SetInterruptNextScene((string name) => string.Format("tutorial{0}", name));
-			}), new Option(new Vector2(139f, -140f), new Vector2(240f, 85f), TextAnchor.MiddleCenter), TextAnchor.LowerCenter, new TriggerOption(new Vector2(-30f, -20f), 0f)), 0f, 0f);
+			}), new Mask.Option(new Vector2(139f, -140f), new Vector2(240f, 85f), TextAnchor.MiddleCenter), TextAnchor.LowerCenter, new TriggerOption(new Vector2(-30f, -20f), 0f)), 0f, 0f);
 		}
 	}
 }

@@ -50,7 +50,7 @@ namespace Assets.Scripts.Application.Scene
 			Voice voice = Voice.Create(Voice.GachaResult);
 			// The background is hidden until endEffect completes, then shown and faded in over 2s.
 			// Lines _01 and _02 follow, then the circle mask. The interrupt uses the GachaTop row.
-			return TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.FromAction(TutorialSequenceEx.NavigatorLoop(TutorialSequenceEx.FadeInBG(TutorialSequenceEx.ActiveBG(TutorialSequenceEx.FromObservable<Unit>(TutorialSequenceEx.ActiveBG(new TutorialSequence(), false, 0f, 0f), this.endEffect), true, 0f, 0f), 2f, 0f), PresetPosition.Middle, "Tutorial/LabelGachaResult_{0:D2}", 1, 2, voice, true, true), TutorialManager.SceneInterruptAction(GachaResultSceneManager.Instance, tutorialByTitle)), new Option(Shape.Circle, new Vector2(-86f, -45f), new Vector2(160f, 160f), TextAnchor.LowerCenter), TextAnchor.UpperCenter, default(TriggerOption)), 0f, 0f);
+			return TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.FromAction(TutorialSequenceEx.NavigatorLoop(TutorialSequenceEx.FadeInBG(TutorialSequenceEx.ActiveBG(TutorialSequenceEx.FromObservable<Unit>(TutorialSequenceEx.ActiveBG(new TutorialSequence(), false, 0f, 0f), this.endEffect), true, 0f, 0f), 2f, 0f), PresetPosition.Middle, "Tutorial/LabelGachaResult_{0:D2}", 1, 2, voice, true, true), TutorialManager.SceneInterruptAction(GachaResultSceneManager.Instance, tutorialByTitle)), new Mask.Option(Shape.Circle, new Vector2(-86f, -45f), new Vector2(160f, 160f), TextAnchor.LowerCenter), TextAnchor.UpperCenter, default(TriggerOption)), 0f, 0f);
 		}
 	}
 }

@@ -52,7 +52,7 @@ namespace Assets.Scripts.Application.Scene
 			Voice voice = Voice.Create(Voice.Home01);
 			// Lines _01 to _06 play before the mask. RequestDone runs only after the button press
 			// and scene interrupt.
-			return TutorialSequenceEx.FromEnumerator(TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.FromAction(TutorialSequenceEx.NavigatorLoop(TutorialSequenceEx.FadeInBG(new TutorialSequence(), 1f, 0f), PresetPosition.Middle, "Tutorial/LabelHome01_{0:D2}", 1, 6, voice, true, true), TutorialManager.SceneInterruptAction(HomeSceneManager.Instance, tutorialByTitle)), new Option(Shape.Circle, new Vector2(-37f, -340f), new Vector2(285f, 285f), TextAnchor.MiddleRight), TextAnchor.LowerCenter, new TriggerOption(new Vector2(-83f, -83f), 45f)), 0f, 0f), TutorialService.RequestDone(tutorialByTitle.step), 0f, 0f);
+			return TutorialSequenceEx.FromEnumerator(TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.FromAction(TutorialSequenceEx.NavigatorLoop(TutorialSequenceEx.FadeInBG(new TutorialSequence(), 1f, 0f), PresetPosition.Middle, "Tutorial/LabelHome01_{0:D2}", 1, 6, voice, true, true), TutorialManager.SceneInterruptAction(HomeSceneManager.Instance, tutorialByTitle)), new Mask.Option(Shape.Circle, new Vector2(-37f, -340f), new Vector2(285f, 285f), TextAnchor.MiddleRight), TextAnchor.LowerCenter, new TriggerOption(new Vector2(-83f, -83f), 45f)), 0f, 0f), TutorialService.RequestDone(tutorialByTitle.step), 0f, 0f);
 		}
 	}
 }

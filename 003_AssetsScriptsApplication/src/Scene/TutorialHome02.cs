@@ -48,7 +48,7 @@ namespace Assets.Scripts.Application.Scene
 			Quanonia.Tutorial tutorialByTitle = MasterUtil.GetTutorialByTitle(MasterUtil.TutorialTitle.Home02);
 			// Mask, pointer and trigger values match TutorialHome01. The done report follows the
 			// press.
-			return TutorialSequenceEx.FromEnumerator(TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.FromAction(TutorialSequenceEx.FadeInBG(new TutorialSequence(), 1f, 0f), TutorialManager.SceneInterruptAction(HomeSceneManager.Instance, tutorialByTitle)), new Option(Shape.Circle, new Vector2(-37f, -340f), new Vector2(285f, 285f), TextAnchor.MiddleRight), TextAnchor.LowerCenter, new TriggerOption(new Vector2(-83f, -83f), 45f)), 0f, 0f), TutorialService.RequestDone(tutorialByTitle.step), 0f, 0f);
+			return TutorialSequenceEx.FromEnumerator(TutorialSequenceEx.HideAll(TutorialSequenceEx.SetInputAndWaitWithManual<TriggerButton>(TutorialSequenceEx.FromAction(TutorialSequenceEx.FadeInBG(new TutorialSequence(), 1f, 0f), TutorialManager.SceneInterruptAction(HomeSceneManager.Instance, tutorialByTitle)), new Mask.Option(Shape.Circle, new Vector2(-37f, -340f), new Vector2(285f, 285f), TextAnchor.MiddleRight), TextAnchor.LowerCenter, new TriggerOption(new Vector2(-83f, -83f), 45f)), 0f, 0f), TutorialService.RequestDone(tutorialByTitle.step), 0f, 0f);
 		}
 	}
 }

@@ -4,9 +4,6 @@ using UnityEngine.UI;
 
 using DG.Tweening;
 using Assets.Scripts.Application.UI;
-using Assets.Scripts.Application.TextData;
-using Assets.Scripts.Application.TextData.GameTextID;
-using Assets.Scripts.Application.UI.LoginBonusWindow;
 
 using Sollevik;
 using Assets.Scripts.Application.Dialog;
