@@ -24,6 +24,26 @@ namespace Assets.Scripts.Application.Cri
             Voice
         }
 
+        /// <summary>
+        /// Cue indexes of the system sounds (in_build_se) the menus play: 0 decides, 4 cancels.
+        /// </summary>
+        public enum SeId
+        {
+            Decide = 0,
+            Cancel = 4,
+        }
+
+        /// <summary>
+        /// The system cue sheet's sounds, as the member screens name them.
+        /// </summary>
+        public static class CueSheetSystem
+        {
+            public enum SystemSe
+            {
+                Decision = SeId.Decide,
+            }
+        }
+
         public class PlayInfo
         {
             //ACBファイル名

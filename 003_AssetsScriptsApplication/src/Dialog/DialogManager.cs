@@ -331,7 +331,7 @@ namespace Assets.Scripts.Application.Dialog
 			StartDialogAnimation(target.gameObject, target.StartAnimationCallBack);
 		}
 
-		public void StartDialogAnimation(GameObject target, TweenCallback callback)
+		public void StartDialogAnimation(GameObject target, TweenCallback callback = null)
 		{
 			target.transform.localPosition = startPos;
 			// Reuses the component that holds the preset's id if there is one, otherwise adds one.

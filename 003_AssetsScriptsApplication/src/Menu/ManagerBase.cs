@@ -41,8 +41,16 @@ namespace Assets.Scripts.Application.Menu
 
 		public virtual IEnumerator EndScene()
 		{
-			SetInterruptNextScene(null, null);
+			EndSceneImmediately();
 			yield break;
+		}
+
+		/// <summary>
+		/// What EndScene does, at once, for a manager whose own EndScene does not wait.
+		/// </summary>
+		protected void EndSceneImmediately()
+		{
+			SetInterruptNextScene(null, null);
 		}
 
 		public virtual IEnumerator LoadResource()

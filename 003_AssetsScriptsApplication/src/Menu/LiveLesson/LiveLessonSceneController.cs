@@ -11,7 +11,7 @@ using UniRx;
 
 namespace Assets.Scripts.Application.Menu.LiveLesson
 {
-    public class LiveLessonSceneController : ControllerBase
+    public class LiveLessonSceneController : Base.ControllerBase
     {
         [UnityEngine.SerializeField]
         private BgGenericController? bgGenericController;
@@ -44,12 +44,20 @@ namespace Assets.Scripts.Application.Menu.LiveLesson
 
         private readonly CompositeDisposable compositeDisposable = new CompositeDisposable();
 
+        /// <summary>
+        /// The scene's root controller is shown whatever the contents.
+        /// </summary>
+        protected override LiveLessonSceneModel.Content ActivateContent
+        {
+            get { return 0; }
+        }
+
         public TextureMakerController? TextureMaker { get; private set; }
 
         /// <summary>
         ///     <para>子コントローラーを取得するイテレーターです。</para>
         /// </summary>
-        private IEnumerable<ControllerBase?> ChildControllers
+        private IEnumerable<Base.ControllerBase?> ChildControllers
         {
             // This order is the order used for Initialize, SetActive and Destroy on the children.
             get
@@ -65,7 +73,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson
         /// <summary>
         ///     <para>インスペクターで設定された子コントローラーを取得する IEnumerable です。</para>
         /// </summary>
-        private IEnumerable<ControllerBase> AvailableChildControllers => ChildControllers.Where(c => c);
+        private IEnumerable<Base.ControllerBase> AvailableChildControllers => ChildControllers.Where(c => c);
 
         /// <summary>
         ///     <para>コントローラーを初期化します。</para>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.LiveLesson.Base;
+using static Assets.Scripts.Application.MasterUtil;
 using UnityEngine;
 
 namespace Assets.Scripts.Application.Menu.LiveLesson

@@ -164,19 +164,19 @@ namespace Assets.Scripts.Application.Menu.Member
                 switch (sortType)
                 {
                     case SortType.LabelMemberNameOrder:
-                        cardThumbnail.ChangeExtraMode(CardThumbnailBaseController.BottomType.MemberName);
+                        cardThumbnail.ChangeExtraMode((int)CardThumbnailCardController.BottomPartsMode.Name);
                         break;
                     case SortType.LabelSkillLvOrder:
-                        cardThumbnail.ChangeExtraMode(CardThumbnailBaseController.BottomType.SkillLv);
+                        cardThumbnail.ChangeExtraMode((int)CardThumbnailCardController.BottomPartsMode.Skill);
                         break;
                     case SortType.LabelGetTheOrder:
                     case SortType.LabelRarityOrder:         // レア度順
                     case SortType.LabelLvOrder:             // レベル順
                     case SortType.LabelAttributeOrder:      // 属性順
-                        cardThumbnail.ChangeExtraMode(CardThumbnailBaseController.BottomType.Lv);
+                        cardThumbnail.ChangeExtraMode((int)CardThumbnailCardController.BottomPartsMode.Element);
                         break;
                     case SortType.LabelEventBoostOrder:
-                        cardThumbnail.ChangeExtraMode(CardThumbnailBaseController.BottomType.EventBoost);
+                        cardThumbnail.ChangeExtraMode((int)CardThumbnailCardController.BottomPartsMode.Boost);
                         break;
                 }
 

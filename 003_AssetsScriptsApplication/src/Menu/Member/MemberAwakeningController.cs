@@ -109,11 +109,11 @@ namespace Assets.Scripts.Application.Menu.Member
             RestoreData data = MySceneModel.AwakingData;
             if (data != null)
             {
-                this.listWindow.Active(sortedList, new Vector2?(data.AnchoredPosition));
+                this.listWindow.Active(sortedList, data.AnchoredPosition);
             }
             else
             {
-                this.listWindow.Active(sortedList, null);
+                this.listWindow.Active(sortedList);
             }
             base.OnSetActive();
             MemberSceneManager.Instance.CheckInterruptOpenNewStory();

@@ -265,7 +265,7 @@ namespace Assets.Scripts.Application.Menu.Member
                 }
                 // Random.Range with ints excludes the maximum. With 3 names, the index is 0, 1 or
                 // 2.
-                controller.StartSequence(ActionNameList[Random.Range(0, ActionNameList.Count)]);
+                controller.StartSequence(ActionNameList[UnityEngine.Random.Range(0, ActionNameList.Count)]);
             }
         }
     }

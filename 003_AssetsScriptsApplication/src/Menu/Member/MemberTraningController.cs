@@ -646,7 +646,7 @@ namespace Assets.Scripts.Application.Menu.Member
 
             this.listWindow.SetTextureMaker(MemberSceneManager.Instance.TexMaker);
             
-            this.cardlistButtonContller.InitializeConfirm();
+            this.cardlistButtonContller.InitializeConfirm(false, false);
             this.cardlistButtonContller.CostConfrm.ButtonConfirm.onClick.AddListener(this.OnClickTraningButton);
 
 			buttonBaseChange.onClick.AddListener(this.OnClickBaseChangeButton);
@@ -829,7 +829,7 @@ namespace Assets.Scripts.Application.Menu.Member
 
 			cardThumbnail.RequestTexutreShooting();
 
-            Cri.Sound.Instance.Play(new Cri.Sound.PlayInfoSystemSe((long)Cri.Sound.CueSheetSystem.SystemSe.Decision), false);
+            Cri.Sound.Instance.Play(new Cri.Sound.PlayInfoSystemSe((int)Cri.Sound.CueSheetSystem.SystemSe.Decision), false);
 
 			this.UpdateCardList(true);
 
@@ -886,7 +886,7 @@ namespace Assets.Scripts.Application.Menu.Member
 			if (cardThumbnail.UserCard.id == this.baseCardInfo.UserCard.id)
 			{
 				this.OnClickBaseChangeButton();
-                Cri.Sound.Instance.Play(new Cri.Sound.PlayInfoSystemSe((long)Cri.Sound.CueSheetSystem.SystemSe.Decision), false);
+                Cri.Sound.Instance.Play(new Cri.Sound.PlayInfoSystemSe((int)Cri.Sound.CueSheetSystem.SystemSe.Decision), false);
 				return;
 			}
 			
@@ -901,7 +901,7 @@ namespace Assets.Scripts.Application.Menu.Member
             if (card != null)
             {
             	this.SelectMaterialCardInfoList.Remove(card);
-            	cardThumbnail.RequestTexutreShooting(false);
+            	cardThumbnail.RequestTexutreShooting(0);
                 // This must run before the eligibility pass below. IsSelectMaterial reads
                 // IsSelectLimitBreak and IsSelectNewVoice, which this call recomputes from the new
                 // selection.
@@ -942,7 +942,7 @@ namespace Assets.Scripts.Application.Menu.Member
 				});
             }
             
-            Cri.Sound.Instance.Play(new Cri.Sound.PlayInfoSystemSe((long)Cri.Sound.CueSheetSystem.SystemSe.Decision), false);
+            Cri.Sound.Instance.Play(new Cri.Sound.PlayInfoSystemSe((int)Cri.Sound.CueSheetSystem.SystemSe.Decision), false);
             this.UpdateTraningButton(true);
 		}
 
@@ -1475,7 +1475,7 @@ namespace Assets.Scripts.Application.Menu.Member
                 }
 
             	controller.IconCondition.IsEnableSelect = this.IsSelectBase(controller.UserCard);
-            	controller.RequestTexutreShooting(false);
+            	controller.RequestTexutreShooting(0);
             });	
 
 			this.UpdateBaseChangeButton();
@@ -1489,7 +1489,7 @@ namespace Assets.Scripts.Application.Menu.Member
         	if (this.state == MemberTraningController.State.MaterialSelect)
         	{
 				this.OnClickBaseChangeButton();
-                Cri.Sound.Instance.Play(new Cri.Sound.PlayInfoSystemSe((long)Cri.Sound.CueSheetSystem.SystemSe.Decision), false);
+                Cri.Sound.Instance.Play(new Cri.Sound.PlayInfoSystemSe((int)Cri.Sound.CueSheetSystem.SystemSe.Decision), false);
         	}
         }
 
@@ -1563,10 +1563,9 @@ namespace Assets.Scripts.Application.Menu.Member
 			{
 				DLIndicatorManager.Create();
 				DLIndicatorManager.Instance.Open(
-					isShowDescription: false,
-					isHideWindow: false,
-					dispMode: LoadingBarGroupController.DispMode.Downloading,
-					isNoBlockMode: true
+					false,
+					false,
+					LoadingBarGroupController.DispMode.Downloading
 				);
 
 				SharedInteractableMask.MaskOn(InteractableMask.DLIndicator);

@@ -53,8 +53,8 @@ namespace Assets.Scripts.Application.Menu.Member
 					buttonEmpty.onClick.AddListener(() => parent.SelectUnitThumbnail(Idx));
 					isInitialize = true;
 					
-					CardInfoEditing = new CardInfo();
-					CardInfoEdited = new CardInfo();
+					CardInfoEditing = new CardInfo(null);
+					CardInfoEdited = new CardInfo(null);
 					SetSelect(false);
 				}
 			}

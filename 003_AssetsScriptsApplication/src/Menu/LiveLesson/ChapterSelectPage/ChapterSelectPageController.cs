@@ -16,7 +16,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.ChapterSelectPage
 	/// Chapter list page. Activating it builds the chapter buttons, the character and the back key.
 	/// Deactivating it tears them down.
 	/// </summary>
-	public class ChapterSelectPageController : ControllerBase
+	public class ChapterSelectPageController : Base.ControllerBase
 	{
 		public const int CacheLevel = 80104;
 

@@ -304,7 +304,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage
 
             // Locked buttons are only hidden. They get no click handler, position or UI update,
             // but the model still points at this controller.
-            if (this.StageButtonModel.State == StageButtonModel.ButtonState.Locked)
+            if (this.StageButtonModel.State == StageButtonModel.StateType.Disable)
             {
                 this.gameObject.SetActive(false);
                 return;
@@ -631,7 +631,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage
 
                 yield return YieldCache.WaitForEndOfFrame;
 
-                deltaTime += Time.deltaTime;
+                deltaTime += UnityEngine.Time.deltaTime;
             }
 
             foreach (AnimationTargetParameter targetParameter in parameter.Parameters)

@@ -30,7 +30,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage
     /// <summary>
     /// ステージ選択
     /// </summary>
-    public partial class StageSelectPageController : ControllerBase
+    public partial class StageSelectPageController : Base.ControllerBase
     {
         /// <summary>
         /// ステージ画像のキャッシュレベル

@@ -12,7 +12,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.Application.Menu.LiveLesson.TopPage
 {
-    public class TopPageController : ControllerBase
+    public class TopPageController : Base.ControllerBase
     {
         /// <summary>
         /// Shared with the banner loads in TopPageButtonController. Clearing this level on
@@ -113,7 +113,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.TopPage
 
                 // Rebuilds the static repositories on every master update, independent of this
                 // controller's lifetime.
-                Singleton<MasterCacher>.Instance.ObserveOnUpdated().Subscribe(_ => {
+                DesignPattern.Singleton<MasterCacher>.Instance.ObserveOnUpdated().Subscribe(_ => {
                     makeRepository();
                 });
                 
@@ -254,20 +254,20 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.TopPage
                 if(string.IsNullOrEmpty(model.LockDialogTitleTerm))
                 {
                     dialog = DialogManager.CreateUnlockDialog(
-                        description: model.LockDialogDescription,
-                        okTextTerm: "Dialog/LabelOkButton",
-                        okCallback: null
+                        model.LockDialogDescription,
+                        "Dialog/LabelOkButton",
+                        null
                     );
                 }
                 else
                 {
                     dialog = DialogManager.CreateOkDialog(
-                        titleTextTerm: model.LockDialogTitleTerm,
-                        description: model.LockDialogDescription,
-                        okTextTerm: "Dialog/LabelOkButton",
-                        okCallback: null,
-                        useInteractableMask: false,
-                        interactableMask: InteractableMask.Default
+                        model.LockDialogTitleTerm,
+                        model.LockDialogDescription,
+                        "Dialog/LabelOkButton",
+                        null,
+                        false,
+                        InteractableMask.Default
                     );
                 }
                 // Assigning to the SerialDisposable disposes the previous redirect, so the back

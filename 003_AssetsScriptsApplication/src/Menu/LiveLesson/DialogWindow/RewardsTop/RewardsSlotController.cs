@@ -154,8 +154,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.RewardsTop
         /// </summary>
         private void Add(long rewardId, StageRewardType type, int cacheLevel)
         {
-            var rewardList = rewardId
-                .GetRewardsFromId()
+            var rewardList = MasterUtil.GetRewardsFromId(rewardId)
                 .Where(reward => reward.type != 0);
 
             foreach (var reward in rewardList)

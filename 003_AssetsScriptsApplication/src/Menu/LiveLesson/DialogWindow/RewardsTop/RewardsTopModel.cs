@@ -70,7 +70,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.RewardsTop
             var model = new RewardsTopModel()
             {
                 Stage = stage,
-                Chapter = stage.chapter_id.GetChapter(),
+                Chapter = MasterUtil.GetChapter(stage.chapter_id),
             };
 
             return model;

@@ -73,7 +73,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.Event
 					},
 					true,
 					true,
-					this.CacheLevel);
+					CacheLevel);
 		}
 
 		public override void Initialize(LiveLessonSceneModel model)
