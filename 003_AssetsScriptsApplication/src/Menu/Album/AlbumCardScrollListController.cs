@@ -42,7 +42,7 @@ namespace Assets.Scripts.Application.Menu.Album
 
         protected override RectTransform CreateNode()
         {
-            CardThumbnailBaseController thumbnail = CardThumbnailBaseController.Create(CardThumbnailBaseController.ThumbnailType.CharacterCard, AsyncLoadingManager.Option.DEFAULT);
+            CardThumbnailBaseController thumbnail = CardThumbnailBaseController.Create(CardThumbnailBaseController.ThumbnailType.CharacterCard, AsyncLoadingManager.Option.None);
             thumbnail.IconType = ThumbnailIconController.ThumbnailType.AlbumCard;
             thumbnail.IconCondition.ThumbnailType = ThumbnailIconController.ThumbnailType.AlbumCard;
             thumbnail.SetTextureMaker(texMaker);

@@ -112,7 +112,7 @@ namespace Assets.Scripts.Application.Menu.Album
         /// <param name="coroutineParent"></param>
         public static CardThumbnailBaseController CreateCardThumbnail(long masterCardID, MonoBehaviour coroutineParent = null)
         {
-            CardThumbnailBaseController cardThumbnail = CardThumbnailBaseController.Create(CardThumbnailBaseController.ThumbnailType.Character, AsyncLoadingManager.Option.DEFAULT);
+            CardThumbnailBaseController cardThumbnail = CardThumbnailBaseController.Create(CardThumbnailBaseController.ThumbnailType.Character, AsyncLoadingManager.Option.None);
             cardThumbnail.SetTextureMaker(AlbumSceneManager.Instance.GetTextureMaker());
             cardThumbnail.IconType = ThumbnailIconController.ThumbnailType.Normal;
             cardThumbnail.transform.localPosition = Vector3.zero;

@@ -72,7 +72,7 @@ namespace Assets.Scripts.Application.Menu.HomeSettingsEdit
                 // {7}.
                 var ids = (storedData.home_background != null && storedData.home_background.Count > 0
                         ? storedData.home_background
-                        : new Dorvatro.HomeBackground[0])
+                        : new System.Collections.Generic.List<Dorvatro.HomeBackground>())
                     .Select(x => x.home_background_id)
                     .Concat(new[] {storedData.user.home_background_id})
                     .Select(x => new BackgroundId(x))

@@ -27,7 +27,7 @@ namespace Assets.Scripts.Application.Menu.HomeSettingsEdit
 
 		private static IEnumerator SelectBackgroundAsyncCoroutine(BackgroundId backgroundId)
 		{
-			var client = new SimpleHttpClient<Nocontent>("user/changebackground");
+			var client = new SimpleHttpClient<Proto.Nocontent>("user/changebackground");
 			client.Parameters["background_id"] = backgroundId.Value.ToString();
 			yield return client.Post();
 		}

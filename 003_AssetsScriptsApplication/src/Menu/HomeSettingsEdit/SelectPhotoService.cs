@@ -26,7 +26,7 @@ namespace Assets.Scripts.Application.Menu.HomeSettingsEdit
 
 		private static IEnumerator SelectPhotoAsyncCoroutine(PhotoId photoId)
 		{
-			var client = new SimpleHttpClient<Nocontent>("user/oshimenpicture");
+			var client = new SimpleHttpClient<Proto.Nocontent>("user/oshimenpicture");
 			// The server receives the id as the string form of photoId.Value.
 			client.Parameters["member_picture_id"] = photoId.Value.ToString();
 			yield return client.Post();

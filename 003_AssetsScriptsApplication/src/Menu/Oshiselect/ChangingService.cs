@@ -175,7 +175,7 @@ namespace Assets.Scripts.Application.Menu.Oshiselect
 		{
 			// Posts the chosen id as oshimen_id, with the connecting masks on input and screen
 			// during the request.
-			var client = new SimpleHttpClient<Nocontent>(
+			var client = new SimpleHttpClient<Proto.Nocontent>(
 				"user/oshimen",
 				null,
 				InteractableMask.Connecting,

@@ -107,7 +107,7 @@ namespace Assets.Scripts.Application.Menu.Oshiselect
             {
                 // At 1400 units per second and 60 frames per second, each step is about 23 units,
                 // so growing from 0 to 700 takes about half a second.
-                currentHeight.Value = Math.Min(range.End, currentHeight.Value + speedPerSecond * Time.deltaTime);
+                currentHeight.Value = Math.Min(range.End, currentHeight.Value + speedPerSecond * UnityEngine.Time.deltaTime);
                 if (currentHeight.Value >= range.End)
                 {
                     break;
@@ -151,7 +151,7 @@ namespace Assets.Scripts.Application.Menu.Oshiselect
         {
             while (taskId == currentTaskId)
             {
-                currentHeight.Value = Math.Max(range.Begin, currentHeight.Value - speedPerSecond * Time.deltaTime);
+                currentHeight.Value = Math.Max(range.Begin, currentHeight.Value - speedPerSecond * UnityEngine.Time.deltaTime);
                 if (currentHeight.Value <= range.Begin)
                 {
                     break;

@@ -10,7 +10,7 @@ namespace Assets.Scripts.Application.Menu.Oshiselect
     /// Holds the favourite member, the background, per-member dear points for the current season,
     /// and the time left before the favourite may be changed again.
     /// </summary>
-    public class User : IUser
+    public class User : IUser, IDisposable
     {
         private readonly CompositeDisposable
             compositeDisposable = new CompositeDisposable();

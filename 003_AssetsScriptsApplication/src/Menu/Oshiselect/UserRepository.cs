@@ -10,7 +10,7 @@ namespace Assets.Scripts.Application.Menu.Oshiselect
     /// Builds the user on first request and caches it. Disposing the repository also disposes the
     /// user.
     /// </summary>
-    public class UserRepository : IUserRepository
+    public class UserRepository : IUserRepository, IDisposable
     {
         private readonly CompositeDisposable compositeDisposable = new CompositeDisposable();
         private readonly BackgroundId backgroundId;

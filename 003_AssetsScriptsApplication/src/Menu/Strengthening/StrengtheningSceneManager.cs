@@ -674,7 +674,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 			string filename	= MasterUtil.GetCardFileName(CardSize.M, userCard, baseResourceIndex);
 			// The texture arrives in the callback. The yield at the end waits for this request and
 			// the photo requests.
-			SingletonBehaviour<AsyncLoadingManager>.Instance.Request(29000, AsyncLoadingManager.Category.AssetBundle, filename, filename, AsyncLoadingManager.Option.NONE, (AsyncLoadingManager.Slot req ) =>
+			SingletonBehaviour<AsyncLoadingManager>.Instance.Request(29000, AsyncLoadingManager.Category.AssetBundle, filename, filename, AsyncLoadingManager.Option.None, (AsyncLoadingManager.Slot req ) =>
 			{
 				textureBaseCard	= SingletonBehaviour<AsyncLoadingManager>.Instance.GetData<Texture2D>(req.dataPath, req.inDataName);
 				controllerStrengthening.SetCardTexture(textureBaseCard);
@@ -698,7 +698,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 				foreach ( StrengtheningSceneManager.PhotoNode node in summarizeData.openPhoto )
 				{
 					string	photoFilename		= MasterUtil.GetCardFileName(CardSize.M, userCard, (CardResourceIndex)node.resourceIndex);
-					SingletonBehaviour<AsyncLoadingManager>.Instance.Request(29000, AsyncLoadingManager.Category.AssetBundle, photoFilename, photoFilename, AsyncLoadingManager.Option.NONE, (AsyncLoadingManager.Slot req ) =>
+					SingletonBehaviour<AsyncLoadingManager>.Instance.Request(29000, AsyncLoadingManager.Category.AssetBundle, photoFilename, photoFilename, AsyncLoadingManager.Option.None, (AsyncLoadingManager.Slot req ) =>
 					{
 						loadTexture(req.dataPath, req.inDataName, node);
 					}, null, false);
