@@ -122,6 +122,15 @@ namespace Assets.Scripts.Application.AsyncLoading
 		}
 
 		/// <summary>
+		/// Cache levels of requests made apart from a scene: preloads by path name share one, so
+		/// that they can be cleared together.
+		/// </summary>
+		public static class RequestId
+		{
+			public const int Preload_PathName = 0x9000000;
+		}
+
+		/// <summary>
 		/// スロット.
 		/// </summary>
 		public class Slot
@@ -1269,7 +1278,7 @@ namespace Assets.Scripts.Application.AsyncLoading
 				ObjectScreenMask.LoadingObjecClear();
 
 				ConfirmationDialog dialog = DialogManager.CreateOkDialog(labelTitle, labelMessage, "Label_Error_BackToAuth",
-					Sequence.Instance.SoftReset, isCancelError: true, maskFlag: InteractableMask.ErrorDialog);
+					Sequence.Instance.SoftReset, isEnableLocalize: true, interactableMask: InteractableMask.ErrorDialog);
 				dialog.AddTextAreaDetailInfo (errorDetailsMessage);
 
 				// エラーダイアログ表示中はバックキーを受け付けない
