@@ -43,9 +43,17 @@ namespace Assets.Scripts.Application.Menu
 
 		public virtual IEnumerator EndScene()
 		{
+			EndSceneImmediately();
+			yield break;
+		}
+
+		/// <summary>
+		/// What EndScene does, at once, for a manager whose own EndScene does not wait.
+		/// </summary>
+		protected void EndSceneImmediately()
+		{
 			SetInterruptNextScene(null, null);
 			SetInterruptNextScene(null);
-			yield break;
 		}
 
 		public virtual IEnumerator LoadResource()
