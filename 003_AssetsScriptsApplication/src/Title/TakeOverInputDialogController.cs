@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using Assets.Scripts.Application.Interactions;
 using UnityEngine.UI;
 using Button = Assets.Scripts.Application.UI.UIButton;
 
