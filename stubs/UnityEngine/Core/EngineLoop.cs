@@ -6,7 +6,7 @@
 //   EngineLoop.RunFrame();                       // one frame
 //   EngineLoop.RunFrames(10);                    // ten frames
 //   bool ok = EngineLoop.RunUntil(() => done, maxFrames: 600);   // false if it ran out of frames
-//   EngineLoop.Reset();                          // between tests: destroys every object (OnDisable,
+//   EngineLoop.Reset();                          // between tests: destroys every object but UniRx's dispatcher (OnDisable,
 //                                                // OnDestroy), drops coroutines and invokes, sets Time
 //                                                // back to 0 and leaves one empty scene, then raises Resetting
 //
@@ -141,11 +141,15 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // UniRx's dispatcher stays, as the engine never destroys it: the game's static services
+            // subscribe to its frame streams once for the life of the program.
+            var kept = gameObjects.Where(go => !go.destroyed && go.GetComponents<Component>().Any(c => c.GetType().FullName == "UniRx.MainThreadDispatcher")).ToList();
             foreach (var go in gameObjects.ToArray())
-                if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
-            gameObjects.Clear();
-            behaviours.Clear();
-            coroutines.Clear();
+                if (!go.destroyed && go.transform.parent == null && !kept.Contains(go)) DestroyNow(go);
+            gameObjects.RemoveAll(go => !kept.Contains(go));
+            behaviours.RemoveAll(b => !kept.Contains(b.gameObject));
+            coroutines.RemoveAll(c => c.owner == null || !kept.Contains(c.owner.gameObject));
+            foreach (var c in coroutines) { c.waitFrame = 0; c.resumeAt = 0f; }
             invokes.Clear();
             pendingDestroys.Clear();
             watches.Clear();

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: the screen, the device and the input of a phone held upright with
-// nothing touching it and no keys pressed.
+// nothing touching it and no keys pressed, but for the key presses a program or test makes
+// (Input.PressKey: the key is down during the next frame).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -131,6 +133,15 @@ namespace UnityEngine
     public static class Input
     {
         static readonly Gyroscope gyroscope = new Gyroscope();
+        static readonly Dictionary<KeyCode, int> keyDownFrames = new Dictionary<KeyCode, int>();
+
+        static Input()
+        {
+            EngineLoop.Resetting += keyDownFrames.Clear;
+        }
+
+        /// <summary>Presses the key once: GetKeyDown and GetKey see it during the next frame.</summary>
+        public static void PressKey(KeyCode key) { keyDownFrames[key] = Time.frameCount + 1; }
 
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
@@ -148,9 +159,9 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
-        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
         public static bool GetKey(string name) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { int frame; return keyDownFrames.TryGetValue(key, out frame) && frame == Time.frameCount; }
         public static bool GetKeyDown(string name) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetButtonDown(string buttonName) { return false; }

@@ -1,0 +1,88 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Assets.Scripts.Application.Interactions;
+using UniRx;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Games.Tests.UI
+{
+    // The back key as the game hears it: the key read each frame (BackKeyListener), handed to the
+    // handler pushed last (BackKeyEvent), the handlers the screens and dialogs push and take away.
+    public class BackKeyTests : IDisposable
+    {
+        public BackKeyTests()
+        {
+            EngineLoop.Reset();
+            // The key is read from the frame after the first handler wakes the listener up.
+            BackKeyListener.AsInterface();
+            EngineLoop.RunFrame();
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.Reset();
+        }
+
+        static void PressBack()
+        {
+            Input.PressKey(KeyCode.Escape);
+            EngineLoop.RunFrames(2);
+        }
+
+        [Fact]
+        public void OnlyTheHandlerPushedLastHearsTheKeyUntilItIsTakenAway()
+        {
+            var heard = new List<string>();
+            using (BackKeyEvent.AsInterface().PushEventListenerOnBackKeyClicked(() => heard.Add("screen")))
+            {
+                var dialog = BackKeyEvent.AsInterface().PushEventListenerOnBackKeyClicked(() => heard.Add("dialog"));
+                PressBack();
+                dialog.Dispose();
+                PressBack();
+            }
+            PressBack();
+
+            Assert.Equal(new[] { "dialog", "screen" }, heard);
+        }
+
+        [Fact]
+        public void AHandlerThatHasUsedItsPressesSwallowsTheNextOnes()
+        {
+            var heard = new List<string>();
+            using (BackKeyEvent.AsInterface().PushEventListenerOnBackKeyClicked(() => heard.Add("screen")))
+            using (BackKeyEvent.AsInterface().PushEventListenerOnBackKeyClicked(() => heard.Add("once"), 1))
+            {
+                PressBack();
+                PressBack();
+            }
+
+            Assert.Equal(new[] { "once" }, heard);
+        }
+
+        [Fact]
+        public void AHandlerNeedsAnActionAndAtLeastOnePress()
+        {
+            Assert.Throws<ArgumentNullException>(() => BackKeyEvent.AsInterface().PushEventListenerOnBackKeyClicked(null));
+            Assert.Throws<ArgumentOutOfRangeException>(() => BackKeyEvent.AsInterface().PushEventListenerOnBackKeyClicked(() => { }, 0));
+        }
+
+        [Fact]
+        public void TheKeyIsDeafWhileListeningIsDisabledUntilRestored()
+        {
+            var heard = 0;
+            using (BackKeyEvent.AsInterface().PushEventListenerOnBackKeyClicked(() => heard++))
+            {
+                var disabled = BackKeyListener.AsInterface().Disable();
+                PressBack();
+                disabled.Restore();
+                disabled.Restore();
+                PressBack();
+            }
+
+            Assert.Equal(1, heard);
+        }
+    }
+}
