@@ -166,7 +166,7 @@ namespace Assets.Scripts.Application.Tutorial
 		{
 			return source.Add(mng => _SetInputAndWaitWithRectTransform<T>(mng, transform, pointerAnc));
 		}
-		public static TutorialSequence SetInputAndWaitWithManual<T>(this TutorialSequence source, Mask.Option maskOpt, TextAnchor pointerAnc, TriggerOption triggerOpt = default(TriggerOption)) where T : TriggerBase
+		public static TutorialSequence SetInputAndWaitWithManual<T>(this TutorialSequence source, Mask.Option maskOpt, TextAnchor pointerAnc = TextAnchor.MiddleCenter, TriggerOption triggerOpt = default(TriggerOption)) where T : TriggerBase
 		{
 			return source.Add(mng => _SetInputAndWaitWithManual<T>(mng, maskOpt, new Pointer.Option(pointerAnc), triggerOpt));
 		}
