@@ -1,13 +1,23 @@
-// Stand-in for the Unity engine: loading assets. No asset of the game exists here: Resources.Load
-// gives a TextAsset from a file under EngineLoop.ResourcesFolder (path plus .txt, .json, .bytes,
-// .csv or .xml), a blank placeholder for art (textures, sprites, materials, audio, animation clips)
-// and null for anything else (prefabs, scriptable objects), as for a path that holds nothing. An
-// asset bundle opens from a file that exists and holds blank placeholders in the same way.
+// Stand-in for the Unity engine: loading assets. No art or prefab of the game exists here:
+// Resources.Load gives a TextAsset from a file under EngineLoop.ResourcesFolder (path plus .txt,
+// .json, .bytes, .csv or .xml), a blank placeholder for art (textures, sprites, materials, audio,
+// animation clips),
+// a scriptable object from a settings asset (below), and null for anything else (prefabs), as for
+// a path that holds nothing. An asset bundle opens from a file that exists and holds blank
+// placeholders in the same way.
+//
+// A scriptable object's asset is a JSON file at the path plus ".asset": its saved fields by name
+// (public or [SerializeField], nested lists, arrays, serializable classes and structs; an enum by
+// name or number), and under "m_Script" the full name of its class when that is not the type asked
+// for. References to other assets are not kept.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -95,7 +105,61 @@ namespace UnityEngine
             if (type == typeof(AudioClip)) return new AudioClip { name = name };
             if (type == typeof(AnimationClip)) return new AnimationClip { name = name };
             if (type == typeof(Object)) return LoadText(path);
+            if (typeof(ScriptableObject).IsAssignableFrom(type)) return LoadScriptableObject(path, type);
             return null;
+        }
+
+        static ScriptableObject LoadScriptableObject(string path, Type type)
+        {
+            string file = Path.Combine(EngineLoop.ResourcesFolder, path + ".asset");
+            if (!File.Exists(file)) return null;
+            using (var document = JsonDocument.Parse(File.ReadAllText(file)))
+            {
+                var json = document.RootElement;
+                JsonElement script;
+                if (json.TryGetProperty("m_Script", out script))
+                {
+                    var saved = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(script.GetString())).FirstOrDefault(t => t != null);
+                    if (saved == null || !type.IsAssignableFrom(saved)) return null;
+                    type = saved;
+                }
+                var asset = ScriptableObject.CreateInstance(type);
+                asset.name = Path.GetFileName(path);
+                ReadFields(asset, json);
+                return asset;
+            }
+        }
+
+        static void ReadFields(object target, JsonElement json)
+        {
+            for (var t = target.GetType(); t != null && t != typeof(Object); t = t.BaseType)
+                foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    JsonElement value;
+                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsNotSerialized && json.TryGetProperty(field.Name, out value))
+                        field.SetValue(target, ReadValue(value, field.FieldType, field.GetValue(target)));
+                }
+        }
+
+        static object ReadValue(JsonElement json, Type type, object current)
+        {
+            if (type == typeof(string)) return json.GetString();
+            if (type == typeof(bool)) return json.GetBoolean();
+            if (type.IsEnum) return json.ValueKind == JsonValueKind.String ? Enum.Parse(type, json.GetString()) : Enum.ToObject(type, json.GetInt64());
+            if (type.IsPrimitive) return Convert.ChangeType(json.GetDouble(), type);
+            if (typeof(Object).IsAssignableFrom(type)) return current;
+            var element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            if (element != null)
+            {
+                var items = json.EnumerateArray().Select(item => ReadValue(item, element, null)).ToList();
+                var list = type.IsArray ? (IList)Array.CreateInstance(element, items.Count) : (IList)Activator.CreateInstance(type);
+                for (int i = 0; i < items.Count; i++)
+                    if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
+                return list;
+            }
+            var value = current ?? Activator.CreateInstance(type, true);
+            ReadFields(value, json);
+            return value;
         }
 
         static TextAsset LoadText(string path)
