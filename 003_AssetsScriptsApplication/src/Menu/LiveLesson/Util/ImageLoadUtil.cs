@@ -50,7 +50,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.Util
                 // シーン毎に分けていたのを全部TopPageCacheにキャッシュするように統合
                 CacheLevel = cacheLevel,
                 // ローカルの画像を読み込むため同期ロード可
-                Option = isSync ? AsyncLoadingManager.Option.None : AsyncLoadingManager.Option.Asynchronism
+                Option = isSync ? AsyncLoadingManager.Option.None : AsyncLoadingManager.Option.Async
             };
 
             // 画像のロード処理
