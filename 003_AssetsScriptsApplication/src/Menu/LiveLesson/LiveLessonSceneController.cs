@@ -49,7 +49,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson
         /// </summary>
         protected override LiveLessonSceneModel.Content ActivateContent
         {
-            get { return 0; }
+            get { return LiveLessonSceneModel.Content.Nothing; }
         }
 
         public TextureMakerController? TextureMaker { get; private set; }

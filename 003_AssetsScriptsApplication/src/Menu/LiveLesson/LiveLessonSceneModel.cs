@@ -39,6 +39,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson
         [Flags]
         public enum Content
         {
+            Nothing = 0,
             BgGenericBlue = 1,
             TopPage = 2,
             ChapterSelectPage = 4,
