@@ -305,6 +305,7 @@ namespace Assets.Scripts.Application
 		/// </summary>
 		public enum ChallengeType
 		{
+			Common = 0, // 共通: no counted target, done at once
 			Total = 1, // 累計
 			Daily = 2, // 日替わり
 			Limitday = 3, // 限定デイリー

@@ -35,7 +35,7 @@ namespace Assets.Scripts.Application.Menu
 			return MenuResourceManager.Instance.GetActiveUnitThumbnailFile(fileName);
 		}
 
-		public MenuResourceManager.TextureResource GetThumbnailTextureResource(string filePath, AsyncLoadingManager.Option option = AsyncLoadingManager.Option.NONE)
+		public MenuResourceManager.TextureResource GetThumbnailTextureResource(string filePath, AsyncLoadingManager.Option option = AsyncLoadingManager.Option.None)
 		{
 			// Active-unit thumbnails return here without an entry, so releasing them later finds
 			// nothing and does nothing.
@@ -72,7 +72,7 @@ namespace Assets.Scripts.Application.Menu
 			}
 			else
 			{
-				MenuResourceManager.TextureResourceCounter textureResourceCounter = new MenuResourceManager.TextureResourceCounter(filePath, 0, AsyncLoadingManager.Option.NONE);
+				MenuResourceManager.TextureResourceCounter textureResourceCounter = new MenuResourceManager.TextureResourceCounter(filePath, 0, AsyncLoadingManager.Option.None);
 				this.dicTexResCounter.Add(filePath, textureResourceCounter);
 				textureResourceCounter.GetTextureResource(1);
 			}

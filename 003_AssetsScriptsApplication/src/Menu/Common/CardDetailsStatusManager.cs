@@ -237,8 +237,8 @@ namespace Assets.Scripts.Application.Menu.Common {
 			// entry the details view gets the same camera depth as this screen's parent canvas so
 			// it draws alongside it. On exit CommonCardDetailsManager goes back to Top.
 			this.stateMachine.Register((int)CardDetailsStatusManager.Page.PassiveSkillDetails, () => { if (SkillBonusDetailsManager.Instance == null) this.stateMachine.SetNext((int)CardDetailsStatusManager.Page.Parameter); }, (b, c) => { SkillBonusDetailsManager.Create(); SkillBonusDetailsManager.Instance.GetComponent<Canvas>().worldCamera.depth = parent.GetComponent<Canvas>().worldCamera.depth; SkillBonusDetailsManager.Instance.Open(this.userCardData); }, (c, n) => { if (CommonCardDetailsManager.Instance != null) CommonCardDetailsManager.Instance.ChangeState(CommonCardDetailsManager.State.Top); });
-			this.stateMachine.Register((int)CardDetailsStatusManager.Page.PhotoDialog);
-			this.stateMachine.Register((int)CardDetailsStatusManager.Page.VoiceDialog);
+			this.stateMachine.Register((int)CardDetailsStatusManager.Page.PhotoDialog, null);
+			this.stateMachine.Register((int)CardDetailsStatusManager.Page.VoiceDialog, null);
 			// The item page hides the parent through actionParentNotActive and turns the header
 			// menu on for as long as it is open.
 			this.stateMachine.Register((int)CardDetailsStatusManager.Page.AwakeningUseItem, null, (b, c) => {

@@ -235,7 +235,7 @@ namespace Assets.Scripts.Application.Menu.Common
                 if (GetState() == State.DispLargeCard)
                 {
                     stateMachine.SetNext(stateMachine.PreviousStateID);
-                    Singleton<Assets.Scripts.Application.Cri.Sound>.Instance.Play(new Assets.Scripts.Application.Cri.Sound.PlayInfoSystemSe(Assets.Scripts.Application.Cri.Sound.SystemSeID.SE_OK));
+                    Singleton<Assets.Scripts.Application.Cri.Sound>.Instance.Play(new Assets.Scripts.Application.Cri.Sound.PlayInfoSystemSe((int)Assets.Scripts.Application.Cri.Sound.SeId.Decide));
                     controllerPhotoCardLarge.Enable(false, PhotoCardLargeNodeController.ButtonType.Close);
                 }
             });

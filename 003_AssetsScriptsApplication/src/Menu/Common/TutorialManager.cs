@@ -277,7 +277,7 @@ namespace Assets.Scripts.Application.Menu.Common
 			yield return ChibiCharacterController.CreateCharacter(card, delegate(ChibiCharacterController controller)
 			{
 				this.navigator.SetChibiChara(controller);
-			}, 0, Assets.Scripts.Application.AsyncLoading.AsyncLoadingManager.Option.NONE);
+			}, 0, Assets.Scripts.Application.AsyncLoading.AsyncLoadingManager.Option.None);
 			yield break;
 		}
 

@@ -421,7 +421,7 @@ namespace Assets.Scripts.Application.Menu.Home
             }
             // Special-type banners also need the feature unlock level. Below it, a dialog shows
             // the required level taken from the constant table.
-            if(this.eventButtonBanner.resource_type == (long)MasterUtil.BannerResourceType.Special && !MasterUtil.IsFeatureUnlocked(UserService.User.level))
+            if(this.eventButtonBanner.resource_type == (long)ResourceBanner.Type.Event && !MasterUtil.IsFeatureUnlocked(UserService.User.level))
             {
                 // レベルが足りないよ画面
                 var excuteDialog = DialogManager.CreateUnlockDialog(

@@ -71,7 +71,7 @@ namespace Assets.Scripts.Application.Menu.Icon
 		/// <summary>
 		/// The contents of the reward's type; null for a type with no picture.
 		/// </summary>
-		public static IContents CreateContents(Quanonia.Reward reward, bool isHideQuantity, TextureMakerController maker)
+		public static IContents CreateContents(Quanonia.Reward reward, bool isHideQuantity = false, TextureMakerController maker = null)
 		{
 			if (reward == null)
 			{
@@ -80,7 +80,7 @@ namespace Assets.Scripts.Application.Menu.Icon
 			switch ((MasterUtil.RewardType)reward.type)
 			{
 				case MasterUtil.RewardType.Item: return new MasterItemContents(reward.reward_id);
-				case MasterUtil.RewardType.Card: return new RewardCardThumbnailContents(maker, reward);
+				case MasterUtil.RewardType.Card: return new RewardCardThumbnailContents(maker ?? TextureMaker, reward);
 				case MasterUtil.RewardType.Promotion: return new PromotionContents(reward.reward_id);
 				case MasterUtil.RewardType.HomeBackground: return new HomeBackgroundContents(reward.reward_id);
 				case MasterUtil.RewardType.HomeMemberPicture: return new HomeMemberPictureContents(reward.reward_id);

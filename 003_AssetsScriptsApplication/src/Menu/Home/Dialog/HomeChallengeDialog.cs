@@ -45,7 +45,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
         public bool IsDone()
         {
             return
-                challengeUser.status == (long)MasterUtil.ChallengeStatus.Finish;
+                challengeUser.status == (long)ChallengeService.Status.Done;
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
                     }
 
                     // 表示しない場合
-                    if (misc.status == ((long)MasterUtil.ChallengeStatus.Hide))
+                    if (misc.status == ((long)ChallengeService.Status.Receive))
                     {
                         continue;
                     }

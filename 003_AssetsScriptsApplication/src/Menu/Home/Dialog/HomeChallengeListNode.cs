@@ -148,13 +148,13 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
                 return;
             }
 	
-	            if (challenge.type != ((long)MasterUtil.ChallengeType2.Daily) && AppTimeUtil.IsUnlimiteDate(closedDate))
+	            if (challenge.type != ((long)MasterUtil.ChallengeType.Daily) && AppTimeUtil.IsUnlimiteDate(closedDate))
 	            {
 	                return;
 	            }
 
             TimeSpan remainTime = closedDate - AppTimeUtil.Now;
-            if (challenge.type == ((long)MasterUtil.ChallengeType2.Daily))
+            if (challenge.type == ((long)MasterUtil.ChallengeType.Daily))
             {
                 // Daily challenges count down to whichever comes first: the next reset, one day
                 // after AppTimeUtil.Appdate, or close_date.
