@@ -21,7 +21,6 @@ using Assets.Scripts.Application.Menu.Home.Unlock;
 using Assets.Scripts.Application.Menu.MenuRoot;
 
 using Quanonia;
-using Assets.Scripts.Common.Loader;
 using Dorvatro;
 using System.Collections.Generic;
 

@@ -457,11 +457,11 @@ namespace Assets.Scripts.Application.Menu.Icon
 				switch (type)
 				{
 					case ThumbnailType.AwakeningKirameki:
-						this.MasterProperty = MasterUtil.GetCardPropertyFromCardAndAwakeningType(this.MasterCard, Assets.Scripts.Common.resource.CardAwakening.Kirameki);
+						this.MasterProperty = MasterUtil.GetCardPropertyFromCardAndAwakeningType(this.MasterCard, CardAwakening.Kirameki);
 						break;
 
 					case ThumbnailType.AwakeningTokimeki:
-						this.MasterProperty = MasterUtil.GetCardPropertyFromCardAndAwakeningType(this.MasterCard, Assets.Scripts.Common.resource.CardAwakening.Tokimeki);
+						this.MasterProperty = MasterUtil.GetCardPropertyFromCardAndAwakeningType(this.MasterCard, CardAwakening.Tokimeki);
 						break;
 
 					default:
@@ -1181,13 +1181,13 @@ namespace Assets.Scripts.Application.Menu.Icon
 						else 
 						{
 							awakeningType = parent.MasterProperty.awakening_type;
-							switch ((Assets.Scripts.Common.resource.CardAwakening)parent.MasterProperty.awakening_type)
+							switch ((CardAwakening)parent.MasterProperty.awakening_type)
 							{
-								case Assets.Scripts.Common.resource.CardAwakening.Kirameki:
+								case CardAwakening.Kirameki:
 									Rare[i].sprite = this.SpriteKirameki;
 									break;
 
-								case Assets.Scripts.Common.resource.CardAwakening.Tokimeki:
+								case CardAwakening.Tokimeki:
 									Rare[i].sprite = this.SpriteTokimeki;
 									break;
 
