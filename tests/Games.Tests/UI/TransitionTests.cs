@@ -66,6 +66,5 @@ namespace Games.Tests.UI
             Assert.False(controller.RequestTransision(Fade.Priolity.Game));
             Assert.False(Fade.Instance.IsDone(Fade.Priolity.Game));
         }
-
     }
 }
