@@ -264,23 +264,6 @@ namespace Assets.Scripts.Application
 		}
 
 		/// <summary>
-		/// バナーリソースタイプ: the gap in ResourceBanner.Type, a special event's banner
-		/// </summary>
-		public enum BannerResourceType
-		{
-			Special = 4,
-		}
-
-		/// <summary>
-		/// チャレンジ状態: 0 and 1 are ChallengeService.Status's Init and Done
-		/// </summary>
-		public enum ChallengeStatus
-		{
-			Finish = 2, // 完了
-			Hide = 3,   // 非表示
-		}
-
-		/// <summary>
 		/// バナー表示場所タイプ
 		/// </summary>
 		public enum BannerType
@@ -322,11 +305,7 @@ namespace Assets.Scripts.Application
 		/// </summary>
 		public enum ChallengeType
 		{
-<<<<<<< HEAD
-			Common = 0, // 共通: target_type without a counted target (ChallengeService.TargetType.Default)
-=======
 			Common = 0, // 共通: no counted target, done at once
->>>>>>> main
 			Total = 1, // 累計
 			Daily = 2, // 日替わり
 			Limitday = 3, // 限定デイリー

@@ -34,14 +34,6 @@ namespace Assets.Scripts.Application.Cri
         }
 
         /// <summary>
-        /// System sound cue indexes as the card details name them.
-        /// </summary>
-        public static class SystemSeID
-        {
-            public const int SE_OK = (int)SeId.Decide;
-        }
-
-        /// <summary>
         /// The system cue sheet's sounds, as the member screens name them.
         /// </summary>
         public static class CueSheetSystem

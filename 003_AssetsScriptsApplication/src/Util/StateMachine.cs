@@ -66,7 +66,7 @@ namespace Assets.Scripts.Application.Util
         /// <param name="update">更新関数</param>
         /// <param name="first">初期化関数</param>
         /// <param name="last">終了関数</param>
-        public void Register(int stateID, System.Action update = null, System.Action<int, int> first = null, System.Action<int, int> last = null)
+        public void Register(int stateID, System.Action update, System.Action<int, int> first = null, System.Action<int, int> last = null)
         {
             // Dictionary.Add throws on a duplicate id, so each state id can be registered once
             // only.
