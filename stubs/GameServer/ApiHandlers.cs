@@ -1,8 +1,8 @@
 // Stand-in for the game's API server: one handler a path that the game's services request, each
 // reading or changing GameState. A reply that changes the user's data carries the changed parts in
-// its stored_data, named in clear, which is how the game merges them into its copy. Paths not
-// listed here (puzzles, gacha, shop purchases, card growth, appointments, events, debug...) are
-// answered with the error reply the game shows and moves on from.
+// its stored_data, named in clear, which is how the game merges them into its copy. The menus'
+// paths are in MenuHandlers. Paths not listed (puzzles, card growth, appointments, events,
+// debug...) are answered with the error reply the game shows and moves on from.
 using System;
 using System.Collections;
 using System.Linq;
@@ -79,13 +79,16 @@ namespace Stubs
                     comment = User.comment, oshimen = State.Data.member.FirstOrDefault(m => m.member_id == User.oshimen_id),
                 });
             });
-            // The one user is alone here: there is nobody else to find, follow or block.
-            Add("POST user/search", r => { r.Long("uid"); return Proto(new Proto.ListUsers()); });
+            // The other users are the ones a test puts in GameState.OtherUsers; nobody is recommended or blocked.
+            Add("POST user/search", r => { var uid = r.Long("uid"); return Users(u => u.uid == uid); });
             Add("POST user/recommand", r => Proto(new Proto.ListUsers()));
             Add("GET blocks", r => Proto(new Proto.ListUsers()));
-            Add("GET friend/follows", r => Proto(new Proto.ListUsers()));
-            Add("GET friend/followers", r => Proto(new Proto.ListUsers()));
-            Add("GET friend/friendcount", r => Proto(new Proto.FollowCount()));
+            Add("GET friend/follows", r => Users(u => u.follow != null));
+            Add("GET friend/followers", r => Users(u => u.isFollower != 0));
+            Add("GET friend/friendcount", r => Proto(new Proto.FollowCount
+            {
+                follow_count = State.OtherUsers.Count(u => u.follow != null), follower_count = State.OtherUsers.Count(u => u.isFollower != 0),
+            }));
             Add("POST tutorial/done", r =>
             {
                 var step = r.Long("step");
@@ -114,16 +117,16 @@ namespace Stubs
                 return Changed("options");
             });
             Add("POST fcm/token", r => { State.FcmToken = r.Text("token"); return Proto(new Proto.Nocontent()); });
-            Add("GET notifications", r => { r.Long("flag"); return Proto(new Proto.NoticeAll()); });
+            Add("GET notifications", r => { r.Long("flag"); return Proto(State.Notices); });
             Add("POST news/read", r =>
             {
-                var read = r.Text("news_ids").Split(',').Count(s => s.Length > 0);
-                State.Data.news_unread_count = Math.Max(0, State.Data.news_unread_count - read);
+                var ids = r.Text("news_ids").Split(',').Where(s => s.Length > 0).ToArray();
+                foreach (var news in State.Notices.news_list.Where(n => ids.Contains(n.id.ToString()))) news.is_read = 1;
+                State.Data.news_unread_count = Math.Max(0, State.Data.news_unread_count - ids.Length);
                 return Changed("news_unread_count");
             });
             Add("GET item/list", r => Changed("item"));
-            // The present box is empty (present_count 0), as is every challenge list.
-            Add("GET present/list", r => Proto(new Proto.PresentList()));
+            // Every challenge list is empty.
             Add("GET challenge/listall", r => Proto(new Proto.ChallengeListAll()));
             Add("GET challenge/list/{category}", r => Proto(new Proto.ChallengeList()));
             Add("POST card/protect", r => { foreach (var card in Cards(r.Text("target"))) card.protect = 1; return Changed("card"); });
@@ -188,6 +191,12 @@ namespace Stubs
         /// <summary>A Nocontent whose stored_data holds the named parts of the user's data and names them in clear.</summary>
         Reply Changed(params string[] names)
         {
+            return Proto(new Proto.Nocontent { stored_data = StoredPart(names) });
+        }
+
+        /// <summary>The named parts of the user's data, named in clear, for a reply's stored_data.</summary>
+        Proto.StoredData StoredPart(params string[] names)
+        {
             var part = new Proto.StoredData();
             foreach (var name in names)
             {
@@ -197,7 +206,7 @@ namespace Stubs
                 else foreach (var item in (IEnumerable)value) ((IList)property.GetValue(part)).Add(item);
                 part.clear.Add(name);
             }
-            return Proto(new Proto.Nocontent { stored_data = part });
+            return part;
         }
     }
 }

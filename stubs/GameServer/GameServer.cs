@@ -45,6 +45,7 @@ namespace Stubs
             BaseUrl = "http://127.0.0.1:" + port;
             listener.Prefixes.Add(BaseUrl + "/");
             AddApiRoutes();
+            AddMenuRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
             listener.Start();

@@ -19,6 +19,14 @@ namespace Stubs
         /// <summary>Issued by cert to a signed-in session; every other API request carries it.</summary>
         public string Token;
         public string FcmToken;
+        /// <summary>The news and login bonuses notifications sends; news/read marks news read.</summary>
+        public Proto.NoticeAll Notices = new Proto.NoticeAll();
+        /// <summary>The present box; present_count in Data counts it.</summary>
+        public readonly List<Pmisc.Present> Presents = new List<Pmisc.Present>();
+        /// <summary>The other players one can find by uid and follow (follow set) or be followed by (isFollower 1).</summary>
+        public readonly List<Proto.ListUser> OtherUsers = new List<Proto.ListUser>();
+        /// <summary>Draws of the gacha; a test may seed it.</summary>
+        public Random Random = new Random();
 
         // The platform bridge's side: the one account, bound to a device when it first signs in.
 
