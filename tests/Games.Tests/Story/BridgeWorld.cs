@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.IO;
 using Sollevik;
 using Stubs;
 using UnityEngine;
@@ -13,19 +11,12 @@ namespace Games.Tests.Story
     // timeouts, and the AWS SDK of the action log is pointed at it too.
     sealed class BridgeWorld : IDisposable
     {
-        readonly string resourcesFolder = EngineLoop.ResourcesFolder;
-
         public readonly GameServer Server = GameServer.Start();
 
         public BridgeWorld()
         {
             GameStart.Ensure();
-            var folder = Path.Combine(Path.GetTempPath(), "story-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            var settings = File.ReadAllText(Path.Combine(resourcesFolder, "sollevik-sdk.json"));
-            File.WriteAllText(Path.Combine(folder, "sollevik-sdk.json"), settings.Replace("{", "{ \"bridgeUrl\": \"" + Server.BaseUrl + "\","));
-            EngineLoop.ResourcesFolder = folder;
-            SdkConfig.Dispose();
+            SdkConfig.Config.BridgeUrl = Server.BaseUrl;
             Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL", Server.BaseUrl);
             EngineLoop.Paced = true;
         }
@@ -34,11 +25,6 @@ namespace Games.Tests.Story
         public static bool Wait(Func<bool> done, int frames = 900)
         {
             return EngineLoop.RunUntil(done, frames);
-        }
-
-        public static void Run(IEnumerator coroutine)
-        {
-            new GameObject("test").AddComponent<ServiceObject>().StartCoroutine(coroutine);
         }
 
         /// <summary>Signs this device in through the bridge SDK, as the title screen does.</summary>
@@ -55,7 +41,6 @@ namespace Games.Tests.Story
         public void Dispose()
         {
             EngineLoop.Paced = false;
-            EngineLoop.ResourcesFolder = resourcesFolder;
             SdkConfig.Dispose();
             Server.Dispose();
         }
