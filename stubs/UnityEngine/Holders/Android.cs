@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine: the bridge to Java on Android. No Java runs here: an object keeps
 // the fields set on it (Set, SetStatic per class name) and gives them back; a call does nothing
 // and answers the default value of its type, unless a plug-in's stand-in has put in a Java class of
-// its own (JavaClasses: class name to its static methods), which then answers the static calls.
+// its own (JavaClasses: class name to its methods), which then answers the calls on that class and
+// its objects. The player's activity (UnityPlayer.currentActivity) answers getPackageName with
+// Application.identifier.
 using System;
 using System.Collections.Generic;
 
@@ -16,7 +18,15 @@ namespace UnityEngine
         readonly string className;
 
         /// <summary>Java classes stood in for: by class name, a function of method name and arguments.</summary>
-        public static readonly Dictionary<string, Func<string, object[], object>> JavaClasses = new Dictionary<string, Func<string, object[], object>>();
+        public static readonly Dictionary<string, Func<string, object[], object>> JavaClasses = new Dictionary<string, Func<string, object[], object>>
+        {
+            ["com.unity3d.player.UnityPlayerActivity"] = (method, args) => method == "getPackageName" ? Application.identifier : null,
+        };
+
+        static AndroidJavaObject()
+        {
+            statics["com.unity3d.player.UnityPlayer"] = new Dictionary<string, object> { ["currentActivity"] = new AndroidJavaObject("com.unity3d.player.UnityPlayerActivity") };
+        }
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
@@ -32,11 +42,11 @@ namespace UnityEngine
             }
         }
 
-        public void Call(string methodName, params object[] args) { }
-        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+        public void Call(string methodName, params object[] args) { CallJava(methodName, args); }
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return CallJava(methodName, args) is ReturnType r ? r : default(ReturnType); }
         public void CallStatic(string methodName, params object[] args) { CallJava(methodName, args); }
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return CallJava(methodName, args) is ReturnType r ? r : default(ReturnType); }
-        object CallJava(string methodName, object[] args) { return JavaClasses.TryGetValue(className, out var statics) ? statics(methodName, args) : null; }
+        object CallJava(string methodName, object[] args) { return JavaClasses.TryGetValue(className, out var methods) ? methods(methodName, args) : null; }
         public FieldType Get<FieldType>(string fieldName) { return fields.TryGetValue(fieldName, out var v) ? (FieldType)v : default(FieldType); }
         public void Set<FieldType>(string fieldName, FieldType val) { fields[fieldName] = val; }
         public FieldType GetStatic<FieldType>(string fieldName) { return Statics.TryGetValue(fieldName, out var v) ? (FieldType)v : default(FieldType); }
