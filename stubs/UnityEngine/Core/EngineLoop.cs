@@ -18,7 +18,7 @@
 // FrameTime of wall-clock time; so does every frame while a web request is under way, so that game
 // time measured against the network (timeouts) passes at its real pace.
 // Exceptions thrown by scripts are logged (Debug.LogException), as the engine does, and the frame
-// goes on.
+// goes on; so are those of the load-time initializers, and the next one runs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -78,8 +78,9 @@ namespace UnityEngine
                     foreach (var m in type.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         var attribute = m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
-                        if (attribute != null && attribute.loadType == loadType && m.GetParameters().Length == 0)
-                            m.Invoke(null, BindingFlags.DoNotWrapExceptions, null, null, null);
+                        if (attribute == null || attribute.loadType != loadType || m.GetParameters().Length != 0) continue;
+                        try { m.Invoke(null, BindingFlags.DoNotWrapExceptions, null, null, null); }
+                        catch (Exception e) { Debug.LogException(e); }
                     }
         }
 
