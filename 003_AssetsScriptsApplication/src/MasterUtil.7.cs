@@ -322,11 +322,7 @@ namespace Assets.Scripts.Application
 		/// </summary>
 		public enum ChallengeType
 		{
-<<<<<<< HEAD
 			Common = 0, // 共通: target_type without a counted target (ChallengeService.TargetType.Default)
-=======
-			Common = 0, // 共通: no counted target, done at once
->>>>>>> main
 			Total = 1, // 累計
 			Daily = 2, // 日替わり
 			Limitday = 3, // 限定デイリー
