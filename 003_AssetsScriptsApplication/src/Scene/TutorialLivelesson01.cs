@@ -1,13 +1,10 @@
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.LiveLesson;
-using Assets.Scripts.Application.Menu.LiveLesson.Model.TopPage;
-using Assets.Scripts.Application.Menu.LiveLesson.View.TopPage;
 using Assets.Scripts.Application.Tutorial;
 using Assets.Scripts.Application.Tutorial.Input;
 using static Assets.Scripts.Application.Tutorial.Mask;
 using static Assets.Scripts.Application.Tutorial.Navigator;
 using Pointer = Assets.Scripts.Application.Tutorial.Pointer;
-using Replay = Assets.Scripts.Application.Menu.LiveLesson.Model.Replay;
 using System;
 using System.Collections.Generic;
 using System.Collections;

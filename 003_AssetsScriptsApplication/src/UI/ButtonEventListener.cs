@@ -34,7 +34,7 @@ namespace Assets.Scripts.Application.UI
                 .ChainTo(x => button.OnDropAsObservable()
                     .Take(1)
                     .Select(y => y.position)
-                    .SelectWithState(x, (after, before) => UniRx.Tuple.Create(before, after)))
+                    .SelectWithState(x, (after, before) => Tuple.Create(before, after)))
                 .Repeat()
                 // 一定距離以内でドロップしたものはクリックとみなす
                 .Where(x => (x.Item2 - x.Item1).magnitude < 15.0f)

@@ -115,6 +115,7 @@ namespace UnityEngine
         }
         public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName, layer); }
+        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer, float normalizedTimeOffset) { Play(stateName, layer, normalizedTimeOffset); }
         public void CrossFade(int stateHashName, float normalizedTransitionDuration) { Play(stateHashName); }
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { Play(stateName); }
         public void Rebind() { parameters.Clear(); currentState = 0; }
