@@ -104,9 +104,20 @@ namespace UnityEngine
             if (type == typeof(Material)) return new Material(Shader.Find("Default")) { name = name };
             if (type == typeof(AudioClip)) return new AudioClip { name = name };
             if (type == typeof(AnimationClip)) return new AnimationClip { name = name };
+            if ((type == typeof(Object) || type == typeof(GameObject)) && File.Exists(Path.Combine(EngineLoop.ResourcesFolder, path + ".prefab")))
+                return LoadPrefab(path);
             if (type == typeof(Object)) return LoadText(path);
             if (typeof(ScriptableObject).IsAssignableFrom(type)) return LoadScriptableObject(path, type);
             return null;
+        }
+
+        // A prefab shipped as a .prefab file is a blank placeholder: an inactive object of its name,
+        // with nothing on it, to be instantiated.
+        static GameObject LoadPrefab(string path)
+        {
+            var prefab = new GameObject(Path.GetFileName(path));
+            prefab.SetActive(false);
+            return prefab;
         }
 
         static ScriptableObject LoadScriptableObject(string path, Type type)
