@@ -17,12 +17,24 @@ namespace UnityPlayer
     {
         public static void Start(string serverUrl)
         {
+            PointAt(serverUrl);
+            EngineLoop.Start(typeof(Sequence).Assembly, typeof(Stubs.SollevikDevice).Assembly);
+            LoadFirstScene();
+        }
+
+        /// <summary>
+        /// The server address settings: the game's API and asset server, the bridge, the action log.
+        /// </summary>
+        public static void PointAt(string serverUrl)
+        {
             BuildInfomation.Instance.Api.Domain = serverUrl;
             BuildInfomation.Instance.Api.S3Uri = serverUrl;
             SdkConfig.Config.BridgeUrl = serverUrl;
             Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL", serverUrl);
+        }
 
-            EngineLoop.Start(typeof(Sequence).Assembly, typeof(Stubs.SollevikDevice).Assembly);
+        public static void LoadFirstScene()
+        {
             var root = new GameObject("Sequence");
             new GameObject("Cri").transform.SetParent(root.transform);
             LoadFade(root.transform);
