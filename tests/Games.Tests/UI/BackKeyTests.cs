@@ -84,5 +84,51 @@ namespace Games.Tests.UI
 
             Assert.Equal(1, heard);
         }
+
+        [Fact]
+        public void TheKeyIsIgnoredWhileARequestCoroutineRuns()
+        {
+            var heard = 0;
+            var finished = false;
+            IEnumerator Request()
+            {
+                Input.PressKey(KeyCode.Escape);
+                yield return null;
+                yield return null;
+                finished = true;
+            }
+
+            using (BackKeyEvent.AsInterface().PushEventListenerOnBackKeyClicked(() => heard++))
+            {
+                var runner = new GameObject("scene").AddComponent<Image>();
+                runner.StartCoroutine(BackKeyEvent.AsInterface().IgnoreClickWithCoroutine(Request));
+                EngineLoop.RunUntil(() => finished, 60);
+                EngineLoop.RunFrames(2);
+                PressBack();
+            }
+
+            Assert.True(finished);
+            Assert.Equal(1, heard);
+        }
+
+        [Fact]
+        public void TheKeyClicksTheButtonItIsRedirectedToOnlyWhileAPlayerCouldTapIt()
+        {
+            var button = new GameObject("close", typeof(RectTransform)).AddComponent<Button>();
+            var clicks = 0;
+            button.onClick.AddListener(() => clicks++);
+
+            using (BackKeyEvent.AsInterface().RedirectTo(button))
+            {
+                PressBack();
+                button.interactable = false;
+                PressBack();
+                button.interactable = true;
+                button.gameObject.SetActive(false);
+                PressBack();
+            }
+
+            Assert.Equal(1, clicks);
+        }
     }
 }
