@@ -21,7 +21,15 @@ namespace Stubs
         {
             Add("GET cert", Cert);
             Add("GET master/all", r => Proto(State.Master));
-            Add("GET resource/list/{platform}", r => Proto(State.Resources));
+            Add("GET resource/list/{platform}", r =>
+            {
+                var list = new Pcommon.Resources();
+                list.resource.AddRange(State.Files.Select(f => new Pcommon.Resources.ResourceEntry { key = f.Key, value = Hash(f.Value) }));
+                list.resource.AddRange(State.Resources.resource);
+                return Proto(list);
+            });
+            Add("GET android/{hash}", r => File(r.Text("hash")));
+            Add("GET share/{hash}", r => File(r.Text("hash")));
             Add("GET user/load", r => Changed(UserDataNames));
             Add("GET user/reset", r =>
             {
@@ -178,6 +186,20 @@ namespace Stubs
                 token = State.Token,
                 version = new Quanonia.Version { platform = "android", master = State.MasterVersion, resource = State.ResourceVersion },
             });
+        }
+
+        static string Hash(byte[] content)
+        {
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+                return BitConverter.ToString(sha.ComputeHash(content)).ToLower().Replace("-", "");
+        }
+
+        /// <summary>A downloadable file by the hash of its content, as the asset server sends it.</summary>
+        Reply File(string hash)
+        {
+            var file = State.Files.Values.FirstOrDefault(f => Hash(f) == hash);
+            if (file == null) throw new Refusal(404, 404, "no such file: " + hash);
+            return new Reply(200, "application/octet-stream", file);
         }
 
         /// <summary>The user's cards with the comma-joined ids given; refused if one is not the user's.</summary>

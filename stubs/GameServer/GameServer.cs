@@ -139,7 +139,8 @@ namespace Stubs
                 request.Params.Add(captured);
                 try
                 {
-                    if (!bridge && request.Path != "cert" && request.Headers["X-Sollevik-App-Token"] != State.Token)
+                    // Sign-in (cert) and the asset server's downloads need no token.
+                    if (!bridge && request.Path != "cert" && pattern[1] != "android" && pattern[1] != "share" && request.Headers["X-Sollevik-App-Token"] != State.Token)
                         return ApiError(401, LevelBackToAuth, "invalid token", request.Path);
                     return route.Value(request);
                 }

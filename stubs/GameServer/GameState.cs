@@ -2,6 +2,8 @@
 // which the handlers read and change, and which a test may set and read (under lock (state)).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text;
 
 namespace Stubs
 {
@@ -14,7 +16,14 @@ namespace Stubs
         /// <summary>The master data master/all sends; cert announces MasterVersion with it.</summary>
         public Quanonia.All Master = MasterData.Build();
         public long MasterVersion = 1, ResourceVersion = 1;
-        /// <summary>The downloadable files resource/list sends (none: everything the game needs is built in).</summary>
+        /// <summary>
+        /// The downloadable files by name, blank (no art or sound exists here): the sound banks the
+        /// loading screen downloads before home. resource/list lists each under the SHA-256 of its
+        /// content, the name it is downloaded by (android/ or share/, then the hash).
+        /// </summary>
+        public readonly Dictionary<string, byte[]> Files = new[] { "BGM.acb", "BGM.awb", "VOICE.acb", "VOICE.awb", "SE.acb" }
+            .ToDictionary(name => name, name => Encoding.UTF8.GetBytes(name));
+        /// <summary>Entries resource/list sends after those of Files (a later one of the same name wins).</summary>
         public Pcommon.Resources Resources = new Pcommon.Resources();
         /// <summary>Issued by cert to a signed-in session; every other API request carries it.</summary>
         public string Token;

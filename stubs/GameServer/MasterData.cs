@@ -33,6 +33,7 @@ namespace Stubs
             new[] { "home_todayward_suffix_firstname", "" }, new[] { "home_todayward_suffix_lastname", "" },
             new[] { "home_level_tree_00", "1" }, new[] { "home_level_tree_01", "10" }, new[] { "home_level_tree_02", "30" },
             new[] { "home_level_tree_03", "50" }, new[] { "home_level_tree_04", "80" },
+            new[] { "loading_timeout", "30" }, new[] { "minimum_retry_num", "3" },
         };
 
         public static Quanonia.All Build()
