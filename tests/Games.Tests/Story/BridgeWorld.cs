@@ -16,6 +16,12 @@ namespace Games.Tests.Story
         public BridgeWorld()
         {
             GameStart.Ensure();
+            // The SDK's handler objects live as long as the game; a test that reset the engine has
+            // taken away the one the purchase service made.
+            if (GameObject.Find("PurchaseHandler") == null)
+            {
+                new GameObject("PurchaseHandler").AddComponent<PurchaseHandler>();
+            }
             SdkConfig.Config.BridgeUrl = Server.BaseUrl;
             Environment.SetEnvironmentVariable("AWS_ENDPOINT_URL", Server.BaseUrl);
             EngineLoop.Paced = true;

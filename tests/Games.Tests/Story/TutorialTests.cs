@@ -1,0 +1,163 @@
+using System.Reflection;
+using Assets.Scripts.Application.Menu.Common;
+using Assets.Scripts.Application.Tutorial;
+using Assets.Scripts.Application.Tutorial.Input;
+using Assets.Scripts.Application.UI;
+using UniRx;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Mask = Assets.Scripts.Application.Tutorial.Mask;
+using Pointer = Assets.Scripts.Application.Tutorial.Pointer;
+
+namespace Games.Tests.Story
+{
+    // A tutorial as the tutorial scenes play one: its steps built as a sequence and played by the
+    // tutorial overlay, each step waiting for the player's input before the next.
+    public class TutorialTests
+    {
+        static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        }
+
+        static T Ui<T>(string name, Transform parent) where T : Component
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent, false);
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>The overlay's prefab, its parts placed as the scene holds them.</summary>
+        static GameObject OverlayPrefab()
+        {
+            var prefab = new GameObject("tutorial", typeof(RectTransform));
+            var manager = prefab.AddComponent<TutorialManager>();
+            var bg = Ui<Image>("bg", prefab.transform);
+            var mask = Ui<Mask>("mask", prefab.transform);
+            mask.rectTransform = Ui<RectTransform>("opening", mask.transform);
+            Set(mask, "mask", mask.gameObject.AddComponent<Image>());
+            Set(mask, "maskTransform", Ui<RectTransform>("hole", mask.transform));
+            Set(mask, "curveRectangle", AnimationCurve.Linear(0, 0, 1, 1));
+            Set(mask, "curveCircle", AnimationCurve.Linear(0, 0, 1, 1));
+            Set(mask, "duration", 0.1f);
+            Set(manager, "mainCamera", new GameObject("camera").AddComponent<Camera>());
+            Set(manager, "root", prefab.transform);
+            Set(manager, "bg", bg);
+            Set(manager, "bgButton", bg.gameObject.AddComponent<UIButton>());
+            var navigator = Ui<Navigator>("navigator", prefab.transform);
+            Set(navigator, "messageBalloon", Ui<Image>("balloon", navigator.transform).gameObject);
+            Set(navigator, "messageText", Ui<Text>("message", navigator.transform));
+            Set(manager, "navigator", navigator);
+            Set(manager, "pointer", Ui<Pointer>("pointer", prefab.transform));
+            Set(manager, "arrow", Ui<Arrow>("arrow", prefab.transform));
+            Set(manager, "mask", mask);
+            prefab.SetActive(false);
+            return prefab;
+        }
+
+        static void Click(GameObject target, Vector2 position)
+        {
+            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current) { position = position, button = PointerEventData.InputButton.Left }, ExecuteEvents.pointerClickHandler);
+        }
+
+        [Fact]
+        public void AStepGoesOnAtTheBackgroundTapThenAtTheClickOnTheHighlightedButton()
+        {
+            GameStart.Ensure();
+            EngineLoop.Reset();
+            new GameObject("events").AddComponent<EventSystem>();
+            var canvas = new GameObject("canvas", typeof(RectTransform)).AddComponent<Canvas>();
+            canvas.gameObject.AddComponent<GraphicRaycaster>();
+            var start = Ui<Image>("start", canvas.transform).gameObject.AddComponent<Button>();
+            start.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 80);
+            var pressed = 0;
+            start.onClick.AddListener(() => pressed++);
+            TutorialManager.Create(OverlayPrefab());
+            var tutorial = TutorialManager.Instance;
+            var done = false;
+            var sequence = new TutorialSequence()
+                .BGClickWait()
+                .SetInputAndWaitWithManual<TriggerButton>(new Mask.Option(Vector2.zero, new Vector2(200, 80)), TextAnchor.LowerCenter);
+
+            tutorial.StartCoroutine(tutorial.PlaySequence(sequence, () => done = true).AddTo(tutorial));
+            EngineLoop.RunFrames(10);
+            Click(tutorial.gameObject.GetComponentInChildren<UIButton>().gameObject, Vector2.zero);
+            Assert.True(EngineLoop.RunUntil(() => tutorial.GetComponentInChildren<TriggerButton>() != null, 120));
+            Assert.False(done);
+
+            Click(tutorial.GetComponentInChildren<TriggerButton>().gameObject, Vector2.zero);
+            Assert.True(EngineLoop.RunUntil(() => done, 10));
+
+            Assert.Equal(1, pressed);
+            Assert.Null(tutorial.GetComponentInChildren<TriggerButton>());
+        }
+
+        [Fact]
+        public void ADummyTriggerGoesOnWithoutPressingTheButtonAndOtherClicksDoNot()
+        {
+            GameStart.Ensure();
+            EngineLoop.Reset();
+            new GameObject("events").AddComponent<EventSystem>();
+            var canvas = new GameObject("canvas", typeof(RectTransform)).AddComponent<Canvas>();
+            canvas.gameObject.AddComponent<GraphicRaycaster>();
+            var start = Ui<Image>("start", canvas.transform).gameObject.AddComponent<Button>();
+            start.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 80);
+            var pressed = 0;
+            start.onClick.AddListener(() => pressed++);
+            TutorialManager.Create(OverlayPrefab());
+            var tutorial = TutorialManager.Instance;
+            var done = false;
+            var sequence = new TutorialSequence().SetInputAndWaitWithManual<TriggerButtonDummy>(new Mask.Option(Vector2.zero, new Vector2(200, 80)), TextAnchor.LowerCenter);
+            tutorial.StartCoroutine(tutorial.PlaySequence(sequence, () => done = true).AddTo(tutorial));
+            Assert.True(EngineLoop.RunUntil(() => tutorial.GetComponentInChildren<TriggerButtonDummy>() != null, 120));
+            var trigger = tutorial.GetComponentInChildren<TriggerButtonDummy>().gameObject;
+
+            Click(trigger, new Vector2(500, 500));
+            ExecuteEvents.Execute(trigger, new PointerEventData(EventSystem.current) { position = Vector2.zero, button = PointerEventData.InputButton.Right }, ExecuteEvents.pointerClickHandler);
+            EngineLoop.RunFrames(5);
+            Assert.False(done);
+
+            Click(trigger, Vector2.zero);
+            Assert.True(EngineLoop.RunUntil(() => done, 10));
+            Assert.Equal(0, pressed);
+        }
+
+        [Fact]
+        public void TheGuidesMessageIsTypedOutAndATapShowsItWhole()
+        {
+            GameStart.Ensure();
+            EngineLoop.Reset();
+            TutorialManager.Create(OverlayPrefab());
+            var tutorial = TutorialManager.Instance;
+            var message = tutorial.Navigator.GetComponentInChildren<Text>(true);
+            var done = false;
+            var sequence = new TutorialSequence().ActiveNavigator(true, Navigator.PresetPosition.Top).UpdateNavigatorRaw("Welcome to the school.").BGClickWait();
+            tutorial.StartCoroutine(tutorial.PlaySequence(sequence, () => done = true).AddTo(tutorial));
+            var background = tutorial.GetComponentInChildren<UIButton>().gameObject;
+
+            Assert.True(EngineLoop.RunUntil(() => message.text.Length > 3, 60));
+            Assert.NotEqual("Welcome to the school.", message.text);
+            Click(background, Vector2.zero);
+            EngineLoop.RunFrames(2);
+            Assert.Equal("Welcome to the school.", message.text);
+            // The next step waits for a tap of its own.
+            EngineLoop.RunFrames(10);
+            Assert.False(done);
+            Click(background, Vector2.zero);
+            Assert.True(EngineLoop.RunUntil(() => done, 10));
+        }
+
+        [Fact]
+        public void ATutorialsVoicesComeInTheOrderOfTheirCuesWithTheExtraVoiceFirst()
+        {
+            var home = Voice.Create(Voice.Home01);
+            var appointment = Voice.Create(Voice.Appointment);
+
+            Assert.Equal(new[] { VOICE.TUTORIAL0001, VOICE.TUTORIAL0002, VOICE.TUTORIAL0003, VOICE.TUTORIAL0004, VOICE.TUTORIAL0005, VOICE.TUTORIAL0006, -1 },
+                new[] { home.NextVoiceId(), home.NextVoiceId(), home.NextVoiceId(), home.NextVoiceId(), home.NextVoiceId(), home.NextVoiceId(), home.NextVoiceId() });
+            Assert.Equal(new[] { VOICE.TUTORIAL0170, VOICE.TUTORIAL0225 }, new[] { appointment.NextVoiceId(), appointment.NextVoiceId() });
+        }
+    }
+}
