@@ -2,6 +2,7 @@ using System.Linq;
 using Assets.Scripts.Application.Menu.Oshiselect;
 using Assets.Scripts.Application.Service;
 using Stubs;
+using UnityEngine;
 using UniRx;
 using Xunit;
 using FirstChangingService = Assets.Scripts.Application.Menu.FirstOshiselect.ChangingService;
@@ -50,7 +51,7 @@ namespace Games.Tests.Menus2
                 status.ObserveOshimen().Subscribe(m => oshimen = m);
                 var done = false;
                 status.ChangeOshimenAsync(status.GetSelectedMemberId()).Subscribe(_ => { }, () => done = true);
-                Assert.True(Story.BridgeWorld.Wait(() => done));
+                Assert.True(EngineLoop.RunUntil(() => done, 3600));
 
                 Assert.Equal(Second, UserService.StoredData.user.oshimen_id);
                 Assert.Equal(Second, oshimen.MemberId);
