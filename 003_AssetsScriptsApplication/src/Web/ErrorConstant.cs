@@ -9,9 +9,9 @@ namespace Assets.Scripts.Application.Web
 		{
 			ClientUpdate = 1,
 			Maintenance = 2,
-			ReloadUser = 3,
-			NotifyOnly = 4,
-			BackToAuth = 5,
+			BackToAuth = 3,
+			ReloadUser = 4,
+			NotifyOnly = 5,
 			DialogOnly = 6,
 			MasterUpdate = 7,
 			NotReachable = 8,
