@@ -10,6 +10,13 @@
 // (public or [SerializeField], nested lists, arrays, serializable classes and structs; an enum by
 // name or number), and under "m_Script" the full name of its class when that is not the type asked
 // for. References to other assets are not kept.
+//
+// An asset bundle holds blank placeholders, but for the prefabs its file lists: a JSON object of
+// asset names, each a prefab: the object's "name", its "components" (each "m_Script", the
+// component's class, then its saved fields as above) and its "children". A field that names an
+// object holds {"ref": its path under the prefab's root, "" for the root} or {"prefab": a prefab of
+// its own}. A prefab is built under a hidden inactive holder, so that only the clones Instantiate
+// makes of it wake up.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -130,7 +137,7 @@ namespace UnityEngine
                 JsonElement script;
                 if (json.TryGetProperty("m_Script", out script))
                 {
-                    var saved = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(script.GetString())).FirstOrDefault(t => t != null);
+                    var saved = FindType(script.GetString());
                     if (saved == null || !type.IsAssignableFrom(saved)) return null;
                     type = saved;
                 }
@@ -141,35 +148,101 @@ namespace UnityEngine
             }
         }
 
-        static void ReadFields(object target, JsonElement json)
+        // A class of a loaded assembly, or of one they reference that is not loaded yet.
+        static Type FindType(string fullName)
+        {
+            var assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            return assemblies.Select(a => a.GetType(fullName)).FirstOrDefault(t => t != null)
+                ?? assemblies.SelectMany(a => a.GetReferencedAssemblies()).Select(n => LoadAssembly(n)?.GetType(fullName)).FirstOrDefault(t => t != null);
+        }
+
+        static Assembly LoadAssembly(AssemblyName name)
+        {
+            try { return Assembly.Load(name); }
+            catch (IOException) { return null; }
+        }
+
+        internal static GameObject BuildPrefab(JsonElement json)
+        {
+            var holder = new GameObject("prefab holder");
+            holder.SetActive(false);
+            var root = BuildObject(json, holder.transform);
+            FillObject(json, root, root);
+            return root;
+        }
+
+        static IEnumerable<JsonElement> Items(JsonElement json, string name)
+        {
+            JsonElement items;
+            return json.TryGetProperty(name, out items) ? items.EnumerateArray() : Enumerable.Empty<JsonElement>();
+        }
+
+        static GameObject BuildObject(JsonElement json, Transform parent)
+        {
+            var types = Items(json, "components").Select(c => FindType(c.GetProperty("m_Script").GetString())).ToList();
+            var go = new GameObject(json.GetProperty("name").GetString(), types.Where(t => t == typeof(RectTransform)).ToArray());
+            go.transform.SetParent(parent, false);
+            foreach (var type in types.Where(t => !typeof(Transform).IsAssignableFrom(t)))
+                go.AddComponent(type);
+            foreach (var child in Items(json, "children"))
+                BuildObject(child, go.transform);
+            return go;
+        }
+
+        static void FillObject(JsonElement json, GameObject go, GameObject root)
+        {
+            var seen = new List<Type>();
+            foreach (var c in Items(json, "components"))
+            {
+                var type = FindType(c.GetProperty("m_Script").GetString());
+                ReadFields(go.GetComponents(type)[seen.Count(t => t == type)], c, root);
+                seen.Add(type);
+            }
+            int i = 0;
+            foreach (var child in Items(json, "children"))
+                FillObject(child, go.transform.GetChild(i++).gameObject, root);
+        }
+
+        static void ReadFields(object target, JsonElement json, GameObject root = null)
         {
             for (var t = target.GetType(); t != null && t != typeof(Object); t = t.BaseType)
                 foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     JsonElement value;
                     if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsNotSerialized && json.TryGetProperty(field.Name, out value))
-                        field.SetValue(target, ReadValue(value, field.FieldType, field.GetValue(target)));
+                        field.SetValue(target, ReadValue(value, field.FieldType, field.GetValue(target), root));
                 }
         }
 
-        static object ReadValue(JsonElement json, Type type, object current)
+        static object ReadValue(JsonElement json, Type type, object current, GameObject root)
         {
             if (type == typeof(string)) return json.GetString();
             if (type == typeof(bool)) return json.GetBoolean();
             if (type.IsEnum) return json.ValueKind == JsonValueKind.String ? Enum.Parse(type, json.GetString()) : Enum.ToObject(type, json.GetInt64());
             if (type.IsPrimitive) return Convert.ChangeType(json.GetDouble(), type);
-            if (typeof(Object).IsAssignableFrom(type)) return current;
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                JsonElement named;
+                GameObject target = null;
+                if (json.ValueKind == JsonValueKind.Object && root != null && json.TryGetProperty("ref", out named))
+                    target = root.transform.Find(named.GetString())?.gameObject;
+                else if (json.ValueKind == JsonValueKind.Object && json.TryGetProperty("prefab", out named))
+                    target = BuildPrefab(named);
+                else
+                    return current;
+                return target == null || type == typeof(GameObject) ? target : (object)target.GetComponent(type);
+            }
             var element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
             if (element != null)
             {
-                var items = json.EnumerateArray().Select(item => ReadValue(item, element, null)).ToList();
+                var items = json.EnumerateArray().Select(item => ReadValue(item, element, null, root)).ToList();
                 var list = type.IsArray ? (IList)Array.CreateInstance(element, items.Count) : (IList)Activator.CreateInstance(type);
                 for (int i = 0; i < items.Count; i++)
                     if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
                 return list;
             }
             var value = current ?? Activator.CreateInstance(type, true);
-            ReadFields(value, json);
+            ReadFields(value, json, root);
             return value;
         }
 
@@ -222,17 +295,27 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         static readonly List<AssetBundle> loaded = new List<AssetBundle>();
+        readonly Dictionary<string, string> prefabs = new Dictionary<string, string>();
 
-        AssetBundle(string name) { this.name = name; loaded.Add(this); }
+        AssetBundle(string name, byte[] content)
+        {
+            this.name = name;
+            loaded.Add(this);
+            var text = Encoding.UTF8.GetString(content).TrimStart();
+            if (!text.StartsWith("{")) return;
+            using (var document = JsonDocument.Parse(text))
+                foreach (var asset in document.RootElement.EnumerateObject())
+                    prefabs[asset.Name] = asset.Value.GetRawText();
+        }
 
         public bool isStreamedSceneAssetBundle { get { return false; } }
 
-        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle(Path.GetFileName(path)) : null; }
+        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle(Path.GetFileName(path), File.ReadAllBytes(path)) : null; }
         public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path); }
         public static AssetBundle LoadFromFile(string path, uint crc, ulong offset) { return LoadFromFile(path); }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest(LoadFromFile(path)); }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) { return new AssetBundleCreateRequest(LoadFromFile(path)); }
-        public static AssetBundle LoadFromMemory(byte[] binary) { return binary != null && binary.Length > 0 ? new AssetBundle("memory") : null; }
+        public static AssetBundle LoadFromMemory(byte[] binary) { return binary != null && binary.Length > 0 ? new AssetBundle("memory", binary) : null; }
         public static AssetBundle LoadFromMemory(byte[] binary, uint crc) { return LoadFromMemory(binary); }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(LoadFromMemory(binary)); }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc) { return new AssetBundleCreateRequest(LoadFromMemory(binary)); }
@@ -244,7 +327,14 @@ namespace UnityEngine
         public string[] GetAllScenePaths() { return new string[0]; }
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
-        public Object LoadAsset(string name, Type type) { return type == typeof(Object) ? null : Resources.Placeholder(name, type); }
+        public Object LoadAsset(string name, Type type)
+        {
+            string prefab;
+            if (prefabs.TryGetValue(name, out prefab) && (type == typeof(Object) || type == typeof(GameObject)))
+                using (var document = JsonDocument.Parse(prefab))
+                    return Resources.BuildPrefab(document.RootElement);
+            return type == typeof(Object) ? null : Resources.Placeholder(name, type);
+        }
         public AssetBundleRequest LoadAssetAsync(string name) { return new AssetBundleRequest(LoadAsset(name), new Object[0]); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest(LoadAsset<T>(name), new Object[0]); }
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type), new Object[0]); }

@@ -1,4 +1,5 @@
-using System.Reflection;
+using Assets.Scripts.Application.AsyncLoading;
+using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Interactions;
 using Assets.Scripts.Application.UI;
@@ -20,8 +21,11 @@ namespace Games.Tests.UI
         {
             EngineLoop.Reset();
             BackKeyListener.AsInterface();
-            BuildDialogRoot();
-            EngineLoop.RunFrame();
+            // The boot's loader, then the title's start: the manager is built from the dialog root
+            // of the common resources bundle (StreamingAssets).
+            SingletonBehaviour<AsyncLoadingManager>.Instance.Initialize();
+            new GameObject("title").AddComponent<Image>().StartCoroutine(DialogManager.CreateDialogManagerAsync());
+            Assert.True(EngineLoop.RunUntil(() => DialogManager.Instance != null, 300));
         }
 
         public void Dispose()
@@ -29,61 +33,6 @@ namespace Games.Tests.UI
             DialogManager.DestroyDialogManager();
             SharedInteractableMask.MaskClear();
             EngineLoop.Reset();
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            for (var t = target.GetType(); t != null; t = t.BaseType)
-            {
-                var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(target, value); return; }
-            }
-            throw new System.MissingFieldException(field);
-        }
-
-        // The common dialog root of the game's asset bundle, with its prefabs kept under a hidden
-        // holder as the bundle keeps them.
-        static void BuildDialogRoot()
-        {
-            var prefabs = new GameObject("prefabs");
-            prefabs.SetActive(false);
-
-            var blind = new GameObject("blind", typeof(RectTransform));
-            blind.transform.SetParent(prefabs.transform);
-
-            var yesNo = new GameObject("yesno", typeof(RectTransform));
-            yesNo.transform.SetParent(prefabs.transform);
-            var dialog = yesNo.AddComponent<ConfirmationDialog>();
-            Set(dialog, "headTitle", Label(yesNo, "title"));
-            var text = Label(yesNo, "text");
-            Set(dialog, "textOrg", text.GetComponent<Text>());
-            Set(dialog, "textArea", text);
-            foreach (var name in new[] { "ok", "yes", "no" })
-            {
-                var button = new GameObject(name, typeof(RectTransform));
-                button.transform.SetParent(yesNo.transform);
-                var uiButton = button.AddComponent<UIButton>();
-                uiButton.targetGraphic = button.AddComponent<Image>();
-                Set(dialog, name + "Button", uiButton);
-                Set(dialog, name + "Text", Label(button, "label"));
-            }
-
-            var root = new GameObject("commondialogroot", typeof(RectTransform));
-            root.SetActive(false);
-            var manager = root.AddComponent<DialogManager>();
-            Set(manager, "blindScreen", blind);
-            Set(manager, "dialogObjYesNo", yesNo);
-            Set(manager, "presetNameDialogInAnimation", "DialogIn");
-            Set(manager, "presetNameDialogOutAnimation", "DialogOut");
-            root.SetActive(true);
-        }
-
-        static Localize Label(GameObject parent, string name)
-        {
-            var go = new GameObject(name, typeof(RectTransform));
-            go.transform.SetParent(parent.transform);
-            go.AddComponent<Text>();
-            return go.AddComponent<Localize>();
         }
 
         static void Tap(Button button)
