@@ -126,9 +126,6 @@ namespace Stubs
                 return Changed("news_unread_count");
             });
             Add("GET item/list", r => Changed("item"));
-            // Every challenge list is empty.
-            Add("GET challenge/listall", r => Proto(new Proto.ChallengeListAll()));
-            Add("GET challenge/list/{category}", r => Proto(new Proto.ChallengeList()));
             Add("POST card/protect", r => { foreach (var card in Cards(r.Text("target"))) card.protect = 1; return Changed("card"); });
             Add("POST card/unprotect", r => { foreach (var card in Cards(r.Text("target"))) card.protect = 0; return Changed("card"); });
             Add("POST card/changepicture", r => { Cards(r.Text("ucid")).Single().resource_idx = r.Long("resource_idx"); return Changed("card"); });

@@ -46,6 +46,7 @@ namespace Stubs
             listener.Prefixes.Add(BaseUrl + "/");
             AddApiRoutes();
             AddMenuRoutes();
+            AddMemberEventRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
             listener.Start();

@@ -25,6 +25,10 @@ namespace Stubs
         public readonly List<Pmisc.Present> Presents = new List<Pmisc.Present>();
         /// <summary>The other players one can find by uid and follow (follow set) or be followed by (isFollower 1).</summary>
         public readonly List<Proto.ListUser> OtherUsers = new List<Proto.ListUser>();
+        /// <summary>The user's challenges (master challenge by challenge_id) with their status; challenge_done in Data counts them.</summary>
+        public readonly List<Pmisc.Challenge> Challenges = new List<Pmisc.Challenge>();
+        /// <summary>Everyone's standing in the events (the user's by its uid, the others' by theirs in OtherUsers): points make the ranking.</summary>
+        public readonly List<Pmisc.Feature> Features = new List<Pmisc.Feature>();
         /// <summary>Draws of the gacha; a test may seed it.</summary>
         public Random Random = new Random();
 

@@ -3,6 +3,8 @@ using System.Collections;
 using App.Service.SollevikBridge;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.Web;
+using Assets.Scripts.Application.Web.Deserializer;
 using Games.Tests.Core;
 using Stubs;
 using UnityEngine;
@@ -44,6 +46,44 @@ namespace Games.Tests.Menus2
         {
             state.Data = GameState.NewUser(GameState.UserOpen, MasterData.LastTutorialStep);
             state.Master = MasterData.Build();
+            state.OtherUsers.Clear();
+            state.Challenges.Clear();
+            state.Features.Clear();
+        }
+
+        /// <summary>Dates of master rows open from long ago to far ahead.</summary>
+        public const string Past = "2000-01-01 00:00:00", Future = "2099-12-31 23:59:59";
+
+        public static void AddConstant(GameState state, string key, string value)
+        {
+            state.Master.constant.Add(new Quanonia.Constant
+            {
+                id = state.Master.constant.Count + 1, key = key, value = value, priority = 1,
+                open_date = Past, close_date = Future, open_time = "00:00:00", close_time = "00:00:00",
+            });
+        }
+
+        /// <summary>
+        /// Runs a request of the game's that the server refuses until the refusal reaches the game
+        /// (its error sequence then waits on its dialog, and
+        /// the game sends no other request: one refusal a test); gives the error the game reads from it.
+        /// </summary>
+        public static Pcommon.Error Refused(IEnumerator request)
+        {
+            Pcommon.Error error = null;
+            Action<HttpClient, HttpClientErrorException> refused = (client, e) =>
+                error = new ProtoBufferDeserializer().Deserialize<Pcommon.Error>(e.Request.downloadHandler.data);
+            HttpClient.Error += refused;
+            try
+            {
+                Sequence.Instance.StartCoroutine(request);
+                Assert.True(EngineLoop.RunUntil(() => error != null, 3600));
+            }
+            finally
+            {
+                HttpClient.Error -= refused;
+            }
+            return error;
         }
 
         /// <summary>Runs a coroutine of the game's to its end.</summary>

@@ -1,0 +1,146 @@
+using System.Linq;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Member;
+using Assets.Scripts.Application.Service;
+using Stubs;
+using Xunit;
+
+namespace Games.Tests.Menus2
+{
+    // A card strengthened and one awakened as the member screens send them (the training screen's
+    // base and materials, the awakening screen's base and its awake_priority) and as the game then
+    // reads the user's cards, items and leaves back, with the master rules their screens check.
+    public class CardTests
+    {
+        const long Base = 11, Twin = 12, ExpMaterial = 13, CardId = 7001, ExpCard = 7900, Rarity = 7, Bead = 7500, Ribbon = 7501;
+
+        // A card of the member's (ids of its own: the game keeps the master rows it has looked up)
+        // grows by 100 exp a level from its rarity's initial max level 10, 5 more a limit-break
+        // rank, 10 more awakened (Kirameki by recipe 7); an exp material card.
+        static void Cards(GameState state)
+        {
+            var master = state.Master;
+            master.card.Add(new Quanonia.Card { id = CardId, member_id = MasterData.MemberId, rarity = Rarity, level_growth_id = 7, kirameki_awakening_receipe_id = 7, open_date = MenusWorld.Past });
+            master.card_property.Add(new Quanonia.CardProperty { id = CardId, card_id = CardId, awakening_type = 1, score_attribute = 1 });
+            master.card_property.Add(new Quanonia.CardProperty { id = CardId + 1, card_id = CardId, awakening_type = 2, score_attribute = 1 });
+            master.card.Add(new Quanonia.Card { id = ExpCard, rarity = Rarity, type = 2, exp = 150, open_date = MenusWorld.Past });
+            master.card_max_level.Add(new Quanonia.CardMaxLevel { id = Rarity, init_max_lv = 10, awakening = 10, limitbreak_rank1 = 5, limitbreak_rank2 = 5, limitbreak_rank3 = 5, limitbreak_rank4 = 5 });
+            master.level_growth.AddRange(Enumerable.Range(1, 40).Select(level => new Quanonia.LevelGrowth { id = 7, level = level, value = 100 }));
+            master.item.Add(new Quanonia.Item { id = Bead, name = "bead", open_date = MenusWorld.Past, close_date = MenusWorld.Future });
+            master.item.Add(new Quanonia.Item { id = Ribbon, name = "ribbon", open_date = MenusWorld.Past, close_date = MenusWorld.Future });
+            master.awakening_receipe.Add(new Quanonia.AwakeningReceipe { id = 7, leaf = 100, material1 = Bead, value1 = 2, material2 = Ribbon, value2 = 1, material3 = Ribbon, value3 = 0 });
+            MenusWorld.AddConstant(state, "card_enhancement_leaf_n", "10");
+            MenusWorld.AddConstant(state, "card_enhancement_leaf_m", "1");
+            MenusWorld.AddConstant(state, "card_enhancement_leaf_b", "20");
+            MenusWorld.AddConstant(state, "card_enhancement_exp_n", "50");
+            MenusWorld.AddConstant(state, "card_enhancement_exp_m", "1");
+            MenusWorld.AddConstant(state, "card_enhancement_exp_x", "150");
+
+            var data = state.Data;
+            data.user.leaf = 1000;
+            data.card.Add(new Dorvatro.Card { id = Base, uid = data.user.uid, card_id = CardId, card_property_id = CardId, level = 1, resource_idx = 1 });
+            data.card.Add(new Dorvatro.Card { id = Twin, uid = data.user.uid, card_id = CardId, card_property_id = CardId, level = 1, resource_idx = 1 });
+            data.card.Add(new Dorvatro.Card { id = ExpMaterial, uid = data.user.uid, card_id = ExpCard, level = 1, resource_idx = 1 });
+            data.item.Add(new Dorvatro.Item { uid = data.user.uid, item_id = Bead, quantity = 3 });
+            data.item.Add(new Dorvatro.Item { uid = data.user.uid, item_id = Ribbon, quantity = 1 });
+        }
+
+        static void ReadyToAwaken(GameState state)
+        {
+            Cards(state);
+            var card = state.Data.card.Single(c => c.id == Base);
+            card.level = 10;
+            card.exp = 900;
+            card.awake_priority = (long)CardAwakening.Kirameki;
+        }
+
+        static Dorvatro.Card Card(long id)
+        {
+            return UserService.GetCard(id);
+        }
+
+        [Fact]
+        public void ACardStrengthenedTakesItsMaterialsLeavesAndExp()
+        {
+            using (new MenusWorld(Cards))
+            {
+                MenusWorld.Run(CardService.RequestPostEnhance(Base, new[] { Twin.ToString(), ExpMaterial.ToString() }));
+
+                // Leaves: 10 * level 1 * 2 materials, 20% off. Exp: the twin 50 * 150% for the same
+                // attribute, the exp card its 150: 225, two levels up; the twin is a limit break.
+                Assert.Equal(1000 - 16, UserService.User.leaf);
+                Assert.Equal(new[] { 1, Base }, CardService.CardList.Select(c => c.id));
+                var card = Card(Base);
+                Assert.Equal(3, card.level);
+                Assert.Equal(225, card.exp);
+                Assert.Equal(1, card.limitbreak_rank);
+                Assert.Equal(15, MasterUtil.GetCardMaxLevel(card, MasterUtil.GetCardMaster(card)));
+                var result = CardService.EnhancementResult;
+                Assert.Equal(3, result.card_level);
+                Assert.Equal(15, result.card_max_level);
+            }
+        }
+
+        [Fact]
+        public void ACardAwakenedTakesItsRecipeAndGrowsItsMaxLevel()
+        {
+            using (new MenusWorld(ReadyToAwaken))
+            {
+                var card = Card(Base);
+                Assert.True(MemberAwakeningController.CheckAwaking(card, MasterUtil.GetCardMaster(card)));
+
+                MenusWorld.Run(CardService.RequestPostAwake(card.id, (int)card.awake_priority));
+
+                card = Card(Base);
+                Assert.Equal((long)CardAwakening.Kirameki, MasterUtil.GetCardProperty(card).awakening_type);
+                Assert.Equal(20, MasterUtil.GetCardMaxLevel(card, MasterUtil.GetCardMaster(card)));
+                Assert.Equal(1, CardService.AwakeResult.before_resource_idx);
+                Assert.Equal((long)CardResourceIndex.Kirameki, CardService.AwakeResult.after_resource_idx);
+                Assert.Equal(900, UserService.User.leaf);
+                Assert.Equal(1, UserService.StoredData.item.Single(i => i.item_id == Bead).quantity);
+                Assert.Equal(0, UserService.StoredData.item.Single(i => i.item_id == Ribbon).quantity);
+                // Its materials spent, it could not be awakened again.
+                Assert.False(MemberAwakeningController.CheckAwaking(card, MasterUtil.GetCardMaster(card)));
+            }
+        }
+
+        [Fact]
+        public void AwakeningNeedsTheInitialMaxLevelTheMaterialsAndANormalCard()
+        {
+            using (new MenusWorld(ReadyToAwaken))
+            {
+                var card = Card(Base);
+                var master = MasterUtil.GetCardMaster(card);
+                card.level = 9;
+                Assert.False(MemberAwakeningController.CheckAwaking(card, master));
+                card.level = 10;
+                UserService.StoredData.item.Single(i => i.item_id == Bead).quantity = 1;
+                Assert.False(MemberAwakeningController.CheckAwaking(card, master));
+                UserService.StoredData.item.Single(i => i.item_id == Bead).quantity = 2;
+                Assert.True(MemberAwakeningController.CheckAwaking(card, master));
+                Assert.False(MemberAwakeningController.CheckAwaking(Card(ExpMaterial), MasterUtil.GetCardMaster(Card(ExpMaterial))));
+            }
+        }
+
+        [Fact]
+        public void ACardInAUnitIsNoMaterialAndNothingChanges()
+        {
+            using (var world = new MenusWorld(Cards))
+            {
+                lock (world.Server.State) world.Server.State.Data.unit.Single().card_id_2 = Twin;
+                var error = MenusWorld.Refused(CardService.RequestPostEnhance(Base, new[] { Twin.ToString() }));
+                Assert.Equal(400, error.code);
+                Assert.Equal((long)Assets.Scripts.Application.Web.ErrorConstant.Level.DialogOnly, error.level);
+
+                Assert.Null(CardService.EnhancementResult);
+                lock (world.Server.State)
+                {
+                    Assert.Equal(4, world.Server.State.Data.card.Count);
+                    Assert.Equal(1, world.Server.State.Data.card.Single(c => c.id == Base).level);
+                    Assert.Equal(1000, world.Server.State.Data.user.leaf);
+                }
+            }
+        }
+    }
+}
