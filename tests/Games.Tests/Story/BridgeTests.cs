@@ -100,6 +100,29 @@ namespace Games.Tests.Story
         }
 
         [Fact]
+        public void AnUnverifiedAgeIsRegisteredAndThenVerified()
+        {
+            using (var world = new BridgeWorld())
+            {
+                world.SignIn();
+                var service = Sollevik.Service.GetService<IAgeVerificationService>();
+                bool notVerified = false;
+                AgeVerification verified = null, registered = null;
+
+                service.Verify(v => verified = v, () => notVerified = true, e => Assert.Fail(e.Message));
+                Assert.True(BridgeWorld.Wait(() => notVerified || verified != null));
+                Assert.Null(verified);
+
+                service.Register("2001-04", v => registered = v, e => Assert.Fail(e.Message));
+                Assert.True(BridgeWorld.Wait(() => registered != null));
+                service.Verify(v => verified = v, () => Assert.Fail("not verified"), e => Assert.Fail(e.Message));
+                Assert.True(BridgeWorld.Wait(() => verified != null));
+
+                Assert.Equal("2001-04", verified.Birthmonth);
+            }
+        }
+
+        [Fact]
         public void TheGamesActionLogReachesTheBridgesLogStream()
         {
             using (var world = new BridgeWorld())
