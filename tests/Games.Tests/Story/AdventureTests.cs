@@ -4,6 +4,7 @@ using Assets.Scripts.Application.Adventure.CustomCommand;
 using Assets.Scripts.Application.Adventure.UI;
 using Assets.Scripts.Application.Adventure.UtageExtension;
 using Assets.Scripts.Application.Menu.Profile;
+using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -47,7 +48,7 @@ namespace Games.Tests.Story
             return model;
         }
 
-        sealed class StoryRoom
+        sealed class StoryRoom : System.IDisposable
         {
             public AdvEngine Engine;
             public CaptionController Caption;
@@ -59,8 +60,13 @@ namespace Games.Tests.Story
             public TutorialProfileController Profile;
             public ProfileConfirmController Confirm;
 
+            // The story is played with no player signed in: the player's names and the master
+            // data they need are another part's concern, and another test may have left either.
+            readonly Dorvatro.User player = UserService.StoredData.user;
+
             public StoryRoom()
             {
+                UserService.StoredData.user = null;
                 var root = new GameObject("story");
                 root.SetActive(false);
                 Engine = root.AddComponent<AdvEngine>();
@@ -102,6 +108,11 @@ namespace Games.Tests.Story
                 root.SetActive(true);
             }
 
+            public void Dispose()
+            {
+                UserService.StoredData.user = player;
+            }
+
             public void Tap()
             {
                 Ui.OnPointerDown(new PointerEventData(EventSystem.current));
@@ -113,7 +124,7 @@ namespace Games.Tests.Story
         {
             GameStart.Ensure();
             EngineLoop.Reset();
-            var room = new StoryRoom();
+            using var room = new StoryRoom();
             var model = Story("1001",
                 new[] { "*1001" },
                 new[] { "Title", "The first day" },
@@ -154,7 +165,7 @@ namespace Games.Tests.Story
         {
             GameStart.Ensure();
             EngineLoop.Reset();
-            var room = new StoryRoom();
+            using var room = new StoryRoom();
             var model = Story("1002",
                 new[] { "*1002" },
                 new[] { "", "", "", "", "", "", "", "", "Before the title." },
@@ -178,7 +189,7 @@ namespace Games.Tests.Story
         {
             GameStart.Ensure();
             EngineLoop.Reset();
-            var room = new StoryRoom();
+            using var room = new StoryRoom();
             var model = Story("1003",
                 new[] { "*1003" },
                 new[] { "ProfileInput" },

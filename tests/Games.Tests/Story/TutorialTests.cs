@@ -75,6 +75,9 @@ namespace Games.Tests.Story
             var pressed = 0;
             start.onClick.AddListener(() => pressed++);
             TutorialManager.Create(OverlayPrefab());
+            // Open and unmasked, whatever an earlier close or mask left for the next screen.
+            TutorialManager.Reopen();
+            SharedInteractableMask.MaskClear();
             var tutorial = TutorialManager.Instance;
             var done = false;
             var sequence = new TutorialSequence()
@@ -107,6 +110,9 @@ namespace Games.Tests.Story
             var pressed = 0;
             start.onClick.AddListener(() => pressed++);
             TutorialManager.Create(OverlayPrefab());
+            // Open and unmasked, whatever an earlier close or mask left for the next screen.
+            TutorialManager.Reopen();
+            SharedInteractableMask.MaskClear();
             var tutorial = TutorialManager.Instance;
             var done = false;
             var sequence = new TutorialSequence().SetInputAndWaitWithManual<TriggerButtonDummy>(new Mask.Option(Vector2.zero, new Vector2(200, 80)), TextAnchor.LowerCenter);
@@ -130,6 +136,9 @@ namespace Games.Tests.Story
             GameStart.Ensure();
             EngineLoop.Reset();
             TutorialManager.Create(OverlayPrefab());
+            // Open and unmasked, whatever an earlier close or mask left for the next screen.
+            TutorialManager.Reopen();
+            SharedInteractableMask.MaskClear();
             var tutorial = TutorialManager.Instance;
             var message = tutorial.Navigator.GetComponentInChildren<Text>(true);
             var done = false;
@@ -147,6 +156,8 @@ namespace Games.Tests.Story
             Assert.False(done);
             Click(background, Vector2.zero);
             Assert.True(EngineLoop.RunUntil(() => done, 10));
+            // The short lock a tap puts on every button lapses before the next test.
+            EngineLoop.RunFrames(10);
         }
 
         [Fact]
