@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.Application.Menu.Shop;
+using Assets.Scripts.Application.Service;
+using UniRx;
+using UnityEngine;
+using Games.Tests.Menus2;
+using Xunit;
+
+namespace Games.Tests.Menus
+{
+    // The shop as its root joins it: the user and the items on sale from the master data and the
+    // user's data, a purchase confirmed in its window and sent to the server, a product for money
+    // sent to the store instead.
+    public class ShopTests
+    {
+        const long Drink = 20, DrinkForCoins = 11, CoinsForMoney = 12;
+
+        static void Stock(Stubs.GameState state)
+        {
+            var master = state.Master;
+            master.item.Add(new Quanonia.Item { id = Drink, type = 3, name = "drink", value = 10 });
+            master.reward.Add(new Quanonia.Reward { id = 900, type = 1, reward_id = Drink, quantity = 1 });
+            master.shop.Add(new Quanonia.Shop { id = DrinkForCoins, sort_id = 2, type = 1, pay = 3, price = 50, reward_id = 900, open_week = -1, name = "drink" });
+            master.shop.Add(new Quanonia.Shop { id = CoinsForMoney, sort_id = 1, type = 1, pay = 8, price = 120, product_id = "coin_100", reward_id = 900, open_week = -1, name = "coins" });
+            state.Data.currency = new Dorvatro.Currency { free_coin = 30, pay_coin = 100, total_coin = 130 };
+        }
+
+        [Fact]
+        public void AnItemIsBoughtWithCoins()
+        {
+            using (new MenusWorld(Stock))
+            {
+                var window = ScreenParts.Prefab<BuyingConfirmationWindow>(
+                    "buttonToConfirm", ScreenParts.Button("Confirm"), "buttonToCancel", ScreenParts.Button("Cancel"));
+                var service = new BuyingService(new BuyingConfirmer(window.gameObject), new PurchaseConfirmer(ScreenParts.Prefab<PurchaseConfirmationWindow>().gameObject));
+                IShopUser user = null;
+                new ShopUserRepository(service).GetAsync().Subscribe(x => user = x);
+                var items = ShopItems(user).ToList();
+                Assert.Equal(new[] { CoinsForMoney, DrinkForCoins }, items.Select(x => x.ItemId.Value));
+
+                var bought = false;
+                user.BuyAsync(items[1]).Subscribe(_ => { }, () => bought = true);
+                ScreenParts.Tap("BuyingConfirmationWindow", "Confirm");
+                Assert.True(EngineLoop.RunUntil(() => bought, 900));
+                var coins = UserService.StoredData.currency;
+                Assert.Equal(new[] { 0L, 80L, 80L }, new[] { coins.free_coin, coins.pay_coin, coins.total_coin });
+                Assert.Equal(1, UserService.StoredData.item.Single(x => x.item_id == Drink).quantity);
+            }
+        }
+
+        /// <summary>The items the normal shop lists, as its root asks for them.</summary>
+        static IItem[] ShopItems(IShopUser user)
+        {
+            var repository = (IShopItemRepository)typeof(ShopRootBase).GetMethod("GetShopItemRepository", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { Shops.NormalShop, user });
+            IItemCollection collection = null;
+            repository.GetAllAsync().Subscribe(x => collection = x);
+            Assert.True(EngineLoop.RunUntil(() => collection != null, 900));
+            var items = new System.Collections.Generic.List<IItem>();
+            collection.ObserveItem().Subscribe(items.Add);
+            return items.ToArray();
+        }
+    }
+}
