@@ -9,6 +9,7 @@ namespace Assets.Scripts.Application.GameMain
         SwipeScoreUpValue = 1,
         SwipeScoreUpRate,
         ComboScoreUpValue,
+        ComboScoreUpRate,
         SkillScoreUpValue,
         SkillScoreUpRate,
         GainScoreValue,
