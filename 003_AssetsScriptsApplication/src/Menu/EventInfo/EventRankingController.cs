@@ -1,10 +1,10 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Application.Scene;
-using Assets.Scripts.Application.Home;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.Menu.Profile;
@@ -116,7 +116,7 @@ namespace Assets.Scripts.Application.Menu.EventInfo
 
       // Each pooled row gets its own thumbnail; they are released and the list terminated when
       // Cleanup clears the disposable.
-      scrollListController.Initialize();
+      scrollListController.Initialize(null);
       scrollListController.GetNodeList<RankingListNode>()
         .ForEach((RankingListNode node) =>
         {

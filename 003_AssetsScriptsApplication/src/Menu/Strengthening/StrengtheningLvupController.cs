@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Card;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Util;
@@ -161,7 +160,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 			controllerSkillIconNode.SetImageSkillIcon(sprite);
 		}
 
-		public void PlayAnimation(string animationName, float startTime)
+		public void PlayAnimation(string animationName, float startTime = 0f)
 		{
 			animationBaseSupport.Play(animationName, 0);
 		}
