@@ -1,5 +1,5 @@
 // Stand-in for DOTween's control and settings methods on tweens (TweenExtensions,
-// TweenSettingsExtensions).
+// TweenSettingsExtensions). Control calls on a null tween do nothing, as DOTween only logs them.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -8,7 +8,7 @@ namespace DG.Tweening
     {
         public static T Play<T>(this T t) where T : Tween
         {
-            if (t.active && !t.isComplete)
+            if (t != null && t.active && !t.isComplete)
             {
                 t.isPlaying = true;
             }
@@ -17,6 +17,10 @@ namespace DG.Tweening
 
         public static T Pause<T>(this T t) where T : Tween
         {
+            if (t == null)
+            {
+                return t;
+            }
             t.isPlaying = false;
             return t;
         }
@@ -24,7 +28,7 @@ namespace DG.Tweening
         /// <summary>Stops the tween for good, completing it first when asked; fires OnKill.</summary>
         public static void Kill(this Tween t, bool complete = false)
         {
-            if (!t.active)
+            if (t == null || !t.active)
             {
                 return;
             }
@@ -42,7 +46,7 @@ namespace DG.Tweening
         /// <summary>Jumps to the end (not for infinite loops), firing OnComplete.</summary>
         public static void Complete(this Tween t)
         {
-            if (t.active && !t.isComplete && t.loops >= 0)
+            if (t != null && t.active && !t.isComplete && t.loops >= 0)
             {
                 t.elapsedDelay = t.delay;
                 t.Goto(float.PositiveInfinity);
@@ -52,7 +56,7 @@ namespace DG.Tweening
         /// <summary>Rewinds to the start and plays again, with the delay when asked.</summary>
         public static void Restart(this Tween t, bool includeDelay = true)
         {
-            if (!t.active)
+            if (t == null || !t.active)
             {
                 return;
             }

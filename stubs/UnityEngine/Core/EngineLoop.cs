@@ -170,7 +170,7 @@ namespace UnityEngine
         static void CallAll(string message)
         {
             foreach (var b in behaviours.ToArray())
-                if (b.onEnabled && b.started && !b.destroyed && b is MonoBehaviour) Messages.Send(b, message);
+                if (b.onEnabled && b.started && !b.destroyed && (b is MonoBehaviour || b is Animation)) Messages.Send(b, message);
         }
 
         // Messages to the behaviours of one object that are awake and active.

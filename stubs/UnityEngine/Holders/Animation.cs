@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: Animator and Animation. Nothing moves: they keep the parameters,
 // states and clips set on them, and a played state reads as playing until its clip's length has
-// passed (an unknown clip has no length, so it ends at once).
+// passed (an unknown clip has no length, so it ends at once). A legacy Animation advances its
+// playing state's time each frame by its speed, and sends its clip's events to the object when
+// their time is reached, as the engine does; time set by a script skips the events it jumps over.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -193,7 +195,6 @@ namespace UnityEngine
     {
         readonly List<AnimationState> states = new List<AnimationState>();
         string playing;
-        float playStart;
 
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
@@ -215,7 +216,7 @@ namespace UnityEngine
         {
             if (playing != name) return false;
             var state = this[name];
-            return state != null && (state.wrapMode == WrapMode.Loop || Time.time - playStart < state.length);
+            return state != null && (state.wrapMode == WrapMode.Loop || state.time < state.length);
         }
 
         public void AddClip(AnimationClip clip, string newName)
@@ -232,9 +233,10 @@ namespace UnityEngine
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
         public bool Play(string animation, PlayMode mode)
         {
-            if (this[animation] == null) return false;
+            var state = this[animation];
+            if (state == null) return false;
+            if (!IsPlaying(animation)) state.time = 0f;
             playing = animation;
-            playStart = Time.time;
             return true;
         }
         public void CrossFade(string animation) { Play(animation); }
@@ -242,9 +244,29 @@ namespace UnityEngine
         public AnimationState PlayQueued(string animation) { Play(animation); return this[animation]; }
         public void Stop() { playing = null; }
         public void Stop(string name) { if (playing == name) playing = null; }
-        public void Rewind() { playStart = Time.time; }
+        public void Rewind() { var state = playing == null ? null : this[playing]; if (state != null) state.time = 0f; }
         public void Sample() { }
         public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
+
+        void Update()
+        {
+            var state = playing == null ? null : this[playing];
+            if (state == null) return;
+            float from = state.time;
+            float to = from + Time.deltaTime * state.speed;
+            bool loop = state.wrapMode == WrapMode.Loop;
+            if (!loop) to = Mathf.Min(to, state.length);
+            state.time = to;
+            if (state.clip != null)
+                foreach (var e in state.clip.events)
+                    if (e.time >= from && (e.time < to || !loop && to >= state.length && e.time <= to) && to > from)
+                    {
+                        object value = e.objectReferenceParameter ?? (object)(e.stringParameter ?? (e.intParameter != 0 ? (object)e.intParameter : e.floatParameter));
+                        if (e.stringParameter == null && e.objectReferenceParameter == null && e.intParameter == 0 && e.floatParameter == 0f) value = null;
+                        gameObject.SendMessage(e.functionName, value, SendMessageOptions.DontRequireReceiver);
+                    }
+            if (loop && state.length > 0f && state.time >= state.length) state.time -= state.length;
+        }
     }
 
     public enum AnimationCullingType

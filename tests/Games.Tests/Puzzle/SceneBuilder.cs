@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace Games.Tests.Puzzle
 {
@@ -17,8 +18,20 @@ namespace Games.Tests.Puzzle
     {
         readonly Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
         readonly Dictionary<Type, Type[]> layout = new Dictionary<Type, Type[]>();
+        readonly Dictionary<Type, Type> companions = new Dictionary<Type, Type>();
+        readonly List<Tuple<Func<string, bool>, Type, bool>> prefabComponents = new List<Tuple<Func<string, bool>, Type, bool>>();
+        readonly Dictionary<string, Type> prefabChildren = new Dictionary<string, Type>();
+        Func<Type, object, string, Type> concrete = (type, key, name) => null;
         readonly GameObject prefabs = new GameObject("Prefabs");
         public int ArrayLength = 5;
+        readonly Dictionary<string, int> lengths = new Dictionary<string, int>();
+
+        // The number of entries that an array field of this name holds (ArrayLength otherwise).
+        public SceneBuilder Length(string field, int length)
+        {
+            lengths[field] = length;
+            return this;
+        }
 
         public SceneBuilder()
         {
@@ -32,13 +45,55 @@ namespace Games.Tests.Puzzle
             return this;
         }
 
+        // A component that the scene keeps beside each behaviour of this type (a camera's script on
+        // the camera).
+        public SceneBuilder Beside<T, TCompanion>()
+        {
+            companions[typeof(T)] = typeof(TCompanion);
+            return this;
+        }
+
+        // The behaviour on the prefab that a GameObject field of this name holds (onChild: on its
+        // one child).
+        public SceneBuilder Prefab<T>(string field, bool onChild = false)
+        {
+            return Prefab<T>(name => name == field, onChild);
+        }
+
+        public SceneBuilder Prefab<T>(Func<string, bool> field, bool onChild = false)
+        {
+            prefabComponents.Add(Tuple.Create(field, typeof(T), onChild));
+            return this;
+        }
+
+        // The class that a field of a behaviour's base type holds, by the entry's key (null
+        // outside a keyed array) and the field's name.
+        public SceneBuilder Concrete(Func<Type, object, string, Type> choose)
+        {
+            concrete = choose;
+            return this;
+        }
+
+        // A behaviour on the one child of the prefab that a field of this name holds.
+        public SceneBuilder PrefabChild<T>(string field)
+        {
+            prefabChildren[field] = typeof(T);
+            return this;
+        }
+
         public T Build<T>() where T : Component
         {
-            var root = new GameObject(typeof(T).Name);
+            var root = new GameObject(typeof(T).Name, typeof(RectTransform));
             root.SetActive(false);
             var component = (T)Add(root, typeof(T));
             root.SetActive(true);
             return component;
+        }
+
+        // A behaviour put under parent at run time (an object the game loads and places there).
+        public T Place<T>(Transform parent) where T : Component
+        {
+            return (T)Add(Child(parent.gameObject, typeof(T).Name), typeof(T));
         }
 
         public T Get<T>() where T : Component
@@ -50,9 +105,19 @@ namespace Games.Tests.Puzzle
 
         Component Add(GameObject go, Type type)
         {
-            var component = go.GetComponent(type) ?? go.AddComponent(type);
-            if (depth > 12)
+            Component besides = null;
+            if (companions.TryGetValue(type, out var companion) && go.GetComponent(companion) == null)
             {
+                besides = go.AddComponent(companion);
+            }
+            var component = go.GetComponent(type) ?? go.AddComponent(type);
+            if (component is UnityEngine.UI.Selectable selectable && selectable.targetGraphic == null)
+            {
+                selectable.targetGraphic = go.GetComponent<UnityEngine.UI.Graphic>() ?? go.AddComponent<UnityEngine.UI.Image>();
+            }
+            if (depth > 40)
+            {
+                go.SetActive(true);
                 return component;
             }
             depth++;
@@ -68,7 +133,12 @@ namespace Games.Tests.Puzzle
                 }
             }
             Fill(component);
+            if (besides != null)
+            {
+                Fill(besides);
+            }
             depth--;
+            go.SetActive(true);
             return component;
         }
 
@@ -77,21 +147,25 @@ namespace Games.Tests.Puzzle
             return type.Assembly.GetName().Name == "Assembly-CSharp";
         }
 
+        // Made inactive, so that its behaviours wake only once their fields are filled.
         static GameObject Child(GameObject parent, string name)
         {
             var go = new GameObject(name, typeof(RectTransform));
+            go.SetActive(false);
             go.transform.SetParent(parent.transform, false);
             return go;
         }
 
-        public void Fill(object target)
+        // loaded: also the private fields that the behaviour fills from loaded assets at run time.
+        public void Fill(object target, bool loaded = false)
         {
             var go = (target as Component)?.gameObject;
             for (var type = target.GetType(); type != null && IsGame(type); type = type.BaseType)
             {
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
+                    var name = field.Name.Replace("<", "").Replace(">k__BackingField", "");
+                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false) || loaded && name.EndsWith("Org");
                     if (!serialized || field.IsDefined(typeof(NonSerializedAttribute), false) || field.IsInitOnly)
                     {
                         continue;
@@ -104,7 +178,7 @@ namespace Games.Tests.Puzzle
                             continue;
                         }
                     }
-                    var value = Make(field.FieldType, field.Name, go);
+                    var value = Make(field.FieldType, name, go);
                     if (value != null)
                     {
                         field.SetValue(target, value);
@@ -152,12 +226,13 @@ namespace Games.Tests.Puzzle
             var items = new List<object>();
             if (key == null)
             {
-                for (int i = 0; i < ArrayLength; i++) items.Add(MakeOne(element, name + i, owner, null));
+                int length = lengths.TryGetValue(name, out var n) ? n : ArrayLength;
+                for (int i = 0; i < length; i++) items.Add(MakeOne(element, name + i, owner, null));
                 return items;
             }
             foreach (var value in Enum.GetValues(key.FieldType))
             {
-                items.Add(MakeOne(element, name + value, owner, Tuple.Create(key, value)));
+                for (int i = 0; i < 3; i++) items.Add(MakeOne(element, name + value + i, owner, Tuple.Create(key, value)));
             }
             return items;
         }
@@ -167,16 +242,58 @@ namespace Games.Tests.Puzzle
             if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(2, 2), new Rect(0f, 0f, 2f, 2f), new Vector2(0.5f, 0.5f));
             if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(2, 2);
             if (type == typeof(Material)) return new Material(Shader.Find("Default"));
-            if (typeof(ScriptableObject).IsAssignableFrom(type)) return ScriptableObject.CreateInstance(type);
-            bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                var asset = ScriptableObject.CreateInstance(type);
+                Fill(asset);
+                return asset;
+            }
+            bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || name.EndsWith("Org");
             if (type == typeof(GameObject))
             {
-                return Child(prefab ? prefabs : owner ?? prefabs, name);
+                var behaviour = prefabComponents.FirstOrDefault(p => p.Item1(name));
+                if (behaviour != null)
+                {
+                    if (!behaviour.Item3) return Add(Child(prefabs, name), behaviour.Item2).gameObject;
+                    var root = Child(prefabs, name);
+                    Add(Child(root, behaviour.Item2.Name), behaviour.Item2);
+                    root.SetActive(true);
+                    return root;
+                }
+                var child = Child(prefab ? prefabs : owner ?? prefabs, name);
+                child.SetActive(true);
+                return child;
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                type = concrete(type, key?.Item2, name) ?? type;
             }
             if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
                 if (!prefab && IsGame(type) && shared.TryGetValue(type, out var existing)) return existing;
-                if (typeof(Transform).IsAssignableFrom(type)) return Child(prefab ? prefabs : owner ?? prefabs, name).transform;
+                if (prefabChildren.TryGetValue(name, out var childType))
+                {
+                    var template = Child(prefabs, name);
+                    Add(Child(template, childType.Name), childType);
+                    return Add(template, type);
+                }
+                // A reference to a component that the object itself carries (set beside it) is to it.
+                if (owner != null && !prefab && !typeof(Transform).IsAssignableFrom(type) && owner.GetComponent(type) != null)
+                {
+                    return owner.GetComponent(type);
+                }
+                // An animation sends its clips' events to its own object, so it sits on the object of
+                // the behaviour that receives them.
+                if ((type == typeof(Animation) || type == typeof(Animator)) && owner != null && !prefab)
+                {
+                    return owner.GetComponent(type) ?? owner.AddComponent(type);
+                }
+                if (typeof(Transform).IsAssignableFrom(type))
+                {
+                    var child = Child(prefab ? prefabs : owner ?? prefabs, name);
+                    child.SetActive(true);
+                    return child.transform;
+                }
                 return Add(Child(prefab ? prefabs : owner ?? prefabs, name), type);
             }
             if (type.IsDefined(typeof(SerializableAttribute), false) && !type.IsEnum && !type.IsPrimitive && type != typeof(string))
@@ -188,7 +305,7 @@ namespace Games.Tests.Puzzle
                     if (key != null && field == key.Item1) continue;
                     if (typeof(Object).IsAssignableFrom(field.FieldType) || ElementType(field.FieldType) != null && IsAsset(ElementType(field.FieldType)))
                     {
-                        field.SetValue(entry, Make(field.FieldType, name + field.Name, owner));
+                        field.SetValue(entry, ElementType(field.FieldType) == null ? MakeOne(field.FieldType, name + field.Name, owner, key) : Make(field.FieldType, name + field.Name, owner));
                     }
                 }
                 return entry;
