@@ -18,14 +18,19 @@ namespace Assets.Scripts.Application {
         public static readonly string TypeTutorialFunctionAct = "tutorial::function::act";
 
         /// <summary>
-        /// Queues the event in the platform bridge's action log, which sends it with the user's id
-        /// once that is known. Parameters may be null.
+        /// Queues the event in the platform bridge's action log under the signed-in user's id; the
+        /// log sends what it holds once a minute. Parameters may be null.
         /// </summary>
         public void SendLog(
             string type,
             Dictionary<string, string> parameters = null)
         {
-            Sollevik.Service.GetService<Sollevik.IActionLogService>().LogEvent(type, parameters ?? new Dictionary<string, string>());
+            var service = Sollevik.Service.GetService<Sollevik.IActionLogService>();
+            if (Service.UserService.User != null)
+            {
+                service.SetUserId(Service.UserService.User.uid.ToString());
+            }
+            service.LogEvent(type, parameters ?? new Dictionary<string, string>());
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.DesignPattern;
+using Assets.Scripts.Application.Service;
 using Sollevik;
 using Sollevik.Services;
 using Xunit;
@@ -128,11 +129,18 @@ namespace Games.Tests.Story
             using (var world = new BridgeWorld())
             {
                 world.SignIn();
-                var log = (ActionLogService)Sollevik.Service.GetService<IActionLogService>();
-                log.SetUserId("42");
-
-                Singleton<ActionLog>.Instance.SendLog(ActionLog.TypePv, new Dictionary<string, string> { { "page", "title" } });
-                log.SendRecord();
+                var player = UserService.StoredData.user;
+                UserService.StoredData.user = new Dorvatro.User { uid = 42 };
+                try
+                {
+                    Singleton<ActionLog>.Instance.SendLog(ActionLog.TypePv, new Dictionary<string, string> { { "page", "title" } });
+                }
+                finally
+                {
+                    UserService.StoredData.user = player;
+                }
+                // What the log's minute timer does.
+                ((ActionLogService)Sollevik.Service.GetService<IActionLogService>()).SendRecord();
 
                 Assert.True(BridgeWorld.Wait(() => { lock (world.Server.State) return world.Server.State.ActionLogs.Count > 0; }));
                 var record = world.Server.State.ActionLogs.Single();
