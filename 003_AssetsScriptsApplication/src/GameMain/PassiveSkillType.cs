@@ -9,7 +9,6 @@ namespace Assets.Scripts.Application.GameMain
         SwipeScoreUpValue = 1,
         SwipeScoreUpRate,
         ComboScoreUpValue,
-        ComboScoreUpRate,
         SkillScoreUpValue,
         SkillScoreUpRate,
         GainScoreValue,

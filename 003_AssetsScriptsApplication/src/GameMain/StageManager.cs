@@ -829,8 +829,8 @@ namespace Assets.Scripts.Application.GameMain
         /// </summary>
         private void ApplyComboPassiveSkill(ref int baseScore)
         {
-            this.ApplyPassiveSkill(ref baseScore, PassiveSkillType.ComboScoreUpValue);
-            this.ApplyPassiveSkill(ref baseScore, PassiveSkillType.ComboScoreUpRate);
+            this.ApplyPassiveSkill(ref baseScore, PassiveSkillType.SwipeScoreUpValue);
+            this.ApplyPassiveSkill(ref baseScore, PassiveSkillType.SwipeScoreUpRate);
         }
 
         /// <summary>
