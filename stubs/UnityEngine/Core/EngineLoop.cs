@@ -145,8 +145,15 @@ namespace UnityEngine
             // UniRx's dispatcher stays, as the engine never destroys it: the game's static services
             // subscribe to its frame streams once for the life of the program.
             var kept = gameObjects.Where(go => !go.destroyed && go.GetComponents<Component>().Any(c => c.GetType().FullName == "UniRx.MainThreadDispatcher")).ToList();
-            foreach (var go in gameObjects.ToArray())
-                if (!go.destroyed && go.transform.parent == null && !kept.Contains(go)) DestroyNow(go);
+            // Objects made by an OnDestroy while the others go (a singleton's holder reached again)
+            // are destroyed too, as quitting destroys them, rather than left alive off the list.
+            for (int pass = 0; pass < 8; pass++)
+            {
+                var roots = gameObjects.Where(go => !go.destroyed && go.transform.parent == null && !kept.Contains(go)).ToArray();
+                if (roots.Length == 0) break;
+                foreach (var go in roots)
+                    if (!go.destroyed) DestroyNow(go);
+            }
             gameObjects.RemoveAll(go => !kept.Contains(go));
             behaviours.RemoveAll(b => !kept.Contains(b.gameObject));
             coroutines.RemoveAll(c => c.owner == null || !kept.Contains(c.owner.gameObject));

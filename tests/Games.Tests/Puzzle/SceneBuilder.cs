@@ -18,11 +18,12 @@ namespace Games.Tests.Puzzle
     {
         readonly Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
         readonly Dictionary<Type, Type[]> layout = new Dictionary<Type, Type[]>();
-        readonly Dictionary<Type, Type> companions = new Dictionary<Type, Type>();
+        readonly List<Tuple<Type, Type>> companions = new List<Tuple<Type, Type>>();
         readonly List<Tuple<Func<string, bool>, Type, bool>> prefabComponents = new List<Tuple<Func<string, bool>, Type, bool>>();
         readonly Dictionary<string, Type> prefabChildren = new Dictionary<string, Type>();
         Func<Type, object, string, Type> concrete = (type, key, name) => null;
         readonly GameObject prefabs = new GameObject("Prefabs");
+        GameObject root;
         public int ArrayLength = 5;
         readonly Dictionary<string, int> lengths = new Dictionary<string, int>();
 
@@ -49,18 +50,18 @@ namespace Games.Tests.Puzzle
         // the camera).
         public SceneBuilder Beside<T, TCompanion>()
         {
-            companions[typeof(T)] = typeof(TCompanion);
+            companions.Add(Tuple.Create(typeof(T), typeof(TCompanion)));
             return this;
         }
 
-        // The behaviour on the prefab that a GameObject field of this name holds (onChild: on its
-        // one child).
-        public SceneBuilder Prefab<T>(string field, bool onChild = false)
+        // The behaviour on the object (a prefab or one in the scene) that a GameObject field of this
+        // name holds (onChild: on its one child).
+        public SceneBuilder Carrying<T>(string field, bool onChild = false)
         {
-            return Prefab<T>(name => name == field, onChild);
+            return Carrying<T>(name => name == field, onChild);
         }
 
-        public SceneBuilder Prefab<T>(Func<string, bool> field, bool onChild = false)
+        public SceneBuilder Carrying<T>(Func<string, bool> field, bool onChild = false)
         {
             prefabComponents.Add(Tuple.Create(field, typeof(T), onChild));
             return this;
@@ -83,7 +84,7 @@ namespace Games.Tests.Puzzle
 
         public T Build<T>() where T : Component
         {
-            var root = new GameObject(typeof(T).Name, typeof(RectTransform));
+            root = new GameObject(typeof(T).Name, typeof(RectTransform));
             root.SetActive(false);
             var component = (T)Add(root, typeof(T));
             root.SetActive(true);
@@ -105,11 +106,7 @@ namespace Games.Tests.Puzzle
 
         Component Add(GameObject go, Type type)
         {
-            Component besides = null;
-            if (companions.TryGetValue(type, out var companion) && go.GetComponent(companion) == null)
-            {
-                besides = go.AddComponent(companion);
-            }
+            var besides = companions.Where(c => c.Item1 == type && go.GetComponent(c.Item2) == null).Select(c => go.AddComponent(c.Item2)).ToList();
             var component = go.GetComponent(type) ?? go.AddComponent(type);
             if (component is UnityEngine.UI.Selectable selectable && selectable.targetGraphic == null)
             {
@@ -133,13 +130,19 @@ namespace Games.Tests.Puzzle
                 }
             }
             Fill(component);
-            if (besides != null)
-            {
-                Fill(besides);
-            }
+            besides.ForEach(b => Fill(b));
             depth--;
             go.SetActive(true);
             return component;
+        }
+
+        static bool IsState(GameObject go)
+        {
+            return go.GetComponents<Component>().Any(c =>
+            {
+                for (var t = c.GetType(); t != null; t = t.BaseType) if (t.Name == "StateMachine") return true;
+                return false;
+            });
         }
 
         static bool IsGame(Type type)
@@ -254,8 +257,9 @@ namespace Games.Tests.Puzzle
                 var behaviour = prefabComponents.FirstOrDefault(p => p.Item1(name));
                 if (behaviour != null)
                 {
-                    if (!behaviour.Item3) return Add(Child(prefabs, name), behaviour.Item2).gameObject;
-                    var root = Child(prefabs, name);
+                    var place = prefab ? prefabs : owner ?? prefabs;
+                    if (!behaviour.Item3) return Add(Child(place, name), behaviour.Item2).gameObject;
+                    var root = Child(place, name);
                     Add(Child(root, behaviour.Item2.Name), behaviour.Item2);
                     root.SetActive(true);
                     return root;
@@ -294,7 +298,10 @@ namespace Games.Tests.Puzzle
                     child.SetActive(true);
                     return child.transform;
                 }
-                return Add(Child(prefab ? prefabs : owner ?? prefabs, name), type);
+                // A state's object is active only while it runs, so what a state refers to stands
+                // beside the states, at the scene's root.
+                var parent = prefab ? prefabs : owner != null && IsState(owner) && root != null ? root : owner ?? prefabs;
+                return Add(Child(parent, name), type);
             }
             if (type.IsDefined(typeof(SerializableAttribute), false) && !type.IsEnum && !type.IsPrimitive && type != typeof(string))
             {

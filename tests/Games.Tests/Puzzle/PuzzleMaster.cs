@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using Stubs;
+
+namespace Games.Tests.Puzzle
+{
+    // The master rows of one stage of one puzzle round, added to what the server stand-in sends: the
+    // scoring and continue constants the game reads, the card's score and active skill (a column
+    // pop) and its first interlude voice unlocked.
+    static class PuzzleMaster
+    {
+        public const long StageId = 101, PuzzleId = 201, PopRatioId = 301, SkillId = 401;
+
+        public static Quanonia.Puzzle Add(GameState state, long limitCount = 20, long missionType = 1, long missionValue = 500, long invokeCount = 50, long tutorial = 0)
+        {
+            var all = state.Master;
+            all.stage.Add(new Quanonia.Stage
+            {
+                id = StageId, name = "stage", chapter_id = 1, tutorial = tutorial,
+                rank_score_s = 30000, rank_score_a = 20000, rank_score_b = 10000, rank_score_c = 5000,
+                open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59", open_time = "00:00:00", close_time = "00:00:00",
+            });
+            var puzzle = new Quanonia.Puzzle { id = PuzzleId, limit_type = 0, limit_count = limitCount };
+            puzzle.mission_list.Add(new Quanonia.Mission { mission_type = missionType, mission_value = missionValue });
+            all.puzzle.Add(puzzle);
+            all.round.Add(new Quanonia.Round { id = 1, stage_id = StageId, puzzle_id = PuzzleId, popratio_id = PopRatioId, background = 1, profile = 1, bgm = "bgm" });
+            all.pop_ratio.Add(new Quanonia.PopRatio { id = PopRatioId, red = 100, green = 100, blue = 100, yellow = 100, purple = 100, normal = 100 });
+            string[][] constants =
+            {
+                new[] { "swipe_score_a", "1" }, new[] { "swipe_score_b", "1" }, new[] { "swipe_score_c", "1" },
+                new[] { "combo_score_a", "1" }, new[] { "combo_score_b", "1" }, new[] { "combo_score_c", "1" }, new[] { "combo_score_d", "1" },
+                new[] { "combo_score_e", "1" }, new[] { "combo_score_f", "1" }, new[] { "combo_score_g", "1" },
+                new[] { "skill_score_a", "1" }, new[] { "skill_score_b", "1" }, new[] { "skill_score_c", "1" },
+                new[] { "continue_count", "5" }, new[] { "continue_time", "10" }, new[] { "shuffle_count", "10" }, new[] { "helpguide_time", "5" },
+            };
+            long id = all.constant.Max(c => c.id);
+            all.constant.AddRange(constants.Select(c => new Quanonia.Constant
+            {
+                id = ++id, key = c[0], value = c[1], priority = 1,
+                open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59", open_time = "00:00:00", close_time = "00:00:00",
+            }));
+            all.card_max_level.Add(new Quanonia.CardMaxLevel { id = 1, init_max_lv = 50 });
+            var property = all.card_property.First(p => p.card_id == MasterData.CardId);
+            property.score_attribute = 1;
+            property.min_score = 100;
+            property.max_score = 100;
+            property.socre_coefficient = 1;
+            property.active_skill_id = SkillId;
+            all.active_skill.Add(new Quanonia.ActiveSkill { id = SkillId, level = 1, name = "skill", invoke_count = invokeCount, skill_type = 0, area_type = 0, erase_score = 100 });
+            state.Data.card[0].interlude_voice1 = 1;
+            return puzzle;
+        }
+
+        /// <summary>
+        /// A fixed board of the small size: one cell a valid slot (columns 1 to 7, rows 0 to 7, less
+        /// the four corners), in the order the grid visits them (column by column, rows rising),
+        /// given by cell(x, y) as (colour, cell type, param1).
+        /// </summary>
+        public static void Board(Quanonia.Puzzle puzzle, Func<int, int, long[]> cell)
+        {
+            for (int x = 1; x < 8; x++)
+            {
+                for (int y = 0; y < 8; y++)
+                {
+                    if ((x == 1 || x == 7) && (y == 0 || y == 7))
+                    {
+                        continue;
+                    }
+                    var c = cell(x, y);
+                    puzzle.cell_list.Add(new Quanonia.CellInfo { color_type = c[0], cell_type = c[1], param1 = c[2] });
+                }
+            }
+        }
+    }
+}

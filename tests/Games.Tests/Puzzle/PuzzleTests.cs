@@ -1,0 +1,83 @@
+using System.Linq;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.GameMain;
+using Assets.Scripts.Application.GameMain.State;
+using Xunit;
+
+namespace Games.Tests.Puzzle
+{
+    // The puzzle's jobs through its state machine, as the game joins them: a stage of the master data
+    // played by the automatic player to its clear, a unit card's skill popping its column, a
+    // countdown gimmick ticked by each move until it fails the stage, and the continue that follows.
+    public class PuzzleTests
+    {
+        [Fact]
+        public void TheAutomaticPlayerClearsAStageOfTheMasterDataCountingScoreAndCombos()
+        {
+            using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s, missionValue: 300)))
+            {
+                UnityEngine.Random.InitState(1);
+                var manager = world.Start(PuzzleMaster.StageId, auto: true, test: true);
+
+                Assert.True(world.RunUntil(() => manager.IsGameDone));
+
+                var progress = manager.StageManager.GameProgress;
+                Assert.True(world.IsIn<GameMainRoundClearState>());
+                Assert.True(progress.Score >= 300);
+                Assert.True(progress.RemainTapCount < 20);
+                Assert.True(progress.PokeCount.Sum() >= 3 * (20 - progress.RemainTapCount));
+                Assert.True(manager.DiscGridController.MaxCombo >= 1);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AFullGaugeGivesASkillCellThatPopsItsColumnWhenTapped()
+        {
+            using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s, missionValue: 1000000, invokeCount: 1)))
+            {
+                var manager = world.Start(PuzzleMaster.StageId, auto: true);
+                CellController pivot = null;
+                Assert.True(world.RunUntil(() => (pivot = manager.DiscController.SkillStandBy.FirstOrDefault()) != null && world.IsIn<GameMainSkillStageState>()));
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainSkillDoneState>()));
+                var column = Enumerable.Range(0, manager.DiscGridController.GridRange)
+                    .Select(y => manager.DiscGridController.CellGrid[pivot.Updator.positionX, y])
+                    .Where(cell => cell != null && cell != pivot && cell.behaviourType == CellController.CellType.Default).ToArray();
+                int pokes = manager.StageManager.GameProgress.PokeCount.Sum();
+                int score = manager.StageManager.GameProgress.Score;
+
+                Assert.True(world.RunUntil(() => !world.IsIn<GameMainSkillDoneState>()));
+
+                Assert.True(manager.StageManager.GameProgress.UseSkillCount >= 1);
+                Assert.True(manager.StageManager.GameProgress.PokeCount.Sum() - pokes >= column.Length);
+                Assert.True(manager.StageManager.GameProgress.Score - score >= 100 * column.Length);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void ACountdownTicksWithEachMoveFailsTheStageAtZeroAndTheContinueRewindsIt()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+                PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, 2 } : new long[] { (x + y / 3) % 5, 1, 0 });
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId, auto: true);
+                Assert.True(world.RunUntil(() => manager.DiscController.cellList.Count > 0));
+                var bomb = manager.DiscController.cellList.Single(cell => cell.behaviourType == CellController.CellType.CountDown);
+                Assert.True(world.RunUntil(() => bomb.Behaviour.Param1 == 1));
+                Assert.Equal(19, manager.StageManager.GameProgress.RemainTapCount);
+
+                // The second move brings it to zero: the bomb fails the stage, and the automatic
+                // player's fail state continues at once, adding the continue's moves and rewinding
+                // the bomb.
+                Assert.True(world.RunUntil(() => manager.StageManager.GameProgress.RemainTapCount > 19));
+                Assert.Equal(18 + 5, manager.StageManager.GameProgress.RemainTapCount);
+                Assert.Equal(2, bomb.Behaviour.Param1);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+    }
+}

@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.ChibiCharacter;
+using Assets.Scripts.Application.ChibiCharacter.Sequence;
+using Assets.Scripts.Application.DesignPattern;
+using Assets.Scripts.Application.Dialog;
+using Assets.Scripts.Application.GameMain;
+using Assets.Scripts.Application.GameMain.State;
+using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Common;
+using Assets.Scripts.Application.Menu.Icon;
+using Assets.Scripts.Application.Service;
+using Stubs;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Games.Tests.Puzzle
+{
+    // One test's puzzle: the game started and signed in to the server stand-in (its master and user
+    // data loaded through the game's services), and the play scene as its scene file and prefabs
+    // would hold it: the state machine's sub-states in place, cells, renders and effects as
+    // templates, the animations' clips with the events their art sends. The stage's 3D set, the
+    // unit's chibi characters' art and the sound banks ship no assets here, so Start does what the
+    // rule state does less loading them, with characters standing in their slots, then enters the
+    // disc state as the rule state does. Exceptions the game logs are kept in Exceptions.
+    sealed class PuzzleWorld : IDisposable
+    {
+        readonly Menus2.MenusWorld game;
+        public readonly List<string> Exceptions = new List<string>();
+
+        public readonly SceneBuilder Scene = new SceneBuilder()
+            .Layout<GameMainState>(typeof(GameMainInitializeRuleState), typeof(GameMainIdleState), typeof(GameMainHandleCellState),
+                typeof(GameMainRoundClearState), typeof(GameMainLevelBonusState), typeof(GameMainBonusSkillStageState),
+                typeof(GameMainLevelFailState), typeof(GameMainSkillStageState), typeof(GameMainOpenAdventureState), typeof(GameMainLevelClearState))
+            .Layout<GameMainHandleCellState>(typeof(GameMainFindNextCellState), typeof(GameMainStartTapState))
+            .Layout<GameMainSkillStageState>(typeof(GameMainSkillFadeInState), typeof(GameMainSkillDoneState))
+            .Layout<GameMainBonusSkillStageState>(typeof(GameMainLevelBonusPopSkillState), typeof(GameMainBonusSkillDoneState))
+            .Layout<StageCameraState>(typeof(StageCameraFixedState), typeof(StageCameraComboState))
+            .Layout<AuroraVisionCameraState>(typeof(AuroraVisionCameraIdleState), typeof(AuroraVisionFixedCameraState), typeof(AuroraVisionCameraAnimationState), typeof(AuroraVisionNullState))
+            .Beside<CameraFPSController, Camera>()
+            .Beside<CellController, GridCellUpdator>()
+            .Beside<CardThumbnailBaseController, Image>()
+            .Beside<ChibiCharacterController, SkeletonAnimationEx>()
+            .Beside<ChibiCharacterController, MeshRenderer>()
+            .Length("comboCountSprite", 10)
+            .Carrying<Text>("countObjectPrefab", true)
+            .PrefabChild<SpriteRenderer>("chargeEffectPrefab")
+            .Carrying<ParticleSystem>(name => name.StartsWith("colorEffects"))
+            .Carrying<TextureMakerController>("thumbnailTextureMakerOrg")
+            .Carrying<CardThumbnailBaseController>("thumbnailBaseListNodeOrg")
+            .Carrying<ThumbnailIconController>("thumbnailIconOrg")
+            .Carrying<GridLayoutGroup>(name => name.StartsWith("gridPivot"))
+            .Concrete((type, key, name) => type != typeof(GimmickRenderBase) ? null
+                : name == "skillObject" ? typeof(SkillRender)
+                : key == null ? typeof(DefaultRender)
+                : Equals(key, CellController.CellType.Ameba) || Equals(key, CellController.CellType.SolidAmeba) ? typeof(AmebaRender)
+                : Equals(key, CellController.CellType.CountDown) ? typeof(BombRender)
+                : Equals(key, CellController.CellType.Skill) ? typeof(SkillRender)
+                : Equals(key, CellController.CellType.Special) ? typeof(SpecialRender)
+                : Equals(key, CellController.CellType.Trap) ? typeof(TrapRender)
+                : typeof(LockRender));
+
+        public GameMainManager Manager;
+
+        public PuzzleWorld(Action<GameState> setUp = null)
+        {
+            // MasterUtil keeps the rows it has looked up by id for the process; each test's master
+            // data is new.
+            ((System.Collections.IDictionary)typeof(MasterUtil).GetField("cache", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            game = new Menus2.MenusWorld(setUp);
+            UnityEngine.Application.logMessageReceived += OnLog;
+            if (DialogManager.Instance == null)
+            {
+                var dialogs = new SceneBuilder().Build<DialogManager>();
+                new GameObject("DialogCamera", typeof(Camera)).transform.SetParent(dialogs.transform, false);
+            }
+        }
+
+        void OnLog(string message, string stackTrace, LogType type)
+        {
+            if (type == LogType.Exception)
+            {
+                Exceptions.Add(message + "\n" + stackTrace);
+            }
+        }
+
+        /// <summary>Plays the stage of this id as the stage briefing hands it on, started as GameMain2 does.</summary>
+        public GameMainManager Start(long stageId, bool auto = false, bool test = false, Proto.PuzzleStart start = null)
+        {
+            var stage = MasterUtil.GetStage(stageId);
+            Singleton<GameManager>.Instance.GameStageInfo = new GameStageInfo
+            {
+                Stage = stage, PuzzleList = MasterUtil.GetPuzzleListFromStage(stage), IsAutoMode = auto, IsTestMode = test, TestLimitCount = 20,
+            };
+            PuzzleService.PuzzleStart = start ?? new Proto.PuzzleStart();
+            Build();
+            Manager.gameObject.AddComponent<GhostRunner>();
+            Manager.GameType = GameType.Default;
+            var stageManager = Manager.StageManager;
+            stageManager.LoadStage();
+            stageManager.LoadStatus();
+            Manager.DiscGridController.InitializeGrid(DiscGridController.GetBoardSizeFromPuzzle(stageManager.Puzzle), stageManager.Round.type == 1);
+            Manager.HasFullMember = !UnitService.UnitCardList(UnitService.GetActiveUnit()).Any(arg => arg == null);
+            Manager.SpineStageController.PostProcessEventRunner.InitializeEventCommand(string.Format("profileset_{0:D4}", stageManager.Round.profile));
+            Manager.DiscGridController.DisableGridLayoutOfBG();
+            stageManager.RemainTurnIndicator.Initialize();
+            Manager.RootState.ChangeSubState<GameMainInitializeDiscState>();
+            return Manager;
+        }
+
+        /// <summary>The play scene alone, awake.</summary>
+        public GameMainManager Build()
+        {
+            Scene.Fill(SingletonBehaviour<MenuResourceManager>.Instance, true);
+            MenuResourceManager.InitializeThumbnail();
+            Manager = Scene.Build<GameMainManager>();
+            var stageController = Scene.Get<StageController>();
+            foreach (var slot in Private<StageCharacterController[]>(stageController, "characterTransforms"))
+            {
+                Scene.Place<ChibiCharacterController>(slot.transform).SeqResourceList = new List<ChibiCharacterSequence>();
+            }
+            stageController.ResetChibiCharacters();
+            foreach (var command in Private<PostProcessorEventCommand[]>(Scene.Get<PostProcessEventRunner>(), "eventSetList"))
+            {
+                command.name = "profileset_0001";
+            }
+            Clips(stageController, "Formation@start01", "Formation@idle01", "Formation@combo01", "Formation@combo02", "Formation@combo03");
+            Clips(Scene.Get<ComboAnimationController>(), "Combo1", "Combo2");
+            Clips(Scene.Get<SkillAnimationController>(), "Skill:0.5=PopChibiCharacter:1=OnEndAnimation");
+            Clips(Scene.Get<TextAnimationController>(), "Evaluation1_Cool", "Evaluation2_Great", "Evaluation3_Excellent", "Evaluation4_Wonderful",
+                "LessonStart:1=OnCompleteAnimation", "LessonStart_count:1=OnCompleteAnimation", "LessonStart_count_restart:1=OnCompleteAnimation",
+                "Shuffle:1=OnCompleteAnimation", "LessonFailed:1=OnCompleteAnimation",
+                "LessonClear:0.5=OnCompleteShowClear:0.6=StartBonusSequence:1.2=CheckHasPassiveBonus:1.6=ApplyPassiveBonus:2.1=InitializeScoreRank:3=OnCompleteAnimation");
+            return Manager;
+        }
+
+        public static T Private<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        // The clips of a behaviour's animation as its scene holds them, each "name:time=Event:..."
+        // with the events its art sends at those times; a clip lasts its last event's time, or 1 s.
+        static void Clips(Component owner, params string[] clips)
+        {
+            var animation = Private<Animation>(owner, "anim");
+            foreach (var text in clips)
+            {
+                var parts = text.Split(':');
+                var clip = new AnimationClip { name = parts[0], length = 1f };
+                foreach (var e in parts.Skip(1).Select(p => p.Split('=')))
+                {
+                    float time = float.Parse(e[0], System.Globalization.CultureInfo.InvariantCulture);
+                    clip.AddEvent(new AnimationEvent { time = time, functionName = e[1] });
+                    clip.length = Math.Max(clip.length, time);
+                }
+                animation.AddClip(clip, parts[0]);
+            }
+        }
+
+        public bool IsIn<T>()
+        {
+            return Manager.RootState.IsActiveState<T>();
+        }
+
+        /// <summary>Runs frames until done holds (false if the frames ran out).</summary>
+        public bool RunUntil(Func<bool> done, int frames = 6000)
+        {
+            return EngineLoop.RunUntil(done, frames);
+        }
+
+        /// <summary>Drags a finger over the cells and lifts it, as GhostRunner replays a hint.</summary>
+        public void Swipe(params CellController[] cells)
+        {
+            var input = Manager.InputWrapper;
+            input.IsGhostMode = true;
+            input.OverrideInput(TouchPhase.Began, cells[0].transform.position);
+            Manager.RootState.CallEvent("OnMouseDown");
+            foreach (var cell in cells.Skip(1))
+            {
+                input.OverrideInput(TouchPhase.Moved, cell.transform.position);
+                Manager.RootState.CallEvent("OnMouseButton");
+            }
+            input.ReleaseInput();
+            Manager.RootState.CallEvent("OnMouseUp");
+        }
+
+        public void Dispose()
+        {
+            UnityEngine.Application.logMessageReceived -= OnLog;
+            game.Dispose();
+        }
+    }
+}
