@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.Menu.LiveLesson;
+using Assets.Scripts.Application.Menu.LiveLesson.ChapterSelectPage;
+using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.GuestListTop;
+using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.RewardsTop;
+using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.StageBriefingTop;
+using Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage;
+using Assets.Scripts.Application.Service;
+using Stubs;
+using Xunit;
+using Parts = Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.StageButtonModel.PartsType;
+using Route = Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.StageButtonModel.RouteType;
+
+namespace Games.Tests.Menus2
+{
+    // A live lesson's chapter and stage chosen as its pages join the master and the user's progress:
+    // the main story's chapters (the second unlocked by clearing the first), the first chapter's map
+    // of stages (each unlocked by the one before, a secret one by every stage at rank A), a stage's
+    // briefing with the active unit, the guests the server offers and the stage's rewards.
+    public class LiveLessonTests
+    {
+        const long Quest = 7100, First = 7101, Second = 7102, Cleared = 7111, Next = 7112, Locked = 7113, Secret = 7114;
+        const long Reward = 7900, Item = 7500, Guest = 200002;
+
+        static void Lessons(GameState state)
+        {
+            var master = state.Master;
+            master.quest.Add(new Quanonia.Quest { id = Quest, name = "Main", type = (long)MasterUtil.QuestType.MainStory, list_type = (long)MasterUtil.QuestListType.ShowLock,
+                open_date = MenusWorld.Past, close_date = MenusWorld.Future, open_time = "00:00:00", close_time = "00:00:00" });
+            foreach (var chapter in new[] { First, Second })
+            {
+                master.chapter.Add(new Quanonia.Chapter { id = chapter, quest_id = Quest, name = "Chapter " + chapter, bar_color = "", unlock_chapter_ids = chapter == First ? "0" : First.ToString(),
+                    publish_date = MenusWorld.Past, open_date = MenusWorld.Past, close_date = MenusWorld.Future,
+                    sunday = 1, monday = 1, tuesday = 1, wednesday = 1, thursday = 1, friday = 1, saturday = 1 });
+            }
+            master.stage.Add(new Quanonia.Stage { id = Cleared, chapter_id = First, name = "Lesson 1", rank_score_d = 1000, firstclear_reward_id = Reward });
+            master.stage.Add(new Quanonia.Stage { id = Next, chapter_id = First, name = "Lesson 2", unlock_stage_id = Cleared, rank_score_d = 2000 });
+            master.stage.Add(new Quanonia.Stage { id = Locked, chapter_id = First, name = "Lesson 3", unlock_stage_id = Next, rank_score_d = 3000 });
+            master.stage.Add(new Quanonia.Stage { id = Secret, chapter_id = First, name = "Secret", type = 1, unlock_stage_id = Cleared,
+                secret_unlock_type = (long)MasterUtil.StageSecretUnlockType.AllStage, secret_unlock_condition = (long)LiveLessonService.Rank.A });
+            master.stage.Add(new Quanonia.Stage { id = 7121, chapter_id = Second, name = "Lesson 4" });
+            master.item.Add(new Quanonia.Item { id = Item, name = "ticket", open_date = MenusWorld.Past, close_date = MenusWorld.Future });
+            master.reward.Add(new Quanonia.Reward { id = Reward, type = 1, reward_id = Item, quantity = 3 });
+
+            state.Data.stage.Add(new Dorvatro.Stage { uid = state.Data.user.uid, stage_id = Cleared, status = 2, rank = (long)LiveLessonService.Rank.A, score = 5000 });
+            state.Data.stage.Add(new Dorvatro.Stage { uid = state.Data.user.uid, stage_id = Next, status = 1 });
+            state.OtherUsers.Add(new Proto.ListUser { uid = Guest, level = 12, name = "Guest", comment = "", isFollower = 1,
+                leader = new Dorvatro.Card { id = 1, uid = Guest, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5 } });
+            state.OtherUsers.Add(new Proto.ListUser { uid = 200003, level = 3, name = "No leader", comment = "" });
+        }
+
+        /// <summary>The map's buttons as the stage page builds them: Start, each stage after the one unlocking it, Goal.</summary>
+        static Dictionary<long, StageButtonModel> Map(LiveLessonSceneModel scene, out StageButtonModel start, out StageButtonModel goal)
+        {
+            start = StageButtonModel.Create(Parts.Start, 0, 0, null, scene.PrevChapter != null);
+            var buttons = new Dictionary<long, StageButtonModel>();
+            var last = start;
+            foreach (var stage in scene.CurrentStageList)
+            {
+                last = buttons[stage.id] = StageButtonModel.Create(stage, buttons.TryGetValue(stage.unlock_stage_id, out var prev) ? prev : start);
+            }
+            goal = StageButtonModel.Create(Parts.Goal, 0, 0, last, scene.NextChapter != null);
+            return buttons;
+        }
+
+        [Fact]
+        public void AChapterAndStageChosenWithTheirUnlocksBriefingGuestsAndRewards()
+        {
+            using (new MenusWorld(Lessons))
+            {
+                Assert.Contains(MasterUtil.GetQuestCurrentList(), q => q.id == Quest);
+                var scene = LiveLessonSceneModel.Create(MasterUtil.GetChapter(First));
+                Assert.Equal(new[] { First }, scene.CurrentChapterList.Select(c => c.id));
+                Assert.False(ChapterButtonModel.Create(MasterUtil.GetChapter(First), false).IsLock);
+                Assert.True(ChapterButtonModel.Create(MasterUtil.GetChapter(Second), false).IsLock);
+
+                var map = Map(scene, out var start, out var goal);
+                Assert.Equal(Parts.Normal, map[Cleared].Parts);
+                Assert.Equal(Route.Clear, map[Cleared].Route);
+                Assert.Equal(Parts.Normal, map[Next].Parts);
+                Assert.Equal(Route.Challenge, map[Next].Route);
+                Assert.Equal(Parts.Lock, map[Locked].Parts);
+                Assert.Equal(StageButtonModel.StateType.Deselectable, map[Locked].State);
+                Assert.Equal(Parts.SecretLock, map[Secret].Parts);
+                Assert.True(map[Secret].IsClickable);
+                Assert.Equal(StageButtonModel.StateType.Disable, goal.State);
+                Assert.Same(map[Locked], start.FindModelInNexts(Locked));
+                Assert.Equal(3, start.GetDistance(map[Locked]));
+
+                scene.CurrentStage = map[Cleared].Stage;
+                var cleared = StageBriefingTopModel.Create(scene.CurrentStage);
+                Assert.Equal(5000, cleared.Score);
+                Assert.Equal(LiveLessonService.Rank.A, cleared.Rank);
+                Assert.Equal("Chapter " + First, cleared.ChapterName);
+                Assert.Equal(1, cleared.ActiveUnitIndex);
+                Assert.Equal(2000, StageBriefingTopModel.Create(map[Next].Stage).Score);
+
+                var guests = scene.GetGuestListContainer(LiveLessonSceneModel.BriefingType.Puzzle);
+                MenusWorld.Run(PuzzleService.RequestGetHelperList((helpers, cached) => guests.List = helpers.helpers));
+                var guest = GuestButtonModel.Create(guests, guests.List.Single(), 0);
+                Assert.Equal("Guest", guest.Name);
+                Assert.Equal(GuestButtonModel.FollowType.Follower, guest.Follow);
+                Assert.True(guest.IsSelection);
+                Assert.Equal(Guest, guests.Guest.uid);
+
+                var rewards = RewardsTopModel.Create(scene.CurrentStage);
+                Assert.Equal("Lesson 1", rewards.StageDescription);
+                var reward = MasterUtil.GetRewardsFromId(scene.CurrentStage.firstclear_reward_id).Single();
+                Assert.Equal((Item, 3L), (reward.reward_id, reward.quantity));
+            }
+        }
+
+        [Fact]
+        public void TheSecretStageOpensOnceEveryStageIsClearedAtItsRankAndTheNextChapterOnceTheChapterIs()
+        {
+            using (new MenusWorld(state =>
+            {
+                Lessons(state);
+                foreach (var stage in new[] { Next, Locked })
+                {
+                    state.Data.stage.RemoveAll(s => s.stage_id == stage);
+                    state.Data.stage.Add(new Dorvatro.Stage { uid = state.Data.user.uid, stage_id = stage, status = 2, rank = (long)LiveLessonService.Rank.S, score = 9000 });
+                }
+                state.Data.chapter.Add(new Dorvatro.Chapter { uid = state.Data.user.uid, chapter_id = First, status = 2 });
+            }))
+            {
+                var scene = LiveLessonSceneModel.Create(MasterUtil.GetChapter(First));
+                Assert.Equal(new[] { First, Second }, scene.CurrentChapterList.Select(c => c.id));
+                var map = Map(scene, out var start, out var goal);
+                Assert.Equal(Parts.Normal, map[Secret].Parts);
+                Assert.Equal("S1", map[Secret].SerialNumber);
+                Assert.Equal(StageButtonModel.StateType.Selectable, goal.State);
+                Assert.Equal(MasterUtil.GetChapter(Second), scene.NextChapter);
+            }
+        }
+    }
+}
