@@ -1,5 +1,5 @@
 // Stand-in for the game's API server, the side of the members' and events' screens: cards
-// strengthened and awakened, the guests offered for a live lesson, the challenges and their
+// strengthened, awakened and bought back, the guests offered for a live lesson, the challenges and their
 // rewards, and an event's top and ranking. Each checks what the user holds and what the master
 // data offers, refuses before changing anything, and sends the changed parts back in stored_data.
 // Costs and gains follow the formulas the game's own screens show them by, from the same master
@@ -115,6 +115,19 @@ namespace Stubs
                 card.resource_idx = type;
                 return Proto(new Proto.AwakeResult { stored_data = StoredPart(changed.ToArray()), before_resource_idx = before, after_resource_idx = card.resource_idx });
             });
+            // A card sold (its collection entry counts the sales) bought back for its fragments times
+            // buyback_fragment_times (1 when left out).
+            Add("POST book/buyback", r =>
+            {
+                var cardId = r.Long("card_id");
+                var book = State.Data.book.FirstOrDefault(b => b.card_id == cardId);
+                if (book == null || book.sell - book.buy_back <= 0) throw new Refusal(400, 400, "nothing to buy back: " + cardId);
+                var changed = new HashSet<string> { "book" };
+                Pay(Wallet.Fragments, CardMaster(cardId).fragment * (long)Constant("buyback_fragment_times", 1), changed);
+                Grant(RewardCard, cardId, 1, CardParam(1, 1, 0), changed);
+                book.buy_back++;
+                return Changed(changed.ToArray());
+            });
             // The other players who may join a live lesson as guests: those with a leader card.
             Add("GET puzzle/helper/list", r =>
             {
@@ -192,10 +205,10 @@ namespace Stubs
             });
         }
 
-        double Constant(string key)
+        double Constant(string key, double otherwise = 0)
         {
             var constant = State.Master.constant.FirstOrDefault(c => c.key == key);
-            return constant != null && double.TryParse(constant.value, NumberStyles.Float, CultureInfo.InvariantCulture, out var value) ? value : 0;
+            return constant != null && double.TryParse(constant.value, NumberStyles.Float, CultureInfo.InvariantCulture, out var value) ? value : otherwise;
         }
 
         Quanonia.Card CardMaster(long cardId)

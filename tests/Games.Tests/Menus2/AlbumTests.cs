@@ -1,0 +1,99 @@
+using System.Linq;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Album.DB;
+using Assets.Scripts.Application.Service;
+using Stubs;
+using Xunit;
+
+namespace Games.Tests.Menus2
+{
+    // The album and the library listing what the user owns, as their screens build them from the
+    // master and the user's data: a member's stories opened by her dear points, her cards got or
+    // not by the user's collection, the main story's chapters opened by the stories played; a sold
+    // card of the collection bought back for its fragments.
+    public class AlbumTests
+    {
+        const long Near = 7201, Far = 7202, Unowned = 7301, Quest = 7150, Chapter = 7151, Played = 7161, Unplayed = 7162;
+
+        static void Collection(GameState state)
+        {
+            var master = state.Master;
+            master.story.Add(new Quanonia.Story { id = Near, story_type = (long)MasterUtil.StoryType.Member, target_id = MasterData.MemberId, media_type = 1, dear_point = 100, publish_date = MenusWorld.Past });
+            master.story.Add(new Quanonia.Story { id = Far, story_type = (long)MasterUtil.StoryType.Member, target_id = MasterData.MemberId, media_type = 1, dear_point = 500, publish_date = MenusWorld.Past });
+            master.card.Add(new Quanonia.Card { id = Unowned, member_id = MasterData.MemberId, rarity = 1, fragment = 30, open_date = MenusWorld.Past });
+            master.card_property.Add(new Quanonia.CardProperty { id = Unowned, card_id = Unowned, awakening_type = 1 });
+            master.card_picture_release.Add(new Quanonia.CardPictureRelease { id = 1, awakening = 1, limit_state1 = 2 });
+            master.quest.Add(new Quanonia.Quest { id = Quest, type = (long)MasterUtil.QuestType.MainStory, list_type = (long)MasterUtil.QuestListType.ShowLock,
+                open_date = MenusWorld.Past, close_date = MenusWorld.Future, open_time = "00:00:00", close_time = "00:00:00" });
+            master.chapter.Add(new Quanonia.Chapter { id = Chapter, quest_id = Quest, unlock_chapter_ids = "0", bar_color = "", publish_date = MenusWorld.Past, close_date = MenusWorld.Future });
+            master.stage.Add(new Quanonia.Stage { id = Played, chapter_id = Chapter });
+            master.stage.Add(new Quanonia.Stage { id = Unplayed, chapter_id = Chapter });
+            master.story.Add(new Quanonia.Story { id = 7171, story_type = (long)MasterUtil.StoryType.PuzzleBefore, target_id = Played, publish_date = MenusWorld.Past });
+            master.story.Add(new Quanonia.Story { id = 7172, story_type = (long)MasterUtil.StoryType.PuzzleAfter, target_id = Played, publish_date = MenusWorld.Past });
+            master.story.Add(new Quanonia.Story { id = 7173, story_type = (long)MasterUtil.StoryType.PuzzleBefore, target_id = Unplayed, publish_date = MenusWorld.Past });
+            MenusWorld.AddConstant(state, "buyback_fragment_times", "2");
+
+            var data = state.Data;
+            data.member.Single().dearpoint = 200;
+            data.story.Add(new Dorvatro.Story { uid = data.user.uid, story_id = Near, status = 1 });
+            data.story.Add(new Dorvatro.Story { uid = data.user.uid, story_id = 7171, status = 2 });
+            data.book.Add(new Dorvatro.Book { uid = data.user.uid, card_id = MasterData.CardId, level = 1, sell = 2 });
+            data.user.fragment = 100;
+        }
+
+        [Fact]
+        public void TheAlbumListsTheMembersStoriesAndCardsAndTheMainStoryAsTheUserHasThem()
+        {
+            using (new MenusWorld(Collection))
+            {
+                var members = new AlbumDBMember();
+                members.Initialize();
+                var member = members.GetMemberData(MasterData.MemberId);
+                Assert.True(member.isOshimen);
+                Assert.Equal(200, member.dearpointTotal);
+                Assert.Equal(new[] { (Near, false, true), (Far, true, false) }, member.memberStoryList.Select(s => (s.masterStoryID, s.isLock, s.isNewBadge)));
+                Assert.Equal((1L, 2L), (member.storyCollectNum, member.storyTotalNum));
+                var owned = members.GetMemeberCardData(MasterData.MemberId, MasterData.CardId);
+                Assert.True(owned.isGet);
+                Assert.Equal(new[] { (CardResourceIndex.Defalut, true), (CardResourceIndex.Kirameki, false), (CardResourceIndex.Tokimeki, false), (CardResourceIndex.Thumbnail1, false) },
+                    owned.cardPhotoList.Select(p => (p.cardResourceIndex, p.isOpen)));
+                Assert.False(members.GetMemeberCardData(MasterData.MemberId, Unowned).isGet);
+
+                var main = new AlbumDBMainStory();
+                main.Initialize();
+                var chapter = main.ChapterList.Single();
+                Assert.False(chapter.isLock);
+                Assert.Same(chapter, main.GetYoungChapterData());
+                var played = chapter.stageList.Single(s => s.masterStageID == Played);
+                Assert.Equal((false, false, true), (played.isStageLock, played.isStoryBeforeLock, played.isStoryAfterLock));
+                Assert.True(chapter.stageList.Single(s => s.masterStageID == Unplayed).isStageLock);
+            }
+        }
+
+        [Fact]
+        public void ASoldCardIsBoughtBackForItsFragmentsOnceForEachSale()
+        {
+            using (new MenusWorld(state =>
+            {
+                Collection(state);
+                state.Data.book.Add(new Dorvatro.Book { uid = state.Data.user.uid, card_id = Unowned, level = 1, sell = 1 });
+            }))
+            {
+                var cards = CardService.CardList.Count;
+                MenusWorld.Run(BookService.RequestBuyback(Unowned));
+
+                var book = BookService.GetBookCardFromCardId(Unowned);
+                Assert.Equal(0, book.sell - book.buy_back);
+                Assert.Equal(100 - 30 * 2, UserService.User.fragment);
+                Assert.Equal(cards + 1, CardService.CardList.Count);
+                Assert.Contains(CardService.CardList, c => c.card_id == Unowned);
+                Assert.Equal(2, BookService.GetBookCardFromCardId(MasterData.CardId).sell);
+
+                // Nothing more to buy back: refused.
+                Assert.Equal(400, MenusWorld.Refused(BookService.RequestBuyback(Unowned)).code);
+                Assert.Equal(40, UserService.User.fragment);
+            }
+        }
+    }
+}
