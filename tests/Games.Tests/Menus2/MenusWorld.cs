@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Reflection;
 using App.Service.SollevikBridge;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Service;
@@ -38,8 +39,24 @@ namespace Games.Tests.Menus2
             }
             Run(AppHttpClient.RequestToken(true));
             Run(MasterCacher.Instance.DownloadMaster(false));
+            FreshMasterLookups();
             Run(UserService.RequestGetUserLoad(true));
             Assert.NotNull(UserService.StoredData);
+        }
+
+        /// <summary>
+        /// The game's master lookups last as long as the app: memos of the rows looked up, and the
+        /// reward and passive skill lookups rebuilt by a refresh hooked on the master cacher the
+        /// app started with. Each world here starts the app afresh (its singletons with it), so
+        /// they are made afresh from the master just loaded.
+        /// </summary>
+        static void FreshMasterLookups()
+        {
+            const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static;
+            ((IDictionary)typeof(MasterUtil).GetField("cache", Private).GetValue(null)).Clear();
+            ((IDictionary)typeof(MasterUtil).GetField("missionTypeCache", Private).GetValue(null)).Clear();
+            typeof(MasterUtil).GetMethod("RefreshRewardMasterCache", Private).Invoke(null, null);
+            typeof(MasterUtil).GetMethod("RefreshPassiveSkillCache", Private).Invoke(null, null);
         }
 
         static void Reset(GameState state)
