@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Item;
+using Assets.Scripts.Application.Service;
+using Games.Tests.Menus2;
+using Stubs;
+using UniRx;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Games.Tests.Menus
+{
+    // An item used and one sold as the item menu joins them: the user's items from the master
+    // data, the operation's window deciding the count, the request, then the completion dialog.
+    public class ItemTests
+    {
+        const long Cake = 30, Pin = 31;
+
+        static void Items(GameState state)
+        {
+            state.Master.item.Add(new Quanonia.Item { id = Cake, type = 27, name = "cake", value = 15 });
+            state.Master.item.Add(new Quanonia.Item { id = Pin, type = 1, name = "pin", price = 40 });
+            state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Cake, quantity = 2 });
+            state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Pin, quantity = 3 });
+        }
+
+        /// <summary>Runs an item operation: the window's count decided, then the completion dialog closed.</summary>
+        static void Operate(IItemOperationService service, long itemId, string window, string dialog)
+        {
+            var done = false;
+            var masters = new MasterItemRepository(new MasterEventRepository());
+            service.DoAsync(masters.GetByItemId(new ItemId(itemId))).Subscribe(_ => { }, () => done = true);
+            ScreenParts.Tap(window, "Decide");
+            ScreenParts.Tap(dialog, "Close");
+            Assert.True(EngineLoop.RunUntil(() => done, 900));
+        }
+
+        /// <summary>An operation's window: the count chosen on its slider or stepped by its buttons, then decided.</summary>
+        static GameObject Window<T>() where T : Component
+        {
+            return ScreenParts.Window<T>("countSlider", new GameObject("Slider", typeof(RectTransform)).AddComponent<Slider>(),
+                "buttonToIncreaseCount", ScreenParts.Button("Increase"), "buttonToDecreaseCount", ScreenParts.Button("Decrease"),
+                "buttonToDecide", ScreenParts.Button("Decide")).gameObject;
+        }
+
+        [Fact]
+        public void AnItemUsedRaisesTheOshimensDearPointsAndOneSoldBringsLeaves()
+        {
+            using (new MenusWorld(Items))
+            {
+                var user = new User(UserService.StoredData, new MasterItemRepository(new MasterEventRepository()));
+                Operate(new DearPointIncreaseItemUsingService(user, Window<DearPointIncreaseItemUsingWindow>(),
+                        ScreenParts.Window<DearPointIncreaseItemUsingCompletionDialog>("buttonToClose", ScreenParts.Button("Close")).gameObject),
+                    Cake, "DearPointIncreaseItemUsingWindow", "DearPointIncreaseItemUsingCompletionDialog");
+                Assert.Equal(15, user.GetDearPointByMemberId(user.GetOshimenId()).Value);
+                Assert.Equal(1, UserService.StoredData.item.Single(x => x.item_id == Cake).quantity);
+
+                Operate(new ItemSellingService(user, Window<ItemSellingWindow>(),
+                        ScreenParts.Window<ItemSellingCompletionDialog>("buttonToClose", ScreenParts.Button("Close")).gameObject),
+                    Pin, "ItemSellingWindow", "ItemSellingCompletionDialog");
+                Assert.Equal(40, UserService.User.leaf);
+                Assert.Equal(2, UserService.StoredData.item.Single(x => x.item_id == Pin).quantity);
+            }
+        }
+    }
+}
