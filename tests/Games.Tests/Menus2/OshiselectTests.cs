@@ -1,17 +1,20 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using Assets.Scripts.Application.Menu.Oshiselect;
 using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.UI;
 using Stubs;
 using UnityEngine;
+using UnityEngine.UI;
 using UniRx;
 using Xunit;
-using FirstChangingService = Assets.Scripts.Application.Menu.FirstOshiselect.ChangingService;
 
 namespace Games.Tests.Menus2
 {
     // The favourite member (oshimen) chosen among the members the player has, as the favourite
-    // member screens join their parts: the user, the members with their master profile, the
-    // editing status and the change sent to the server.
+    // member screen joins its parts: the user, the members with their master profile, the
+    // editing status, and the change confirmed in its dialog, sent to the server and acknowledged.
     public class OshiselectTests
     {
         const long Second = 2;
@@ -28,22 +31,50 @@ namespace Games.Tests.Menus2
             state.Data.member.Add(new Dorvatro.Member { uid = state.Data.user.uid, member_id = Second });
         }
 
-        static OshimenEditingStatus Status()
+        /// <summary>A dialog as its prefab holds it: inactive, its buttons in the fields the screen's designer sets.</summary>
+        static GameObject Prefab<T>(params string[] buttons) where T : MonoBehaviour
         {
-            IUser user = null;
-            new UserRepository(UserService.StoredData).GetUserAsync().Subscribe(u => user = u);
+            var root = new GameObject(typeof(T).Name);
+            root.SetActive(false);
+            var dialog = root.AddComponent<T>();
+            foreach (var field in buttons)
+            {
+                var child = new GameObject(field, typeof(RectTransform));
+                child.transform.SetParent(root.transform);
+                var button = child.AddComponent<UIButton>();
+                button.targetGraphic = child.AddComponent<Image>();
+                typeof(T).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, button);
+            }
+            return root;
+        }
+
+        static OshimenEditingStatus Status(out IUser user)
+        {
+            IUser loaded = null;
+            new UserRepository(UserService.StoredData).GetUserAsync().Subscribe(u => loaded = u);
             var masters = new MasterMemberRepository();
             var members = new MemberCollection(UserService.StoredData.member.Select(m =>
-                (IMember)new MemberInstance(user, m, masters.GetById(new Assets.Scripts.Application.Menu.Item.MemberId(m.member_id)), 0)), user);
-            return new OshimenEditingStatus(user, new FirstChangingService(), members);
+                (IMember)new MemberInstance(loaded, m, masters.GetById(new Assets.Scripts.Application.Menu.Item.MemberId(m.member_id)), 0)), loaded);
+            user = loaded;
+            var service = new ChangingService(Prefab<ChangingConfirmationDialog>("buttonToDecide", "buttonToCancel"), Prefab<ChangingCompletionDialog>("okButton"));
+            return new OshimenEditingStatus(loaded, service, members);
+        }
+
+        /// <summary>Taps the button of that name once the dialog holding it has shown and started.</summary>
+        static void Tap(string button)
+        {
+            GameObject shown = null;
+            Assert.True(EngineLoop.RunUntil(() => (shown = GameObject.Find(button)) != null, 3600));
+            EngineLoop.RunFrame();
+            shown.GetComponent<UIButton>().onClick.Invoke();
         }
 
         [Fact]
-        public void ChoosingAnotherMemberMakesHerTheFavourite()
+        public void ChoosingAnotherMemberConfirmedMakesHerTheFavouriteUntilTomorrow()
         {
             using (new MenusWorld(AddSecondMember))
             {
-                var status = Status();
+                var status = Status(out var user);
                 Assert.Equal(1, status.GetSelectedMemberId());
 
                 status.SelectMemberById(Second);
@@ -51,11 +82,39 @@ namespace Games.Tests.Menus2
                 status.ObserveOshimen().Subscribe(m => oshimen = m);
                 var done = false;
                 status.ChangeOshimenAsync(status.GetSelectedMemberId()).Subscribe(_ => { }, () => done = true);
+                Tap("buttonToDecide");
+                // The confirmation closes as the acknowledgement shows; the player taps OK after.
+                Assert.True(EngineLoop.RunUntil(() => GameObject.Find("buttonToDecide") == null, 3600));
+                Tap("okButton");
                 Assert.True(EngineLoop.RunUntil(() => done, 3600));
 
                 Assert.Equal(Second, UserService.StoredData.user.oshimen_id);
                 Assert.Equal(Second, oshimen.MemberId);
                 Assert.Equal("BSecond", oshimen.Profile.MemberName.ToString());
+                Assert.Null(GameObject.Find("okButton"));
+                var interval = TimeSpan.Zero;
+                user.ObserveIntervalToChange().Subscribe(t => interval = t);
+                Assert.True(EngineLoop.RunUntil(() => interval > TimeSpan.Zero, 60));
+            }
+        }
+
+        [Fact]
+        public void ACancelledChangeKeepsTheFavourite()
+        {
+            using (new MenusWorld(AddSecondMember))
+            {
+                var status = Status(out _);
+                IMember oshimen = null;
+                status.ObserveOshimen().Subscribe(m => oshimen = m);
+                Exception failed = null;
+                status.ChangeOshimenAsync(Second).Subscribe(_ => { }, e => failed = e);
+                Tap("buttonToCancel");
+                Assert.True(EngineLoop.RunUntil(() => failed != null, 3600));
+
+                Assert.IsType<ChangingCancelError>(failed);
+                Assert.Equal(1, oshimen.MemberId);
+                Assert.Equal(1, UserService.StoredData.user.oshimen_id);
+                Assert.Null(GameObject.Find("buttonToCancel"));
             }
         }
     }
