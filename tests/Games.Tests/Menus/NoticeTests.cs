@@ -1,0 +1,44 @@
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.Service;
+using Games.Tests.Menus2;
+using Stubs;
+using UnityEngine;
+using Xunit;
+
+namespace Games.Tests.Menus
+{
+    // The notice list as the game reaches it: home gives way to the notices when the user's data
+    // holds news, the notice sequence asks for them, and a notice opened unread is reported read.
+    public class NoticeTests
+    {
+        static void News(GameState state)
+        {
+            state.Notices = new Proto.NoticeAll();
+            state.Notices.news_list.Add(new Proto.NoticeNews { id = 5, category = 1, title = "maintenance", is_read = 1 });
+            state.Notices.news_list.Add(new Proto.NoticeNews { id = 6, category = 2, title = "new event" });
+            state.Data.news_latest_id = 6;
+            state.Data.news_unread_count = 1;
+        }
+
+        [Fact]
+        public void HomeGivesWayToTheNoticesAndTheUnreadOneIsReportedRead()
+        {
+            using (new MenusWorld(News))
+            {
+                NotificationService.ResetResponse();
+                var args = new object[] { "home", null };
+                Assert.Equal("notify", typeof(Sequence).GetMethod("CheckInterruptSequence", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, args));
+                Assert.True(EngineLoop.RunUntil(() => NewsService.NewsList != null, 900));
+
+                var unread = NewsService.NewsList.Where(NewsService.IsUnread).ToList();
+                Assert.Equal(new[] { 6L }, unread.Select(n => n.id));
+                NewsService.Read(unread[0]);
+                MenusWorld.Run(NewsService.RequestReadNews(new[] { "6" }));
+                Assert.Equal(0, UserService.StoredData.news_unread_count);
+                Assert.Equal(1, Games.Tests.Core.CoreWorld.Server.State.Notices.news_list.Single(n => n.id == 6).is_read);
+            }
+        }
+    }
+}
