@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Assets.Scripts.Application.Menu.FirstOshiselect;
 using Assets.Scripts.Application.Menu.Oshiselect;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
@@ -9,12 +10,15 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using Xunit;
+using ChangingService = Assets.Scripts.Application.Menu.Oshiselect.ChangingService;
+using OshimenEditingStatus = Assets.Scripts.Application.Menu.Oshiselect.OshimenEditingStatus;
 
 namespace Games.Tests.Menus2
 {
     // The favourite member (oshimen) chosen among the members the player has, as the favourite
     // member screen joins its parts: the user, the members with their master profile, the
-    // editing status, and the change confirmed in its dialog, sent to the server and acknowledged.
+    // editing status, and the change confirmed in its dialog, sent to the server and acknowledged;
+    // and the first favourite chosen among the master's members, as the first run's screen does.
     public class OshiselectTests
     {
         const long Second = 2;
@@ -115,6 +119,29 @@ namespace Games.Tests.Menus2
                 Assert.Equal(1, oshimen.MemberId);
                 Assert.Equal(1, UserService.StoredData.user.oshimen_id);
                 Assert.Null(GameObject.Find("buttonToCancel"));
+            }
+        }
+
+        [Fact]
+        public void TheFirstFavouriteIsChosenAmongTheMastersMembers()
+        {
+            using (new MenusWorld(AddSecondMember))
+            {
+                // The first choice's screen offers every member of the master, in its own adapter.
+                var adapter = typeof(FirstOshiselectRoot).GetNestedType("Member", BindingFlags.NonPublic);
+                var members = new MasterMemberRepository().GetAll().Select(m => (IMember)Activator.CreateInstance(adapter, m));
+                var status = new Assets.Scripts.Application.Menu.FirstOshiselect.OshimenEditingStatus(new Assets.Scripts.Application.Menu.FirstOshiselect.ChangingService(), members);
+                Assert.Equal(1, status.GetSelectedMemberId());
+                IMember oshimen = null;
+                status.ObserveOshimen().Subscribe(m => oshimen = m);
+                Assert.Null(oshimen);
+
+                status.SelectMemberById(Second);
+                var done = false;
+                status.ChangeOshimenAsync(status.GetSelectedMemberId()).Subscribe(_ => { }, () => done = true);
+                Assert.True(EngineLoop.RunUntil(() => done, 3600));
+                Assert.Equal(Second, oshimen.MemberId);
+                Assert.Equal(Second, UserService.StoredData.user.oshimen_id);
             }
         }
     }
