@@ -52,25 +52,24 @@ namespace Games.Tests.Menus2
             return root;
         }
 
-        static OshimenEditingStatus Status(out IUser user)
+        static OshimenEditingStatus Status()
         {
-            IUser loaded = null;
-            new UserRepository(UserService.StoredData).GetUserAsync().Subscribe(u => loaded = u);
+            IUser user = null;
+            new UserRepository(UserService.StoredData).GetUserAsync().Subscribe(u => user = u);
             var masters = new MasterMemberRepository();
             var members = new MemberCollection(UserService.StoredData.member.Select(m =>
-                (IMember)new MemberInstance(loaded, m, masters.GetById(new Assets.Scripts.Application.Menu.Item.MemberId(m.member_id)), 0)), loaded);
-            user = loaded;
+                (IMember)new MemberInstance(user, m, masters.GetById(new Assets.Scripts.Application.Menu.Item.MemberId(m.member_id)), 0)), user);
             var service = new ChangingService(Prefab<ChangingConfirmationDialog>("buttonToDecide", "buttonToCancel"), Prefab<ChangingCompletionDialog>("okButton"));
-            return new OshimenEditingStatus(loaded, service, members);
+            return new OshimenEditingStatus(user, service, members);
         }
 
         /// <summary>Taps the button of that name once the dialog holding it has shown and started.</summary>
-        static void Tap(string button)
+        static void Tap<T>(string button) where T : Component
         {
-            GameObject shown = null;
-            Assert.True(EngineLoop.RunUntil(() => (shown = GameObject.Find(button)) != null, 3600));
+            T shown = null;
+            Assert.True(EngineLoop.RunUntil(() => (shown = UnityEngine.Object.FindObjectOfType<T>()) != null, 3600));
             EngineLoop.RunFrame();
-            shown.GetComponent<UIButton>().onClick.Invoke();
+            shown.transform.Find(button).GetComponent<UIButton>().onClick.Invoke();
         }
 
         [Fact]
@@ -78,27 +77,31 @@ namespace Games.Tests.Menus2
         {
             using (new MenusWorld(AddSecondMember))
             {
-                var status = Status(out var user);
-                Assert.Equal(1, status.GetSelectedMemberId());
-
-                status.SelectMemberById(Second);
+                var status = Status();
+                var pane = Prefab<MemberSelectPane>("buttonToDecide");
+                pane.SetActive(true);
+                new MemberSelectorPresenter(pane.GetComponent<MemberSelectPane>(), status);
+                var decide = pane.GetComponentInChildren<UIButton>();
                 IMember oshimen = null;
                 status.ObserveOshimen().Subscribe(m => oshimen = m);
-                var done = false;
-                status.ChangeOshimenAsync(status.GetSelectedMemberId()).Subscribe(_ => { }, () => done = true);
-                Tap("buttonToDecide");
+                Assert.Equal(1, status.GetSelectedMemberId());
+                Assert.False(decide.interactable); // she is the favourite already
+
+                status.SelectMemberById(Second);
+                Assert.True(decide.interactable);
+                decide.onClick.Invoke();
+                Tap<ChangingConfirmationDialog>("buttonToDecide");
                 // The confirmation closes as the acknowledgement shows; the player taps OK after.
-                Assert.True(EngineLoop.RunUntil(() => GameObject.Find("buttonToDecide") == null, 3600));
-                Tap("okButton");
-                Assert.True(EngineLoop.RunUntil(() => done, 3600));
+                Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<ChangingConfirmationDialog>() == null, 3600));
+                Tap<ChangingCompletionDialog>("okButton");
+                Assert.True(EngineLoop.RunUntil(() => oshimen.MemberId == Second, 3600));
 
                 Assert.Equal(Second, UserService.StoredData.user.oshimen_id);
-                Assert.Equal(Second, oshimen.MemberId);
                 Assert.Equal("BSecond", oshimen.Profile.MemberName.ToString());
-                Assert.Null(GameObject.Find("okButton"));
-                var interval = TimeSpan.Zero;
-                user.ObserveIntervalToChange().Subscribe(t => interval = t);
-                Assert.True(EngineLoop.RunUntil(() => interval > TimeSpan.Zero, 60));
+                // Changed today: no other change until tomorrow.
+                status.SelectMemberById(1);
+                EngineLoop.RunFrames(2);
+                Assert.False(decide.interactable);
             }
         }
 
@@ -107,18 +110,18 @@ namespace Games.Tests.Menus2
         {
             using (new MenusWorld(AddSecondMember))
             {
-                var status = Status(out _);
+                var status = Status();
                 IMember oshimen = null;
                 status.ObserveOshimen().Subscribe(m => oshimen = m);
                 Exception failed = null;
                 status.ChangeOshimenAsync(Second).Subscribe(_ => { }, e => failed = e);
-                Tap("buttonToCancel");
+                Tap<ChangingConfirmationDialog>("buttonToCancel");
                 Assert.True(EngineLoop.RunUntil(() => failed != null, 3600));
 
                 Assert.IsType<ChangingCancelError>(failed);
                 Assert.Equal(1, oshimen.MemberId);
                 Assert.Equal(1, UserService.StoredData.user.oshimen_id);
-                Assert.Null(GameObject.Find("buttonToCancel"));
+                Assert.Null(UnityEngine.Object.FindObjectOfType<ChangingConfirmationDialog>());
             }
         }
 
