@@ -34,7 +34,7 @@ namespace Games.Tests.Story
             return go.AddComponent<T>();
         }
 
-        static AdventureModel Story(string id, params string[][] lines)
+        internal static AdventureModel Story(string id, params string[][] lines)
         {
             var grid = new StringGrid(id, Columns);
             foreach (var line in lines)
@@ -48,7 +48,7 @@ namespace Games.Tests.Story
             return model;
         }
 
-        sealed class StoryRoom : System.IDisposable
+        internal sealed class StoryRoom : System.IDisposable
         {
             public AdvEngine Engine;
             public CaptionController Caption;
@@ -101,8 +101,13 @@ namespace Games.Tests.Story
                 {
                     Set(Confirm, field, Part<Text>(field, Confirm.transform));
                 }
-                Set(Confirm, "yesButton", Part<UIButton>("yes", Confirm.transform));
-                Set(Confirm, "backButton", Part<UIButton>("back", Confirm.transform));
+                foreach (var button in new[] { "yesButton", "backButton" })
+                {
+                    // A button's graphic, which it takes as it wakes.
+                    var part = Part<UIButton>(button, Confirm.transform);
+                    part.targetGraphic = part.gameObject.AddComponent<Image>();
+                    Set(Confirm, button, part);
+                }
                 Set(Profile, "confirmContent", Confirm);
                 Set(commands, "tutorialProfileController", Profile);
                 root.SetActive(true);
