@@ -10,7 +10,7 @@ using Xunit;
 namespace Games.Tests.Menus
 {
     // The notice list as the game reaches it: home gives way to the notices when the user's data
-    // holds news, the notice sequence asks for them, and a notice opened unread is reported read.
+    // holds news and a login bonus, the notice sequence asks for them, and a notice opened unread is reported read.
     public class NoticeTests
     {
         static void News(GameState state)
@@ -20,10 +20,12 @@ namespace Games.Tests.Menus
             state.Notices.news_list.Add(new Proto.NoticeNews { id = 6, category = 2, title = "new event" });
             state.Data.news_latest_id = 6;
             state.Data.news_unread_count = 1;
+            state.Notices.login_bonus_list.Add(new Proto.NoticeLoginBonus { id = 3, num = 2 });
+            state.Data.login_bonus_flag = 1;
         }
 
         [Fact]
-        public void HomeGivesWayToTheNoticesAndTheUnreadOneIsReportedRead()
+        public void HomeGivesWayToTheLoginBonusAndNoticesAndTheUnreadOneIsReportedRead()
         {
             using (new MenusWorld(News))
             {
@@ -31,6 +33,7 @@ namespace Games.Tests.Menus
                 var args = new object[] { "home", null };
                 Assert.Equal("notify", typeof(Sequence).GetMethod("CheckInterruptSequence", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, args));
                 Assert.True(EngineLoop.RunUntil(() => NewsService.NewsList != null, 900));
+                Assert.Equal(2, LoginBonusService.LoginBonusList.Single().num);
 
                 var unread = NewsService.NewsList.Where(NewsService.IsUnread).ToList();
                 Assert.Equal(new[] { 6L }, unread.Select(n => n.id));

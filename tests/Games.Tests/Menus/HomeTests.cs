@@ -1,0 +1,74 @@
+using System.Linq;
+using Assets.Scripts.Application.Menu.Common;
+using Assets.Scripts.Application.Menu.Home;
+using Assets.Scripts.Application.Service;
+using Games.Tests.Menus2;
+using Games.Tests.Puzzle;
+using Stubs;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Games.Tests.Menus
+{
+    // Home as its menu shows the user's data: the home banners in session by priority, the badges
+    // counting presents, greetings and finished challenges, and a present taken from the box.
+    public class HomeTests
+    {
+        const long Ribbon = 41;
+
+        static void Data(GameState state)
+        {
+            state.Master.banner.Add(new Quanonia.Banner { id = 1, type = 1, priority = 1, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
+            state.Master.banner.Add(new Quanonia.Banner { id = 2, type = 1, priority = 5, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
+            state.Master.banner.Add(new Quanonia.Banner { id = 3, type = 1, priority = 9, open_date = MenusWorld.Past, close_date = "2001-01-01 00:00:00" });
+            MenusWorld.AddConstant(state, "unlock_level_appointment", "1");
+            state.Presents.Clear();
+            state.Master.item.Add(new Quanonia.Item { id = Ribbon, type = 1, name = "ribbon" });
+            state.Presents.Add(new Pmisc.Present { id = 71, reward_type = 1, reward_id = Ribbon, quantity = 2, expire_date = MenusWorld.Future });
+            state.Data.present_count = 1;
+            state.Data.received_greeting_count = 3;
+            state.Data.challenge_done = new Proto.ChallengeDoneCount { total = 2, daily = 1, limit_day = 4, beginner = 5 };
+        }
+
+        static string Badge(HomeMenuController home, string name)
+        {
+            var badge = (BadgeController)typeof(HomeMenuController).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(home);
+            return badge.gameObject.activeSelf ? badge.GetComponentInChildren<Text>(true).text : "";
+        }
+
+        [Fact]
+        public void HomeShowsTheBannersBadgesAndPresentsTheUserHas()
+        {
+            using (new MenusWorld(Data))
+            {
+                var home = new SceneBuilder().Build<HomeMenuController>();
+                var banners = home.GetComponentInChildren<BannerController>(true);
+                ScreenParts.Set(banners, "slots", Enumerable.Range(0, 3).Select(_ => new GameObject("slot").AddComponent<RawImage>()).ToList());
+                foreach (var badge in new[] { "badgeCharenge", "badgeAppintment", "badgePresent", "badgeFollow" })
+                    ScreenParts.Set(home, badge, ScreenParts.Prefab<BadgeController>("text", new GameObject("count").AddComponent<Text>()));
+                home.Initialize();
+                Assert.Equal(new[] { 2L, 1L }, banners.Banners.Select(b => b.id));
+                // Until the beginners' challenge is cleared, the challenge badge counts its challenges alone.
+                Assert.Equal(new[] { "1", "3", "5" }, new[] { Badge(home, "badgePresent"), Badge(home, "badgeFollow"), Badge(home, "badgeCharenge") });
+            }
+        }
+
+        [Fact]
+        public void APresentTakenFromTheBoxIsTheUsers()
+        {
+            using (new MenusWorld(Data))
+            {
+                MenusWorld.Run(PresentBoxService.RequestGetList());
+                var present = PresentBoxService.PresentList.Single();
+                Assert.True(PresentBoxService.IsInSession(present));
+                Assert.Equal(PresentBoxService.Category.Item, PresentBoxService.GetPresentCategory(present));
+
+                MenusWorld.Run(PresentBoxService.RequestPostReceive(new[] { present.id.ToString() }));
+                Assert.Empty(PresentBoxService.PresentList);
+                Assert.Equal(0, UserService.StoredData.present_count);
+                Assert.Equal(2, UserService.StoredData.item.Single(i => i.item_id == Ribbon).quantity);
+            }
+        }
+    }
+}
