@@ -47,6 +47,7 @@ namespace Stubs
             AddApiRoutes();
             AddMenuRoutes();
             AddMemberEventRoutes();
+            AddPuzzleRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
             listener.Start();

@@ -71,12 +71,7 @@ namespace Stubs
                 }
                 var bonus = gained * Constant("card_enhancement_exp_b") / 100;
                 card.limitbreak_rank = Math.Min(LimitBreakMax, card.limitbreak_rank + rankUp);
-                var maxLevel = MaxLevel(card, master);
-                var growth = State.Master.level_growth.Where(g => g.id == master.level_growth_id).ToList();
-                var cap = growth.Where(g => g.level < maxLevel).Sum(g => g.value);
-                card.exp = Math.Min(cap, (long)Math.Floor(card.exp + gained + bonus));
-                while (card.level < maxLevel && card.exp >= growth.Where(g => g.level <= card.level).Sum(g => g.value) && growth.Any(g => g.level == card.level))
-                    card.level++;
+                var maxLevel = RaiseCard(card, master, gained + bonus);
                 var gone = new HashSet<long>(materials.Select(m => m.id));
                 State.Data.card.RemoveAll(c => gone.Contains(c.id));
 
@@ -219,6 +214,18 @@ namespace Stubs
         bool InUnit(long id)
         {
             return State.Data.unit.Any(u => new[] { u.card_id_1, u.card_id_2, u.card_id_3, u.card_id_4, u.card_id_5 }.Contains(id));
+        }
+
+        /// <summary>Adds exp to the card, up to what its max level takes, and raises its level by its growth rows; gives the max level.</summary>
+        long RaiseCard(Dorvatro.Card card, Quanonia.Card master, double gained)
+        {
+            var maxLevel = MaxLevel(card, master);
+            var growth = State.Master.level_growth.Where(g => g.id == master.level_growth_id).ToList();
+            var cap = growth.Where(g => g.level < maxLevel).Sum(g => g.value);
+            card.exp = Math.Min(cap, (long)Math.Floor(card.exp + gained));
+            while (card.level < maxLevel && card.exp >= growth.Where(g => g.level <= card.level).Sum(g => g.value) && growth.Any(g => g.level == card.level))
+                card.level++;
+            return maxLevel;
         }
 
         /// <summary>The initial max level of the card's rarity, plus each limit-break step reached and the awakening's.</summary>

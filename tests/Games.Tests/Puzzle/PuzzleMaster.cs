@@ -6,7 +6,7 @@ namespace Games.Tests.Puzzle
 {
     // The master rows of one stage of one puzzle round, added to what the server stand-in sends: the
     // scoring and continue constants the game reads, the card's score and active skill (a column
-    // pop) and its first interlude voice unlocked.
+    // pop) and the clear's bonus skills and its first interlude voice unlocked.
     static class PuzzleMaster
     {
         public const long StageId = 101, PuzzleId = 201, PopRatioId = 301, SkillId = 401;
@@ -46,7 +46,9 @@ namespace Games.Tests.Puzzle
             property.max_score = 100;
             property.socre_coefficient = 1;
             property.active_skill_id = SkillId;
-            all.active_skill.Add(new Quanonia.ActiveSkill { id = SkillId, level = 1, name = "skill", invoke_count = invokeCount, skill_type = 0, area_type = 0, erase_score = 100 });
+            // The card's skill, and the two that the moves left at a clear pop as bonus.
+            foreach (var skill in new[] { SkillId, 80000001L, 80000002L })
+                all.active_skill.Add(new Quanonia.ActiveSkill { id = skill, level = 1, name = "skill", invoke_count = invokeCount, skill_type = 0, area_type = 0, erase_score = 100 });
             state.Data.card[0].interlude_voice1 = 1;
             return puzzle;
         }

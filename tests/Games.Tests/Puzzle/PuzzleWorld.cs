@@ -9,6 +9,7 @@ using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.GameMain.State;
+using Assets.Scripts.Application.GameResult.State;
 using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Icon;
@@ -88,14 +89,14 @@ namespace Games.Tests.Puzzle
         }
 
         /// <summary>Plays the stage of this id as the stage briefing hands it on, started as GameMain2 does.</summary>
-        public GameMainManager Start(long stageId, bool auto = false, bool test = false, Proto.PuzzleStart start = null)
+        public GameMainManager Start(long stageId, bool auto = false, bool test = false)
         {
             var stage = MasterUtil.GetStage(stageId);
             Singleton<GameManager>.Instance.GameStageInfo = new GameStageInfo
             {
                 Stage = stage, PuzzleList = MasterUtil.GetPuzzleListFromStage(stage), IsAutoMode = auto, IsTestMode = test, TestLimitCount = 20,
             };
-            PuzzleService.PuzzleStart = start ?? new Proto.PuzzleStart();
+            Menus2.MenusWorld.Run(PuzzleService.RequestPostStart(stageId.ToString(), UserService.User.active_unit, 0));
             Build();
             Manager.gameObject.AddComponent<GhostRunner>();
             Manager.GameType = GameType.Default;
@@ -135,6 +136,14 @@ namespace Games.Tests.Puzzle
                 "Shuffle:1=OnCompleteAnimation", "LessonFailed:1=OnCompleteAnimation",
                 "LessonClear:0.5=OnCompleteShowClear:0.6=StartBonusSequence:1.2=CheckHasPassiveBonus:1.6=ApplyPassiveBonus:2.1=InitializeScoreRank:3=OnCompleteAnimation");
             return Manager;
+        }
+
+        /// <summary>The result scene, its states side by side under the root state.</summary>
+        public GameResultState BuildResult()
+        {
+            var states = typeof(GameResultStateBase).Assembly.GetTypes()
+                .Where(t => t.Namespace == typeof(GameResultState).Namespace && t.IsSubclassOf(typeof(GameResultStateBase)) && t != typeof(GameResultState)).ToArray();
+            return new SceneBuilder().Layout<GameResultState>(states).Build<GameResultState>();
         }
 
         public static T Private<T>(object owner, string field)

@@ -244,6 +244,7 @@ namespace Games.Tests.Puzzle
         {
             if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(2, 2), new Rect(0f, 0f, 2f, 2f), new Vector2(0.5f, 0.5f));
             if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(2, 2);
+            if (type == typeof(RenderTexture)) return new RenderTexture(2, 2, 0);
             if (type == typeof(Material)) return new Material(Shader.Find("Default"));
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
@@ -292,15 +293,15 @@ namespace Games.Tests.Puzzle
                 {
                     return owner.GetComponent(type) ?? owner.AddComponent(type);
                 }
-                if (typeof(Transform).IsAssignableFrom(type))
-                {
-                    var child = Child(prefab ? prefabs : owner ?? prefabs, name);
-                    child.SetActive(true);
-                    return child.transform;
-                }
                 // A state's object is active only while it runs, so what a state refers to stands
                 // beside the states, at the scene's root.
                 var parent = prefab ? prefabs : owner != null && IsState(owner) && root != null ? root : owner ?? prefabs;
+                if (typeof(Transform).IsAssignableFrom(type))
+                {
+                    var child = Child(parent, name);
+                    child.SetActive(true);
+                    return child.transform;
+                }
                 return Add(Child(parent, name), type);
             }
             if (type.IsDefined(typeof(SerializableAttribute), false) && !type.IsEnum && !type.IsPrimitive && type != typeof(string))
