@@ -1,6 +1,9 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Application;
+using AdventureModel = Assets.Scripts.Application.Adventure.AdventureModel;
+using Assets.Scripts.Application.Menu.Event.Args;
 using Assets.Scripts.Application.Scene;
 using Games.Tests.Menus2;
 using UnityEngine;
@@ -10,17 +13,61 @@ using Xunit;
 
 namespace Games.Tests.Story
 {
-    // A story the player chose to read as it unlocked, as the unlock dialog sends the player on:
-    // Sequence runs unlockstorybranch, which goes through albumstory to the adventure sequence, whose
-    // scene (its objects placed as the scene file holds them) plays the story; back through them the
-    // read is posted to the server and the sequence that showed the dialog comes again.
+    // Stories as Sequence reaches them: a sequence that leads to a story goes through the adventure
+    // sequence, whose scene (its objects placed as the scene file holds them) plays the story, and
+    // back through them to where the player was going.
     public class StorySequenceTests
     {
-        const long StoryId = 9001;
+        /// <summary>
+        /// Sequence started again on the data loaded, a jump put on its first scene before it ends;
+        /// the story scene's objects placed as it loads, and the story's sheets, which its bundle
+        /// would bring, put in the model the sequence hands it.
+        /// </summary>
+        sealed class StoryJump : IDisposable
+        {
+            public AdventureTests.StoryRoom Room;
+            public AdventureModel Played;
+
+            public StoryJump(string sequence, Action<Base> setArg)
+            {
+                UnityEngine.Object.DestroyImmediate(Sequence.Instance.gameObject);
+                Assets.Scripts.Application.AsyncLoading.AsyncLoadingManager.Instance.ClearAllRequest();
+                Player.LoadFirstScene();
+                EngineLoop.RunFrame();
+                var showing = (Base)typeof(Sequence).GetMethod("GetScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, null);
+                showing.SetState(Base.State.Jump, sequence);
+                setArg(showing);
+                SceneManager.sceneLoaded += Place;
+            }
+
+            void Place(UnityEngine.SceneManagement.Scene scene, LoadSceneMode mode)
+            {
+                if (scene.name != "adventure") return;
+                Played = Sequence.Instance.GetCurrentSequenceArg().Get<AdventureModel>();
+                Played.Scenarios = AdventureTests.Story(Played.ScenarioId, new[] { "*" + Played.ScenarioId }, new[] { "", "", "", "", "", "", "", "", "Read me." }).Scenarios;
+                Room = new AdventureTests.StoryRoom();
+            }
+
+            public void ReadToTheEnd(string sequence)
+            {
+                Assert.True(EngineLoop.RunUntil(() => Room != null && Room.Engine.MessageWindowManager.CurrentWindow?.Text == "Read me.", 600));
+                Assert.Equal(sequence, Player.CurrentSequence());
+                // The player, kept out of the story's scene, is back for the way back.
+                Room.Dispose();
+                Room.Tap();
+            }
+
+            public void Dispose()
+            {
+                SceneManager.sceneLoaded -= Place;
+                Room?.Dispose();
+            }
+        }
 
         [Fact]
         public void AnUnlockedStoryIsPlayedInTheStorySceneThenMarkedReadAndTheGameGoesBack()
         {
+            const long StoryId = 9001;
             var story = new Quanonia.Story { id = StoryId, story_type = 1, media_type = 1, media_id = 1004, chapter = "", title = "" };
             using (var world = new MenusWorld(s =>
             {
@@ -28,42 +75,39 @@ namespace Games.Tests.Story
                 s.MasterVersion++;
                 s.Data.story.Add(new Dorvatro.Story { uid = s.Data.user.uid, story_id = StoryId, status = 1 });
             }))
+            using (var jump = new StoryJump("unlockstorybranch", scene => scene.SetJumpArg(UnlockStoryBranchArg.Create(null, story, StoryLauncherArg.Create(StoryId)))))
             {
-                // Sequence started again, on the data loaded: the dialog's jump is put on its first
-                // scene, before it ends.
-                Object.DestroyImmediate(Sequence.Instance.gameObject);
-                Assets.Scripts.Application.AsyncLoading.AsyncLoadingManager.Instance.ClearAllRequest();
-                Player.LoadFirstScene();
-                EngineLoop.RunFrame();
-                var launch = StoryLauncherArg.Create(StoryId);
-                launch.AdventureModel.Scenarios = AdventureTests.Story("1004",
-                    new[] { "*1004" },
-                    new[] { "", "", "", "", "", "", "", "", "Read me." }).Scenarios;
-                var showing = (Base)typeof(Sequence).GetMethod("GetScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, null);
-                showing.SetState(Base.State.Jump, "unlockstorybranch");
-                showing.SetJumpArg(UnlockStoryBranchArg.Create(null, story, launch));
-                AdventureTests.StoryRoom room = null;
-                System.Action<UnityEngine.SceneManagement.Scene, LoadSceneMode> place = (scene, mode) =>
+                jump.ReadToTheEnd("adventure");
+
+                Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "boot", 600));
+                Assert.True(EngineLoop.RunUntil(() => { lock (world.Server.State) return world.Server.State.Data.story.Single(s => s.story_id == StoryId).status == 2; }, 600));
+                Assert.Equal(StoryId, jump.Played.StoryId);
+                Assert.True(jump.Played.IsEnd);
+            }
+        }
+
+        [Fact]
+        public void AnEventsUnplayedPrologueIsPlayedBeforeTheEventsScreen()
+        {
+            const long Feature = 7401, Prologue = 9101, Epilogue = 9102;
+            using (new MenusWorld(s =>
+            {
+                s.Master.feature.Add(new Quanonia.Feature { id = Feature, type = (long)MasterUtil.FeatureType.Event01, title = "",
+                    open_date = MenusWorld.Past, start_date = MenusWorld.Past, end_date = MenusWorld.Future, close_date = MenusWorld.Future });
+                foreach (var id in new[] { Prologue, Epilogue })
                 {
-                    if (scene.name == "adventure") room = new AdventureTests.StoryRoom();
-                };
-                SceneManager.sceneLoaded += place;
-                try
-                {
-                    Assert.True(EngineLoop.RunUntil(() => room != null && room.Engine.MessageWindowManager.CurrentWindow?.Text == "Read me.", 600));
-                    Assert.Equal("adventure", Player.CurrentSequence());
-                    // The player, kept out of the story's scene, is back for the way back.
-                    room.Dispose();
-                    room.Tap();
-                    Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "boot", 600));
-                    Assert.True(EngineLoop.RunUntil(() => { lock (world.Server.State) return world.Server.State.Data.story.Single(s => s.story_id == StoryId).status == 2; }, 600));
+                    s.Master.story.Add(new Quanonia.Story { id = id, story_type = (long)MasterUtil.StoryType.Event, feature_id = Feature, target_id = id - 9100, media_type = 1, media_id = id, chapter = "", title = "" });
                 }
-                finally
-                {
-                    SceneManager.sceneLoaded -= place;
-                    room?.Dispose();
-                }
-                Assert.True(launch.AdventureModel.IsEnd);
+                s.MasterVersion++;
+            }))
+            using (var jump = new StoryJump("event01", scene => scene.SetJumpArg(new EventArg(Feature))))
+            {
+                jump.ReadToTheEnd("eventadv");
+
+                Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "event01", 600));
+                Assert.Equal(Prologue, jump.Played.StoryId);
+                Assert.True(MasterUtil.IsPlayedStory(MasterUtil.GetStory(Prologue)));
+                Assert.False(MasterUtil.IsPlayedStory(MasterUtil.GetStory(Epilogue)));
             }
         }
     }
