@@ -23,7 +23,7 @@ namespace Games.Tests.Menus
             var parts = new[] { "bgmSlider", "seSlider", "voiceSlider" }
                 .SelectMany(name => new object[] { name, new GameObject(name, typeof(RectTransform)).AddComponent<UISlider>() })
                 .Concat(Groups.SelectMany(name => new object[] { name, ScreenParts.Prefab<ButtonGroup>(
-                    "onButton", new GameObject("on").AddComponent<UIButton>(), "offButton", new GameObject("off").AddComponent<UIButton>(),
+                    "onButton", ScreenParts.UiButton("on"), "offButton", ScreenParts.UiButton("off"),
                     "activeOnButtonObject", new GameObject(), "inactiveOnButtonObject", new GameObject(),
                     "activeOffButtonObject", new GameObject(), "inactiveOffButtonObject", new GameObject()) }));
             var controller = ScreenParts.Prefab<OptionController>(parts.ToArray());

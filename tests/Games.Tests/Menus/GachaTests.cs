@@ -1,0 +1,79 @@
+using System.Collections;
+using System.Linq;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.Dialog;
+using Assets.Scripts.Application.Menu.Gacha.Model;
+using Assets.Scripts.Application.Menu.GachaCommon.Dialog;
+using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.UI;
+using Assets.Scripts.Application.Web;
+using Games.Tests.Menus2;
+using Stubs;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Gacha = Assets.Scripts.Application.Menu.Gacha.Model.Gacha;
+using GachaResult = Assets.Scripts.Application.Menu.Gacha.Args.GachaResult;
+
+namespace Games.Tests.Menus
+{
+    // A draw as the gacha sequence reaches it: the gachas in session from its scene, a lump draw
+    // priced by its option and checked against the user's coins, confirmed in the gacha's dialog,
+    // sent as the purchase routine sends it, and the result the result sequence is given.
+    public class GachaTests
+    {
+        const long Premium = 500;
+
+        static void Lineup(GameState state)
+        {
+            var master = state.Master;
+            master.gacha.Add(new Quanonia.Gacha { id = Premium, type = 1, name = "premium", gacha_option_id = 60, lineup_id = 70, open_week = -1, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
+            master.gacha.Add(new Quanonia.Gacha { id = 501, type = 1, name = "over", gacha_option_id = 60, lineup_id = 70, open_week = -1, open_date = MenusWorld.Past, close_date = "2001-01-01 00:00:00" });
+            master.gacha_option.Add(new Quanonia.GachaOption { id = 60, single_price = 30, lump_price = 250, lump_num = 3 });
+            master.gacha_group_weight.Add(new Quanonia.GachaGroupWeight { gacha_id = Premium, group_id = 1, weight = 1 });
+            master.gacha_lineup.Add(new Quanonia.GachaLineup { lineup_id = 70, group_id = 1, card_id = MasterData.CardId, weight = 1, level = 1 });
+            state.Data.currency = new Dorvatro.Currency { free_coin = 100, pay_coin = 200, total_coin = 300 };
+        }
+
+        [Fact]
+        public void ALumpDrawConfirmedGivesItsCardsToTheResultScreen()
+        {
+            using (new MenusWorld(Lineup))
+            {
+                new GameObject("title").AddComponent<Image>().StartCoroutine(DialogManager.CreateDialogManagerAsync());
+                Assert.True(EngineLoop.RunUntil(() => DialogManager.Instance != null, 300));
+                try
+                {
+                    var scene = (Assets.Scripts.Application.Scene.Gacha)new SequenceData().Get("gacha").Single();
+                    var gacha = scene.GachaList().Single();
+                    var lump = gacha.Lump(gacha.GetOption(gacha.NextStep()));
+                    Assert.Equal(new object[] { Premium, Gacha.Pay.Coin, 250L, true }, new object[] { gacha.master.id, lump.pay, lump.price, lump.CanPurchase() });
+
+                    GachaResult result = null;
+                    var confirm = ScreenParts.Prefab<GachaConfirmDialog>("okButton", ScreenParts.UiButton("ok"));
+                    confirm.Set(lump, element => Sequence.Instance.StartCoroutine(Purchase(element, r => result = r)));
+                    confirm.Show();
+                    confirm.transform.Find("ok").GetComponent<UIButton>().onClick.Invoke();
+                    Assert.True(EngineLoop.RunUntil(() => result != null, 900));
+
+                    Assert.Equal(3, result.GetCards().Count(c => c.card_id == MasterData.CardId));
+                    Assert.NotNull(new SequenceData().Get(result.GetResultSceneName()));
+                    Assert.Equal(50, UserService.StoredData.currency.total_coin);
+                    Assert.False(gacha.Lump(gacha.GetOption(gacha.NextStep())).CanPurchase());
+                }
+                finally
+                {
+                    DialogManager.DestroyDialogManager();
+                }
+            }
+        }
+
+        /// <summary>The purchase routine's request and the result it hands on.</summary>
+        static IEnumerator Purchase(GachaElement element, System.Action<GachaResult> done)
+        {
+            var cardIds = BookService.GetBookCardIds();
+            yield return GachaService.RequestGachaPurchase(new SimpleHttpClient<Proto.GachaResult>("gacha/purchase"), element.gacha.master.id, (int)element.mode, (int)element.pay, 0);
+            done(new GachaResult(element, cardIds, GachaService.ResponseGachaResult));
+        }
+    }
+}
