@@ -3,9 +3,11 @@ using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Service;
+using UnityEngine;
 using Sollevik;
 using Sollevik.Services;
 using Xunit;
+using Authorization = App.Service.SollevikBridge.Authorization;
 
 namespace Games.Tests.Story
 {
@@ -37,6 +39,37 @@ namespace Games.Tests.Story
                 Assert.Equal(first.Guid, second.Guid);
                 Assert.NotEqual(first.SessionId, second.SessionId);
                 Assert.Equal(string.Empty, second.ResetToken);
+            }
+        }
+
+        [Fact]
+        public void TheGameSignsInOnceAndKeepsThatSessionAfterwards()
+        {
+            using (var world = new BridgeWorld())
+            {
+                var property = typeof(Authorization).GetProperty("Session");
+                var before = Authorization.Session;
+                property.SetValue(null, null);
+                try
+                {
+                    Session session = null;
+                    Authorization.AuthorizeErrorType? refused = null;
+                    Hanger.Instance.StartCoroutine(Authorization.RequestAutorizeWithDevice(s => session = s));
+                    Assert.True(BridgeWorld.Wait(() => session != null));
+                    var sessionId = world.Server.State.SessionId;
+
+                    Hanger.Instance.StartCoroutine(Authorization.RequestAutorizeWithDevice(s => Assert.Fail("signed in again"), e => refused = e));
+                    EngineLoop.RunFrame();
+
+                    Assert.Equal(Authorization.AuthorizeErrorType.AlreadySession, refused);
+                    Assert.Same(session, Authorization.Session);
+                    Assert.Equal(sessionId, session.SessionId);
+                    Assert.Equal(sessionId, world.Server.State.SessionId);
+                }
+                finally
+                {
+                    property.SetValue(null, before);
+                }
             }
         }
 
@@ -147,6 +180,18 @@ namespace Games.Tests.Story
                 Assert.Contains("\"uid\":\"42\"", record);
                 Assert.Contains("\"type\":\"pv\"", record);
                 Assert.Contains("\"page\":\"title\"", record);
+
+                // Credentials that have lapsed are refused: the log takes the role again with the
+                // identity token it holds, and sends what it still holds. (It empties its queue once
+                // the first record's answer is in.)
+                var log = (ActionLogService)Sollevik.Service.GetService<IActionLogService>();
+                var queue = (System.Collections.IList)typeof(ActionLogService).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(log);
+                Assert.True(BridgeWorld.Wait(() => queue.Count == 0));
+                lock (world.Server.State) world.Server.State.AwsSessionToken = "lapsed";
+                Singleton<ActionLog>.Instance.SendLog(ActionLog.TypeArStart);
+                log.SendRecord();
+                Assert.True(BridgeWorld.Wait(() => { lock (world.Server.State) return world.Server.State.ActionLogs.Count > 1; }));
+                Assert.Contains("\"type\":\"ar::start\"", world.Server.State.ActionLogs.Last());
             }
         }
     }
