@@ -4,6 +4,7 @@ using System.Reflection;
 using App.Service.SollevikBridge;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Web;
 using Assets.Scripts.Application.Web.Deserializer;
 using Games.Tests.Core;
@@ -116,6 +117,8 @@ namespace Games.Tests.Menus2
                 Reset(Server.State);
             }
             EngineLoop.Reset();
+            // A refused request left waiting on its error dialog never lifts its input masks.
+            SharedInteractableMask.MaskClear();
         }
     }
 }
