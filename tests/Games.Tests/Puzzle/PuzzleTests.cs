@@ -2,6 +2,8 @@ using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.GameMain.State;
+using Assets.Scripts.Application.Scene;
+using Assets.Scripts.Application.Service;
 using Xunit;
 
 namespace Games.Tests.Puzzle
@@ -76,6 +78,22 @@ namespace Games.Tests.Puzzle
                 Assert.True(world.RunUntil(() => manager.StageManager.GameProgress.RemainTapCount > 19));
                 Assert.Equal(18 + 5, manager.StageManager.GameProgress.RemainTapCount);
                 Assert.Equal(2, bomb.Behaviour.Param1);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void ThePuzzleSceneEntersTheTutorialOfAStageNotYetClearedAndTheRuleStateOnceItIs()
+        {
+            using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s, tutorial: 3)))
+            {
+                world.Prepare(PuzzleMaster.StageId);
+                Menus2.MenusWorld.Run(new GameMain2().InitializeWithArg(null));
+                Assert.True(world.IsIn<Assets.Scripts.Application.GameMain.Tutorial.Tutorial3.InitializeRuleState>());
+
+                UserService.StoredData.stage.Add(new Dorvatro.Stage { stage_id = PuzzleMaster.StageId, status = 2 });
+                Menus2.MenusWorld.Run(new GameMain2().InitializeWithArg(null));
+                Assert.True(world.IsIn<GameMainInitializeRuleState>());
                 Assert.Empty(world.Exceptions);
             }
         }

@@ -9,6 +9,7 @@ using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.GameMain.State;
+using Assets.Scripts.Application.GameMain.Tutorial;
 using Assets.Scripts.Application.GameResult.State;
 using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Common;
@@ -35,7 +36,8 @@ namespace Games.Tests.Puzzle
         public readonly SceneBuilder Scene = new SceneBuilder()
             .Layout<GameMainState>(typeof(GameMainInitializeRuleState), typeof(GameMainIdleState), typeof(GameMainHandleCellState),
                 typeof(GameMainRoundClearState), typeof(GameMainLevelBonusState), typeof(GameMainBonusSkillStageState),
-                typeof(GameMainLevelFailState), typeof(GameMainSkillStageState), typeof(GameMainOpenAdventureState), typeof(GameMainLevelClearState))
+                typeof(GameMainLevelFailState), typeof(GameMainSkillStageState), typeof(GameMainOpenAdventureState), typeof(GameMainLevelClearState),
+                typeof(TutorialEnterState), typeof(Assets.Scripts.Application.GameMain.Tutorial.Tutorial3.InitializeRuleState))
             .Layout<GameMainHandleCellState>(typeof(GameMainFindNextCellState), typeof(GameMainStartTapState))
             .Layout<GameMainSkillStageState>(typeof(GameMainSkillFadeInState), typeof(GameMainSkillDoneState))
             .Layout<GameMainBonusSkillStageState>(typeof(GameMainLevelBonusPopSkillState), typeof(GameMainBonusSkillDoneState))
@@ -91,15 +93,7 @@ namespace Games.Tests.Puzzle
         /// <summary>Plays the stage of this id as the stage briefing hands it on, started as GameMain2 does.</summary>
         public GameMainManager Start(long stageId, bool auto = false, bool test = false)
         {
-            var stage = MasterUtil.GetStage(stageId);
-            Singleton<GameManager>.Instance.GameStageInfo = new GameStageInfo
-            {
-                Stage = stage, PuzzleList = MasterUtil.GetPuzzleListFromStage(stage), IsAutoMode = auto, IsTestMode = test, TestLimitCount = 20,
-            };
-            Menus2.MenusWorld.Run(PuzzleService.RequestPostStart(stageId.ToString(), UserService.User.active_unit, 0));
-            Build();
-            Manager.gameObject.AddComponent<GhostRunner>();
-            Manager.GameType = GameType.Default;
+            Prepare(stageId, auto, test);
             var stageManager = Manager.StageManager;
             stageManager.LoadStage();
             stageManager.LoadStatus();
@@ -109,6 +103,21 @@ namespace Games.Tests.Puzzle
             Manager.DiscGridController.DisableGridLayoutOfBG();
             stageManager.RemainTurnIndicator.Initialize();
             Manager.RootState.ChangeSubState<GameMainInitializeDiscState>();
+            return Manager;
+        }
+
+        /// <summary>The stage chosen and started on the server as the stage briefing does, and the play scene built.</summary>
+        public GameMainManager Prepare(long stageId, bool auto = false, bool test = false)
+        {
+            var stage = MasterUtil.GetStage(stageId);
+            Singleton<GameManager>.Instance.GameStageInfo = new GameStageInfo
+            {
+                Stage = stage, PuzzleList = MasterUtil.GetPuzzleListFromStage(stage), IsAutoMode = auto, IsTestMode = test, TestLimitCount = 20,
+            };
+            Menus2.MenusWorld.Run(PuzzleService.RequestPostStart(stageId.ToString(), UserService.User.active_unit, 0));
+            Build();
+            Manager.gameObject.AddComponent<GhostRunner>();
+            Manager.GameType = GameType.Default;
             return Manager;
         }
 
