@@ -5,8 +5,13 @@ using Assets.Scripts.Application.Menu.Shop;
 using Assets.Scripts.Application.Service;
 using UniRx;
 using UnityEngine;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.Dialog;
 using Games.Tests.Menus2;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
 using Xunit;
+using Authorization = App.Service.SollevikBridge.Authorization;
 
 namespace Games.Tests.Menus
 {
@@ -47,6 +52,48 @@ namespace Games.Tests.Menus
                 var coins = UserService.StoredData.currency;
                 Assert.Equal(new[] { 0L, 80L, 80L }, new[] { coins.free_coin, coins.pay_coin, coins.total_coin });
                 Assert.Equal(1, UserService.StoredData.item.Single(x => x.item_id == Drink).quantity);
+            }
+        }
+
+        [Fact]
+        public void AProductForMoneyConfirmedIsRefusedUnpaid()
+        {
+            using (new MenusWorld(state => { Stock(state); state.Birthmonth = "2001-04"; }))
+            {
+                // The store's requests carry the bridge's session, which another server's tests may hold,
+                // and the store keeps the age it verified: the game signs in afresh, as after a soft reset.
+                typeof(Authorization).GetProperty("Session").SetValue(null, null);
+                MenusWorld.Run(Authorization.RequestAutorizeWithDevice());
+                Assets.Scripts.Application.DesignPattern.SingletonBehaviour<IAPManager>.Instance.SoftReset();
+                // The SDK's handler object, made once a process, goes with every engine reset.
+                if (GameObject.Find("PurchaseHandler") == null) new GameObject("PurchaseHandler").AddComponent<Sollevik.PurchaseHandler>();
+                new GameObject("title").AddComponent<Image>().StartCoroutine(DialogManager.CreateDialogManagerAsync());
+                Assert.True(EngineLoop.RunUntil(() => DialogManager.Instance != null, 300));
+                try
+                {
+                    var service = new BuyingService(new BuyingConfirmer(ScreenParts.Prefab<BuyingConfirmationWindow>().gameObject),
+                        new PurchaseConfirmer(ScreenParts.Prefab<PurchaseConfirmationWindow>("buttonToConfirm", ScreenParts.Button("Confirm")).gameObject));
+                    IShopUser user = null;
+                    new ShopUserRepository(service).GetAsync().Subscribe(x => user = x);
+                    var product = ShopItems(user).Single(x => x.ItemId.Value == CoinsForMoney);
+
+                    // The store's SDK answers in real time, outside the frames' own web requests.
+                    EngineLoop.Paced = true;
+                    var paid = Games.Tests.Core.CoreWorld.Server.State.PaidCurrency;
+                    user.BuyAsync(product).Subscribe();
+                    ScreenParts.Tap("PurchaseConfirmationWindow", "Confirm");
+                    PaymentFinishedDialog finished = null;
+                    Assert.True(EngineLoop.RunUntil(() => (finished = Object.FindObjectOfType<PaymentFinishedDialog>()) != null, 1800));
+                    // The store refuses the receipt as unpaid: the payment ends on its cancel notice, and no coins come.
+                    Assert.True(finished.transform.Find("cancel").gameObject.activeSelf);
+                    Assert.Equal(130, UserService.StoredData.currency.total_coin);
+                    Assert.Equal(paid, Games.Tests.Core.CoreWorld.Server.State.PaidCurrency);
+                }
+                finally
+                {
+                    EngineLoop.Paced = false;
+                    DialogManager.DestroyDialogManager();
+                }
             }
         }
 
