@@ -2,10 +2,12 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Application;
+using Assets.Scripts.Application.AsyncLoading;
 using AdventureModel = Assets.Scripts.Application.Adventure.AdventureModel;
 using Assets.Scripts.Application.Menu.Event.Args;
 using Assets.Scripts.Application.Scene;
 using Games.Tests.Menus2;
+using Stubs;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityPlayer;
@@ -20,18 +22,23 @@ namespace Games.Tests.Story
     {
         /// <summary>
         /// Sequence started again on the data loaded, a jump put on its first scene before it ends;
-        /// the story scene's objects placed as it loads, and the story's sheets, which its bundle
-        /// would bring, put in the model the sequence hands it.
+        /// the stories' sheets kept where the loader keeps what their bundles bring, and the story
+        /// scene's objects placed as it loads.
         /// </summary>
         sealed class StoryJump : IDisposable
         {
             public AdventureTests.StoryRoom Room;
             public AdventureModel Played;
 
-            public StoryJump(string sequence, Action<Base> setArg)
+            public StoryJump(string sequence, Action<Base> setArg, params string[] stories)
             {
+                foreach (var id in stories)
+                {
+                    AssetReference.Instance.Add(AsyncLoadingManager.MakeKey(id, id),
+                        AdventureTests.Story(id, new[] { "*" + id }, new[] { "", "", "", "", "", "", "", "", "Read " + id + "." }).Scenarios);
+                }
                 UnityEngine.Object.DestroyImmediate(Sequence.Instance.gameObject);
-                Assets.Scripts.Application.AsyncLoading.AsyncLoadingManager.Instance.ClearAllRequest();
+                AsyncLoadingManager.Instance.ClearAllRequest();
                 Player.LoadFirstScene();
                 EngineLoop.RunFrame();
                 var showing = (Base)typeof(Sequence).GetMethod("GetScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, null);
@@ -44,13 +51,12 @@ namespace Games.Tests.Story
             {
                 if (scene.name != "adventure") return;
                 Played = Sequence.Instance.GetCurrentSequenceArg().Get<AdventureModel>();
-                Played.Scenarios = AdventureTests.Story(Played.ScenarioId, new[] { "*" + Played.ScenarioId }, new[] { "", "", "", "", "", "", "", "", "Read me." }).Scenarios;
                 Room = new AdventureTests.StoryRoom();
             }
 
-            public void ReadToTheEnd(string sequence)
+            public void ReadToTheEnd(string sequence, string story)
             {
-                Assert.True(EngineLoop.RunUntil(() => Room != null && Room.Engine.MessageWindowManager.CurrentWindow?.Text == "Read me.", 600));
+                Assert.True(EngineLoop.RunUntil(() => Room != null && Room.Engine.MessageWindowManager.CurrentWindow?.Text == "Read " + story + ".", 600));
                 Assert.Equal(sequence, Player.CurrentSequence());
                 // The player, kept out of the story's scene, is back for the way back.
                 Room.Dispose();
@@ -75,9 +81,9 @@ namespace Games.Tests.Story
                 s.MasterVersion++;
                 s.Data.story.Add(new Dorvatro.Story { uid = s.Data.user.uid, story_id = StoryId, status = 1 });
             }))
-            using (var jump = new StoryJump("unlockstorybranch", scene => scene.SetJumpArg(UnlockStoryBranchArg.Create(null, story, StoryLauncherArg.Create(StoryId)))))
+            using (var jump = new StoryJump("unlockstorybranch", scene => scene.SetJumpArg(UnlockStoryBranchArg.Create(null, story, StoryLauncherArg.Create(StoryId))), "1004"))
             {
-                jump.ReadToTheEnd("adventure");
+                jump.ReadToTheEnd("adventure", "1004");
 
                 Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "boot", 600));
                 Assert.True(EngineLoop.RunUntil(() => { lock (world.Server.State) return world.Server.State.Data.story.Single(s => s.story_id == StoryId).status == 2; }, 600));
@@ -100,14 +106,28 @@ namespace Games.Tests.Story
                 }
                 s.MasterVersion++;
             }))
-            using (var jump = new StoryJump("event01", scene => scene.SetJumpArg(new EventArg(Feature))))
+            using (var jump = new StoryJump("event01", scene => scene.SetJumpArg(new EventArg(Feature)), Prologue.ToString()))
             {
-                jump.ReadToTheEnd("eventadv");
+                jump.ReadToTheEnd("eventadv", Prologue.ToString());
 
                 Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "event01", 600));
                 Assert.Equal(Prologue, jump.Played.StoryId);
                 Assert.True(MasterUtil.IsPlayedStory(MasterUtil.GetStory(Prologue)));
                 Assert.False(MasterUtil.IsPlayedStory(MasterUtil.GetStory(Epilogue)));
+            }
+        }
+
+        [Fact]
+        public void TheTutorialsPrologueIsPlayedAndMarkedDoneThenTheFirstTutorialStoryComes()
+        {
+            using (var world = new MenusWorld(s => s.Data = GameState.NewUser(GameState.UserInTutorial, (long)MasterUtil.TutorialTitle.Download)))
+            using (var jump = new StoryJump("tutorialprologue", scene => { }, "9000001000", "9000000001"))
+            {
+                jump.ReadToTheEnd("tutorialprologue", "9000001000");
+
+                Assert.True(EngineLoop.RunUntil(() => jump.Room?.Engine.MessageWindowManager.CurrentWindow?.Text == "Read 9000000001.", 600));
+                Assert.Equal("tutorialadv01", Player.CurrentSequence());
+                lock (world.Server.State) Assert.Equal((long)MasterUtil.TutorialTitle.Prologue, world.Server.State.Data.user.tutorial);
             }
         }
     }
