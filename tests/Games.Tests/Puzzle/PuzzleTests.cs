@@ -2,6 +2,8 @@ using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.GameMain.State;
+using Assets.Scripts.Application.GameMain.Tutorial;
+using Tutorial3 = Assets.Scripts.Application.GameMain.Tutorial.Tutorial3;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Service;
 using Xunit;
@@ -89,11 +91,41 @@ namespace Games.Tests.Puzzle
             {
                 world.Prepare(PuzzleMaster.StageId);
                 Menus2.MenusWorld.Run(new GameMain2().InitializeWithArg(null));
-                Assert.True(world.IsIn<Assets.Scripts.Application.GameMain.Tutorial.Tutorial3.InitializeRuleState>());
+                Assert.True(world.IsIn<Tutorial3.InitializeRuleState>());
 
                 UserService.StoredData.stage.Add(new Dorvatro.Stage { stage_id = PuzzleMaster.StageId, status = 2 });
                 Menus2.MenusWorld.Run(new GameMain2().InitializeWithArg(null));
                 Assert.True(world.IsIn<GameMainInitializeRuleState>());
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void TheThirdTutorialPuzzleTakesOnlyASwipeOverTheWholeHighlightedLineThenPopsIt()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000, tutorial: 3);
+                PuzzleMaster.Board(puzzle, (x, y) => new long[] { y == 4 && x >= 2 && x <= 6 ? 0 : 1 + (x + y) % 4, 1, 0 });
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                manager.InitializeTutorialCanvas();
+                var line = Enumerable.Range(2, 5).Select(x => manager.DiscGridController.GetCellByIndex(x, 4)).ToArray();
+                int pokes = manager.StageManager.GameProgress.PokeCount.Sum();
+                ((TutorialStateBase)manager.RootState.ChangeSubState<Tutorial3.FirstHighlightState>()).InitializeTutorialIndex(3);
+                // The mask fades in before the highlighted line takes a touch; a swipe that stops
+                // short of its end goes back to the highlight.
+                UnityEngine.EngineLoop.RunFrames(60);
+                world.Swipe(line.Take(3).ToArray());
+                Assert.True(world.IsIn<Tutorial3.FirstHighlightState>());
+                UnityEngine.EngineLoop.RunFrames(60);
+
+                world.Swipe(line);
+                Assert.True(world.IsIn<Tutorial3.FirstTapState>());
+                Assert.True(world.RunUntil(() => world.IsIn<Tutorial3.ExplainState02>()));
+                Assert.Equal(5, manager.StageManager.GameProgress.PokeCount.Sum() - pokes);
                 Assert.Empty(world.Exceptions);
             }
         }

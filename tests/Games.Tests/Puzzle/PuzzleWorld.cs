@@ -34,10 +34,11 @@ namespace Games.Tests.Puzzle
         public readonly List<string> Exceptions = new List<string>();
 
         public readonly SceneBuilder Scene = new SceneBuilder()
-            .Layout<GameMainState>(typeof(GameMainInitializeRuleState), typeof(GameMainIdleState), typeof(GameMainHandleCellState),
+            .Layout<GameMainState>(new[] { typeof(GameMainInitializeRuleState), typeof(GameMainIdleState), typeof(GameMainHandleCellState),
                 typeof(GameMainRoundClearState), typeof(GameMainLevelBonusState), typeof(GameMainBonusSkillStageState),
                 typeof(GameMainLevelFailState), typeof(GameMainSkillStageState), typeof(GameMainOpenAdventureState), typeof(GameMainLevelClearState),
-                typeof(TutorialEnterState), typeof(Assets.Scripts.Application.GameMain.Tutorial.Tutorial3.InitializeRuleState))
+                typeof(TutorialEnterState) }.Concat(typeof(TutorialEnterState).Assembly.GetTypes()
+                    .Where(t => t.Namespace == typeof(Assets.Scripts.Application.GameMain.Tutorial.Tutorial3.InitializeRuleState).Namespace)).ToArray())
             .Layout<GameMainHandleCellState>(typeof(GameMainFindNextCellState), typeof(GameMainStartTapState))
             .Layout<GameMainSkillStageState>(typeof(GameMainSkillFadeInState), typeof(GameMainSkillDoneState))
             .Layout<GameMainBonusSkillStageState>(typeof(GameMainLevelBonusPopSkillState), typeof(GameMainBonusSkillDoneState))
@@ -45,6 +46,8 @@ namespace Games.Tests.Puzzle
             .Layout<AuroraVisionCameraState>(typeof(AuroraVisionCameraIdleState), typeof(AuroraVisionFixedCameraState), typeof(AuroraVisionCameraAnimationState), typeof(AuroraVisionNullState))
             .Beside<CameraFPSController, Camera>()
             .Beside<CellController, GridCellUpdator>()
+            .Beside<TutorialCanvasController, Canvas>()
+            .Beside<DiscController, Canvas>()
             .Beside<CardThumbnailBaseController, Image>()
             .Beside<ChibiCharacterController, SkeletonAnimationEx>()
             .Beside<ChibiCharacterController, MeshRenderer>()
