@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Application. Its folders come from EngineLoop.DataFolder (a setting:
 // the environment variable UNITY_DATA_FOLDER, else a folder in the system's temp folder) and the
-// program's own folder; its platform from EngineLoop.Platform. OpenURL does nothing.
+// program's own folder; its platform from EngineLoop.Platform. OpenURL keeps the address in
+// OpenedURLs, where the device's browser or mailer would take it.
 using System;
 using System.IO;
 using System.Linq;
@@ -85,7 +86,8 @@ namespace UnityEngine
             return path;
         }
 
-        public static void OpenURL(string url) { }
+        public static readonly System.Collections.Generic.List<string> OpenedURLs = new System.Collections.Generic.List<string>();
+        public static void OpenURL(string url) { OpenedURLs.Add(url); }
 
         // Tells the behaviours (OnApplicationQuit) and the quitting event; the program decides when to stop.
         public static void Quit()
