@@ -74,6 +74,43 @@ namespace Games.Tests.Story
         }
 
         [Fact]
+        public void AReinstalledGameIsOfferedAndGivenANewAccountOnItsNewInstall()
+        {
+            using (var world = new BridgeWorld())
+            {
+                var property = typeof(Authorization).GetProperty("Session");
+                var before = Authorization.Session;
+                try
+                {
+                    var first = world.SignIn();
+                    // The game installed again: the device keeps its id, the install's id is new.
+                    var file = System.IO.Path.Combine(Application.persistentDataPath, "bridge-credential.json");
+                    var credential = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(file));
+                    credential["additional_uiid"] = "reinstalled";
+                    System.IO.File.WriteAllText(file, credential.ToString());
+                    property.SetValue(null, null);
+                    Session session = null, reset = null;
+                    Hanger.Instance.StartCoroutine(Authorization.RequestAutorizeWithDevice(s => session = s));
+                    Assert.True(BridgeWorld.Wait(() => session != null));
+                    Assert.True(Authorization.IsReinstallSession());
+
+                    Hanger.Instance.StartCoroutine(Authorization.RequestUserReset(s => reset = s, e => Assert.Fail(e.Message)));
+                    Assert.True(BridgeWorld.Wait(() => reset != null));
+
+                    Assert.Same(reset, Authorization.Session);
+                    Assert.False(Authorization.IsReinstallSession());
+                    Assert.NotEqual(first.Guid, reset.Guid);
+                    Assert.Equal(world.Server.State.Guid, reset.Guid);
+                    Assert.Equal("reinstalled", world.Server.State.Uiid);
+                }
+                finally
+                {
+                    property.SetValue(null, before);
+                }
+            }
+        }
+
+        [Fact]
         public void APurchaseIsRefusedAsUnpaid()
         {
             using (var world = new BridgeWorld())
