@@ -1,9 +1,10 @@
 // Stand-in for the game's API server, the puzzle's side: a stage started (the user's puzzle record,
-// open, under a new id) and cleared. A clear posts the score of the started puzzle only; it gives the
-// stage's exp to the player (levels from the player master) and its card exp to the unit's cards
-// (levels from their growth rows, up to their max level; the reply lists the unit's cards), the stage's clear rewards, its first-clear
-// rewards the first time, its rank-S rewards the first time the score reaches rank S, and keeps the
-// stage's best score and rank. The reply holds the level and exp from before, and the changed data.
+// open, under a new id), continued (for a ticket or coins) and cleared. A clear posts the score of
+// the started puzzle only; it gives the stage's exp to the player (levels from the player master)
+// and its card exp to the unit's cards (levels from their growth rows, up to their max level; the
+// reply lists the unit's cards), the stage's clear rewards, its first-clear rewards the first time,
+// its rank-S rewards the first time the score reaches rank S, and keeps the stage's best score and
+// rank. The reply holds the level and exp from before, and the changed data.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,8 +13,8 @@ namespace Stubs
 {
     public sealed partial class GameServer
     {
-        /// <summary>The user's puzzle and stage status: open, cleared. The ranks C to S are 1 to 4.</summary>
-        const long PuzzleOpen = 1, PuzzleClear = 2, RankS = 4;
+        /// <summary>The user's puzzle and stage status: open, cleared. The ranks C to S are 1 to 4. An item master's type of a continue ticket.</summary>
+        const long PuzzleOpen = 1, PuzzleClear = 2, RankS = 4, ContinueTicket = 4;
 
         void AddPuzzleRoutes()
         {
@@ -28,10 +29,25 @@ namespace Stubs
                 User.active_unit = r.Long("unit_idx");
                 return Proto(new Proto.PuzzleStart { stored_data = StoredPart("puzzle", "user") });
             });
+            // A continue takes one continue ticket (an item of type 4) or the continue's price in coins.
+            Add("POST puzzle/continue", r =>
+            {
+                var puzzle = UnderWay(r);
+                var changed = new HashSet<string> { "puzzle" };
+                if (r.Text("item") == "1")
+                {
+                    var ticket = State.Data.item.FirstOrDefault(i => i.quantity > 0 && State.Master.item.Any(m => m.id == i.item_id && m.type == ContinueTicket))
+                        ?? throw new Refusal(400, 400, "no continue ticket");
+                    ticket.quantity--;
+                    changed.Add("item");
+                }
+                else Pay(Wallet.Coins, (long)Constant("puzzle_continue_coin"), changed);
+                puzzle.continue_count++;
+                return Changed(changed.ToArray());
+            });
             Add("POST puzzle/clear", r =>
             {
-                var puzzle = State.Data.puzzle;
-                if (puzzle == null || puzzle.status != PuzzleOpen || puzzle.puid != r.Text("puzzle_uniq_id")) throw new Refusal(400, 400, "no such puzzle under way");
+                var puzzle = UnderWay(r);
                 var stage = State.Master.stage.First(s => s.id == puzzle.stage_id);
                 var score = r.Long("score");
                 var result = new Proto.PuzzleResult { score = score, player_level = User.level, player_exp = User.exp };
@@ -72,6 +88,13 @@ namespace Stubs
                 result.stored_data = StoredPart(changed.ToArray());
                 return Proto(result);
             });
+        }
+
+        Dorvatro.Puzzle UnderWay(Request r)
+        {
+            var puzzle = State.Data.puzzle;
+            if (puzzle == null || puzzle.status != PuzzleOpen || puzzle.puid != r.Text("puzzle_uniq_id")) throw new Refusal(400, 400, "no such puzzle under way");
+            return puzzle;
         }
     }
 }

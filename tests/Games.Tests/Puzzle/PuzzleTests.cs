@@ -6,6 +6,7 @@ using Assets.Scripts.Application.GameMain.Tutorial;
 using Tutorial3 = Assets.Scripts.Application.GameMain.Tutorial.Tutorial3;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Service;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Games.Tests.Puzzle
@@ -80,6 +81,34 @@ namespace Games.Tests.Puzzle
                 Assert.True(world.RunUntil(() => manager.StageManager.GameProgress.RemainTapCount > 19));
                 Assert.Equal(18 + 5, manager.StageManager.GameProgress.RemainTapCount);
                 Assert.Equal(2, bomb.Behaviour.Param1);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AFailedStageOffersTheContinueWhichTakesItsCoinsAndGivesMoreMoves()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+                PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, 1 } : new long[] { (x + y / 3) % 5, 1, 0 });
+                s.Data.currency.free_coin = s.Data.currency.total_coin = 100;
+                Menus2.MenusWorld.AddConstant(s, "puzzle_continue_coin", "30");
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray());
+
+                // The bomb's last move fails the stage; the continue dialog shows the coins held.
+                var dialog = world.Scene.Get<ContinueDialogController>();
+                Assert.True(world.RunUntil(() => PuzzleWorld.Private<Text>(dialog, "coinCount").text == "100"));
+                Assert.True(world.IsIn<GameMainLevelFailState>());
+                dialog.OnClickCoinButton();
+
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                Assert.Equal(19 + 5, manager.StageManager.GameProgress.RemainTapCount);
+                Assert.Equal(70, UserService.StoredData.currency.total_coin);
                 Assert.Empty(world.Exceptions);
             }
         }

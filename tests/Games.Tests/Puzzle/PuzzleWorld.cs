@@ -140,6 +140,15 @@ namespace Games.Tests.Puzzle
             {
                 command.name = "profileset_0001";
             }
+            // The continue dialog's mission icons each sit in a frame of their slot.
+            var continueDialog = Scene.Get<ContinueDialogController>();
+            foreach (var icon in Private<Image[]>(continueDialog, "targetIconImages"))
+            {
+                var frame = new GameObject("frame", typeof(RectTransform));
+                frame.transform.SetParent(new GameObject("slot", typeof(RectTransform)).transform, false);
+                frame.transform.parent.SetParent(continueDialog.transform, false);
+                icon.transform.SetParent(frame.transform, false);
+            }
             Clips(stageController, "Formation@start01", "Formation@idle01", "Formation@combo01", "Formation@combo02", "Formation@combo03");
             Clips(Scene.Get<ComboAnimationController>(), "Combo1", "Combo2");
             Clips(Scene.Get<SkillAnimationController>(), "Skill:0.5=PopChibiCharacter:1=OnEndAnimation");
