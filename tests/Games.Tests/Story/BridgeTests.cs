@@ -111,6 +111,37 @@ namespace Games.Tests.Story
         }
 
         [Fact]
+        public void ATransferCodeSignsTheGameInToItsAccountOnce()
+        {
+            using (var world = new BridgeWorld())
+            {
+                var before = Authorization.Session;
+                try
+                {
+                    var first = world.SignIn();
+                    InheritCode code = null;
+                    Sollevik.Service.GetService<IInheritCodeService>().CreateWithPassword("secret", c => code = c, e => Assert.Fail(e.Message));
+                    Assert.True(BridgeWorld.Wait(() => code != null));
+                    Session session = null;
+                    System.Exception refused = null;
+
+                    Hanger.Instance.StartCoroutine(Authorization.RequestAuthorizeWithCode(code.Code, "secret", s => session = s, e => Assert.Fail(e.Message)));
+                    Assert.True(BridgeWorld.Wait(() => session != null));
+                    Hanger.Instance.StartCoroutine(Authorization.RequestAuthorizeWithCode(code.Code, "secret", s => Assert.Fail("signed in twice"), e => refused = e));
+                    Assert.True(BridgeWorld.Wait(() => refused != null));
+
+                    Assert.Same(session, Authorization.Session);
+                    Assert.Equal(first.Guid, session.Guid);
+                    Assert.StartsWith(Error.NOT_FOUND + ":", refused.Message);
+                }
+                finally
+                {
+                    typeof(Authorization).GetProperty("Session").SetValue(null, before);
+                }
+            }
+        }
+
+        [Fact]
         public void APurchaseIsRefusedAsUnpaid()
         {
             using (var world = new BridgeWorld())
