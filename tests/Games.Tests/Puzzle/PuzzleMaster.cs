@@ -4,9 +4,9 @@ using Stubs;
 
 namespace Games.Tests.Puzzle
 {
-    // The master rows of one stage of one puzzle round, added to what the server stand-in sends: the
-    // scoring and continue constants the game reads, the card's score and active skill (a column
-    // pop) and the clear's bonus skills and its first interlude voice unlocked.
+    // The master rows of one stage of one puzzle round, in a chapter of a quest, added to what the
+    // server stand-in sends: the scoring and continue constants the game reads, the card's score and
+    // active skill (a column pop), the clear's bonus skills, and its first interlude voice unlocked.
     static class PuzzleMaster
     {
         public const long StageId = 101, PuzzleId = 201, PopRatioId = 301, SkillId = 401;
@@ -20,6 +20,8 @@ namespace Games.Tests.Puzzle
                 rank_score_s = 30000, rank_score_a = 20000, rank_score_b = 10000, rank_score_c = 5000,
                 open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59", open_time = "00:00:00", close_time = "00:00:00",
             });
+            all.chapter.Add(new Quanonia.Chapter { id = 1, name = "chapter", quest_id = 1, publish_date = "2000-01-01 00:00:00", open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59", unlock_chapter_ids = "0" });
+            all.quest.Add(new Quanonia.Quest { id = 1, name = "quest" });
             var puzzle = new Quanonia.Puzzle { id = PuzzleId, limit_type = 0, limit_count = limitCount };
             puzzle.mission_list.Add(new Quanonia.Mission { mission_type = missionType, mission_value = missionValue });
             all.puzzle.Add(puzzle);

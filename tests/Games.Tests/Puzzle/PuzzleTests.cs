@@ -130,6 +130,29 @@ namespace Games.Tests.Puzzle
         }
 
         [Fact]
+        public void AFinishedGameGoesOnToTheResultBehindAFadeAndARetiredOneBackToTheLessonLauncher()
+        {
+            using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s)))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                var finished = new GameMain2();
+                Assert.False(finished.IsDone());
+                manager.DoneGame();
+                Assert.True(finished.IsDone());
+                Assert.Equal(Base.State.Next, finished.GetState());
+                Assert.NotNull(finished.TransisionController);
+
+                var retired = new GameMain2();
+                manager.RetireGame();
+                Assert.True(retired.IsDone());
+                Assert.Equal(Base.State.Jump, retired.GetState());
+                Assert.Equal("livelessonlauncher", retired.GetNextSequenceName());
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
         public void TheThirdTutorialPuzzleTakesOnlyASwipeOverTheWholeHighlightedLineThenPopsIt()
         {
             using (var world = new PuzzleWorld(s =>
