@@ -2,8 +2,11 @@ using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.GameMain.State;
+using Assets.Scripts.Application.GameMain.Tutorial;
+using Tutorial3 = Assets.Scripts.Application.GameMain.Tutorial.Tutorial3;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Service;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Games.Tests.Puzzle
@@ -83,17 +86,98 @@ namespace Games.Tests.Puzzle
         }
 
         [Fact]
+        public void AFailedStageOffersTheContinueWhichTakesItsCoinsAndGivesMoreMoves()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+                PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, 1 } : new long[] { (x + y / 3) % 5, 1, 0 });
+                s.Data.currency.free_coin = s.Data.currency.total_coin = 100;
+                Menus2.MenusWorld.AddConstant(s, "puzzle_continue_coin", "30");
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray());
+
+                // The bomb's last move fails the stage; the continue dialog shows the coins held.
+                var dialog = world.Scene.Get<ContinueDialogController>();
+                Assert.True(world.RunUntil(() => PuzzleWorld.Private<Text>(dialog, "coinCount").text == "100"));
+                Assert.True(world.IsIn<GameMainLevelFailState>());
+                dialog.OnClickCoinButton();
+
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                Assert.Equal(19 + 5, manager.StageManager.GameProgress.RemainTapCount);
+                Assert.Equal(70, UserService.StoredData.currency.total_coin);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
         public void ThePuzzleSceneEntersTheTutorialOfAStageNotYetClearedAndTheRuleStateOnceItIs()
         {
             using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s, tutorial: 3)))
             {
                 world.Prepare(PuzzleMaster.StageId);
                 Menus2.MenusWorld.Run(new GameMain2().InitializeWithArg(null));
-                Assert.True(world.IsIn<Assets.Scripts.Application.GameMain.Tutorial.Tutorial3.InitializeRuleState>());
+                Assert.True(world.IsIn<Tutorial3.InitializeRuleState>());
 
                 UserService.StoredData.stage.Add(new Dorvatro.Stage { stage_id = PuzzleMaster.StageId, status = 2 });
                 Menus2.MenusWorld.Run(new GameMain2().InitializeWithArg(null));
                 Assert.True(world.IsIn<GameMainInitializeRuleState>());
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AFinishedGameGoesOnToTheResultBehindAFadeAndARetiredOneBackToTheLessonLauncher()
+        {
+            using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s)))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                var finished = new GameMain2();
+                Assert.False(finished.IsDone());
+                manager.DoneGame();
+                Assert.True(finished.IsDone());
+                Assert.Equal(Base.State.Next, finished.GetState());
+                Assert.NotNull(finished.TransisionController);
+
+                var retired = new GameMain2();
+                manager.RetireGame();
+                Assert.True(retired.IsDone());
+                Assert.Equal(Base.State.Jump, retired.GetState());
+                Assert.Equal("livelessonlauncher", retired.GetNextSequenceName());
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void TheThirdTutorialPuzzleTakesOnlyASwipeOverTheWholeHighlightedLineThenPopsIt()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000, tutorial: 3);
+                PuzzleMaster.Board(puzzle, (x, y) => new long[] { y == 4 && x >= 2 && x <= 6 ? 0 : 1 + (x + y) % 4, 1, 0 });
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                manager.InitializeTutorialCanvas();
+                var line = Enumerable.Range(2, 5).Select(x => manager.DiscGridController.GetCellByIndex(x, 4)).ToArray();
+                int pokes = manager.StageManager.GameProgress.PokeCount.Sum();
+                ((TutorialStateBase)manager.RootState.ChangeSubState<Tutorial3.FirstHighlightState>()).InitializeTutorialIndex(3);
+                // The mask fades in before the highlighted line takes a touch; a swipe that stops
+                // short of its end goes back to the highlight.
+                UnityEngine.EngineLoop.RunFrames(60);
+                world.Swipe(line.Take(3).ToArray());
+                Assert.True(world.IsIn<Tutorial3.FirstHighlightState>());
+                UnityEngine.EngineLoop.RunFrames(60);
+
+                world.Swipe(line);
+                Assert.True(world.IsIn<Tutorial3.FirstTapState>());
+                Assert.True(world.RunUntil(() => world.IsIn<Tutorial3.ExplainState02>()));
+                Assert.Equal(5, manager.StageManager.GameProgress.PokeCount.Sum() - pokes);
                 Assert.Empty(world.Exceptions);
             }
         }

@@ -34,10 +34,11 @@ namespace Games.Tests.Puzzle
         public readonly List<string> Exceptions = new List<string>();
 
         public readonly SceneBuilder Scene = new SceneBuilder()
-            .Layout<GameMainState>(typeof(GameMainInitializeRuleState), typeof(GameMainIdleState), typeof(GameMainHandleCellState),
+            .Layout<GameMainState>(new[] { typeof(GameMainInitializeRuleState), typeof(GameMainIdleState), typeof(GameMainHandleCellState),
                 typeof(GameMainRoundClearState), typeof(GameMainLevelBonusState), typeof(GameMainBonusSkillStageState),
                 typeof(GameMainLevelFailState), typeof(GameMainSkillStageState), typeof(GameMainOpenAdventureState), typeof(GameMainLevelClearState),
-                typeof(TutorialEnterState), typeof(Assets.Scripts.Application.GameMain.Tutorial.Tutorial3.InitializeRuleState))
+                typeof(TutorialEnterState) }.Concat(typeof(TutorialEnterState).Assembly.GetTypes()
+                    .Where(t => t.Namespace == typeof(Assets.Scripts.Application.GameMain.Tutorial.Tutorial3.InitializeRuleState).Namespace)).ToArray())
             .Layout<GameMainHandleCellState>(typeof(GameMainFindNextCellState), typeof(GameMainStartTapState))
             .Layout<GameMainSkillStageState>(typeof(GameMainSkillFadeInState), typeof(GameMainSkillDoneState))
             .Layout<GameMainBonusSkillStageState>(typeof(GameMainLevelBonusPopSkillState), typeof(GameMainBonusSkillDoneState))
@@ -45,6 +46,8 @@ namespace Games.Tests.Puzzle
             .Layout<AuroraVisionCameraState>(typeof(AuroraVisionCameraIdleState), typeof(AuroraVisionFixedCameraState), typeof(AuroraVisionCameraAnimationState), typeof(AuroraVisionNullState))
             .Beside<CameraFPSController, Camera>()
             .Beside<CellController, GridCellUpdator>()
+            .Beside<TutorialCanvasController, Canvas>()
+            .Beside<DiscController, Canvas>()
             .Beside<CardThumbnailBaseController, Image>()
             .Beside<ChibiCharacterController, SkeletonAnimationEx>()
             .Beside<ChibiCharacterController, MeshRenderer>()
@@ -136,6 +139,15 @@ namespace Games.Tests.Puzzle
             foreach (var command in Private<PostProcessorEventCommand[]>(Scene.Get<PostProcessEventRunner>(), "eventSetList"))
             {
                 command.name = "profileset_0001";
+            }
+            // The continue dialog's mission icons each sit in a frame of their slot.
+            var continueDialog = Scene.Get<ContinueDialogController>();
+            foreach (var icon in Private<Image[]>(continueDialog, "targetIconImages"))
+            {
+                var frame = new GameObject("frame", typeof(RectTransform));
+                frame.transform.SetParent(new GameObject("slot", typeof(RectTransform)).transform, false);
+                frame.transform.parent.SetParent(continueDialog.transform, false);
+                icon.transform.SetParent(frame.transform, false);
             }
             Clips(stageController, "Formation@start01", "Formation@idle01", "Formation@combo01", "Formation@combo02", "Formation@combo03");
             Clips(Scene.Get<ComboAnimationController>(), "Combo1", "Combo2");
