@@ -68,6 +68,32 @@ namespace Games.Tests.Menus
             }
         }
 
+        [Fact]
+        public void AStepUpGachaPricesEachStepAndRepeatsFromItsRepeatStep()
+        {
+            using (new MenusWorld(state =>
+            {
+                Lineup(state);
+                state.Master.gacha[0].gacha_option_id = 61;
+                state.Master.gacha[0].step_repeat = 2;
+                state.Master.gacha_option.AddRange(new[] { 10L, 20L, 30L }.Select((price, i) => new Quanonia.GachaOption { id = 61, count = i + 1, single_price = price }));
+            }))
+            {
+                var gacha = ((Assets.Scripts.Application.Scene.Gacha)new SequenceData().Get("gacha").Single()).GachaList().Single();
+                var prices = new System.Collections.Generic.List<long>();
+                for (var draw = 0; draw < 4; draw++)
+                {
+                    var single = gacha.Single(gacha.GetOption(gacha.NextStep()), false);
+                    prices.Add(single.price);
+                    GachaResult result = null;
+                    Sequence.Instance.StartCoroutine(Purchase(single, r => result = r));
+                    Assert.True(EngineLoop.RunUntil(() => result != null, 900));
+                }
+                Assert.Equal(new[] { 10L, 20L, 30L, 20L }, prices);
+                Assert.Equal(300 - 80, UserService.StoredData.currency.total_coin);
+            }
+        }
+
         /// <summary>The purchase routine's request and the result it hands on.</summary>
         static IEnumerator Purchase(GachaElement element, System.Action<GachaResult> done)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Item;
 using Assets.Scripts.Application.Service;
@@ -9,6 +10,7 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Games.Tests.Menus
 {
@@ -64,5 +66,32 @@ namespace Games.Tests.Menus
                 Assert.Equal(2, UserService.StoredData.item.Single(x => x.item_id == Pin).quantity);
             }
         }
-    }
+    
+        [Fact]
+        public void AnItemUsedWithNoOshimenIsRefusedBeforeItsWindowDecides()
+        {
+            using (new MenusWorld(state => { Items(state); state.Data.user.oshimen_id = 0; }))
+            {
+                new GameObject("title").AddComponent<Image>().StartCoroutine(DialogManager.CreateDialogManagerAsync());
+                Assert.True(EngineLoop.RunUntil(() => DialogManager.Instance != null, 300));
+                try
+                {
+                    var user = new User(UserService.StoredData, new MasterItemRepository(new MasterEventRepository()));
+                    Exception error = null;
+                    new DearPointIncreaseItemUsingService(user, Window<DearPointIncreaseItemUsingWindow>(), ScreenParts.Window<DearPointIncreaseItemUsingCompletionDialog>().gameObject)
+                        .DoAsync(new MasterItemRepository(new MasterEventRepository()).GetByItemId(new ItemId(Cake))).Subscribe(_ => { }, e => error = e);
+                    ConfirmationDialog notice = null;
+                    Assert.True(EngineLoop.RunUntil(() => (notice = Object.FindObjectOfType<ConfirmationDialog>()) != null, 300));
+                    notice.transform.Find("ok").GetComponent<Button>().onClick.Invoke();
+                    Assert.True(EngineLoop.RunUntil(() => error != null, 900));
+                    Assert.IsType<OperationCancelError>(error);
+                    Assert.Equal(2, UserService.StoredData.item.Single(x => x.item_id == Cake).quantity);
+                }
+                finally
+                {
+                    DialogManager.DestroyDialogManager();
+                }
+            }
+        }
+}
 }

@@ -1,7 +1,11 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Application;
+using Assets.Scripts.Application.Menu.Notify;
+using Assets.Scripts.Application.Menu.Notify.Args;
 using Assets.Scripts.Application.Service;
+using Notify = Assets.Scripts.Application.Menu.Notify;
 using Games.Tests.Menus2;
 using Stubs;
 using UnityEngine;
@@ -41,6 +45,26 @@ namespace Games.Tests.Menus
                 MenusWorld.Run(NewsService.RequestReadNews(new[] { "6" }));
                 Assert.Equal(0, UserService.StoredData.news_unread_count);
                 Assert.Equal(1, Games.Tests.Core.CoreWorld.Server.State.Notices.news_list.Single(n => n.id == 6).is_read);
+            }
+        }
+
+        [Fact]
+        public void NewsSeenShowsAgainOnTheNextDayUnlessMutedForToday()
+        {
+            using (new MenusWorld(News))
+            {
+                Notify.DB.News.ResetTodayNo();
+                Func<bool> showsNews = () => NotifySceneManager.GetNotifyFlag().Contains(NotifyFlag.News);
+                Notify.DB.News.SetLatestNewsId(5);
+                Assert.True(showsNews());
+
+                Notify.DB.News.SetLatestNewsId(6);
+                Notify.DB.News.NextJumpDate = AppTimeUtil.Now.AddHours(1);
+                Assert.False(showsNews());
+                Notify.DB.News.NextJumpDate = AppTimeUtil.Now.AddHours(-1);
+                Assert.True(showsNews());
+                Notify.DB.News.SetTodayNo();
+                Assert.False(showsNews());
             }
         }
     }

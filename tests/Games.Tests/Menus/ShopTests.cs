@@ -97,6 +97,36 @@ namespace Games.Tests.Menus
             }
         }
 
+        [Fact]
+        public void AnItemOfLimitedStockSellsOutAndOneOffItsWeekdayIsNotListed()
+        {
+            using (new MenusWorld(state =>
+            {
+                Stock(state);
+                state.Master.shop.Single(x => x.id == DrinkForCoins).stock = 1;
+                var tomorrow = (long)AppTimeUtil.Now.AddDays(1).DayOfWeek;
+                state.Master.shop.Add(new Quanonia.Shop { id = 13, sort_id = 3, type = 1, pay = 3, price = 5, reward_id = 900, open_week = tomorrow, name = "tomorrow" });
+            }))
+            {
+                var service = new BuyingService(new BuyingConfirmer(ScreenParts.Prefab<BuyingConfirmationWindow>(
+                    "buttonToConfirm", ScreenParts.Button("Confirm")).gameObject), new PurchaseConfirmer(ScreenParts.Prefab<PurchaseConfirmationWindow>().gameObject));
+                IShopUser user = null;
+                new ShopUserRepository(service).GetAsync().Subscribe(x => user = x);
+                var items = ShopItems(user);
+                Assert.Equal(new[] { CoinsForMoney, DrinkForCoins }, items.Select(x => x.ItemId.Value));
+
+                var drink = items[1];
+                var stock = StockCount.Unlimited;
+                drink.ObserveStockCount().Subscribe(x => stock = x);
+                Assert.Equal(1, stock.Value);
+                var bought = false;
+                user.BuyAsync(drink).Subscribe(_ => { }, () => bought = true);
+                ScreenParts.Tap("BuyingConfirmationWindow", "Confirm");
+                Assert.True(EngineLoop.RunUntil(() => bought, 900));
+                Assert.True(stock.IsZero);
+            }
+        }
+
         /// <summary>The items the normal shop lists, as its root asks for them.</summary>
         static IItem[] ShopItems(IShopUser user)
         {
