@@ -142,6 +142,28 @@ namespace Games.Tests.Story
         }
 
         [Fact]
+        public void ThePlayersAgreementToTheUsePolicyIsKeptByTheBridge()
+        {
+            using (var world = new BridgeWorld())
+            {
+                world.SignIn();
+                var terms = Sollevik.Service.GetService<ITermsService>();
+                Terms status = null, agreed = null;
+                Agreement policy = null;
+
+                terms.GetStatus(t => Sollevik.Service.GetService<IAgreementService>().GetUsePolicy(a => { status = t; policy = a; }, e => Assert.Fail(e.Message)), e => Assert.Fail(e.Message));
+                Assert.True(BridgeWorld.Wait(() => policy != null));
+                terms.Agree(true, false, false, false, t => agreed = t, e => Assert.Fail(e.Message));
+                Assert.True(BridgeWorld.Wait(() => agreed != null));
+
+                Assert.False(status.App);
+                Assert.Equal(status.UsepolicyRev, policy.Revision);
+                Assert.True(agreed.App);
+                Assert.False(agreed.Tradelaw);
+            }
+        }
+
+        [Fact]
         public void APurchaseIsRefusedAsUnpaid()
         {
             using (var world = new BridgeWorld())
