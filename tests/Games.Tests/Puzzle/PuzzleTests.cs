@@ -114,17 +114,23 @@ namespace Games.Tests.Puzzle
         }
 
         [Fact]
-        public void ThePuzzleSceneEntersTheTutorialOfAStageNotYetClearedAndTheRuleStateOnceItIs()
+        public void ThePuzzleSceneEntersTheTutorialOfAStageNotYetClearedAndTheRuleStateOnceItIsOrInAnEncore()
         {
             using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s, tutorial: 3)))
             {
-                world.Prepare(PuzzleMaster.StageId);
+                var manager = world.Prepare(PuzzleMaster.StageId);
                 Menus2.MenusWorld.Run(new GameMain2().InitializeWithArg(null));
                 Assert.True(world.IsIn<Tutorial3.InitializeRuleState>());
+
+                // An encore of it plays as an encore, with no tutorial.
+                Menus2.MenusWorld.Run(new EncoreGameMain().InitializeWithArg(null));
+                Assert.True(world.IsIn<GameMainInitializeRuleState>());
+                Assert.Equal(GameType.Encore, manager.GameType);
 
                 UserService.StoredData.stage.Add(new Dorvatro.Stage { stage_id = PuzzleMaster.StageId, status = 2 });
                 Menus2.MenusWorld.Run(new GameMain2().InitializeWithArg(null));
                 Assert.True(world.IsIn<GameMainInitializeRuleState>());
+                Assert.Equal(GameType.Default, manager.GameType);
                 Assert.Empty(world.Exceptions);
             }
         }
