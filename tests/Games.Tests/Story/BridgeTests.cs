@@ -111,6 +111,59 @@ namespace Games.Tests.Story
         }
 
         [Fact]
+        public void ATransferCodeSignsTheGameInToItsAccountOnce()
+        {
+            using (var world = new BridgeWorld())
+            {
+                var before = Authorization.Session;
+                try
+                {
+                    var first = world.SignIn();
+                    InheritCode code = null;
+                    Sollevik.Service.GetService<IInheritCodeService>().CreateWithPassword("secret", c => code = c, e => Assert.Fail(e.Message));
+                    Assert.True(BridgeWorld.Wait(() => code != null));
+                    Session session = null;
+                    System.Exception refused = null;
+
+                    Hanger.Instance.StartCoroutine(Authorization.RequestAuthorizeWithCode(code.Code, "secret", s => session = s, e => Assert.Fail(e.Message)));
+                    Assert.True(BridgeWorld.Wait(() => session != null));
+                    Hanger.Instance.StartCoroutine(Authorization.RequestAuthorizeWithCode(code.Code, "secret", s => Assert.Fail("signed in twice"), e => refused = e));
+                    Assert.True(BridgeWorld.Wait(() => refused != null));
+
+                    Assert.Same(session, Authorization.Session);
+                    Assert.Equal(first.Guid, session.Guid);
+                    Assert.StartsWith(Error.NOT_FOUND + ":", refused.Message);
+                }
+                finally
+                {
+                    typeof(Authorization).GetProperty("Session").SetValue(null, before);
+                }
+            }
+        }
+
+        [Fact]
+        public void ThePlayersAgreementToTheUsePolicyIsKeptByTheBridge()
+        {
+            using (var world = new BridgeWorld())
+            {
+                world.SignIn();
+                var terms = Sollevik.Service.GetService<ITermsService>();
+                Terms status = null, agreed = null;
+                Agreement policy = null;
+
+                terms.GetStatus(t => Sollevik.Service.GetService<IAgreementService>().GetUsePolicy(a => { status = t; policy = a; }, e => Assert.Fail(e.Message)), e => Assert.Fail(e.Message));
+                Assert.True(BridgeWorld.Wait(() => policy != null));
+                terms.Agree(true, false, false, false, t => agreed = t, e => Assert.Fail(e.Message));
+                Assert.True(BridgeWorld.Wait(() => agreed != null));
+
+                Assert.False(status.App);
+                Assert.Equal(status.UsepolicyRev, policy.Revision);
+                Assert.True(agreed.App);
+                Assert.False(agreed.Tradelaw);
+            }
+        }
+
+        [Fact]
         public void APurchaseIsRefusedAsUnpaid()
         {
             using (var world = new BridgeWorld())
