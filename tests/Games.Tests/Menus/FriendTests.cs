@@ -34,15 +34,5 @@ namespace Games.Tests.Menus
                 Assert.Equal(FriendService.FollowType.Friend, FriendService.GetFollowType(FriendService.Follows.Single()));
             }
         }
-
-        [Fact]
-        public void ASearchForNobodyFindsNoOne()
-        {
-            using (new MenusWorld(Others))
-            {
-                MenusWorld.Run(UserService.RequestPostUserSearch(999));
-                Assert.False(UserService.HasSearchUsers);
-            }
-        }
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Linq;
 using Assets.Scripts.Application;
-using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Menu.Gacha.Model;
 using Assets.Scripts.Application.Menu.GachaCommon.Dialog;
 using Assets.Scripts.Application.Service;
@@ -10,7 +9,6 @@ using Assets.Scripts.Application.Web;
 using Games.Tests.Menus2;
 using Stubs;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Gacha = Assets.Scripts.Application.Menu.Gacha.Model.Gacha;
 using GachaResult = Assets.Scripts.Application.Menu.Gacha.Args.GachaResult;
@@ -40,9 +38,7 @@ namespace Games.Tests.Menus
         {
             using (new MenusWorld(Lineup))
             {
-                new GameObject("title").AddComponent<Image>().StartCoroutine(DialogManager.CreateDialogManagerAsync());
-                Assert.True(EngineLoop.RunUntil(() => DialogManager.Instance != null, 300));
-                try
+                using (ScreenParts.Dialogs())
                 {
                     var scene = (Assets.Scripts.Application.Scene.Gacha)new SequenceData().Get("gacha").Single();
                     var gacha = scene.GachaList().Single();
@@ -60,10 +56,6 @@ namespace Games.Tests.Menus
                     Assert.NotNull(new SequenceData().Get(result.GetResultSceneName()));
                     Assert.Equal(50, UserService.StoredData.currency.total_coin);
                     Assert.False(gacha.Lump(gacha.GetOption(gacha.NextStep())).CanPurchase());
-                }
-                finally
-                {
-                    DialogManager.DestroyDialogManager();
                 }
             }
         }

@@ -72,9 +72,7 @@ namespace Games.Tests.Menus
         {
             using (new MenusWorld(state => { Items(state); state.Data.user.oshimen_id = 0; }))
             {
-                new GameObject("title").AddComponent<Image>().StartCoroutine(DialogManager.CreateDialogManagerAsync());
-                Assert.True(EngineLoop.RunUntil(() => DialogManager.Instance != null, 300));
-                try
+                using (ScreenParts.Dialogs())
                 {
                     var user = new User(UserService.StoredData, new MasterItemRepository(new MasterEventRepository()));
                     Exception error = null;
@@ -86,10 +84,6 @@ namespace Games.Tests.Menus
                     Assert.True(EngineLoop.RunUntil(() => error != null, 900));
                     Assert.IsType<OperationCancelError>(error);
                     Assert.Equal(2, UserService.StoredData.item.Single(x => x.item_id == Cake).quantity);
-                }
-                finally
-                {
-                    DialogManager.DestroyDialogManager();
                 }
             }
         }

@@ -8,7 +8,6 @@ using UnityEngine;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Dialog;
 using Games.Tests.Menus2;
-using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Xunit;
 using Authorization = App.Service.SollevikBridge.Authorization;
@@ -67,9 +66,7 @@ namespace Games.Tests.Menus
                 Assets.Scripts.Application.DesignPattern.SingletonBehaviour<IAPManager>.Instance.SoftReset();
                 // The SDK's handler object, made once a process, goes with every engine reset.
                 if (GameObject.Find("PurchaseHandler") == null) new GameObject("PurchaseHandler").AddComponent<Sollevik.PurchaseHandler>();
-                new GameObject("title").AddComponent<Image>().StartCoroutine(DialogManager.CreateDialogManagerAsync());
-                Assert.True(EngineLoop.RunUntil(() => DialogManager.Instance != null, 300));
-                try
+                using (ScreenParts.Dialogs())
                 {
                     var service = new BuyingService(new BuyingConfirmer(ScreenParts.Prefab<BuyingConfirmationWindow>().gameObject),
                         new PurchaseConfirmer(ScreenParts.Prefab<PurchaseConfirmationWindow>("buttonToConfirm", ScreenParts.Button("Confirm")).gameObject));
@@ -77,8 +74,6 @@ namespace Games.Tests.Menus
                     new ShopUserRepository(service).GetAsync().Subscribe(x => user = x);
                     var product = ShopItems(user).Single(x => x.ItemId.Value == CoinsForMoney);
 
-                    // The store's SDK answers in real time, outside the frames' own web requests.
-                    EngineLoop.Paced = true;
                     var paid = Games.Tests.Core.CoreWorld.Server.State.PaidCurrency;
                     user.BuyAsync(product).Subscribe();
                     ScreenParts.Tap("PurchaseConfirmationWindow", "Confirm");
@@ -88,11 +83,6 @@ namespace Games.Tests.Menus
                     Assert.True(finished.transform.Find("cancel").gameObject.activeSelf);
                     Assert.Equal(130, UserService.StoredData.currency.total_coin);
                     Assert.Equal(paid, Games.Tests.Core.CoreWorld.Server.State.PaidCurrency);
-                }
-                finally
-                {
-                    EngineLoop.Paced = false;
-                    DialogManager.DestroyDialogManager();
                 }
             }
         }
