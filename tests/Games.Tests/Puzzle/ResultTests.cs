@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Application.GameResult;
 using Assets.Scripts.Application.Service;
@@ -11,39 +12,61 @@ namespace Games.Tests.Puzzle
     // for the score posted, the exp and a level up shown, then the stage's rewards.
     public class ResultTests
     {
+        /// <summary>The states each result goes through, as the frames see them, from its top to its guest.</summary>
+        static readonly string[] ToTheGuest =
+        {
+            "GameResultInitializeTopState", "GameResultInitializePlayerLevelState", "GameResultInitializeUnitCardState", "GameResultUpdateExpState",
+            "GameResultCompleteShowExpState", "GameResultShowClearRewardState", "GameResultShowIntimacyState", "GameResultShowRewardListState", "GameResultShowGuestState",
+        };
+
+        /// <summary>A stage of 150 exp and 10 card exp, with 3 tickets for each clear and 10 for the first.</summary>
+        static void Stage(Stubs.GameState s)
+        {
+            PuzzleMaster.Add(s, missionValue: 300);
+            var stage = s.Master.stage.Single(x => x.id == PuzzleMaster.StageId);
+            stage.exp = 150;
+            stage.card_exp = 10;
+            stage.clear_reward_id = 501;
+            stage.firstclear_reward_id = 502;
+            s.Master.reward.Add(new Quanonia.Reward { id = 501, type = 1, reward_id = 1, quantity = 3 });
+            s.Master.reward.Add(new Quanonia.Reward { id = 502, type = 1, reward_id = 1, quantity = 10 });
+            s.Master.item.Add(new Quanonia.Item { id = 1, name = "ticket" });
+        }
+
+        /// <summary>
+        /// Plays the stage to its clear, then the result scene as the puzzle sequence enters it, the
+        /// player tapping on through each state, on the level up's OK button and on the reward
+        /// dialog's background (each dialog a copy of the scene's); gives the states entered.
+        /// </summary>
+        static List<string> PlayToTheResultsEnd(PuzzleWorld world, out LevelUpDialogController levelUp)
+        {
+            var manager = world.Start(PuzzleMaster.StageId, auto: true);
+            Assert.True(world.RunUntil(() => manager.IsGameDone));
+            var root = world.BuildResult();
+            var scene = new Assets.Scripts.Application.Scene.GameResult();
+            Menus2.MenusWorld.Run(scene.InitializeWithArg(null));
+            var states = new List<string>();
+            LevelUpDialogController shown = null;
+            Assert.True(world.RunUntil(() =>
+            {
+                var state = root.GetActiveState().GetType().Name;
+                if (states.LastOrDefault() != state) states.Add(state);
+                var dialog = Object.FindObjectsOfType<LevelUpDialogController>().FirstOrDefault(d => d.name.EndsWith("(Clone)"));
+                if (dialog != null && shown == null) (shown = dialog).OnClickOK();
+                Object.FindObjectsOfType<ClearRewardDialogController>().FirstOrDefault(d => d.name.EndsWith("(Clone)"))?.OnClickBG();
+                root.CallEvent("OnMouseDown");
+                return scene.IsDone();
+            }), root.GetStatePath());
+            levelUp = shown;
+            return states;
+        }
+
         [Fact]
         public void AClearedStageShowsItsScoreGivesExpWithALevelUpAndTheStageRewards()
         {
-            using (var world = new PuzzleWorld(s =>
+            using (var world = new PuzzleWorld(Stage))
             {
-                PuzzleMaster.Add(s, missionValue: 300);
-                var stage = s.Master.stage.Single(x => x.id == PuzzleMaster.StageId);
-                stage.exp = 150;
-                stage.card_exp = 10;
-                stage.clear_reward_id = 501;
-                stage.firstclear_reward_id = 502;
-                s.Master.reward.Add(new Quanonia.Reward { id = 501, type = 1, reward_id = 1, quantity = 3 });
-                s.Master.reward.Add(new Quanonia.Reward { id = 502, type = 1, reward_id = 1, quantity = 10 });
-                s.Master.item.Add(new Quanonia.Item { id = 1, name = "ticket" });
-            }))
-            {
-                var manager = world.Start(PuzzleMaster.StageId, auto: true);
-                Assert.True(world.RunUntil(() => manager.IsGameDone));
-
-                var root = world.BuildResult();
-                var scene = new Assets.Scripts.Application.Scene.GameResult();
-                Menus2.MenusWorld.Run(scene.InitializeWithArg(null));
-                // The player taps on through each state, on the level up's OK button and on the
-                // reward dialog's background (each dialog a copy of the scene's).
-                LevelUpDialogController levelUp = null;
-                Assert.True(world.RunUntil(() =>
-                {
-                    var dialog = Object.FindObjectsOfType<LevelUpDialogController>().FirstOrDefault(d => d.name.EndsWith("(Clone)"));
-                    if (dialog != null && levelUp == null) (levelUp = dialog).OnClickOK();
-                    Object.FindObjectsOfType<ClearRewardDialogController>().FirstOrDefault(d => d.name.EndsWith("(Clone)"))?.OnClickBG();
-                    root.CallEvent("OnMouseDown");
-                    return scene.IsDone();
-                }), root.GetStatePath());
+                var states = PlayToTheResultsEnd(world, out var levelUp);
 
                 var score = PuzzleWorld.Private<Text>(Object.FindObjectOfType<ScoreGroupController>(), "score");
                 Assert.True(PuzzleService.PuzzleResult.score >= 300);
@@ -51,6 +74,27 @@ namespace Games.Tests.Puzzle
                 Assert.NotNull(levelUp);
                 Assert.Equal(2, UserService.User.level);
                 Assert.Equal(13, UserService.StoredData.item.Single(i => i.item_id == 1).quantity);
+                Assert.Equal(ToTheGuest.Concat(new[] { "GameResultShowInitialClearRewardState" }), states);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AStageClearedBeforeGivesNoFirstClearRewardAndTooLittleExpNoLevelUp()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                Stage(s);
+                s.Master.stage.Single(x => x.id == PuzzleMaster.StageId).exp = 50;
+                s.Data.stage.Add(new Dorvatro.Stage { uid = s.Data.user.uid, stage_id = PuzzleMaster.StageId, status = 2 });
+            }))
+            {
+                var states = PlayToTheResultsEnd(world, out var levelUp);
+
+                Assert.Null(levelUp);
+                Assert.Equal(1, UserService.User.level);
+                Assert.Equal(3, UserService.StoredData.item.Single(i => i.item_id == 1).quantity);
+                Assert.Equal(ToTheGuest, states);
                 Assert.Empty(world.Exceptions);
             }
         }
