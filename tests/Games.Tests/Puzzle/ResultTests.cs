@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Application;
 using Assets.Scripts.Application.GameResult;
 using Assets.Scripts.Application.Service;
 using UnityEngine;
@@ -80,7 +81,7 @@ namespace Games.Tests.Puzzle
         }
 
         [Fact]
-        public void AStageClearedBeforeGivesNoFirstClearRewardAndTooLittleExpNoLevelUp()
+        public void AStageClearedBeforeAndRetriedGivesNoFirstClearRewardAndTooLittleExpNoLevelUp()
         {
             using (var world = new PuzzleWorld(s =>
             {
@@ -89,8 +90,11 @@ namespace Games.Tests.Puzzle
                 s.Data.stage.Add(new Dorvatro.Stage { uid = s.Data.user.uid, stage_id = PuzzleMaster.StageId, status = 2 });
             }))
             {
+                // Played again as a retry, which the result leaves.
+                Assert.Equal("retrypuzzle", GameManager.Instance.CreateRetryPuzzle(PuzzleMaster.StageId));
                 var states = PlayToTheResultsEnd(world, out var levelUp);
 
+                Assert.False(GameManager.Instance.IsRetryPuzzle);
                 Assert.Null(levelUp);
                 Assert.Equal(1, UserService.User.level);
                 Assert.Equal(3, UserService.StoredData.item.Single(i => i.item_id == 1).quantity);
