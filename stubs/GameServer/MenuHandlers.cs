@@ -33,7 +33,7 @@ namespace Stubs
                 var wallet = shop.pay == ShopCoins ? Wallet.Coins : shop.pay == ShopLeaves ? Wallet.Leaves : shop.pay == ShopFragments ? Wallet.Fragments
                     : throw new Refusal(400, 400, shop.pay == ShopMoney ? "sold through the store: " + id : "no such currency: " + shop.pay);
                 var stock = State.Data.shop_stock.FirstOrDefault(s => s.shop_id == id);
-                var today = DateTime.UtcNow.ToString("yyyy-MM-dd");
+                var today = Now().Substring(0, 10);
                 var bought = stock == null || shop.restock_type != 0 && !stock.last_purchase_at.StartsWith(today) ? 0 : stock.purchase_num;
                 if (shop.stock > 0 && bought >= shop.stock) throw new Refusal(400, 400, "sold out: " + id);
                 var rewards = Rewards(shop.reward_id);
@@ -104,9 +104,10 @@ namespace Stubs
             Add("POST friend/unfollow", r => { Other(r.Long("follow_uid")).follow = null; return Proto(new Proto.Nocontent()); });
         }
 
+        /// <summary>The time in the game's zone (UTC+9), in which the game reads the dates the server sends.</summary>
         static string Now()
         {
-            return DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+            return DateTime.UtcNow.AddHours(9).ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         Reply Users(Func<Proto.ListUser, bool> which)

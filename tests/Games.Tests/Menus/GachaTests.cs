@@ -86,6 +86,31 @@ namespace Games.Tests.Menus
             }
         }
 
+        [Fact]
+        public void APaidDrawIsOfferedOnceUntilTheNextResetHour()
+        {
+            using (new MenusWorld(state =>
+            {
+                Lineup(state);
+                state.Master.gacha[0].paid_reset_time = "4";
+                state.Master.gacha_option[0].paid_single_price = 100;
+            }))
+            {
+                var gacha = ((Assets.Scripts.Application.Scene.Gacha)new SequenceData().Get("gacha").Single()).GachaList().Single();
+                var paid = gacha.SinglePaid(gacha.GetOption(gacha.NextStep()));
+                Assert.True(paid.CanPurchase());
+                GachaResult result = null;
+                Sequence.Instance.StartCoroutine(Purchase(paid, r => result = r));
+                Assert.True(EngineLoop.RunUntil(() => result != null, 900));
+
+                var again = gacha.SinglePaid(gacha.GetOption(gacha.NextStep()));
+                Assert.True(again.ResetSeconds() > 0);
+                Assert.False(again.CanPurchase());
+                Assert.True(again.IsDisabled());
+                Assert.Equal(100, UserService.StoredData.currency.pay_coin);
+            }
+        }
+
         /// <summary>The purchase routine's request and the result it hands on.</summary>
         static IEnumerator Purchase(GachaElement element, System.Action<GachaResult> done)
         {
