@@ -16,7 +16,7 @@
 // component's class, then its saved fields as above) and its "children". A field that names an
 // object holds {"ref": its path under the prefab's root, "" for the root} or {"prefab": a prefab of
 // its own}. A prefab is built under a hidden inactive holder, so that only the clones Instantiate
-// makes of it wake up.
+// makes of it wake up; a search of its children for components stops at the holder, as in an asset.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -166,6 +166,7 @@ namespace UnityEngine
         {
             var holder = new GameObject("prefab holder");
             holder.SetActive(false);
+            holder.holdsAsset = true;
             var root = BuildObject(json, holder.transform);
             FillObject(json, root, root);
             return root;

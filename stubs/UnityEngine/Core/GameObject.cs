@@ -13,6 +13,9 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal Scene m_Scene;
         [NonSerialized] bool m_Active = true;
+        // Set on the hidden holder of a prefab: a search of the prefab's children stops there, as
+        // in an asset, which has no parent.
+        [NonSerialized] internal bool holdsAsset;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, Type.EmptyTypes) { }
@@ -67,6 +70,10 @@ namespace UnityEngine
                 Transform parent = transform.parent;
                 return parent == null || parent.gameObject.activeInHierarchy;
             }
+        }
+        bool activeInAsset
+        {
+            get { return activeInHierarchy || m_Active && !destroyed && (transform.parent == null || transform.parent.gameObject.holdsAsset || transform.parent.gameObject.activeInAsset); }
         }
         [Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
@@ -150,7 +157,7 @@ namespace UnityEngine
         }
         void CollectInChildren(Type type, bool includeInactive, List<Component> found)
         {
-            if (!includeInactive && !activeInHierarchy) return;
+            if (!includeInactive && !activeInAsset) return;
             found.AddRange(GetComponents(type));
             foreach (Transform child in transform) child.gameObject.CollectInChildren(type, includeInactive, found);
         }
