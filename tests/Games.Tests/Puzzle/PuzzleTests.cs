@@ -114,6 +114,37 @@ namespace Games.Tests.Puzzle
         }
 
         [Fact]
+        public void ASwipeTakesThreeOrMoreLinkedCellsOfOneColourAndDraggingBackDropsTheLast()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+                PuzzleMaster.Board(puzzle, (x, y) => new long[] { (x + y / 3) % 5, 1, 0 });
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                // Column 2: rows 0 to 2 of one colour, row 3 of the next.
+                var column = Enumerable.Range(0, 4).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray();
+                var progress = manager.StageManager.GameProgress;
+
+                // Two cells, or three dragged back to two, are no move.
+                world.Swipe(column[0], column[1]);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                world.Swipe(column[0], column[1], column[2], column[1]);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                Assert.Equal(0, progress.PokeCount.Sum());
+                Assert.Equal(20, progress.RemainTapCount);
+
+                // The cell of the other colour is not linked: three pop, for one move.
+                world.Swipe(column);
+                Assert.True(world.RunUntil(() => progress.RemainTapCount == 19 && world.IsIn<GameMainIdleState>()));
+                Assert.Equal(3, progress.PokeCount.Sum());
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
         public void ThePuzzleSceneEntersTheTutorialOfAStageNotYetClearedAndTheRuleStateOnceItIsOrInAnEncore()
         {
             using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s, tutorial: 3)))
