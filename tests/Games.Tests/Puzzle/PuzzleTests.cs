@@ -3,17 +3,18 @@ using Assets.Scripts.Application;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.GameMain.State;
 using Assets.Scripts.Application.GameMain.Tutorial;
-using Tutorial3 = Assets.Scripts.Application.GameMain.Tutorial.Tutorial3;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Service;
 using UnityEngine.UI;
 using Xunit;
+using Tutorial3 = Assets.Scripts.Application.GameMain.Tutorial.Tutorial3;
 
 namespace Games.Tests.Puzzle
 {
-    // The puzzle's jobs through its state machine, as the game joins them: a stage of the master data
-    // played by the automatic player to its clear, a unit card's skill popping its column, a
-    // countdown gimmick ticked by each move until it fails the stage, and the continue that follows.
+    // The puzzle's jobs through its scenes and state machine, as the game joins them: a stage of the
+    // master data played by the automatic player to its clear, a unit card's skill popping its
+    // column, a countdown gimmick ticked by each move until it fails the stage, the continue that
+    // follows, a tutorial puzzle; then the rules of a swipe and the scene's branches.
     public class PuzzleTests
     {
         [Fact]
@@ -198,6 +199,9 @@ namespace Games.Tests.Puzzle
                 PuzzleMaster.Board(puzzle, (x, y) => new long[] { y == 4 && x >= 2 && x <= 6 ? 0 : 1 + (x + y) % 4, 1, 0 });
             }))
             {
+                // The tutorial's rule state waits on the stage's art, which ships in no bundle: the
+                // board is laid as the puzzle's, then the tutorial's canvas and index are set as that
+                // state sets them, and its first highlight entered as its first talk ends.
                 var manager = world.Start(PuzzleMaster.StageId);
                 Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
                 manager.InitializeTutorialCanvas();
