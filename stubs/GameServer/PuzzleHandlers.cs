@@ -1,5 +1,5 @@
 // Stand-in for the game's API server, the puzzle's side: a stage started (the user's puzzle record,
-// open, under a new id), continued (for a ticket or coins) and cleared. A clear posts the score of
+// open, under a new id, and the guest chosen among the other players), continued (for a ticket or coins) and cleared. A clear posts the score of
 // the started puzzle only; it gives the stage's exp to the player (levels from the player master)
 // and its card exp to the unit's cards (levels from their growth rows, up to their max level; the
 // reply lists the unit's cards), the stage's clear rewards, its first-clear rewards the first time,
@@ -27,7 +27,7 @@ namespace Stubs
                     helper_uid = r.Long("helper_uid"), started_at = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss"),
                 };
                 User.active_unit = r.Long("unit_idx");
-                return Proto(new Proto.PuzzleStart { stored_data = StoredPart("puzzle", "user") });
+                return Proto(new Proto.PuzzleStart { stored_data = StoredPart("puzzle", "user"), helper = State.OtherUsers.FirstOrDefault(u => u.uid == r.Long("helper_uid")) });
             });
             // A continue takes one continue ticket (an item of type 4) or the continue's price in coins.
             Add("POST puzzle/continue", r =>

@@ -13,8 +13,9 @@ namespace Games.Tests.Puzzle
 {
     // The puzzle's jobs through its scenes and state machine, as the game joins them: a stage of the
     // master data played by the automatic player to its clear, a unit card's skill popping its
-    // column, a countdown gimmick ticked by each move until it fails the stage, the continue that
-    // follows, a tutorial puzzle; then the rules of a swipe and the scene's branches.
+    // column, a guest called onto the board, a countdown gimmick ticked by each move until it fails
+    // the stage, the continue that follows, a tutorial puzzle; then the rules of a swipe and the
+    // scene's branches.
     public class PuzzleTests
     {
         [Fact]
@@ -57,6 +58,40 @@ namespace Games.Tests.Puzzle
                 Assert.True(manager.StageManager.GameProgress.UseSkillCount >= 1);
                 Assert.True(manager.StageManager.GameProgress.PokeCount.Sum() - pokes >= column.Length);
                 Assert.True(manager.StageManager.GameProgress.Score - score >= 100 * column.Length);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AGuestCalledOnceFiveMovesAreMadePutsItsSkillOnTheBoard()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+                PuzzleMaster.Board(puzzle, (x, y) => new long[] { y < 3 ? x % 5 : (x + 1 + y) % 5, 1, 0 });
+                var card = new Dorvatro.Card { id = 70, uid = 77, card_id = Stubs.MasterData.CardId, card_property_id = Stubs.MasterData.CardPropertyId, level = 1, active_skill_level = 1, resource_idx = 1 };
+                s.OtherUsers.Add(new Proto.ListUser { uid = 77, level = 9, name = "guest", leader = card });
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId, guest: 77);
+                var guest = manager.GuestUIController;
+                // Five moves, each the three cells at the foot of a column.
+                for (int x = 2; x <= 6; x++)
+                {
+                    Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                    Assert.False(guest.IsActive);
+                    world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(x, y)).ToArray());
+                    Assert.True(world.RunUntil(() => manager.StageManager.GameProgress.RemainTapCount == 20 - (x - 1)));
+                }
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                Assert.True(guest.IsActive);
+                int skills = manager.DiscController.cellList.Count(cell => cell.behaviourType == CellController.CellType.Skill);
+                guest.OnClickGuest();
+                Assert.True(world.IsIn<GameMainUseGuestSkillState>());
+
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                Assert.Equal(skills + 1, manager.DiscController.cellList.Count(cell => cell.behaviourType == CellController.CellType.Skill));
+                Assert.True(guest.Used);
                 Assert.Empty(world.Exceptions);
             }
         }

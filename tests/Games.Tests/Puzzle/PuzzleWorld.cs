@@ -94,9 +94,9 @@ namespace Games.Tests.Puzzle
         }
 
         /// <summary>Plays the stage of this id as the stage briefing hands it on, started as GameMain2 does.</summary>
-        public GameMainManager Start(long stageId, bool auto = false, bool test = false)
+        public GameMainManager Start(long stageId, bool auto = false, bool test = false, long guest = 0)
         {
-            Prepare(stageId, auto, test);
+            Prepare(stageId, auto, test, guest);
             var stageManager = Manager.StageManager;
             stageManager.LoadStage();
             stageManager.LoadStatus();
@@ -110,14 +110,14 @@ namespace Games.Tests.Puzzle
         }
 
         /// <summary>The stage chosen and started on the server as the stage briefing does, and the play scene built.</summary>
-        public GameMainManager Prepare(long stageId, bool auto = false, bool test = false)
+        public GameMainManager Prepare(long stageId, bool auto = false, bool test = false, long guest = 0)
         {
             var stage = MasterUtil.GetStage(stageId);
             Singleton<GameManager>.Instance.GameStageInfo = new GameStageInfo
             {
                 Stage = stage, PuzzleList = MasterUtil.GetPuzzleListFromStage(stage), IsAutoMode = auto, IsTestMode = test, TestLimitCount = 20,
             };
-            Menus2.MenusWorld.Run(PuzzleService.RequestPostStart(stageId.ToString(), UserService.User.active_unit, 0));
+            Menus2.MenusWorld.Run(PuzzleService.RequestPostStart(stageId.ToString(), UserService.User.active_unit, guest));
             Build();
             Manager.gameObject.AddComponent<GhostRunner>();
             Manager.GameType = GameType.Default;
