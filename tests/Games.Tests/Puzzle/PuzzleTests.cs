@@ -14,8 +14,8 @@ namespace Games.Tests.Puzzle
     // The puzzle's jobs through its scenes and state machine, as the game joins them: a stage of the
     // master data played by the automatic player to its clear, a unit card's skill popping its
     // column, a guest called onto the board, a countdown gimmick ticked by each move until it fails
-    // the stage, the continue that follows, a tutorial puzzle; then the rules of a swipe and the
-    // scene's branches.
+    // the stage, the continue that follows, a tutorial puzzle; then the rules of a swipe, the shuffle
+    // and the scene's branches.
     public class PuzzleTests
     {
         [Fact]
@@ -176,6 +176,26 @@ namespace Games.Tests.Puzzle
                 world.Swipe(column);
                 Assert.True(world.RunUntil(() => progress.RemainTapCount == 19 && world.IsIn<GameMainIdleState>()));
                 Assert.Equal(3, progress.PokeCount.Sum());
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void ABoardWithNoMoveIsShuffledUntilItHasOne()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+                PuzzleMaster.Board(puzzle, (x, y) => new long[] { (2 * x + y) % 5, 1, 0 });
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainShuffleState>()));
+                Assert.False(manager.DiscController.EnableSelect());
+
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                Assert.True(manager.DiscController.EnableSelect());
+                Assert.Equal(20, manager.StageManager.GameProgress.RemainTapCount);
                 Assert.Empty(world.Exceptions);
             }
         }
