@@ -13,9 +13,9 @@ namespace Games.Tests.Puzzle
 {
     // The puzzle's jobs through its scenes and state machine, as the game joins them: a stage of the
     // master data played by the automatic player to its clear, a unit card's skill popping its
-    // column, a guest called onto the board, a countdown gimmick ticked by each move until it fails
-    // the stage, the continue that follows, a tutorial puzzle; then the rules of a swipe, the shuffle
-    // and the scene's branches.
+    // column, a guest called onto the board, an ameba dividing and a countdown ticking with each
+    // move until it fails the stage, the continue that follows, a tutorial puzzle; then the rules of
+    // a swipe, the shuffle and the scene's branches.
     public class PuzzleTests
     {
         [Fact]
@@ -117,6 +117,26 @@ namespace Games.Tests.Puzzle
                 Assert.True(world.RunUntil(() => manager.StageManager.GameProgress.RemainTapCount > 19));
                 Assert.Equal(18 + 5, manager.StageManager.GameProgress.RemainTapCount);
                 Assert.Equal(2, bomb.Behaviour.Param1);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AnAmebaDividesIntoANeighbourAfterAMoveThatLeavesItAlone()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+                PuzzleMaster.Board(puzzle, (x, y) => x == 5 && y == 6 ? new long[] { 0, (long)CellController.CellType.Ameba, 0 } : new long[] { (x + y / 3) % 5, 1, 0 });
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                Assert.Equal(1, manager.DiscController.cellList.Count(cell => cell.behaviourType == CellController.CellType.Ameba));
+                world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray());
+
+                Assert.True(world.RunUntil(() => manager.StageManager.GameProgress.RemainTapCount == 19 && world.IsIn<GameMainIdleState>()));
+                Assert.Equal(2, manager.DiscController.cellList.Count(cell => cell.behaviourType == CellController.CellType.Ameba));
                 Assert.Empty(world.Exceptions);
             }
         }
