@@ -85,7 +85,8 @@ namespace Stubs
         public static Proto.StoredData NewUser(string status, long tutorialStep)
         {
             const long uid = 100001;
-            var now = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+            // The game reads the server's dates on its own clock, UTC+9.
+            var now = DateTime.UtcNow.AddHours(9).ToString("yyyy-MM-dd HH:mm:ss");
             var data = new Proto.StoredData
             {
                 user = new Dorvatro.User
