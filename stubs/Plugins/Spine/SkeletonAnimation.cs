@@ -19,8 +19,10 @@ namespace Spine.Unity
         /// <summary>The skeleton's make-up; a subclass that reads skeleton files sets it before Initialize.</summary>
         public SkeletonData skeletonData = new SkeletonData();
 
+        [System.NonSerialized]
         public bool valid;
 
+        [System.NonSerialized]
         public Skeleton skeleton;
 
         public Skeleton Skeleton

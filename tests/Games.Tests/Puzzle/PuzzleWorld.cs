@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.ChibiCharacter;
-using Assets.Scripts.Application.ChibiCharacter.Sequence;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.GameMain;
@@ -24,10 +23,10 @@ namespace Games.Tests.Puzzle
     // One test's puzzle: the game started and signed in to the server stand-in (its master and user
     // data loaded through the game's services), and the play scene as its scene file and prefabs
     // would hold it: the state machine's sub-states in place, cells, renders and effects as
-    // templates, the animations' clips with the events their art sends. The stage's 3D set, the
-    // unit's chibi characters' art and the sound banks ship no assets here, so Start does what the
-    // rule state does less loading them, with characters standing in their slots, then enters the
-    // disc state as the rule state does. Exceptions the game logs are kept in Exceptions.
+    // templates, the animations' clips with the events their art sends. Start enters the rule
+    // state, which loads the stage's set and the unit's chibi character from the asset server's
+    // bundles (blank placeholders here, but for the character's skeleton), then the disc state.
+    // Exceptions the game logs are kept in Exceptions.
     sealed class PuzzleWorld : IDisposable
     {
         readonly Menus2.MenusWorld game;
@@ -76,7 +75,22 @@ namespace Games.Tests.Puzzle
             // MasterUtil keeps the rows it has looked up by id for the process; each test's master
             // data is new.
             ((System.Collections.IDictionary)typeof(MasterUtil).GetField("cache", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-            game = new Menus2.MenusWorld(setUp);
+            game = new Menus2.MenusWorld(s =>
+            {
+                // The asset server's bundles of the stage's set and of the unit's chibi character:
+                // blank, but for the character's skeleton.
+                s.Files["1500000001"] = System.Text.Encoding.UTF8.GetBytes("{\"1500000001\": {\"name\": \"stage\"}}");
+                s.Files["0010000"] = System.Text.Encoding.UTF8.GetBytes("{\"0010000\": {\"name\": \"chibi\", \"components\": [" +
+                    "{\"m_Script\": \"UnityEngine.MeshRenderer\"}, {\"m_Script\": \"Assets.Scripts.Application.ChibiCharacter.SkeletonAnimationEx\"}]}}");
+                // The unit's one card in the centre slot, whose character the stage's motions lead with.
+                s.Data.unit[0].card_id_3 = s.Data.unit[0].card_id_1;
+                s.Data.unit[0].card_id_1 = 0;
+                if (setUp != null)
+                {
+                    setUp(s);
+                }
+            });
+            Menus2.MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
             UnityEngine.Application.logMessageReceived += OnLog;
             if (DialogManager.Instance == null)
             {
@@ -97,15 +111,14 @@ namespace Games.Tests.Puzzle
         public GameMainManager Start(long stageId, bool auto = false, bool test = false, long guest = 0)
         {
             Prepare(stageId, auto, test, guest);
-            var stageManager = Manager.StageManager;
-            stageManager.LoadStage();
-            stageManager.LoadStatus();
-            Manager.DiscGridController.InitializeGrid(DiscGridController.GetBoardSizeFromPuzzle(stageManager.Puzzle), stageManager.Round.type == 1);
-            Manager.HasFullMember = !UnitService.UnitCardList(UnitService.GetActiveUnit()).Any(arg => arg == null);
-            Manager.SpineStageController.PostProcessEventRunner.InitializeEventCommand(string.Format("profileset_{0:D4}", stageManager.Round.profile));
-            Manager.DiscGridController.DisableGridLayoutOfBG();
-            stageManager.RemainTurnIndicator.Initialize();
-            Manager.RootState.ChangeSubState<GameMainInitializeDiscState>();
+            // The common items after the menu root ship in no bundle, so the loader's queue waits
+            // on the first of them (its retries can end its loop while the master is reloaded):
+            // the loader starts again, as the boot starts it, with that request dropped.
+            var loader = Assets.Scripts.Application.AsyncLoading.AsyncLoadingManager.Instance;
+            loader.StopAllCoroutines();
+            loader.ClearAllRequest();
+            loader.Initialize();
+            Manager.RootState.ChangeSubState<GameMainInitializeRuleState>();
             return Manager;
         }
 
@@ -131,11 +144,6 @@ namespace Games.Tests.Puzzle
             MenuResourceManager.InitializeThumbnail();
             Manager = Scene.Build<GameMainManager>();
             var stageController = Scene.Get<StageController>();
-            foreach (var slot in Private<StageCharacterController[]>(stageController, "characterTransforms"))
-            {
-                Scene.Place<ChibiCharacterController>(slot.transform).SeqResourceList = new List<ChibiCharacterSequence>();
-            }
-            stageController.ResetChibiCharacters();
             foreach (var command in Private<PostProcessorEventCommand[]>(Scene.Get<PostProcessEventRunner>(), "eventSetList"))
             {
                 command.name = "profileset_0001";
