@@ -4,7 +4,8 @@
 // animation clips),
 // a scriptable object from a settings asset (below), and null for anything else (prefabs), as for
 // a path that holds nothing. An asset bundle opens from a file that exists and holds blank
-// placeholders in the same way.
+// placeholders in the same way; an asset asked for with its sub-assets (an atlas or sprite sheet)
+// that is no prefab is one blank texture of its name, its sprites unknown.
 //
 // A scriptable object's asset is a JSON file at the path plus ".asset": its saved fields by name
 // (public or [SerializeField], nested lists, arrays, serializable classes and structs; an enum by
@@ -341,7 +342,7 @@ namespace UnityEngine
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type), new Object[0]); }
         public Object[] LoadAssetWithSubAssets(string name) { return LoadAssetWithSubAssets(name, typeof(Object)); }
         public T[] LoadAssetWithSubAssets<T>(string name) where T : Object { return LoadAssetWithSubAssets(name, typeof(T)).Cast<T>().ToArray(); }
-        public Object[] LoadAssetWithSubAssets(string name, Type type) { var asset = LoadAsset(name, type); return asset == null ? new Object[0] : new[] { asset }; }
+        public Object[] LoadAssetWithSubAssets(string name, Type type) { var asset = LoadAsset(name, type) ?? (type == typeof(Object) ? Resources.Placeholder(name, typeof(Texture2D)) : null); return asset == null ? new Object[0] : new[] { asset }; }
         public AssetBundleRequest LoadAssetWithSubAssetsAsync(string name) { return new AssetBundleRequest(LoadAsset(name), LoadAssetWithSubAssets(name)); }
         public AssetBundleRequest LoadAssetWithSubAssetsAsync<T>(string name) where T : Object { return new AssetBundleRequest(LoadAsset<T>(name), LoadAssetWithSubAssets<T>(name)); }
         public Object[] LoadAllAssets() { return new Object[0]; }

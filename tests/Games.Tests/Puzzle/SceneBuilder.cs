@@ -159,7 +159,8 @@ namespace Games.Tests.Puzzle
             return go;
         }
 
-        // loaded: also the private fields that the behaviour fills from loaded assets at run time.
+        // loaded: also the private fields that the behaviour fills from loaded assets at run time,
+        // those of common items (named ...Org) made afresh over the bundle's plain copies.
         public void Fill(object target, bool loaded = false)
         {
             var go = (target as Component)?.gameObject;
@@ -174,7 +175,7 @@ namespace Games.Tests.Puzzle
                         continue;
                     }
                     var current = field.GetValue(target);
-                    if (current != null && !(current is Array a && a.Length == 0) && !(current is IList l && l.Count == 0 && !IsAsset(ElementType(field.FieldType))))
+                    if (current != null && !(loaded && name.EndsWith("Org")) && !(current is Array a && a.Length == 0) && !(current is IList l && l.Count == 0 && !IsAsset(ElementType(field.FieldType))))
                     {
                         if (!(current is Object o) || o != null)
                         {
