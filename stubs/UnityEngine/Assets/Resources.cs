@@ -17,7 +17,7 @@
 // component's class, then its saved fields as above) and its "children". A field that names an
 // object holds {"ref": its path under the prefab's root, "" for the root} or {"prefab": a prefab of
 // its own}. A prefab is built under a hidden inactive holder, so that only the clones Instantiate
-// makes of it wake up; a search of its children for components stops at the holder, as in an asset.
+// makes of it wake up, and that outlives scene loads as an asset does; a search of its children for components stops at the holder, as in an asset.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -168,6 +168,7 @@ namespace UnityEngine
             var holder = new GameObject("prefab holder");
             holder.SetActive(false);
             holder.holdsAsset = true;
+            Object.DontDestroyOnLoad(holder);
             var root = BuildObject(json, holder.transform);
             FillObject(json, root, root);
             return root;

@@ -99,14 +99,14 @@ namespace Games.Tests.Menus
         }
 
         /// <summary>
-        /// Once the title has loaded the common menu root (the common items after it ship in no
-        /// bundle here, so the loader's queue waits on the first of them and no bank downloads
-        /// after it), the music's bank put in place as the in-build banks are, and Sequence started
+        /// Once the title has loaded the common resources (the menu root, the common items and the
+        /// atlases), the music's bank put in place as the in-build banks are, and Sequence started
         /// again with a jump to the sequence; the scenes' objects are placed until disposed.
         /// </summary>
         static IDisposable Jump(string sequence)
         {
-            Assert.True(EngineLoop.RunUntil(() => MenuResourceManager.Instance.CommonMenuManager != null, 600));
+            var common = MenuResourceManager.Instance;
+            Assert.True(EngineLoop.RunUntil(() => common.ChibiCharacterMenuShadowOrg != null && AsyncLoadingManager.Instance.IsExistResidentLoadedData(common.CommonResourcePath, "PuzzleAtlas"), 600));
             Sound.Instance.LoadInBuild(Sound.PlayInfo.BgmCueName, true);
             UnityEngine.Object.DestroyImmediate(Sequence.Instance.gameObject);
             AsyncLoadingManager.Instance.ClearAllRequest();
