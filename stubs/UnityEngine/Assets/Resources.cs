@@ -4,7 +4,8 @@
 // animation clips),
 // a scriptable object from a settings asset (below), and null for anything else (prefabs), as for
 // a path that holds nothing. An asset bundle opens from a file that exists and holds blank
-// placeholders in the same way.
+// placeholders in the same way; an asset asked for with its sub-assets (an atlas or sprite sheet)
+// that is no prefab is one blank texture of its name, its sprites unknown.
 //
 // A scriptable object's asset is a JSON file at the path plus ".asset": its saved fields by name
 // (public or [SerializeField], nested lists, arrays, serializable classes and structs; an enum by
@@ -16,7 +17,7 @@
 // component's class, then its saved fields as above) and its "children". A field that names an
 // object holds {"ref": its path under the prefab's root, "" for the root} or {"prefab": a prefab of
 // its own}. A prefab is built under a hidden inactive holder, so that only the clones Instantiate
-// makes of it wake up; a search of its children for components stops at the holder, as in an asset.
+// makes of it wake up, and that outlives scene loads as an asset does; a search of its children for components stops at the holder, as in an asset.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -167,6 +168,7 @@ namespace UnityEngine
             var holder = new GameObject("prefab holder");
             holder.SetActive(false);
             holder.holdsAsset = true;
+            Object.DontDestroyOnLoad(holder);
             var root = BuildObject(json, holder.transform);
             FillObject(json, root, root);
             return root;
@@ -341,7 +343,7 @@ namespace UnityEngine
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type), new Object[0]); }
         public Object[] LoadAssetWithSubAssets(string name) { return LoadAssetWithSubAssets(name, typeof(Object)); }
         public T[] LoadAssetWithSubAssets<T>(string name) where T : Object { return LoadAssetWithSubAssets(name, typeof(T)).Cast<T>().ToArray(); }
-        public Object[] LoadAssetWithSubAssets(string name, Type type) { var asset = LoadAsset(name, type); return asset == null ? new Object[0] : new[] { asset }; }
+        public Object[] LoadAssetWithSubAssets(string name, Type type) { var asset = LoadAsset(name, type) ?? (type == typeof(Object) ? Resources.Placeholder(name, typeof(Texture2D)) : null); return asset == null ? new Object[0] : new[] { asset }; }
         public AssetBundleRequest LoadAssetWithSubAssetsAsync(string name) { return new AssetBundleRequest(LoadAsset(name), LoadAssetWithSubAssets(name)); }
         public AssetBundleRequest LoadAssetWithSubAssetsAsync<T>(string name) where T : Object { return new AssetBundleRequest(LoadAsset<T>(name), LoadAssetWithSubAssets<T>(name)); }
         public Object[] LoadAllAssets() { return new Object[0]; }
