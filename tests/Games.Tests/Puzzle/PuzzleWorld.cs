@@ -111,13 +111,6 @@ namespace Games.Tests.Puzzle
         public GameMainManager Start(long stageId, bool auto = false, bool test = false, long guest = 0)
         {
             Prepare(stageId, auto, test, guest);
-            // The common items after the menu root ship in no bundle, so the loader's queue waits
-            // on the first of them (its retries can end its loop while the master is reloaded):
-            // the loader starts again, as the boot starts it, with that request dropped.
-            var loader = Assets.Scripts.Application.AsyncLoading.AsyncLoadingManager.Instance;
-            loader.StopAllCoroutines();
-            loader.ClearAllRequest();
-            loader.Initialize();
             Manager.RootState.ChangeSubState<GameMainInitializeRuleState>();
             return Manager;
         }
