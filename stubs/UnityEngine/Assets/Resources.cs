@@ -16,8 +16,10 @@
 // asset names, each a prefab: the object's "name", its "components" (each "m_Script", the
 // component's class, then its saved fields as above) and its "children". A field that names an
 // object holds {"ref": its path under the prefab's root, "" for the root} or {"prefab": a prefab of
-// its own}. A prefab is built under a hidden inactive holder, so that only the clones Instantiate
-// makes of it wake up, and that outlives scene loads as an asset does; a search of its children for components stops at the holder, as in an asset.
+// its own}; one that names art holds {"asset": its name}, a blank placeholder. A prefab is built
+// under a hidden inactive holder, so that only the clones Instantiate makes of it wake up, and that
+// outlives scene loads as an asset does; a search of its children for components stops at the
+// holder, as in an asset.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -109,6 +111,7 @@ namespace UnityEngine
                 return LoadText(path);
             if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(2, 2) { name = name };
             if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(2, 2) { name = name }, new Rect(0f, 0f, 2f, 2f), new Vector2(0.5f, 0.5f));
+            if (type == typeof(RenderTexture)) return new RenderTexture(2, 2, 0) { name = name };
             if (type == typeof(Material)) return new Material(Shader.Find("Default")) { name = name };
             if (type == typeof(AudioClip)) return new AudioClip { name = name };
             if (type == typeof(AnimationClip)) return new AnimationClip { name = name };
@@ -231,6 +234,8 @@ namespace UnityEngine
                     target = root.transform.Find(named.GetString())?.gameObject;
                 else if (json.ValueKind == JsonValueKind.Object && json.TryGetProperty("prefab", out named))
                     target = BuildPrefab(named);
+                else if (json.ValueKind == JsonValueKind.Object && json.TryGetProperty("asset", out named))
+                    return Placeholder(named.GetString(), type);
                 else
                     return current;
                 return target == null || type == typeof(GameObject) ? target : (object)target.GetComponent(type);

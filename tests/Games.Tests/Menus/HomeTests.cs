@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Home;
+using Assets.Scripts.Application.Menu.Home.Dialog;
 using Assets.Scripts.Application.Service;
 using Games.Tests.Menus2;
 using Games.Tests.Puzzle;
@@ -11,8 +12,9 @@ using Xunit;
 
 namespace Games.Tests.Menus
 {
-    // Home as its menu shows the user's data: the home banners in session by priority, the badges
-    // counting presents, greetings and finished challenges, and a present taken from the box.
+    // Home, reached from its sequence, shows the user's data: the home banners in session by
+    // priority, the badges counting presents, greetings and finished challenges; and a present
+    // taken from the box.
     public class HomeTests
     {
         const long Ribbon = 41;
@@ -28,7 +30,10 @@ namespace Games.Tests.Menus
             state.Presents.Add(new Pmisc.Present { id = 71, reward_type = 1, reward_id = Ribbon, quantity = 2, expire_date = MenusWorld.Future });
             state.Data.present_count = 1;
             state.Data.received_greeting_count = 3;
-            state.Data.challenge_done = new Proto.ChallengeDoneCount { total = 2, daily = 1, limit_day = 4, beginner = 5 };
+            // The beginners' challenge cleared (one left unreceived would take home to its show first).
+            state.Data.user.is_clear_beginner = 1;
+            MenusWorld.AddConstant(state, "unlock_level_challenge_limited", "1");
+            state.Data.challenge_done = new Proto.ChallengeDoneCount { total = 2, daily = 1, limit_day = 4 };
         }
 
         static string Badge(HomeMenuController home, string name)
@@ -37,20 +42,36 @@ namespace Games.Tests.Menus
             return badge.gameObject.activeSelf ? badge.GetComponentInChildren<Text>(true).text : "";
         }
 
+        static HomeMenuController placed;
+
+        // The home scene's objects, as its scene file holds them, placed as it loads: its dialogs,
+        // the feed's label, the banner slots and the badges with their counts.
+        static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        {
+            if (scene.name != "gamehome") return;
+            var manager = new SceneBuilder().Build<HomeSceneManager>();
+            new SceneBuilder().Build<HomeDialogManager>();
+            var feed = manager.GetComponentInChildren<FeedTextController>(true);
+            ((RectTransform)typeof(FeedTextController).GetField("rectTransformFeedText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(feed)).gameObject.AddComponent<Text>();
+            var home = manager.GetComponentInChildren<HomeMenuController>(true);
+            ScreenParts.Set(home.GetComponentInChildren<BannerController>(true), "slots", Enumerable.Range(0, 3).Select(_ => new GameObject("slot").AddComponent<RawImage>()).ToList());
+            foreach (var badge in new[] { "badgeCharenge", "badgeAppintment", "badgePresent", "badgeFollow" })
+                ScreenParts.Set(home, badge, ScreenParts.Prefab<BadgeController>("text", new GameObject("count").AddComponent<Text>()));
+            placed = home;
+        }
+
         [Fact]
-        public void HomeShowsTheBannersBadgesAndPresentsTheUserHas()
+        public void TheHomeSequenceShowsTheBannersAndBadgesTheUserHas()
         {
             using (new MenusWorld(Data))
+            using (OptionTests.Jump("home", Place))
             {
-                var home = new SceneBuilder().Build<HomeMenuController>();
-                var banners = home.GetComponentInChildren<BannerController>(true);
-                ScreenParts.Set(banners, "slots", Enumerable.Range(0, 3).Select(_ => new GameObject("slot").AddComponent<RawImage>()).ToList());
-                foreach (var badge in new[] { "badgeCharenge", "badgeAppintment", "badgePresent", "badgeFollow" })
-                    ScreenParts.Set(home, badge, ScreenParts.Prefab<BadgeController>("text", new GameObject("count").AddComponent<Text>()));
-                home.Initialize();
-                Assert.Equal(new[] { 2L, 1L }, banners.Banners.Select(b => b.id));
-                // Until the beginners' challenge is cleared, the challenge badge counts its challenges alone.
-                Assert.Equal(new[] { "1", "3", "5" }, new[] { Badge(home, "badgePresent"), Badge(home, "badgeFollow"), Badge(home, "badgeCharenge") });
+                placed = null;
+                Assert.True(EngineLoop.RunUntil(() => placed != null && HomeSceneManager.Instance != null && (bool)typeof(Assets.Scripts.Application.Menu.ManagerBase).GetField("initialize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(HomeSceneManager.Instance), 600));
+                Assert.Equal("home", UnityPlayer.Player.CurrentSequence());
+                Assert.Equal(new[] { 2L, 1L }, placed.GetComponentInChildren<BannerController>(true).Banners.Select(b => b.id));
+                // With the beginners' challenge cleared and the limited challenges unlocked, the challenge badge counts all three kinds.
+                Assert.Equal(new[] { "1", "3", "7" }, new[] { Badge(placed, "badgePresent"), Badge(placed, "badgeFollow"), Badge(placed, "badgeCharenge") });
             }
         }
 

@@ -101,10 +101,12 @@ namespace Games.Tests.Menus
         /// <summary>
         /// Once the title has loaded the common resources (the menu root, the common items and the
         /// atlases), the music's bank put in place as the in-build banks are, and Sequence started
-        /// again with a jump to the sequence; the scenes' objects are placed until disposed.
+        /// again with a jump to the sequence; the scenes' objects are placed (by this class's Place
+        /// unless another is given) until disposed.
         /// </summary>
-        static IDisposable Jump(string sequence)
+        internal static IDisposable Jump(string sequence, Action<UnityEngine.SceneManagement.Scene, LoadSceneMode> place = null)
         {
+            place = place ?? Place;
             var common = MenuResourceManager.Instance;
             Assert.True(EngineLoop.RunUntil(() => common.ChibiCharacterMenuShadowOrg != null && AsyncLoadingManager.Instance.IsExistResidentLoadedData(common.CommonResourcePath, "PuzzleAtlas"), 600));
             Sound.Instance.LoadInBuild(Sound.PlayInfo.BgmCueName, true);
@@ -114,10 +116,10 @@ namespace Games.Tests.Menus
             EngineLoop.RunFrame();
             placed = null;
             menu = null;
-            SceneManager.sceneLoaded += Place;
+            SceneManager.sceneLoaded += place;
             var showing = (Assets.Scripts.Application.Scene.Base)typeof(Sequence).GetMethod("GetScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, null);
             showing.SetState(Assets.Scripts.Application.Scene.Base.State.Jump, sequence);
-            return global::UniRx.Disposable.Create(() => SceneManager.sceneLoaded -= Place);
+            return global::UniRx.Disposable.Create(() => SceneManager.sceneLoaded -= place);
         }
 
         static T Field<T>(object target, string name)

@@ -112,6 +112,12 @@ namespace Games.Tests.Puzzle
             {
                 selectable.targetGraphic = go.GetComponent<UnityEngine.UI.Graphic>() ?? go.AddComponent<UnityEngine.UI.Image>();
             }
+            if (component is UnityEngine.UI.ScrollRect scroll && scroll.content == null)
+            {
+                var content = Child(go, "content");
+                content.SetActive(true);
+                scroll.content = (RectTransform)content.transform;
+            }
             if (depth > 40)
             {
                 go.SetActive(true);
