@@ -5,7 +5,9 @@ using Assets.Scripts.Application.GameMain.State;
 using Assets.Scripts.Application.GameMain.Tutorial;
 using Assets.Scripts.Application.Scene;
 using Assets.Scripts.Application.Service;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Assets.Scripts.Application.Menu.Common;
 using Xunit;
 using Tutorial3 = Assets.Scripts.Application.GameMain.Tutorial.Tutorial3;
 
@@ -272,17 +274,28 @@ namespace Games.Tests.Puzzle
             {
                 var puzzle = PuzzleMaster.Add(s, missionValue: 1000000, tutorial: 3);
                 PuzzleMaster.Board(puzzle, (x, y) => new long[] { y == 4 && x >= 2 && x <= 6 ? 0 : 1 + (x + y) % 4, 1, 0 });
+                Menus2.MenusWorld.AddConstant(s, "tutorial_navi_card_id", Stubs.MasterData.CardId.ToString());
             }))
             {
-                // The tutorial's rule state waits on the stage's art, which ships in no bundle: the
-                // board is laid as the puzzle's, then the tutorial's canvas and index are set as that
-                // state sets them, and its first highlight entered as its first talk ends.
-                var manager = world.Start(PuzzleMaster.StageId);
-                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
-                manager.InitializeTutorialCanvas();
+                // The puzzle scene enters the tutorial's rule state; its opening talk (its terms
+                // unknown to the I2 source, so blank) runs into the first highlight.
+                var manager = world.Prepare(PuzzleMaster.StageId);
+                // Open, whatever an earlier close left for the next overlay.
+                TutorialManager.Reopen();
+                Menus2.MenusWorld.Run(new GameMain2().InitializeWithArg(null));
+                Assert.True(world.RunUntil(() => world.IsIn<Tutorial3.ExplainState01>()));
+                // Each of its four lines waits for a tap on the tutorial's background.
+                var background = PuzzleWorld.Private<Button>(TutorialManager.Instance, "bgButton");
+                for (int taps = 0; taps < 4; taps++)
+                {
+                    Assert.True(world.RunUntil(() => background.enabled));
+                    Assert.False(world.IsIn<Tutorial3.FirstHighlightState>());
+                    ExecuteEvents.Execute(background.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                    Assert.True(world.RunUntil(() => !background.enabled));
+                }
+                Assert.True(world.RunUntil(() => world.IsIn<Tutorial3.FirstHighlightState>()));
                 var line = Enumerable.Range(2, 5).Select(x => manager.DiscGridController.GetCellByIndex(x, 4)).ToArray();
                 int pokes = manager.StageManager.GameProgress.PokeCount.Sum();
-                ((TutorialStateBase)manager.RootState.ChangeSubState<Tutorial3.FirstHighlightState>()).InitializeTutorialIndex(3);
                 // The mask fades in before the highlighted line takes a touch; a swipe that stops
                 // short of its end goes back to the highlight.
                 UnityEngine.EngineLoop.RunFrames(60);

@@ -57,6 +57,7 @@ namespace Games.Tests.Puzzle
             .Carrying<TextureMakerController>("thumbnailTextureMakerOrg")
             .Carrying<CardThumbnailBaseController>("thumbnailBaseListNodeOrg")
             .Carrying<ThumbnailIconController>("thumbnailIconOrg")
+            .Carrying<TutorialManager>("tutorialOrg")
             .Carrying<GridLayoutGroup>(name => name.StartsWith("gridPivot"))
             .Concrete((type, key, name) => type != typeof(GimmickRenderBase) ? null
                 : name == "skillObject" ? typeof(SkillRender)
