@@ -4,8 +4,9 @@
 // animation clips),
 // a scriptable object from a settings asset (below), and null for anything else (prefabs), as for
 // a path that holds nothing. An asset bundle opens from a file that exists and holds blank
-// placeholders in the same way; an asset asked for with its sub-assets (an atlas or sprite sheet)
-// that is no prefab is one blank texture of its name, its sprites unknown.
+// placeholders in the same way (one of no prefabs gives a blank texture for an asset of any type);
+// an asset asked for with its sub-assets (an atlas or sprite sheet) that is no prefab is one blank
+// texture of its name, its sprites unknown.
 //
 // A scriptable object's asset is a JSON file at the path plus ".asset": its saved fields by name
 // (public or [SerializeField], nested lists, arrays, serializable classes and structs; an enum by
@@ -341,7 +342,7 @@ namespace UnityEngine
             if (prefabs.TryGetValue(name, out prefab) && (type == typeof(Object) || type == typeof(GameObject)))
                 using (var document = JsonDocument.Parse(prefab))
                     return Resources.BuildPrefab(document.RootElement);
-            return type == typeof(Object) ? null : Resources.Placeholder(name, type);
+            return type != typeof(Object) ? Resources.Placeholder(name, type) : prefabs.Count == 0 ? Resources.Placeholder(name, typeof(Texture2D)) : null;
         }
         public AssetBundleRequest LoadAssetAsync(string name) { return new AssetBundleRequest(LoadAsset(name), new Object[0]); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest(LoadAsset<T>(name), new Object[0]); }

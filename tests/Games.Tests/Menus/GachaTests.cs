@@ -1,12 +1,17 @@
 using System.Collections;
 using System.Linq;
 using Assets.Scripts.Application;
+using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Gacha;
+using Assets.Scripts.Application.Menu.GachaCommon;
 using Assets.Scripts.Application.Menu.Gacha.Model;
 using Assets.Scripts.Application.Menu.GachaCommon.Dialog;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Web;
 using Games.Tests.Menus2;
+using Games.Tests.Puzzle;
+using UnityPlayer;
 using Stubs;
 using UnityEngine;
 using Xunit;
@@ -15,9 +20,10 @@ using GachaResult = Assets.Scripts.Application.Menu.Gacha.Args.GachaResult;
 
 namespace Games.Tests.Menus
 {
-    // A draw as the gacha sequence reaches it: the gachas in session from its scene, a lump draw
-    // priced by its option and checked against the user's coins, confirmed in the gacha's dialog,
-    // sent as the purchase routine sends it, and the result the result sequence is given.
+    // A draw in the gacha sequence: the gachas in session from its scene, a lump draw priced by its
+    // option and checked against the user's coins, confirmed in the gacha's dialog, bought by the
+    // purchase routine (its card's picture loaded under the download indicator) and the result
+    // handed to the result sequence; then the rules of pricing and paid draws.
     public class GachaTests
     {
         const long Premium = 500;
@@ -31,29 +37,57 @@ namespace Games.Tests.Menus
             master.gacha_group_weight.Add(new Quanonia.GachaGroupWeight { gacha_id = Premium, group_id = 1, weight = 1 });
             master.gacha_lineup.Add(new Quanonia.GachaLineup { lineup_id = 70, group_id = 1, card_id = MasterData.CardId, weight = 1, level = 1 });
             state.Data.currency = new Dorvatro.Currency { free_coin = 100, pay_coin = 200, total_coin = 300 };
+            // The drawn card's picture, blank, that the purchase loads before the result.
+            var picture = MasterUtil.GetCardFileName(CardSize.M, MasterData.CardId, (CardResourceIndex)1);
+            state.Files[picture] = System.Text.Encoding.UTF8.GetBytes(picture);
+        }
+
+        static GachaSceneManager placed;
+        static GachaConfirmDialog confirmTemplate;
+
+        static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+        }
+
+        // The gacha scene's objects, as its scene file holds them, placed as it loads: its manager
+        // with the draw buttons and the purchase with its dialogs, the confirmation's OK a button
+        // of its own.
+        static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        {
+            if (scene.name != "gachatop") return;
+            new SceneBuilder().Build<GachaDialogManager>();
+            var manager = new SceneBuilder().Build<GachaSceneManager>();
+            confirmTemplate = Field<GachaConfirmDialog>(Field<GachaPurchase>(manager, "gachaPurchase"), "confirmDialog");
+            var ok = ScreenParts.UiButton("ok");
+            ok.transform.SetParent(confirmTemplate.transform, false);
+            ScreenParts.Set(confirmTemplate, "okButton", ok);
+            placed = manager;
         }
 
         [Fact]
-        public void ALumpDrawConfirmedGivesItsCardsToTheResultScreen()
+        public void ALumpDrawConfirmedInTheGachaSequenceGivesItsCardsToTheResultSequence()
         {
             using (new MenusWorld(Lineup))
             {
-                using (ScreenParts.Dialogs())
+                // The list of files to download, as the title reads it after signing in.
+                MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
+                placed = null;
+                using (OptionTests.Jump("gacha", Place))
                 {
-                    var scene = (Assets.Scripts.Application.Scene.Gacha)new SequenceData().Get("gacha").Single();
-                    var gacha = scene.GachaList().Single();
+                    Assert.True(EngineLoop.RunUntil(() => placed != null && placed.GetScene() != null, 600));
+                    var gacha = placed.GetScene<Assets.Scripts.Application.Scene.Gacha>().GachaList().Single();
                     var lump = gacha.Lump(gacha.GetOption(gacha.NextStep()));
                     Assert.Equal(new object[] { Premium, Gacha.Pay.Coin, 250L, true }, new object[] { gacha.master.id, lump.pay, lump.price, lump.CanPurchase() });
 
-                    GachaResult result = null;
-                    var confirm = ScreenParts.Prefab<GachaConfirmDialog>("okButton", ScreenParts.UiButton("ok"));
-                    confirm.Set(lump, element => Sequence.Instance.StartCoroutine(Purchase(element, r => result = r)));
-                    confirm.Show();
+                    // The draw button's tap, as the scene hands it to the purchase.
+                    typeof(GachaPurchase).GetMethod("OnConfirm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Field<GachaPurchase>(placed, "gachaPurchase"), new object[] { lump });
+                    var confirm = Object.FindObjectsOfType<GachaConfirmDialog>().Single(d => d != confirmTemplate);
                     confirm.transform.Find("ok").GetComponent<UIButton>().onClick.Invoke();
-                    Assert.True(EngineLoop.RunUntil(() => result != null, 900));
+                    Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "gacharesult", 900));
 
+                    var result = Sequence.Instance.GetCurrentSequenceArg().Get<GachaResult>();
                     Assert.Equal(3, result.GetCards().Count(c => c.card_id == MasterData.CardId));
-                    Assert.NotNull(new SequenceData().Get(result.GetResultSceneName()));
                     Assert.Equal(50, UserService.StoredData.currency.total_coin);
                     Assert.False(gacha.Lump(gacha.GetOption(gacha.NextStep())).CanPurchase());
                 }
