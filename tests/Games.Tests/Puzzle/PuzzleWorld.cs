@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Application;
-using Assets.Scripts.Application.ChibiCharacter;
 using Assets.Scripts.Application.DesignPattern;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.GameMain;
@@ -48,8 +47,6 @@ namespace Games.Tests.Puzzle
             .Beside<TutorialCanvasController, Canvas>()
             .Beside<DiscController, Canvas>()
             .Beside<CardThumbnailBaseController, Image>()
-            .Beside<ChibiCharacterController, SkeletonAnimationEx>()
-            .Beside<ChibiCharacterController, MeshRenderer>()
             .Length("comboCountSprite", 10)
             .Carrying<Text>("countObjectPrefab", true)
             .PrefabChild<SpriteRenderer>("chargeEffectPrefab")
