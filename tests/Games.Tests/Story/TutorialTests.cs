@@ -62,8 +62,8 @@ namespace Games.Tests.Story
             ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current) { position = position, button = PointerEventData.InputButton.Left }, ExecuteEvents.pointerClickHandler);
         }
 
-        [Fact]
-        public void AStepGoesOnAtTheBackgroundTapThenAtTheClickOnTheHighlightedButton()
+        /// <summary>The tutorial's overlay, open and unmasked, over a screen's button at the origin.</summary>
+        static TutorialManager OverlayOverAButton(UnityEngine.Events.UnityAction onPressed)
         {
             GameStart.Ensure();
             EngineLoop.Reset();
@@ -72,13 +72,19 @@ namespace Games.Tests.Story
             canvas.gameObject.AddComponent<GraphicRaycaster>();
             var start = Ui<Image>("start", canvas.transform).gameObject.AddComponent<Button>();
             start.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 80);
-            var pressed = 0;
-            start.onClick.AddListener(() => pressed++);
+            start.onClick.AddListener(onPressed);
             TutorialManager.Create(OverlayPrefab());
             // Open and unmasked, whatever an earlier close or mask left for the next screen.
             TutorialManager.Reopen();
             SharedInteractableMask.MaskClear();
-            var tutorial = TutorialManager.Instance;
+            return TutorialManager.Instance;
+        }
+
+        [Fact]
+        public void AStepGoesOnAtTheBackgroundTapThenAtTheClickOnTheHighlightedButton()
+        {
+            var pressed = 0;
+            var tutorial = OverlayOverAButton(() => pressed++);
             var done = false;
             var sequence = new TutorialSequence()
                 .BGClickWait()
@@ -100,20 +106,8 @@ namespace Games.Tests.Story
         [Fact]
         public void ADummyTriggerGoesOnWithoutPressingTheButtonAndOtherClicksDoNot()
         {
-            GameStart.Ensure();
-            EngineLoop.Reset();
-            new GameObject("events").AddComponent<EventSystem>();
-            var canvas = new GameObject("canvas", typeof(RectTransform)).AddComponent<Canvas>();
-            canvas.gameObject.AddComponent<GraphicRaycaster>();
-            var start = Ui<Image>("start", canvas.transform).gameObject.AddComponent<Button>();
-            start.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 80);
             var pressed = 0;
-            start.onClick.AddListener(() => pressed++);
-            TutorialManager.Create(OverlayPrefab());
-            // Open and unmasked, whatever an earlier close or mask left for the next screen.
-            TutorialManager.Reopen();
-            SharedInteractableMask.MaskClear();
-            var tutorial = TutorialManager.Instance;
+            var tutorial = OverlayOverAButton(() => pressed++);
             var done = false;
             var sequence = new TutorialSequence().SetInputAndWaitWithManual<TriggerButtonDummy>(new Mask.Option(Vector2.zero, new Vector2(200, 80)), TextAnchor.LowerCenter);
             tutorial.StartCoroutine(tutorial.PlaySequence(sequence, () => done = true).AddTo(tutorial));
