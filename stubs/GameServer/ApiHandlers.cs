@@ -58,8 +58,7 @@ namespace Stubs
                 var id = r.Long("oshimen_id");
                 if (!State.Data.member.Any(m => m.member_id == id)) throw new Refusal(400, 400, "no such member: " + id);
                 User.oshimen_id = id;
-                // On the game's clock: it reads the date header's seconds from an epoch at 09:00.
-                User.last_oshimen_date = DateTime.UtcNow.AddHours(9).ToString("yyyy-MM-dd HH:mm:ss");
+                User.last_oshimen_date = Now();
                 return Changed("user");
             });
             Add("POST user/changebackground", r =>

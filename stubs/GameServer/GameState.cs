@@ -85,8 +85,7 @@ namespace Stubs
         public static Proto.StoredData NewUser(string status, long tutorialStep)
         {
             const long uid = 100001;
-            // The game reads the server's dates on its own clock, UTC+9.
-            var now = DateTime.UtcNow.AddHours(9).ToString("yyyy-MM-dd HH:mm:ss");
+            var now = GameServer.Now();
             var data = new Proto.StoredData
             {
                 user = new Dorvatro.User
