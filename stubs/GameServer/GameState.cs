@@ -106,6 +106,12 @@ namespace Stubs
             data.home_background.Add(new Dorvatro.HomeBackground { uid = uid, home_background_id = MasterData.BackgroundId });
             data.card.Add(new Dorvatro.Card { id = 1, uid = uid, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 1, active_skill_level = 1, resource_idx = 1 });
             data.unit.Add(new Dorvatro.Unit { uid = uid, idx = 1, card_id_1 = 1 });
+            if (status == UserOpen)
+            {
+                // Through the tutorial: its stages cleared and their stories read.
+                data.stage.AddRange(MasterData.TutorialStageIds.Select(id => new Dorvatro.Stage { uid = uid, stage_id = id, status = 2 }));
+                data.story.AddRange(MasterData.TutorialStoryIds.Select(id => new Dorvatro.Story { uid = uid, story_id = id, status = 2 }));
+            }
             return data;
         }
     }

@@ -24,6 +24,14 @@ namespace Stubs
 
         public static readonly long LastTutorialStep = Tutorials.Length - 1;
 
+        /// <summary>
+        /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
+        /// each of one puzzle round whose stage's tutorial number starts its guided rule states; the
+        /// second, which tutorial_stage_ids names, has a story before and after it.
+        /// </summary>
+        public static readonly long[] TutorialStageIds = { 9011, 9012 }, TutorialStoryIds = { 90124, 90125 };
+        public const long MainStoryQuestId = 9000, EventQuestId = 9001, TutorialChapterId = 9002, TutorialGachaId = 9003;
+
         /// <summary>Constants the title, the header and home parse; an unlock level left out counts as 0 (unlocked).</summary>
         static readonly string[][] Constants =
         {
@@ -34,6 +42,7 @@ namespace Stubs
             new[] { "home_level_tree_00", "1" }, new[] { "home_level_tree_01", "10" }, new[] { "home_level_tree_02", "30" },
             new[] { "home_level_tree_03", "50" }, new[] { "home_level_tree_04", "80" },
             new[] { "loading_timeout", "30" }, new[] { "minimum_retry_num", "3" },
+            new[] { "tutorial_navi_card_id", CardId.ToString() }, new[] { "tutorial_stage_ids", "[" + TutorialStageIds[1] + "]" },
         };
 
         public static Quanonia.All Build()
@@ -52,7 +61,40 @@ namespace Stubs
             all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId });
             all.player.AddRange(Enumerable.Range(1, 99).Select(level => new Quanonia.Player { level = level, exp = 100 * level, limit_follow = 20 + level }));
             all.version.Add(new Quanonia.Version { platform = "android", application = "1.0.0", master = 1, resource = 1 });
+            AddTutorialRows(all);
             return all;
+        }
+
+        /// <summary>The main story's quest and first chapter with the tutorial's stages, the event quest, and the tutorial's gacha (type 0, free).</summary>
+        static void AddTutorialRows(Quanonia.All all)
+        {
+            const string Past = "2000-01-01 00:00:00", Future = "2099-12-31 23:59:59";
+            foreach (var quest in new[] { (MainStoryQuestId, 1L), (EventQuestId, 4L) })
+                all.quest.Add(new Quanonia.Quest { id = quest.Item1, name = "", description = "", type = quest.Item2, list_type = 2, open_date = Past, close_date = Future, open_time = "00:00:00", close_time = "00:00:00" });
+            all.chapter.Add(new Quanonia.Chapter { id = TutorialChapterId, quest_id = MainStoryQuestId, name = "", bar_color = "", unlock_chapter_ids = "0", publish_date = Past, open_date = Past, close_date = Future,
+                sunday = 1, monday = 1, tuesday = 1, wednesday = 1, thursday = 1, friday = 1, saturday = 1 });
+            for (var i = 0; i < TutorialStageIds.Length; i++)
+            {
+                long stage = TutorialStageIds[i], tutorial = i + 1;
+                all.stage.Add(new Quanonia.Stage { id = stage, name = "", chapter_id = TutorialChapterId, tutorial = tutorial, unlock_stage_id = i == 0 ? 0 : TutorialStageIds[i - 1],
+                    rank_score_s = 3000, rank_score_a = 2000, rank_score_b = 1000, rank_score_c = 500, rank_score_d = 100, exp = 10, card_exp = 10 });
+                // One board of the small size (columns 1 to 7, rows 0 to 7, less the corners), the
+                // moves its guided swipes take, and a score any of them reaches.
+                var puzzle = new Quanonia.Puzzle { id = stage + 10, limit_type = 0, limit_count = tutorial + 1 };
+                puzzle.mission_list.Add(new Quanonia.Mission { mission_type = 1, mission_value = 1 });
+                puzzle.cell_list.AddRange(Enumerable.Range(0, 56).Select(c => (x: 1 + c / 8, y: c % 8)).Where(c => (c.x - 1) % 6 != 0 || c.y % 7 != 0)
+                    .Select(c => new Quanonia.CellInfo { color_type = (c.x + c.y) % 4, cell_type = 1 }));
+                all.puzzle.Add(puzzle);
+                all.round.Add(new Quanonia.Round { id = stage + 20, stage_id = stage, puzzle_id = puzzle.id, popratio_id = stage + 30, background = 1, profile = 1, bgm = "" });
+                all.pop_ratio.Add(new Quanonia.PopRatio { id = stage + 30, red = 100, green = 100, blue = 100, yellow = 100, purple = 100, normal = 100 });
+            }
+            // The stories before and after a puzzle are of types 4 and 5.
+            foreach (var story in TutorialStoryIds)
+                all.story.Add(new Quanonia.Story { id = story, story_type = story % 10, target_id = TutorialStageIds[1], media_type = 1, media_id = story, chapter = "", title = "", publish_date = Past });
+            all.gacha.Add(new Quanonia.Gacha { id = TutorialGachaId, type = 0, name = "", gacha_option_id = TutorialGachaId, lineup_id = TutorialGachaId, open_week = -1, open_date = Past, close_date = Future });
+            all.gacha_option.Add(new Quanonia.GachaOption { id = TutorialGachaId, single_price = 0 });
+            all.gacha_group_weight.Add(new Quanonia.GachaGroupWeight { gacha_id = TutorialGachaId, group_id = 1, weight = 1 });
+            all.gacha_lineup.Add(new Quanonia.GachaLineup { lineup_id = TutorialGachaId, group_id = 1, card_id = CardId, weight = 1, level = 1 });
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application.Scene
 					// list needs at least two entries or indexing throws.
 					base.SetJumpArg<StoryLauncherArg>(0, StoryLauncherArg.Create(storyListFromStageId[0]));
 					base.SetJumpArg<StoryLauncherArg>(3, StoryLauncherArg.Create(storyListFromStageId[1]));
-					WaitCoroutine(this.LoadPuzzle02(stage));
+					WaitCoroutine(LoadPuzzle02(stage));
 				}
 				else
 				{
@@ -60,7 +60,7 @@ namespace Assets.Scripts.Application.Scene
 		/// Puts the stage and its puzzles on GameManager, then starts the stage with the first
 		/// helper offered.
 		/// </summary>
-		private IEnumerator LoadPuzzle02(Quanonia.Stage stage)
+		internal static IEnumerator LoadPuzzle02(Quanonia.Stage stage)
 		{
 			Singleton<GameManager>.Instance.GameStageInfo = new GameStageInfo
 			{

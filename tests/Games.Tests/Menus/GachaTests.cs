@@ -100,8 +100,8 @@ namespace Games.Tests.Menus
             using (new MenusWorld(state =>
             {
                 Lineup(state);
-                state.Master.gacha[0].gacha_option_id = 61;
-                state.Master.gacha[0].step_repeat = 2;
+                state.Master.gacha.Single(g => g.id == Premium).gacha_option_id = 61;
+                state.Master.gacha.Single(g => g.id == Premium).step_repeat = 2;
                 state.Master.gacha_option.AddRange(new[] { 10L, 20L, 30L }.Select((price, i) => new Quanonia.GachaOption { id = 61, count = i + 1, single_price = price }));
             }))
             {
@@ -126,8 +126,8 @@ namespace Games.Tests.Menus
             using (new MenusWorld(state =>
             {
                 Lineup(state);
-                state.Master.gacha[0].paid_reset_time = "4";
-                state.Master.gacha_option[0].paid_single_price = 100;
+                state.Master.gacha.Single(g => g.id == Premium).paid_reset_time = "4";
+                state.Master.gacha_option.Single(o => o.id == 60).paid_single_price = 100;
             }))
             {
                 var gacha = ((Assets.Scripts.Application.Scene.Gacha)new SequenceData().Get("gacha").Single()).GachaList().Single();

@@ -14,7 +14,7 @@ namespace Games.Tests.Menus2
     // card of the collection bought back for its fragments.
     public class AlbumTests
     {
-        const long Near = 7201, Far = 7202, Unowned = 7301, Quest = 7150, Chapter = 7151, Played = 7161, Unplayed = 7162;
+        const long Near = 7201, Far = 7202, Unowned = 7301, Chapter = 7151, Played = 7161, Unplayed = 7162;
 
         static void Collection(GameState state)
         {
@@ -24,9 +24,7 @@ namespace Games.Tests.Menus2
             master.card.Add(new Quanonia.Card { id = Unowned, member_id = MasterData.MemberId, rarity = 1, fragment = 30, open_date = MenusWorld.Past });
             master.card_property.Add(new Quanonia.CardProperty { id = Unowned, card_id = Unowned, awakening_type = 1 });
             master.card_picture_release.Add(new Quanonia.CardPictureRelease { id = 1, awakening = 1, limit_state1 = 2 });
-            master.quest.Add(new Quanonia.Quest { id = Quest, type = (long)MasterUtil.QuestType.MainStory, list_type = (long)MasterUtil.QuestListType.ShowLock,
-                open_date = MenusWorld.Past, close_date = MenusWorld.Future, open_time = "00:00:00", close_time = "00:00:00" });
-            master.chapter.Add(new Quanonia.Chapter { id = Chapter, quest_id = Quest, unlock_chapter_ids = "0", bar_color = "", publish_date = MenusWorld.Past, close_date = MenusWorld.Future });
+            master.chapter.Add(new Quanonia.Chapter { id = Chapter, quest_id = MasterData.MainStoryQuestId, unlock_chapter_ids = "0", bar_color = "", publish_date = MenusWorld.Past, close_date = MenusWorld.Future });
             master.stage.Add(new Quanonia.Stage { id = Played, chapter_id = Chapter });
             master.stage.Add(new Quanonia.Stage { id = Unplayed, chapter_id = Chapter });
             master.story.Add(new Quanonia.Story { id = 7171, story_type = (long)MasterUtil.StoryType.PuzzleBefore, target_id = Played, publish_date = MenusWorld.Past });
@@ -62,7 +60,7 @@ namespace Games.Tests.Menus2
 
                 var main = new AlbumDBMainStory();
                 main.Initialize();
-                var chapter = main.ChapterList.Single();
+                var chapter = main.ChapterList.Single(c => c.masterChapterID == Chapter);
                 Assert.False(chapter.isLock);
                 Assert.Same(chapter, main.GetYoungChapterData());
                 var played = chapter.stageList.Single(s => s.masterStageID == Played);
