@@ -104,7 +104,7 @@ namespace Stubs
             data.member.Add(new Dorvatro.Member { uid = uid, member_id = MasterData.MemberId, member_picture_id = MasterData.PictureId });
             data.member_picture.Add(new Dorvatro.MemberPicture { uid = uid, member_picture_id = MasterData.PictureId });
             data.home_background.Add(new Dorvatro.HomeBackground { uid = uid, home_background_id = MasterData.BackgroundId });
-            data.card.Add(new Dorvatro.Card { id = 1, uid = uid, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 1, active_skill_level = 1, resource_idx = 1 });
+            data.card.Add(new Dorvatro.Card { id = 1, uid = uid, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 1, active_skill_level = 1, resource_idx = 1, interlude_voice1 = 1 });
             data.unit.Add(new Dorvatro.Unit { uid = uid, idx = 1, card_id_1 = 1 });
             if (status == UserOpen)
             {

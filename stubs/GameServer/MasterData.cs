@@ -1,7 +1,7 @@
 // Stand-in for the game's API server: the master data it sends on master/all, the smallest set that
 // is consistent with itself and with GameState.NewUser and that the title, sign-in and home read:
 // the tutorial steps, the constants they look up, one member with her picture, card and card
-// property, the default home background, the player levels and this platform's version row.
+// property (of rarity 1, whose max level is given), a puzzle clear's bonus skills, the default home background, the player levels and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
@@ -32,7 +32,7 @@ namespace Stubs
         public static readonly long[] TutorialStageIds = { 9011, 9012 }, TutorialStoryIds = { 90124, 90125 };
         public const long MainStoryQuestId = 9000, EventQuestId = 9001, TutorialChapterId = 9002, TutorialGachaId = 9003;
 
-        /// <summary>Constants the title, the header and home parse; an unlock level left out counts as 0 (unlocked).</summary>
+        /// <summary>Constants the title, the header, home, the puzzle's score and the tutorial parse; an unlock level left out counts as 0 (unlocked).</summary>
         static readonly string[][] Constants =
         {
             new[] { "user_max_ap", MaxAp.ToString() }, new[] { "user_recovery_sec_ap", "300" }, new[] { "user_max_card", "200" },
@@ -42,6 +42,10 @@ namespace Stubs
             new[] { "home_level_tree_00", "1" }, new[] { "home_level_tree_01", "10" }, new[] { "home_level_tree_02", "30" },
             new[] { "home_level_tree_03", "50" }, new[] { "home_level_tree_04", "80" },
             new[] { "loading_timeout", "30" }, new[] { "minimum_retry_num", "3" },
+            new[] { "swipe_score_a", "1" }, new[] { "swipe_score_b", "1" }, new[] { "swipe_score_c", "1" },
+            new[] { "combo_score_a", "1" }, new[] { "combo_score_b", "1" }, new[] { "combo_score_c", "1" }, new[] { "combo_score_d", "1" },
+            new[] { "combo_score_e", "1" }, new[] { "combo_score_f", "1" }, new[] { "combo_score_g", "1" },
+            new[] { "skill_score_a", "1" }, new[] { "skill_score_b", "1" }, new[] { "skill_score_c", "1" },
             new[] { "tutorial_navi_card_id", CardId.ToString() }, new[] { "tutorial_stage_ids", "[" + TutorialStageIds[1] + "]" },
         };
 
@@ -58,7 +62,11 @@ namespace Stubs
             all.home_member_picture.Add(new Quanonia.HomeMemberPicture { id = PictureId, target_id = MemberId, resource_id = PictureId, thumbnail_resource_id = PictureId });
             all.home_background.Add(new Quanonia.HomeBackground { id = BackgroundId, resource_id = 1000000001, thumbnail_resource_id = 1000000001, is_default = 1 });
             all.card.Add(new Quanonia.Card { id = CardId, member_id = MemberId, rarity = 1, open_date = "2000-01-01 00:00:00" });
-            all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId });
+            all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId, score_attribute = 1 });
+            all.card_max_level.Add(new Quanonia.CardMaxLevel { id = 1, init_max_lv = 30 });
+            // The two skills that the moves left at a puzzle's clear pop as bonus.
+            foreach (var skill in new[] { 80000001L, 80000002L })
+                all.active_skill.Add(new Quanonia.ActiveSkill { id = skill, level = 1, name = "", skill_type = 0, area_type = 0, erase_score = 100 });
             all.player.AddRange(Enumerable.Range(1, 99).Select(level => new Quanonia.Player { level = level, exp = 100 * level, limit_follow = 20 + level }));
             all.version.Add(new Quanonia.Version { platform = "android", application = "1.0.0", master = 1, resource = 1 });
             AddTutorialRows(all);
@@ -78,9 +86,10 @@ namespace Stubs
                 long stage = TutorialStageIds[i], tutorial = i + 1;
                 all.stage.Add(new Quanonia.Stage { id = stage, name = "", chapter_id = TutorialChapterId, tutorial = tutorial, unlock_stage_id = i == 0 ? 0 : TutorialStageIds[i - 1],
                     rank_score_s = 3000, rank_score_a = 2000, rank_score_b = 1000, rank_score_c = 500, rank_score_d = 100, exp = 10, card_exp = 10 });
-                // One board of the small size (columns 1 to 7, rows 0 to 7, less the corners), the
-                // moves its guided swipes take, and a score any of them reaches.
-                var puzzle = new Quanonia.Puzzle { id = stage + 10, limit_type = 0, limit_count = tutorial + 1 };
+                // One board of the small size (columns 1 to 7, rows 0 to 7, less the corners), a score
+                // any move reaches, and the moves its guided swipes take (two, then three), the second
+                // with one more for the play it goes on to, where the score is checked.
+                var puzzle = new Quanonia.Puzzle { id = stage + 10, limit_type = 0, limit_count = tutorial == 1 ? 2 : 4 };
                 puzzle.mission_list.Add(new Quanonia.Mission { mission_type = 1, mission_value = 1 });
                 puzzle.cell_list.AddRange(Enumerable.Range(0, 56).Select(c => (x: 1 + c / 8, y: c % 8)).Where(c => (c.x - 1) % 6 != 0 || c.y % 7 != 0)
                     .Select(c => new Quanonia.CellInfo { color_type = (c.x + c.y) % 4, cell_type = 1 }));

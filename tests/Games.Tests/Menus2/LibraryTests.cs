@@ -17,7 +17,6 @@ namespace Games.Tests.Menus2
         static void Library(GameState state)
         {
             var master = state.Master;
-            master.card_max_level.Add(new Quanonia.CardMaxLevel { id = 1, init_max_lv = 30 });
             master.card.Add(new Quanonia.Card { id = Unowned, member_id = MasterData.MemberId, rarity = 1, open_date = MenusWorld.Past });
             master.card.Add(new Quanonia.Card { id = Unreleased, member_id = MasterData.MemberId, rarity = 1, open_date = MenusWorld.Future });
             master.card.Add(new Quanonia.Card { id = NotACharacter, member_id = MasterData.MemberId, rarity = 1, type = 1, open_date = MenusWorld.Past });

@@ -5,8 +5,8 @@ using Stubs;
 namespace Games.Tests.Puzzle
 {
     // The master rows of one stage of one puzzle round, in a chapter of a quest, added to what the
-    // server stand-in sends: the scoring and continue constants the game reads, the card's score and
-    // active skill (a column pop), the clear's bonus skills, and its first interlude voice unlocked.
+    // server stand-in sends: the continue constants the game reads, the card's score and
+    // active skill (a column pop).
     static class PuzzleMaster
     {
         public const long StageId = 101, PuzzleId = 201, PopRatioId = 301, SkillId = 401;
@@ -29,10 +29,6 @@ namespace Games.Tests.Puzzle
             all.pop_ratio.Add(new Quanonia.PopRatio { id = PopRatioId, red = 100, green = 100, blue = 100, yellow = 100, purple = 100, normal = 100 });
             string[][] constants =
             {
-                new[] { "swipe_score_a", "1" }, new[] { "swipe_score_b", "1" }, new[] { "swipe_score_c", "1" },
-                new[] { "combo_score_a", "1" }, new[] { "combo_score_b", "1" }, new[] { "combo_score_c", "1" }, new[] { "combo_score_d", "1" },
-                new[] { "combo_score_e", "1" }, new[] { "combo_score_f", "1" }, new[] { "combo_score_g", "1" },
-                new[] { "skill_score_a", "1" }, new[] { "skill_score_b", "1" }, new[] { "skill_score_c", "1" },
                 new[] { "continue_count", "5" }, new[] { "continue_time", "10" }, new[] { "shuffle_count", "10" }, new[] { "helpguide_time", "5" },
             };
             long id = all.constant.Max(c => c.id);
@@ -41,17 +37,12 @@ namespace Games.Tests.Puzzle
                 id = ++id, key = c[0], value = c[1], priority = 1,
                 open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59", open_time = "00:00:00", close_time = "00:00:00",
             }));
-            all.card_max_level.Add(new Quanonia.CardMaxLevel { id = 1, init_max_lv = 50 });
             var property = all.card_property.First(p => p.card_id == MasterData.CardId);
-            property.score_attribute = 1;
             property.min_score = 100;
             property.max_score = 100;
             property.socre_coefficient = 1;
             property.active_skill_id = SkillId;
-            // The card's skill, and the two that the moves left at a clear pop as bonus.
-            foreach (var skill in new[] { SkillId, 80000001L, 80000002L })
-                all.active_skill.Add(new Quanonia.ActiveSkill { id = skill, level = 1, name = "skill", invoke_count = invokeCount, skill_type = 0, area_type = 0, erase_score = 100 });
-            state.Data.card[0].interlude_voice1 = 1;
+            all.active_skill.Add(new Quanonia.ActiveSkill { id = SkillId, level = 1, name = "skill", invoke_count = invokeCount, skill_type = 0, area_type = 0, erase_score = 100 });
             return puzzle;
         }
 

@@ -36,7 +36,7 @@ namespace Games.Tests.Puzzle
                 typeof(GameMainRoundClearState), typeof(GameMainLevelBonusState), typeof(GameMainBonusSkillStageState),
                 typeof(GameMainLevelFailState), typeof(GameMainSkillStageState), typeof(GameMainOpenAdventureState), typeof(GameMainLevelClearState),
                 typeof(TutorialEnterState) }.Concat(typeof(TutorialEnterState).Assembly.GetTypes()
-                    .Where(t => t.Namespace == typeof(Assets.Scripts.Application.GameMain.Tutorial.Tutorial3.InitializeRuleState).Namespace)).ToArray())
+                    .Where(t => new[] { "Tutorial1", "Tutorial2", "Tutorial3" }.Any(n => t.Namespace == typeof(TutorialEnterState).Namespace + "." + n))).ToArray())
             .Layout<GameMainHandleCellState>(typeof(GameMainFindNextCellState), typeof(GameMainStartTapState))
             .Layout<GameMainSkillStageState>(typeof(GameMainSkillFadeInState), typeof(GameMainSkillDoneState))
             .Layout<GameMainBonusSkillStageState>(typeof(GameMainLevelBonusPopSkillState), typeof(GameMainBonusSkillDoneState))
@@ -148,6 +148,15 @@ namespace Games.Tests.Puzzle
                 frame.transform.parent.SetParent(continueDialog.transform, false);
                 icon.transform.SetParent(frame.transform, false);
             }
+            // What the tutorials find by name: the one root of the unit's and the guest's pictures,
+            // the score's rank D and the teacher's character.
+            var pictures = Private<RectTransform>(Scene.Get<UnitUIManager>(), "rawImageRoot");
+            pictures.name = "RawImageRoot";
+            typeof(GuestUIController).GetField("rawImageRoot", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Scene.Get<GuestUIController>(), pictures);
+            Private<RectTransform>(Scene.Get<ScoreUIController>(), "rankD").name = "RankD";
+            new GameObject("Chara5").transform.SetParent(Manager.transform, false);
+            // The tutorial overlay's arrow, drawn by an image of its own.
+            new GameObject("arrow", typeof(RectTransform), typeof(Image)).transform.SetParent(Private<RectTransform>(Private<TutorialCanvasController>(Manager, "tutorialCanvasPrefab"), "arrowImage"), false);
             Clips(stageController, "Formation@start01", "Formation@idle01", "Formation@combo01", "Formation@combo02", "Formation@combo03");
             Clips(Scene.Get<ComboAnimationController>(), "Combo1", "Combo2");
             Clips(Scene.Get<SkillAnimationController>(), "Skill:0.5=PopChibiCharacter:1=OnEndAnimation");
