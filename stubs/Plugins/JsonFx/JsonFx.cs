@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -64,7 +65,8 @@ namespace JsonFx
     }
 
     /// <summary>
-    /// Names members by JsonName, and turns untyped JSON (object, Hashtable values) into plain
+    /// Names members by JsonName (a member whose own name another member's JsonName takes is not
+    /// read or written under it), and turns untyped JSON (object, Hashtable values) into plain
     /// dictionaries, lists and values, as JsonFx hands them out.
     /// </summary>
     internal class JsonFxContractResolver : DefaultContractResolver
@@ -84,6 +86,10 @@ namespace JsonFx
             if (jsonName != null)
             {
                 property.PropertyName = jsonName.Name;
+            }
+            else if (member.ReflectedType.GetMembers().Any(other => other.GetCustomAttribute<JsonNameAttribute>()?.Name == member.Name))
+            {
+                property.Ignored = true;
             }
             return property;
         }
