@@ -1,0 +1,174 @@
+using System;
+using System.Reflection;
+using Assets.Scripts.Application;
+using Assets.Scripts.Application.Dialog;
+using Assets.Scripts.Application.Loading;
+using Assets.Scripts.Application.ResourceFile;
+using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.Title;
+using Assets.Scripts.Application.UI;
+using Games.Tests.Menus;
+using I2.Loc;
+using Stubs;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityPlayer;
+using Xunit;
+using Authorization = App.Service.SollevikBridge.Authorization;
+
+namespace Games.Tests.Core
+{
+    // The title as Sequence enters it after boot (GameSplashTitle), its scene's objects placed as
+    // the scene loads. A first launch asks for the device's permission, signs the device in through
+    // the bridge and, once start is tapped and the terms agreed, loads the resource list, the master
+    // data and the user: a new user goes on into the tutorial, and a returning user, launching
+    // again, straight home. A take-over code left empty, or one the bridge does not know, gets the
+    // game's error dialog and the code is asked for again.
+    public class TitleTests : IDisposable
+    {
+        readonly GameState state = CoreWorld.Server.State;
+
+        public TitleTests()
+        {
+            SceneManager.sceneLoaded += Place;
+        }
+
+        public void Dispose()
+        {
+            SceneManager.sceneLoaded -= Place;
+            lock (state) state.Data = GameState.NewUser(GameState.UserOpen, MasterData.LastTutorialStep);
+        }
+
+        static Button start, cover;
+        static UIButton takeOver;
+        static TermsOfServiceDialogController terms;
+        static TakeOverInputDialogController input;
+        static ConfirmDialogController inputConfirm;
+
+        // The title scene's objects, as its scene file holds them: the manager with its splash,
+        // buttons and labels, and its dialogs, each with buttons of its own; and the loading
+        // scene's manager, that the download into the tutorial runs on.
+        static void Place(UnityEngine.SceneManagement.Scene scene, LoadSceneMode mode)
+        {
+            if (scene.name == "longloading") new GameObject("loading").AddComponent<LoadingSceneManager>();
+            if (scene.name != "gametitle") return;
+            terms = ScreenParts.Prefab<TermsOfServiceDialogController>("confirmButton", ScreenParts.UiButton("agree"), "opneTermsButton", ScreenParts.UiButton("read"));
+            input = ScreenParts.Prefab<TakeOverInputDialogController>("confirmButton", ScreenParts.UiButton("confirm"), "cancelButton", ScreenParts.UiButton("cancel"),
+                "code", new GameObject("code").AddComponent<InputField>(), "mail", new GameObject("mail").AddComponent<InputField>());
+            inputConfirm = Confirm();
+            var dialogs = ScreenParts.Prefab<DialogController>("blindScreenObj", new GameObject("blind"),
+                "casheClearDialogController", Confirm(), "casheClearConfirmDialogController", Confirm(), "takeOverDialogController", Confirm(),
+                "takeOverInputDialogController", input, "takeOverInputConfirmDialogController", inputConfirm, "termsOfServiceDialogController", terms,
+                "puzzleResumeDialogController", ScreenParts.Prefab<PuzzleResumeDialogController>(), "otherDialogControllers", new DialogControllerBase[0]);
+            start = new GameObject("start").AddComponent<Button>();
+            cover = new GameObject("cover").AddComponent<Button>();
+            takeOver = ScreenParts.UiButton("takeover");
+            var title = ScreenParts.Prefab<GameTitleManager>(
+                "splash", new GameTitleManager.SplashLogo { obj = new GameObject("splash"), bg = new GameObject("bg").AddComponent<Image>(), logo = new GameObject("logo").AddComponent<Image>() },
+                "titlle", new GameObject("title"), "_startButton", start, "_coverButton", cover,
+                "_cacheClearButton", ScreenParts.UiButton("cacheclear"), "_takeoverButton", takeOver, "_contactUsButton", ScreenParts.UiButton("contact"),
+                "_versionLocalize", new GameObject("version").AddComponent<Localize>(), "_idLocalize", new GameObject("id").AddComponent<Localize>(),
+                "_labelStartObj", new GameObject("label"), "_halfBlindObj", new GameObject("halfblind"), "dialog", dialogs);
+            title.gameObject.SetActive(true);
+        }
+
+        static ConfirmDialogController Confirm()
+        {
+            return ScreenParts.Prefab<ConfirmDialogController>("confirmButton", ScreenParts.UiButton("yes"), "cancelButton", ScreenParts.UiButton("no"));
+        }
+
+        /// <summary>
+        /// The game launched (on a data folder of its own the first time, else on the last one's),
+        /// with no session of the bridge yet, until the title's buttons take taps (the cover over
+        /// them taken away).
+        /// </summary>
+        static void Launch(bool firstTime)
+        {
+            typeof(Authorization).GetProperty("Session").SetValue(null, null);
+            if (firstTime)
+            {
+                CoreWorld.Start();
+            }
+            else
+            {
+                EngineLoop.Reset();
+                Player.LoadFirstScene();
+            }
+            Assert.True(EngineLoop.RunUntil(() => cover != null && !cover.gameObject.activeSelf && start.enabled, 3600));
+        }
+
+        static readonly PropertyInfo Locked = typeof(UIButton).GetProperty("isLock", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        /// <summary>Taps the button once it takes taps (its dialog open, the opening animation's lock lifted).</summary>
+        static void Tap(Selectable button)
+        {
+            Assert.True(EngineLoop.RunUntil(() => button.IsActive() && button.IsInteractable() && !(button is UIButton && (bool)Locked.GetValue(button)), 900), button.name + " takes no taps");
+            ExecuteEvents.Execute(button.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+        }
+
+        static UIButton Button(Component dialog, string field)
+        {
+            return (UIButton)dialog.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+        }
+
+        /// <summary>Closes the game's error dialog once it shows, and gives its title's term.</summary>
+        static string CloseError()
+        {
+            ConfirmationDialog dialog = null;
+            Assert.True(EngineLoop.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<ConfirmationDialog>()) != null, 900));
+            var title = ((Localize)typeof(ConfirmationDialog).GetField("headTitle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Term;
+            Tap(dialog.OkButton);
+            Assert.True(EngineLoop.RunUntil(() => dialog == null, 120));
+            return title;
+        }
+
+        [Fact]
+        public void ANewUserGoesFromTheTitleIntoTheTutorialAndReturnsStraightHome()
+        {
+            lock (state) state.Data = GameState.NewUser(GameState.UserInTutorial, 0);
+            Launch(true);
+            Assert.True(LocalSaveData.Instance.GetSaveData(LocalSaveData.KeyPermissionChecked, false));
+            lock (state) Assert.Equal(state.SessionId, Authorization.Session.SessionId);
+
+            Tap(start);
+            Tap(Button(terms, "confirmButton"));
+            Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "tutorialprologue", 3600));
+            lock (state)
+            {
+                Assert.True(state.AgreedApp);
+                Assert.Equal(state.Data.user.uid.ToString(), LocalSaveData.Instance.GetSaveData(LocalSaveData.Uid));
+            }
+            Assert.NotNull(Storage.Instance.Get("BGM.acb"));
+            Assert.True(MasterUtil.IsLoaded);
+
+            // Launched again once past the tutorial: no permission or terms asked, home.
+            lock (state) state.Data = GameState.NewUser(GameState.UserOpen, MasterData.LastTutorialStep);
+            Launch(false);
+            Tap(start);
+            Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "home", 3600));
+        }
+
+        [Fact]
+        public void ATakeOverCodeLeftEmptyOrUnknownToTheBridgeIsAskedForAgain()
+        {
+            Launch(true);
+            var session = Authorization.Session;
+            Tap(takeOver);
+
+            Tap(Button(input, "confirmButton"));
+            Assert.Equal("Label_Inheritance_Input_Error_Title", CloseError());
+
+            input.transform.Find("code").GetComponent<InputField>().text = "UNKNOWN";
+            input.transform.Find("mail").GetComponent<InputField>().text = "secret";
+            Tap(Button(input, "confirmButton"));
+            Tap(Button(inputConfirm, "confirmButton"));
+            Assert.Equal("Label_Inheritance_Error_Title", CloseError());
+
+            Tap(Button(input, "cancelButton"));
+            Assert.True(EngineLoop.RunUntil(() => start.enabled, 300));
+            Assert.Same(session, Authorization.Session);
+        }
+    }
+}
