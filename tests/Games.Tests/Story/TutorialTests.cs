@@ -1,4 +1,4 @@
-using System.Reflection;
+using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Tutorial;
 using Assets.Scripts.Application.Tutorial.Input;
@@ -9,7 +9,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using Mask = Assets.Scripts.Application.Tutorial.Mask;
-using Pointer = Assets.Scripts.Application.Tutorial.Pointer;
 
 namespace Games.Tests.Story
 {
@@ -17,11 +16,6 @@ namespace Games.Tests.Story
     // tutorial overlay, each step waiting for the player's input before the next.
     public class TutorialTests
     {
-        static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-        }
-
         static T Ui<T>(string name, Transform parent) where T : Component
         {
             var go = new GameObject(name, typeof(RectTransform));
@@ -29,32 +23,19 @@ namespace Games.Tests.Story
             return go.AddComponent<T>();
         }
 
-        /// <summary>The overlay's prefab, its parts placed as the scene holds them.</summary>
-        static GameObject OverlayPrefab()
+        /// <summary>
+        /// The tutorial's overlay as a tutorial screen opens it: made by the game from the common
+        /// bundle's prefab once the title has loaded it, open and unmasked, whatever an earlier
+        /// close or mask left for the next screen.
+        /// </summary>
+        static TutorialManager Overlay()
         {
-            var prefab = new GameObject("tutorial", typeof(RectTransform));
-            var manager = prefab.AddComponent<TutorialManager>();
-            var bg = Ui<Image>("bg", prefab.transform);
-            var mask = Ui<Mask>("mask", prefab.transform);
-            mask.rectTransform = Ui<RectTransform>("opening", mask.transform);
-            Set(mask, "mask", mask.gameObject.AddComponent<Image>());
-            Set(mask, "maskTransform", Ui<RectTransform>("hole", mask.transform));
-            Set(mask, "curveRectangle", AnimationCurve.Linear(0, 0, 1, 1));
-            Set(mask, "curveCircle", AnimationCurve.Linear(0, 0, 1, 1));
-            Set(mask, "duration", 0.1f);
-            Set(manager, "mainCamera", new GameObject("camera").AddComponent<Camera>());
-            Set(manager, "root", prefab.transform);
-            Set(manager, "bg", bg);
-            Set(manager, "bgButton", bg.gameObject.AddComponent<UIButton>());
-            var navigator = Ui<Navigator>("navigator", prefab.transform);
-            Set(navigator, "messageBalloon", Ui<Image>("balloon", navigator.transform).gameObject);
-            Set(navigator, "messageText", Ui<Text>("message", navigator.transform));
-            Set(manager, "navigator", navigator);
-            Set(manager, "pointer", Ui<Pointer>("pointer", prefab.transform));
-            Set(manager, "arrow", Ui<Arrow>("arrow", prefab.transform));
-            Set(manager, "mask", mask);
-            prefab.SetActive(false);
-            return prefab;
+            Core.CoreWorld.Start();
+            Assert.True(EngineLoop.RunUntil(() => MenuResourceManager.Instance.tutorialOrg != null, 600));
+            TutorialManager.Create();
+            TutorialManager.Reopen();
+            SharedInteractableMask.MaskClear();
+            return TutorialManager.Instance;
         }
 
         static void Click(GameObject target, Vector2 position)
@@ -65,19 +46,14 @@ namespace Games.Tests.Story
         /// <summary>The tutorial's overlay, open and unmasked, over a screen's button at the origin.</summary>
         static TutorialManager OverlayOverAButton(UnityEngine.Events.UnityAction onPressed)
         {
-            GameStart.Ensure();
-            EngineLoop.Reset();
+            var tutorial = Overlay();
             new GameObject("events").AddComponent<EventSystem>();
             var canvas = new GameObject("canvas", typeof(RectTransform)).AddComponent<Canvas>();
             canvas.gameObject.AddComponent<GraphicRaycaster>();
             var start = Ui<Image>("start", canvas.transform).gameObject.AddComponent<Button>();
             start.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 80);
             start.onClick.AddListener(onPressed);
-            TutorialManager.Create(OverlayPrefab());
-            // Open and unmasked, whatever an earlier close or mask left for the next screen.
-            TutorialManager.Reopen();
-            SharedInteractableMask.MaskClear();
-            return TutorialManager.Instance;
+            return tutorial;
         }
 
         [Fact]
@@ -127,13 +103,7 @@ namespace Games.Tests.Story
         [Fact]
         public void TheGuidesMessageIsTypedOutAndATapShowsItWhole()
         {
-            GameStart.Ensure();
-            EngineLoop.Reset();
-            TutorialManager.Create(OverlayPrefab());
-            // Open and unmasked, whatever an earlier close or mask left for the next screen.
-            TutorialManager.Reopen();
-            SharedInteractableMask.MaskClear();
-            var tutorial = TutorialManager.Instance;
+            var tutorial = Overlay();
             var message = tutorial.Navigator.GetComponentInChildren<Text>(true);
             var done = false;
             var sequence = new TutorialSequence().ActiveNavigator(true, Navigator.PresetPosition.Top).UpdateNavigatorRaw("Welcome to the school.").BGClickWait();
