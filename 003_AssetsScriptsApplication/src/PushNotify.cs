@@ -174,10 +174,10 @@ namespace Assets.Scripts.Application
 			}
 
 			// Polls every fixed update until masters and the user are loaded; the post is
-			// subscribed only after that wait completes.
+			// subscribed only after that wait, and only while the switch allows it.
 			postFcmTokenDisposable = Observable.First(Observable.EveryFixedUpdate(), _ => MasterUtil.IsLoaded && UserService.User != null)
 				.Where(_ => MasterUtil.GetConstantValue(ConstantKeyString.enable_fcm_token_sending, false))
-				.Concat(NotificationService.RequestPostFcmToken(token.Token).ToObservable().Select(_ => 0L))
+				.SelectMany(_ => NotificationService.RequestPostFcmToken(token.Token).ToObservable())
 				.Subscribe();
 		}
 		public void OnMessageReceived(object sender, MessageReceivedEventArgs e)

@@ -7,7 +7,7 @@ using Xunit;
 namespace Games.Tests.Story
 {
     // The device's push token as the messaging SDK hands it to the game: posted to the game server
-    // once the master data and the player are loaded.
+    // once the master data and the player are loaded, while the server's switch allows it.
     public class PushTokenTests
     {
         [Fact]
@@ -18,6 +18,17 @@ namespace Games.Tests.Story
                 PushNotify.Instance.OnTokenReceived(null, new TokenReceivedEventArgs("device-token-1"));
 
                 Assert.True(EngineLoop.RunUntil(() => { lock (world.Server.State) return world.Server.State.FcmToken == "device-token-1"; }, 600));
+            }
+        }
+
+        [Fact]
+        public void NoPushTokenIsPostedWhileTheServersSwitchIsOff()
+        {
+            using (var world = new MenusWorld(s => MenusWorld.AddConstant(s, "enable_fcm_token_sending", "false")))
+            {
+                PushNotify.Instance.OnTokenReceived(null, new TokenReceivedEventArgs("device-token-2"));
+
+                Assert.False(EngineLoop.RunUntil(() => { lock (world.Server.State) return world.Server.State.FcmToken != null; }, 600));
             }
         }
     }
