@@ -1,6 +1,7 @@
 // Stand-in for I2 Localization's Localize component: puts the translation of its term into the Text
 // on its object when enabled or asked to, after letting a callback change it (through the static
-// MainTranslation). An unknown term leaves the text as it is.
+// MainTranslation, set from the term's translation each time). An unknown term leaves the text as
+// it is.
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -56,12 +57,11 @@ namespace I2.Loc
         public void OnLocalize(bool Force = false)
         {
             var text = GetComponent<Text>();
-            var found = LocalizationManager.TryGetTermTranslation(mTerm, out var translation);
-            if (!found && !LocalizeCallBack.HasCallback())
+            if (!LocalizationManager.TryGetTermTranslation(mTerm, out var translation))
             {
                 return;
             }
-            MainTranslation = found ? translation : (text != null ? text.text : string.Empty);
+            MainTranslation = translation;
             LocalizeCallBack.Execute();
             if (text != null)
             {
