@@ -39,6 +39,8 @@ namespace Games.Tests.Core
         {
             SceneManager.sceneLoaded -= Place;
             lock (state) state.Data = GameState.NewUser(GameState.UserOpen, MasterData.LastTutorialStep);
+            // The game left where the test ends may hold an input mask that its next step would lift.
+            SharedInteractableMask.MaskClear();
         }
 
         static Button start, cover;
