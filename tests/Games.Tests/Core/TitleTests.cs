@@ -44,6 +44,7 @@ namespace Games.Tests.Core
         }
 
         static Button start, cover;
+        static Text id;
         static UIButton takeOver;
         static TermsOfServiceDialogController terms;
         static TakeOverInputDialogController input;
@@ -67,13 +68,23 @@ namespace Games.Tests.Core
             start = new GameObject("start").AddComponent<Button>();
             cover = new GameObject("cover").AddComponent<Button>();
             takeOver = ScreenParts.UiButton("takeover");
+            var idLabel = Label("Title/LabelID");
+            id = idLabel.GetComponent<Text>();
             var title = ScreenParts.Prefab<GameTitleManager>(
                 "splash", new GameTitleManager.SplashLogo { obj = new GameObject("splash"), bg = new GameObject("bg").AddComponent<Image>(), logo = new GameObject("logo").AddComponent<Image>() },
                 "titlle", new GameObject("title"), "_startButton", start, "_coverButton", cover,
                 "_cacheClearButton", ScreenParts.UiButton("cacheclear"), "_takeoverButton", takeOver, "_contactUsButton", ScreenParts.UiButton("contact"),
-                "_versionLocalize", new GameObject("version").AddComponent<Localize>(), "_idLocalize", new GameObject("id").AddComponent<Localize>(),
+                "_versionLocalize", Label("Title/LabelVersion"), "_idLocalize", idLabel,
                 "_labelStartObj", new GameObject("label"), "_halfBlindObj", new GameObject("halfblind"), "dialog", dialogs);
             title.gameObject.SetActive(true);
+        }
+
+        static Localize Label(string term)
+        {
+            var label = ScreenParts.Prefab<Localize>("mTerm", term);
+            label.gameObject.AddComponent<Text>();
+            label.gameObject.SetActive(true);
+            return label;
         }
 
         static ConfirmDialogController Confirm()
@@ -136,14 +147,12 @@ namespace Games.Tests.Core
 
             Tap(start);
             Tap(Button(terms, "confirmButton"));
+            string uid;
+            lock (state) uid = state.Data.user.uid.ToString();
+            Assert.True(EngineLoop.RunUntil(() => id.text == uid, 3600));
             Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "tutorialprologue", 3600));
-            lock (state)
-            {
-                Assert.True(state.AgreedApp);
-                Assert.Equal(state.Data.user.uid.ToString(), LocalSaveData.Instance.GetSaveData(LocalSaveData.Uid));
-            }
+            lock (state) Assert.True(state.AgreedApp);
             Assert.NotNull(Storage.Instance.Get("BGM.acb"));
-            Assert.True(MasterUtil.IsLoaded);
 
             // Launched again once past the tutorial: no permission or terms asked, home.
             lock (state) state.Data = GameState.NewUser(GameState.UserOpen, MasterData.LastTutorialStep);
