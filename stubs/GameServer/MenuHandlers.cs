@@ -235,8 +235,8 @@ namespace Stubs
             var price = lump ? (option.discount_lump > 0 ? option.discount_lump : option.lump_price) : (option.discount_single > 0 ? option.discount_single : option.single_price);
             var paidPrice = lump ? option.paid_lump_price : option.paid_single_price;
             if (count < 1 || pay == GachaPaidCoins && paidPrice <= 0) throw new Refusal(400, 400, "not offered at step " + step);
-            var cards = Enumerable.Range(0, (int)count).Select(_ => Pick(State.Master.gacha_lineup.Where(l => l.lineup_id == gacha.lineup_id
-                && l.group_id == Pick(State.Master.gacha_group_weight.Where(g => g.gacha_id == gachaId), g => g.weight).group_id), l => l.weight)).ToList();
+            var cards = Enumerable.Range(0, (int)count).Select(_ => Pick(State.Master.gacha_group_weight.Where(g => g.gacha_id == gachaId), g => g.weight).group_id)
+                .Select(group => Pick(State.Master.gacha_lineup.Where(l => l.lineup_id == gacha.lineup_id && l.group_id == group), l => l.weight)).ToList();
             foreach (var card in cards) Check(RewardCard, card.card_id);
             var changed = new HashSet<string> { "gacha_history" };
             if (pay == GachaTicket)

@@ -34,8 +34,13 @@ namespace Games.Tests.Menus
             master.gacha.Add(new Quanonia.Gacha { id = Premium, type = 1, name = "premium", gacha_option_id = 60, lineup_id = 70, open_week = -1, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             master.gacha.Add(new Quanonia.Gacha { id = 501, type = 1, name = "over", gacha_option_id = 60, lineup_id = 70, open_week = -1, open_date = MenusWorld.Past, close_date = "2001-01-01 00:00:00" });
             master.gacha_option.Add(new Quanonia.GachaOption { id = 60, single_price = 30, lump_price = 250, lump_num = 3 });
-            master.gacha_group_weight.Add(new Quanonia.GachaGroupWeight { gacha_id = Premium, group_id = 1, weight = 1 });
-            master.gacha_lineup.Add(new Quanonia.GachaLineup { lineup_id = 70, group_id = 1, card_id = MasterData.CardId, weight = 1, level = 1 });
+            // Two groups of the lineup, each card's group drawn first; the draws seeded.
+            foreach (var group in new[] { 1L, 2L })
+            {
+                master.gacha_group_weight.Add(new Quanonia.GachaGroupWeight { gacha_id = Premium, group_id = group, weight = 1 });
+                master.gacha_lineup.Add(new Quanonia.GachaLineup { lineup_id = 70, group_id = group, card_id = MasterData.CardId, weight = 1, level = 1 });
+            }
+            state.Random = new System.Random(3);
             state.Data.currency = new Dorvatro.Currency { free_coin = 100, pay_coin = 200, total_coin = 300 };
             // The drawn card's picture, blank, that the purchase loads before the result.
             var picture = MasterUtil.GetCardFileName(CardSize.M, MasterData.CardId, (CardResourceIndex)1);
