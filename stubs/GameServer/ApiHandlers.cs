@@ -87,9 +87,9 @@ namespace Stubs
                     comment = User.comment, oshimen = State.Data.member.FirstOrDefault(m => m.member_id == User.oshimen_id),
                 });
             });
-            // The other users are the ones a test puts in GameState.OtherUsers; nobody is recommended or blocked.
+            // The other users are the ones a test puts in GameState.OtherUsers; those not followed are recommended; nobody is blocked.
             Add("POST user/search", r => { var uid = r.Long("uid"); return Users(u => u.uid == uid); });
-            Add("POST user/recommand", r => Proto(new Proto.ListUsers()));
+            Add("POST user/recommand", r => Users(u => u.follow == null));
             Add("GET blocks", r => Proto(new Proto.ListUsers()));
             Add("GET friend/follows", r => Users(u => u.follow != null));
             Add("GET friend/followers", r => Users(u => u.isFollower != 0));
