@@ -18,10 +18,11 @@ namespace Stubs
         public long MasterVersion = 1, ResourceVersion = 1;
         /// <summary>
         /// The downloadable files by name, blank (no art or sound exists here): the sound banks the
-        /// loading screen downloads before home. resource/list lists each under the SHA-256 of its
-        /// content, the name it is downloaded by (android/ or share/, then the hash).
+        /// loading screen downloads before home, and the files of the master's rows (MasterData.Files).
+        /// resource/list lists each under the SHA-256 of its content, the name it is downloaded by
+        /// (android/ or share/, then the hash).
         /// </summary>
-        public readonly Dictionary<string, byte[]> Files = new[] { "BGM.acb", "BGM.awb", "VOICE.acb", "VOICE.awb", "SE.acb" }
+        public readonly Dictionary<string, byte[]> Files = new[] { "BGM.acb", "BGM.awb", "VOICE.acb", "VOICE.awb", "SE.acb" }.Concat(MasterData.Files)
             .ToDictionary(name => name, name => Encoding.UTF8.GetBytes(name));
         /// <summary>Entries resource/list sends after those of Files (a later one of the same name wins).</summary>
         public Pcommon.Resources Resources = new Pcommon.Resources();

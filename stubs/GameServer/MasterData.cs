@@ -10,6 +10,15 @@ namespace Stubs
     public static class MasterData
     {
         public const long MemberId = 1, PictureId = 100101, CardId = 100101, CardPropertyId = 1, BackgroundId = 1, MaxAp = 50;
+        public const long BackgroundResourceId = 1000000001;
+
+        /// <summary>
+        /// The files the game loads for the rows below, by the names it gives them: home's background
+        /// (its resource id), the member's picture (60, then the resource id in eight digits) and the
+        /// card's first picture in each size (the size in two digits, the card id in six, then 01).
+        /// </summary>
+        public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8") }
+            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).ToArray();
 
         /// <summary>The game's tutorial titles in step order, each with the sequence it runs (none before the download).</summary>
         static readonly string[][] Tutorials =
@@ -47,7 +56,7 @@ namespace Stubs
             }));
             all.member.Add(new Quanonia.Member { id = MemberId, lastname = "", firstname = "", home_member_picture_id = PictureId, order = 1 });
             all.home_member_picture.Add(new Quanonia.HomeMemberPicture { id = PictureId, target_id = MemberId, resource_id = PictureId, thumbnail_resource_id = PictureId });
-            all.home_background.Add(new Quanonia.HomeBackground { id = BackgroundId, resource_id = 1000000001, thumbnail_resource_id = 1000000001, is_default = 1 });
+            all.home_background.Add(new Quanonia.HomeBackground { id = BackgroundId, resource_id = BackgroundResourceId, thumbnail_resource_id = BackgroundResourceId, is_default = 1 });
             all.card.Add(new Quanonia.Card { id = CardId, member_id = MemberId, rarity = 1, open_date = "2000-01-01 00:00:00" });
             all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId });
             all.player.AddRange(Enumerable.Range(1, 99).Select(level => new Quanonia.Player { level = level, exp = 100 * level, limit_follow = 20 + level }));

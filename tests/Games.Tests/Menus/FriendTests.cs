@@ -1,7 +1,13 @@
 using System.Linq;
+using Assets.Scripts.Application.Menu.Friend;
 using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.UI;
+using Games.Tests.Core;
 using Games.Tests.Menus2;
+using Games.Tests.Puzzle;
 using Stubs;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Games.Tests.Menus
@@ -33,6 +39,49 @@ namespace Games.Tests.Menus
                 MenusWorld.Run(FriendService.RequestFollows());
                 Assert.Equal(FriendService.FollowType.Friend, FriendService.GetFollowType(FriendService.Follows.Single()));
             }
+        }
+
+        internal static FriendSceneManager Placed;
+
+        static T Field<T>(object target, string name)
+        {
+            for (var type = target.GetType(); ; type = type.BaseType)
+            {
+                var field = type.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                if (field != null) return (T)field.GetValue(target);
+            }
+        }
+
+        /// <summary>Buttons of the owner's own, each under it (the scene builder gives every field one shared button).</summary>
+        static void Buttons(Component owner, params string[] names)
+        {
+            foreach (var name in names)
+            {
+                var button = ScreenParts.UiButton(name);
+                button.transform.SetParent(owner.transform, false);
+                ScreenParts.Set(owner, name, button);
+            }
+        }
+
+        // The friend scene's objects, as its scene file holds them, placed as it loads: its manager
+        // with the tabs, the search tab's result row and its list's rows made from one row prefab.
+        internal static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        {
+            if (scene.name != "gamefriend") return;
+            var builder = new SceneBuilder().Carrying<FriendListNode>("searchResultNodePrefab");
+            var manager = builder.Build<FriendSceneManager>();
+            var follow = Field<FriendFollowController>(manager, "friendFollowController");
+            builder.Fill(Field<object>(follow, "tabButtonFollow"));
+            builder.Fill(Field<object>(follow, "tabButtonFollower"));
+            var search = Field<FriendSearchController>(manager, "friendSearchController");
+            var row = Field<GameObject>(search, "searchResultNodePrefab").GetComponent<FriendListNode>();
+            Buttons(Field<FriendTopController>(manager, "friendTopController"), "followButton", "searchButton", "blockButton");
+            Buttons(search, "searchButton", "userIdCopyButton", "updateButton");
+            Buttons(row, "greetingButton", "followButton", "unfollowButton");
+            var list = Field<ScrollList>(Field<FriendListController>(search, "scrollListController"), "scrollList");
+            ScreenParts.Set(list, "nodePrefab", row.transform);
+            list.instantateNodeCount = 4;
+            Placed = manager;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Linq;
 using Assets.Scripts.Application;
-using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Gacha;
 using Assets.Scripts.Application.Menu.GachaCommon;
 using Assets.Scripts.Application.Menu.Gacha.Model;
@@ -42,9 +41,6 @@ namespace Games.Tests.Menus
             }
             state.Random = new System.Random(3);
             state.Data.currency = new Dorvatro.Currency { free_coin = 100, pay_coin = 200, total_coin = 300 };
-            // The drawn card's picture, blank, that the purchase loads before the result.
-            var picture = MasterUtil.GetCardFileName(CardSize.M, MasterData.CardId, (CardResourceIndex)1);
-            state.Files[picture] = System.Text.Encoding.UTF8.GetBytes(picture);
         }
 
         static GachaSceneManager placed;

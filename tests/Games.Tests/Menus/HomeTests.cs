@@ -60,6 +60,12 @@ namespace Games.Tests.Menus
             placed = home;
         }
 
+        /// <summary>Whether home's objects are placed and its manager has started.</summary>
+        static bool Started()
+        {
+            return placed != null && HomeSceneManager.Instance != null && (bool)typeof(Assets.Scripts.Application.Menu.ManagerBase).GetField("initialize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(HomeSceneManager.Instance);
+        }
+
         [Fact]
         public void TheHomeSequenceShowsTheBannersAndBadgesTheUserHas()
         {
@@ -67,11 +73,26 @@ namespace Games.Tests.Menus
             using (OptionTests.Jump("home", Place))
             {
                 placed = null;
-                Assert.True(EngineLoop.RunUntil(() => placed != null && HomeSceneManager.Instance != null && (bool)typeof(Assets.Scripts.Application.Menu.ManagerBase).GetField("initialize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(HomeSceneManager.Instance), 600));
+                Assert.True(EngineLoop.RunUntil(Started, 600));
                 Assert.Equal("home", UnityPlayer.Player.CurrentSequence());
                 Assert.Equal(new[] { 2L, 1L }, placed.GetComponentInChildren<BannerController>(true).Banners.Select(b => b.id));
                 // With the beginners' challenge cleared and the limited challenges unlocked, the challenge badge counts all three kinds.
                 Assert.Equal(new[] { "1", "3", "7" }, new[] { Badge(placed, "badgePresent"), Badge(placed, "badgeFollow"), Badge(placed, "badgeCharenge") });
+            }
+        }
+
+        [Fact]
+        public void TheFollowButtonLeavesHomeOnTheServersOwnDataForTheFriendScreen()
+        {
+            using (new MenusWorld())
+            {
+                // The list of files to download, as the title reads it after signing in.
+                MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
+                using var jump = OptionTests.Jump("home", (scene, mode) => { Place(scene, mode); FriendTests.Place(scene, mode); });
+                placed = null;
+                Assert.True(EngineLoop.RunUntil(Started, 600));
+                placed.OnClickFollowButton();
+                Assert.True(EngineLoop.RunUntil(() => UnityPlayer.Player.CurrentSequence() == "friend", 900));
             }
         }
 
