@@ -134,6 +134,8 @@ namespace Games.Tests.Puzzle
             Scene.Fill(SingletonBehaviour<MenuResourceManager>.Instance, true);
             MenuResourceManager.InitializeThumbnail();
             Manager = Scene.Build<GameMainManager>();
+            // The unit's icons drawn by a texture maker of one texture a card, as the scene sets it.
+            Menus.ScreenParts.Set(Scene.Get<UnitUIManager>(), "texuteMakerTexNum", 5);
             var stageController = Scene.Get<StageController>();
             foreach (var command in Private<PostProcessorEventCommand[]>(Scene.Get<PostProcessEventRunner>(), "eventSetList"))
             {
