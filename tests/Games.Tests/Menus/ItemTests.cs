@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Item;
+using Assets.Scripts.Application.Menu.MenuRoot;
 using Assets.Scripts.Application.Service;
 using Games.Tests.Menus2;
 using Stubs;
@@ -15,7 +17,8 @@ using Object = UnityEngine.Object;
 namespace Games.Tests.Menus
 {
     // An item used and one sold as the item menu joins them: the user's items from the master
-    // data, the operation's window deciding the count, the request, then the completion dialog.
+    // data, the operation's window deciding the count, the request, then the completion dialog;
+    // the last one sold from its row on the menu's list, which goes once the sale has ended.
     public class ItemTests
     {
         const long Cake = 30, Pin = 31;
@@ -25,7 +28,7 @@ namespace Games.Tests.Menus
             state.Master.item.Add(new Quanonia.Item { id = Cake, type = 27, name = "cake", value = 15 });
             state.Master.item.Add(new Quanonia.Item { id = Pin, type = 1, name = "pin", price = 40 });
             state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Cake, quantity = 2 });
-            state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Pin, quantity = 3 });
+            state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Pin, quantity = 1 });
         }
 
         /// <summary>Runs an item operation: the window's count decided, then the completion dialog closed.</summary>
@@ -48,7 +51,7 @@ namespace Games.Tests.Menus
         }
 
         [Fact]
-        public void AnItemUsedRaisesTheOshimensDearPointsAndOneSoldBringsLeaves()
+        public void AnItemUsedRaisesTheOshimensDearPointsAndTheLastOneSoldFromItsRowBringsLeaves()
         {
             using (new MenusWorld(Items))
             {
@@ -59,11 +62,20 @@ namespace Games.Tests.Menus
                 Assert.Equal(15, user.GetDearPointByMemberId(user.GetOshimenId()).Value);
                 Assert.Equal(1, UserService.StoredData.item.Single(x => x.item_id == Cake).quantity);
 
-                Operate(new ItemSellingService(user, Window<ItemSellingWindow>(),
-                        ScreenParts.Window<ItemSellingCompletionDialog>("buttonToClose", ScreenParts.Button("Close")).gameObject),
-                    Pin, "ItemSellingWindow", "ItemSellingCompletionDialog");
+                var row = ScreenParts.Prefab<ItemDisplay>("buttonToSell", ScreenParts.Button("Sell")).gameObject;
+                var list = ScreenParts.Prefab<ItemList>("elementPrefab", row);
+                var menu = ScreenParts.Prefab<ItemRoot>("itemList", list, "prefabOfItemSellingWindow", Window<ItemSellingWindow>(),
+                    "prefabOfItemSellingCompletionDialog", ScreenParts.Window<ItemSellingCompletionDialog>("buttonToClose", ScreenParts.Button("Close")).gameObject);
+                list.gameObject.SetActive(true);
+                menu.gameObject.SetActive(true);
+                Assert.True(EngineLoop.RunUntil(() => list.transform.childCount == 2, 60));
+                list.transform.GetChild(1).Find("Sell").GetComponent<GeneralButton>().EmurateClick();
+                ScreenParts.Tap("ItemSellingWindow", "Decide");
+                ScreenParts.Tap("ItemSellingCompletionDialog", "Close");
+                Assert.True(EngineLoop.RunUntil(() => list.transform.childCount == 1, 900));
                 Assert.Equal(40, UserService.User.leaf);
-                Assert.Equal(2, UserService.StoredData.item.Single(x => x.item_id == Pin).quantity);
+                Assert.DoesNotContain(UserService.StoredData.item, x => x.item_id == Pin && x.quantity > 0);
+                Assert.Equal(ScreenMask.None, ObjectScreenMask.GetMask());
             }
         }
     

@@ -13,6 +13,7 @@ namespace Assets.Scripts.Application.Menu.Item
 	public class ItemDisplayPresenter : IDisposable
 	{
 		private readonly CompositeDisposable compositeDisposable = new CompositeDisposable();
+		private readonly BoolReactiveProperty busy = new BoolReactiveProperty();
 
 		public ItemDisplayPresenter([NotNull] IItemDisplay display, [NotNull] IUser user, MasterItem item, [NotNull] IItemUsingService usingService, [NotNull] IItemSellingService sellingService)
 		{
@@ -46,12 +47,11 @@ namespace Assets.Scripts.Application.Menu.Item
 			}
 
 			// One operation at a time: a click while one runs is ignored. A cancel ends it quietly.
-			var busy = false;
-			display.ObserveUse().Where(_ => !busy)
-				.Subscribe(_ => Run(usingService.DoAsync(item), () => busy = false, () => busy = true))
+			display.ObserveUse().Where(_ => !busy.Value)
+				.Subscribe(_ => Run(usingService.DoAsync(item), () => busy.Value = false, () => busy.Value = true))
 				.AddTo(compositeDisposable);
-			display.ObserveSell().Where(_ => !busy)
-				.Subscribe(_ => Run(sellingService.DoAsync(item), () => busy = false, () => busy = true))
+			display.ObserveSell().Where(_ => !busy.Value)
+				.Subscribe(_ => Run(sellingService.DoAsync(item), () => busy.Value = false, () => busy.Value = true))
 				.AddTo(compositeDisposable);
 		}
 
@@ -68,6 +68,14 @@ namespace Assets.Scripts.Application.Menu.Item
 					}
 				}, onEnd)
 				.AddTo(compositeDisposable);
+		}
+
+		/// <summary>
+		/// Once no operation runs (at once when none does).
+		/// </summary>
+		public IObservable<Unit> ObserveIdle()
+		{
+			return busy.Where(x => !x).Take(1).AsUnitObservable();
 		}
 
 		public void Dispose()

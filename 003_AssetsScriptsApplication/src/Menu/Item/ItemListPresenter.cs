@@ -26,7 +26,8 @@ namespace Assets.Scripts.Application.Menu.Item
 					var element = list.AddElement();
 					var presenter = new ItemDisplayPresenter(element, user, masterItemRepository.GetByItemId(x.ItemId), usingService, sellingService)
 						.AddTo(compositeDisposable);
-					user.ObserveItemRemoved(x.ItemId).Take(1).Subscribe(_ =>
+					// The row goes once its running operation (the sale of the last one) has ended.
+					user.ObserveItemRemoved(x.ItemId).Take(1).SelectMany(_ => presenter.ObserveIdle()).Subscribe(_ =>
 					{
 						presenter.Dispose();
 						list.RemoveElement(element);
