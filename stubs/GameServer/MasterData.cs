@@ -67,7 +67,7 @@ namespace Stubs
                 id = i + 1, key = c[0], value = c[1], priority = 1,
                 open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59", open_time = "00:00:00", close_time = "00:00:00",
             }));
-            all.member.Add(new Quanonia.Member { id = MemberId, lastname = "", firstname = "", home_member_picture_id = PictureId, order = 1 });
+            all.member.Add(new Quanonia.Member { id = MemberId, lastname = "", firstname = "", birthday = "2000-04-01", birthplace = "", constellation = "", home_member_picture_id = PictureId, order = 1 });
             all.home_member_picture.Add(new Quanonia.HomeMemberPicture { id = PictureId, target_id = MemberId, resource_id = PictureId, thumbnail_resource_id = PictureId });
             all.home_background.Add(new Quanonia.HomeBackground { id = BackgroundId, resource_id = BackgroundResourceId, thumbnail_resource_id = BackgroundResourceId, is_default = 1 });
             all.card.Add(new Quanonia.Card { id = CardId, member_id = MemberId, rarity = 1, open_date = "2000-01-01 00:00:00" });

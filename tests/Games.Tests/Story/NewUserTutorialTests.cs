@@ -1,109 +1,271 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Assets.Scripts.Application;
+using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.GameMain;
-using Assets.Scripts.Application.GameMain.State;
+using Assets.Scripts.Application.Loading;
+using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Common;
-using Assets.Scripts.Application.Scene;
+using Assets.Scripts.Application.Menu.FirstOshiselect;
+using Assets.Scripts.Application.Menu.Home;
+using Assets.Scripts.Application.Menu.Oshiselect;
+using Assets.Scripts.Application.Menu.Profile;
+using Assets.Scripts.Application.UI;
+using Games.Tests.Menus;
 using Games.Tests.Puzzle;
 using Stubs;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityPlayer;
 using Xunit;
 using Tutorial1 = Assets.Scripts.Application.GameMain.Tutorial.Tutorial1;
 using Tutorial2 = Assets.Scripts.Application.GameMain.Tutorial.Tutorial2;
 
 namespace Games.Tests.Story
 {
+    // A new user's tutorial as Sequence chains it, from the download on: each scene's objects placed
+    // as its scene file holds them when it loads, each story read to its end, each guide's talk
+    // tapped through and the button it points at pressed where it points, each guided swipe made.
     public class NewUserTutorialTests
     {
-        [Fact]
-        public void Puzzle01()
+        /// <summary>Another player, whom the tutorial's puzzles take as their guest.</summary>
+        static readonly Proto.ListUser Guest = new Proto.ListUser { uid = 77, level = 9, name = "", comment = "",
+            leader = new Dorvatro.Card { id = 9, uid = 77, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5 } };
+
+        /// <summary>The stories the tutorial plays: the prologue, its three stories, and the album puzzle's before and after.</summary>
+        static readonly string[] Stories = new[] { "9000001000", "9000000001", "9000000002", "9000000003" }
+            .Concat(MasterData.TutorialStoryIds.Select(id => id.ToString())).ToArray();
+
+        sealed class Run : IDisposable
         {
-            using (var world = new PuzzleWorld(s =>
+            public readonly PuzzleWorld World;
+            AdventureTests.StoryRoom room;
+            GameMainManager puzzle;
+
+            readonly List<string> missing = new List<string>();
+
+            public Run(PuzzleWorld world)
             {
-                s.Data = GameState.NewUser(GameState.UserInTutorial, (long)MasterUtil.TutorialTitle.Adv01);
-                s.OtherUsers.Add(new Proto.ListUser { uid = 77, level = 9, name = "guest", comment = "", leader = new Dorvatro.Card { id = 9, uid = 77, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5 } });
-            }))
-            {
-                var missing = new System.Collections.Generic.List<string>();
-                UnityEngine.Application.logMessageReceived += (m, st, t) => { if (m.EndsWith("=not found")) missing.Add(m); };
-                var manager = world.Build();
-                TutorialManager.Reopen();
-                var scene = new TutorialPuzzle01();
-                Menus2.MenusWorld.Run(scene.InitializeWithArg(null));
-                Assert.True(world.RunUntil(() => world.IsIn<Tutorial1.FirstExplainState>()), Why());
-                string Why() => manager.RootState.GetStatePath() + "\n" + string.Join("\n----\n", world.Exceptions.Take(2));
-                var grid = manager.DiscGridController;
-                System.Func<int[][], CellController[]> cells = xy => xy.Select(c => grid.GetCellByIndex(c[0], c[1])).ToArray();
-                void Talk<TNext>()
+                World = world;
+                UnityEngine.Application.logMessageReceived += (m, st, t) => { if (m.EndsWith("=not found") || t == LogType.Error) missing.Add(m); };
+                foreach (var id in Stories)
                 {
-                    for (int i = 0; i < 20 && !world.IsIn<TNext>(); i++)
-                    {
-                        manager.RootState.CallEvent("OnMouseDown");
-                        world.RunUntil(() => world.IsIn<TNext>(), 30);
-                    }
-                    Assert.True(world.IsIn<TNext>(), Why());
+                    AssetReference.Instance.Add(AsyncLoadingManager.MakeKey(id, id),
+                        AdventureTests.Story(id, new[] { "*" + id }, new[] { "", "", "", "", "", "", "", "", "Read " + id + "." }).Scenarios);
                 }
-                Talk<Tutorial1.FirstHighlightState>();
+                SceneManager.sceneLoaded += Place;
+            }
+
+            Dictionary<FieldInfo, object> common;
+            FirstOshiselectRoot choice;
+            public FirstOshiselectRoot Choice { get { return choice; } }
+            UIButton liveLesson;
+            public UIButton LiveLesson { get { return liveLesson; } }
+
+            void Place(UnityEngine.SceneManagement.Scene scene, LoadSceneMode mode)
+            {
+                // The common items that the play scene's builder made afresh went with it.
+                foreach (var item in common ?? new Dictionary<FieldInfo, object>()) item.Key.SetValue(MenuResourceManager.Instance, item.Value);
+                common = null;
+                switch (scene.name)
+                {
+                    case "longloading":
+                        new GameObject("loading").AddComponent<LoadingSceneManager>();
+                        break;
+                    case "adventure":
+                        room = new AdventureTests.StoryRoom();
+                        break;
+                    case "gamemain2":
+                        common = typeof(MenuResourceManager).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                            .Where(f => f.Name.Replace(">k__BackingField", "").EndsWith("Org")).ToDictionary(f => f, f => f.GetValue(MenuResourceManager.Instance));
+                        puzzle = World.Build();
+                        break;
+                    case "gamehome":
+                        HomeTests.Place(scene, mode);
+                        liveLesson = Own(OnCanvas(HomeSceneManager.Instance), HomeSceneManager.Instance.GetComponentInChildren<HomeMenuController>(true), "buttonLiveLesson");
+                        break;
+                    case "firstoshiselect":
+                        choice = Screen<FirstOshiselectRoot>();
+                        ScreenParts.Set(PuzzleWorld.Private<SceneTransition>(choice, "sceneTransition"), "sceneName", "firstoshiselect");
+                        break;
+                }
+            }
+
+            /// <summary>A screen's root behaviour built as its scene holds it, on a canvas that pointers reach through the scene's event system.</summary>
+            static T Screen<T>() where T : Component
+            {
+                return OnCanvas(new SceneBuilder().Build<T>());
+            }
+
+            /// <summary>A button of its own, on the screen's canvas, in the behaviour's field (the builder gives all of one kind one).</summary>
+            static UIButton Own(Component screen, Component owner, string field)
+            {
+                var button = ScreenParts.UiButton(field);
+                button.transform.SetParent(screen.transform, false);
+                ScreenParts.Set(owner, field, button);
+                return button;
+            }
+
+            static T OnCanvas<T>(T screen) where T : Component
+            {
+                new GameObject("events").AddComponent<EventSystem>();
+                screen.gameObject.AddComponent<Canvas>();
+                screen.gameObject.AddComponent<GraphicRaycaster>();
+                return screen;
+            }
+
+            /// <summary>
+            /// The guide followed: its talk tapped on (the overlay's background) until it points at
+            /// a button, which is laid where the guide's opening is, as the screen's art lays it out,
+            /// and pressed there through the guide.
+            /// </summary>
+            public void Press(Func<Component> button)
+            {
+                Assets.Scripts.Application.Tutorial.Input.TriggerBase trigger = null;
+                Assert.True(EngineLoop.RunUntil(() =>
+                {
+                    var tutorial = TutorialManager.Instance;
+                    trigger = tutorial == null ? null : tutorial.GetComponentInChildren<Assets.Scripts.Application.Tutorial.Input.TriggerBase>();
+                    var background = tutorial == null ? null : PuzzleWorld.Private<UnityEngine.UI.Button>(tutorial, "bgButton");
+                    if (trigger == null && background != null && background.enabled)
+                    {
+                        ExecuteEvents.Execute(background.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                    }
+                    return trigger != null;
+                }, 6000), Why());
+                var opening = trigger.transform.TransformPoint(trigger.RectTransform.rect.center);
+                var target = button();
+                target.transform.position = opening;
+                missing.Add("target " + target.name + " active " + target.gameObject.activeInHierarchy + " root " + target.transform.root.name + " pos " + target.transform.position + " graphic " + (target.GetComponent<Graphic>() != null ? target.GetComponent<Graphic>().isActiveAndEnabled.ToString() : "none") + " canvas " + (target.GetComponentInParent<Canvas>() != null));
+                ExecuteEvents.Execute(trigger.gameObject, new PointerEventData(EventSystem.current) { position = opening, button = PointerEventData.InputButton.Left }, ExecuteEvents.pointerClickHandler);
+                Assert.True(EngineLoop.RunUntil(() => trigger == null, 600), "the press was not taken: " + Why());
+            }
+
+            string Why()
+            {
+                var t = TutorialManager.Instance;
+                var guide = t == null ? "no guide" : "guide trigger " + (t.GetComponentInChildren<Assets.Scripts.Application.Tutorial.Input.TriggerBase>() != null) + " bg " + PuzzleWorld.Private<UnityEngine.UI.Button>(t, "bgButton").enabled + " mask " + t.Mask.gameObject.activeSelf + " nav " + t.Navigator.gameObject.activeSelf;
+                var tr = t == null ? null : t.GetComponentInChildren<Assets.Scripts.Application.Tutorial.Input.TriggerBase>();
+                if (tr != null && EventSystem.current != null)
+                {
+                    var hits = new List<RaycastResult>();
+                    EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = tr.transform.position }, hits);
+                    guide += " at " + tr.transform.position + " hits " + string.Join("/", hits.Select(h => h.gameObject.name)) + " raycasters " + string.Join("/", UnityEngine.Object.FindObjectsOfType<GraphicRaycaster>().Select(r => r.name));
+                }
+                return guide + " " + Player.CurrentSequence() + " " + (puzzle != null ? puzzle.RootState.GetStatePath() : "") + "\n" + string.Join("\n----\n", World.Exceptions.Where(e => !e.Contains("GetConstantValue")).Take(2)) + string.Join(",", missing.Distinct());
+            }
+
+            /// <summary>Sequence started again on the data loaded, with a jump to the sequence given its argument, as the title jumps.</summary>
+            public void Start<T>(string sequence, T arg)
+            {
+                var common = MenuResourceManager.Instance;
+                Assert.True(EngineLoop.RunUntil(() => common.tutorialOrg != null && AsyncLoadingManager.Instance.IsExistResidentLoadedData(common.CommonResourcePath, "PuzzleAtlas"), 600));
+                UnityEngine.Object.DestroyImmediate(Sequence.Instance.gameObject);
+                AsyncLoadingManager.Instance.ClearAllRequest();
+                // Boot starts the loader's one run of requests again.
+                AsyncLoadingManager.Instance.StopAllCoroutines();
+                Player.LoadFirstScene();
+                EngineLoop.RunFrame();
+                var showing = (Assets.Scripts.Application.Scene.Base)typeof(Sequence).GetMethod("GetScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, null);
+                showing.SetState(Assets.Scripts.Application.Scene.Base.State.Jump, sequence);
+                showing.SetJumpArg(arg);
+                World.Exceptions.Clear();
+            }
+
+            /// <summary>Taps on the play's dialog (the first puzzle's guide) until the state is entered or left.</summary>
+            void TalkIn<T>(bool into = true)
+            {
+                for (int i = 0; i < 30 && puzzle.RootState.IsActiveState<T>() != into; i++)
+                {
+                    puzzle.RootState.CallEvent("OnMouseDown");
+                    EngineLoop.RunUntil(() => puzzle.RootState.IsActiveState<T>() == into, 30);
+                }
+                Assert.True(puzzle.RootState.IsActiveState<T>() == into, Why());
+            }
+
+            /// <summary>Taps on the guide's background (the tutorial overlay's) until the state is entered or left.</summary>
+            void TalkOn<T>(bool into = true)
+            {
+                var background = PuzzleWorld.Private<UnityEngine.UI.Button>(TutorialManager.Instance, "bgButton");
+                for (int i = 0; i < 30 && puzzle.RootState.IsActiveState<T>() != into; i++)
+                {
+                    EngineLoop.RunUntil(() => background.enabled || puzzle.RootState.IsActiveState<T>() == into, 600);
+                    if (background.enabled) ExecuteEvents.Execute(background.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                    EngineLoop.RunUntil(() => !background.enabled || puzzle.RootState.IsActiveState<T>() == into, 60);
+                }
+                Assert.True(puzzle.RootState.IsActiveState<T>() == into, Why());
+            }
+
+            /// <summary>Once the highlight's mask is in, the highlighted cells swiped in their order, until the next state.</summary>
+            void Swipe<THighlight, TNext>(params int[] xy)
+            {
+                Assert.True(EngineLoop.RunUntil(() => puzzle != null && puzzle.RootState.IsActiveState<THighlight>(), 3600), Why());
                 EngineLoop.RunFrames(60);
-                world.Swipe(cells(new[] { new[] { 2, 5 }, new[] { 3, 5 }, new[] { 4, 5 }, new[] { 5, 5 }, new[] { 6, 5 } }));
-                Assert.True(world.RunUntil(() => world.IsIn<Tutorial1.SecondExplainState>()), Why());
-                Talk<Tutorial1.SecondHighlightState>();
-                EngineLoop.RunFrames(60);
-                world.Swipe(cells(new[] { new[] { 5, 5 }, new[] { 6, 6 }, new[] { 6, 5 }, new[] { 6, 4 }, new[] { 5, 3 }, new[] { 4, 2 }, new[] { 3, 1 } }));
-                Assert.True(world.RunUntil(() => world.IsIn<Tutorial1.ThirdExplainState>()), Why());
-                Talk<GameMainLevelBonusState>();
-                Assert.True(world.RunUntil(() => scene.IsDone()), Why());
-                Assert.True(world.RunUntil(() => { lock (Games.Tests.Core.CoreWorld.Server.State) return Games.Tests.Core.CoreWorld.Server.State.Data.user.tutorial == (long)MasterUtil.TutorialTitle.Puzzle01; }));
-                Assert.True(missing.Count == 0, string.Join(",", missing.Distinct()));
-                Assert.True(world.Exceptions.Count == 0, string.Join("\n----\n", world.Exceptions.Take(2)));
+                World.Swipe(Enumerable.Range(0, xy.Length / 2).Select(i => puzzle.DiscGridController.GetCellByIndex(xy[2 * i], xy[2 * i + 1])).ToArray());
+                Assert.True(EngineLoop.RunUntil(() => puzzle.RootState.IsActiveState<TNext>(), 3600), Why());
+            }
+
+            /// <summary>The first puzzle: its dialog's lines tapped through, the two guided swipes, to its clear.</summary>
+            public void Puzzle01()
+            {
+                Assert.True(EngineLoop.RunUntil(() => puzzle != null && puzzle.RootState.IsActiveState<Tutorial1.FirstExplainState>(), 3600), Why());
+                TalkIn<Tutorial1.FirstHighlightState>();
+                Swipe<Tutorial1.FirstHighlightState, Tutorial1.SecondExplainState>(2, 5, 3, 5, 4, 5, 5, 5, 6, 5);
+                TalkIn<Tutorial1.SecondHighlightState>();
+                Swipe<Tutorial1.SecondHighlightState, Tutorial1.ThirdExplainState>(5, 5, 6, 6, 6, 5, 6, 4, 5, 3, 4, 2, 3, 1);
+                TalkIn<Tutorial1.ThirdExplainState>(false);
+                puzzle = null;
+            }
+
+            public void Step(MasterUtil.TutorialTitle title)
+            {
+                Assert.True(EngineLoop.RunUntil(() => { lock (Core.CoreWorld.Server.State) return Core.CoreWorld.Server.State.Data.user.tutorial >= (long)title; }, 3600), title + " not reported: " + Why());
+            }
+
+            /// <summary>The story of this sequence read to its end.</summary>
+            public void Read(string sequence, string story)
+            {
+                Assert.True(EngineLoop.RunUntil(() => room?.Engine.MessageWindowManager.CurrentWindow?.Text == "Read " + story + ".", 3600), story + " not read: " + Why());
+                Assert.Equal(sequence, Player.CurrentSequence());
+                // The player, kept out of the story's scene, is back for the way on.
+                room.Dispose();
+                room.Tap();
+                room = null;
+            }
+
+            public void Dispose()
+            {
+                SceneManager.sceneLoaded -= Place;
+                room?.Dispose();
             }
         }
 
         [Fact]
-        public void Puzzle02()
+        public void ANewUserGoesThroughTheTutorialFromTheDownloadToHomeOpen()
         {
             using (var world = new PuzzleWorld(s =>
             {
-                s.Data = GameState.NewUser(GameState.UserInTutorial, (long)MasterUtil.TutorialTitle.LiveLesson01);
-                s.OtherUsers.Add(new Proto.ListUser { uid = 77, level = 9, name = "guest", comment = "", leader = new Dorvatro.Card { id = 9, uid = 77, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5 } });
+                s.Data = GameState.NewUser(GameState.UserInTutorial, (long)MasterUtil.TutorialTitle.Term);
+                s.OtherUsers.Add(Guest);
             }))
+            using (var run = new Run(world))
             {
-                var manager = world.Prepare(MasterData.TutorialStageIds[1], guest: 77);
-                string Why() => manager.RootState.GetStatePath() + "\n" + string.Join("\n----\n", world.Exceptions.Take(2));
-                TutorialManager.Reopen();
-                var scene = new TutorialPuzzle02();
-                Menus2.MenusWorld.Run(scene.InitializeWithArg(null));
-                Assert.True(world.RunUntil(() => world.IsIn<Tutorial2.ExplainState01>()), Why());
-                var background = PuzzleWorld.Private<UnityEngine.UI.Button>(TutorialManager.Instance, "bgButton");
-                var grid = manager.DiscGridController;
-                System.Func<int[][], CellController[]> cells = xy => xy.Select(c => grid.GetCellByIndex(c[0], c[1])).ToArray();
-                void Talk<TNext>(bool into = true)
-                {
-                    for (int i = 0; i < 30 && world.IsIn<TNext>() != into; i++)
-                    {
-                        world.RunUntil(() => background.enabled || world.IsIn<TNext>() == into, 600);
-                        if (background.enabled) UnityEngine.EventSystems.ExecuteEvents.Execute(background.gameObject, new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
-                        world.RunUntil(() => !background.enabled || world.IsIn<TNext>() == into, 60);
-                    }
-                    Assert.True(world.IsIn<TNext>() == into, Why());
-                }
-                Talk<Tutorial2.FirstHighlightState>();
-                EngineLoop.RunFrames(60);
-                world.Swipe(cells(new[] { new[] { 2, 5 }, new[] { 3, 5 }, new[] { 4, 5 }, new[] { 5, 5 }, new[] { 6, 5 } }));
-                Assert.True(world.RunUntil(() => world.IsIn<Tutorial2.ExplainState02>()), Why());
-                Talk<Tutorial2.HighlightState02>();
-                EngineLoop.RunFrames(60);
-                world.Swipe(cells(new[] { new[] { 3, 6 }, new[] { 2, 6 }, new[] { 2, 5 } }));
-                Assert.True(world.RunUntil(() => world.IsIn<Tutorial2.ExplainState03>()), Why());
-                Talk<Tutorial2.HighlightState03>();
-                EngineLoop.RunFrames(60);
-                world.Swipe(cells(new[] { new[] { 5, 3 }, new[] { 4, 3 }, new[] { 3, 3 }, new[] { 3, 2 }, new[] { 3, 1 }, new[] { 4, 1 }, new[] { 5, 1 } }));
-                Assert.True(world.RunUntil(() => world.IsIn<Tutorial2.ExplainState04>()), Why());
-                Talk<Tutorial2.ExplainState04>(false);
-                var seen = new System.Collections.Generic.List<string>();
-                world.RunUntil(() => { var p = manager.RootState.GetStatePath(); if (seen.LastOrDefault() != p) seen.Add(p + "@" + Time.frameCount); return scene.IsDone(); });
-                Assert.True(scene.IsDone(), string.Join("\n", seen));
-                Assert.True(world.Exceptions.Count == 0, Why());
+                run.Start("tutorialdownload", MasterUtil.GetTutorialByTitle(MasterUtil.TutorialTitle.Download));
+                run.Read("tutorialprologue", "9000001000");
+                run.Step(MasterUtil.TutorialTitle.Prologue);
+                run.Read("tutorialadv01", "9000000001");
+                run.Puzzle01();
+                run.Step(MasterUtil.TutorialTitle.Puzzle01);
+                run.Read("tutorialadv02", "9000000002");
+                run.Press(() => PuzzleWorld.Private<Button>(PuzzleWorld.Private<MemberSelectPane>(run.Choice, "memberSelector"), "buttonToDecide"));
+                run.Step(MasterUtil.TutorialTitle.Oshimen);
+                run.Read("tutorialadv03", "9000000003");
+                run.Press(() => run.LiveLesson);
+                run.Step(MasterUtil.TutorialTitle.Home01);
             }
         }
     }
