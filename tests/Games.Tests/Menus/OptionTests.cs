@@ -101,10 +101,10 @@ namespace Games.Tests.Menus
         /// <summary>
         /// Once the title has loaded the common resources (the menu root, the common items and the
         /// atlases), the music's bank put in place as the in-build banks are, and Sequence started
-        /// again with a jump to the sequence; the scenes' objects are placed (by this class's Place
-        /// unless another is given) until disposed.
+        /// again with a jump to the sequence (its argument set by setArg); the scenes' objects are
+        /// placed (by this class's Place unless another is given) until disposed.
         /// </summary>
-        internal static IDisposable Jump(string sequence, Action<UnityEngine.SceneManagement.Scene, LoadSceneMode> place = null)
+        internal static IDisposable Jump(string sequence, Action<UnityEngine.SceneManagement.Scene, LoadSceneMode> place = null, Action<Assets.Scripts.Application.Scene.Base> setArg = null)
         {
             place = place ?? Place;
             var common = MenuResourceManager.Instance;
@@ -119,6 +119,7 @@ namespace Games.Tests.Menus
             SceneManager.sceneLoaded += place;
             var showing = (Assets.Scripts.Application.Scene.Base)typeof(Sequence).GetMethod("GetScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, null);
             showing.SetState(Assets.Scripts.Application.Scene.Base.State.Jump, sequence);
+            setArg?.Invoke(showing);
             return global::UniRx.Disposable.Create(() => SceneManager.sceneLoaded -= place);
         }
 

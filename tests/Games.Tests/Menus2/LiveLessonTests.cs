@@ -3,12 +3,17 @@ using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Menu.LiveLesson;
 using Assets.Scripts.Application.Menu.LiveLesson.ChapterSelectPage;
+using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.GuestListTop;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.RewardsTop;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.StageBriefingTop;
 using Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage;
 using Assets.Scripts.Application.Service;
+using Games.Tests.Menus;
+using Games.Tests.Puzzle;
 using Stubs;
+using UnityEngine;
+using UnityPlayer;
 using Xunit;
 using Parts = Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.StageButtonModel.PartsType;
 using Route = Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.StageButtonModel.RouteType;
@@ -18,7 +23,8 @@ namespace Games.Tests.Menus2
     // A live lesson's chapter and stage chosen as its pages join the master and the user's progress:
     // the main story's chapters (the second unlocked by clearing the first), the first chapter's map
     // of stages (each unlocked by the one before, a secret one by every stage at rank A), a stage's
-    // briefing with the active unit, the guests the server offers and the stage's rewards.
+    // briefing with the active unit, the guests the server offers and the stage's rewards; the
+    // briefing's start, in the live lesson sequence, leaves it for the puzzle.
     public class LiveLessonTests
     {
         const long Quest = 7100, First = 7101, Second = 7102, Cleared = 7111, Next = 7112, Locked = 7113, Secret = 7114;
@@ -41,13 +47,15 @@ namespace Games.Tests.Menus2
             master.stage.Add(new Quanonia.Stage { id = Secret, chapter_id = First, name = "Secret", type = 1, unlock_stage_id = Cleared,
                 secret_unlock_type = (long)MasterUtil.StageSecretUnlockType.AllStage, secret_unlock_condition = (long)LiveLessonService.Rank.A });
             master.stage.Add(new Quanonia.Stage { id = 7121, chapter_id = Second, name = "Lesson 4" });
+            master.puzzle.Add(new Quanonia.Puzzle { id = 7131 });
+            master.round.Add(new Quanonia.Round { id = 7131, stage_id = Next, puzzle_id = 7131 });
             master.item.Add(new Quanonia.Item { id = Item, name = "ticket", open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             master.reward.Add(new Quanonia.Reward { id = Reward, type = 1, reward_id = Item, quantity = 3 });
 
             state.Data.stage.Add(new Dorvatro.Stage { uid = state.Data.user.uid, stage_id = Cleared, status = 2, rank = (long)LiveLessonService.Rank.A, score = 5000 });
             state.Data.stage.Add(new Dorvatro.Stage { uid = state.Data.user.uid, stage_id = Next, status = 1 });
             state.OtherUsers.Add(new Proto.ListUser { uid = Guest, level = 12, name = "Guest", comment = "", isFollower = 1,
-                leader = new Dorvatro.Card { id = 1, uid = Guest, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5 } });
+                leader = new Dorvatro.Card { id = 1, uid = Guest, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5, resource_idx = 1 } });
             state.OtherUsers.Add(new Proto.ListUser { uid = 200003, level = 3, name = "No leader", comment = "" });
         }
 
@@ -133,6 +141,40 @@ namespace Games.Tests.Menus2
                 Assert.Equal("S1", map[Secret].SerialNumber);
                 Assert.Equal(StageButtonModel.StateType.Selectable, goal.State);
                 Assert.Equal(MasterUtil.GetChapter(Second), scene.NextChapter);
+            }
+        }
+
+        static StageBriefingTopController briefing;
+
+        // The live lesson scene's objects, as its scene file holds them, placed as it loads.
+        static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        {
+            if (scene.name != "gamelivelesson") return;
+            briefing = new SceneBuilder().Build<StageBriefingTopController>();
+            briefing.gameObject.SetActive(false);
+            // Its start button, one of its own.
+            ScreenParts.Set(briefing, "startButton", ScreenParts.UiButton("start"));
+            var dialogs = ScreenParts.Prefab<DialogWindowController>("stageBriefingTopController", briefing);
+            var lesson = ScreenParts.Prefab<LiveLessonSceneController>("dialogWindowController", dialogs);
+            lesson.gameObject.AddComponent<LiveLessonSceneManager>();
+            dialogs.gameObject.SetActive(true);
+            lesson.gameObject.SetActive(true);
+        }
+
+        [Fact]
+        public void AStagesStartFromItsBriefingLeavesTheLessonForThePuzzle()
+        {
+            using (var world = new MenusWorld(Lessons))
+            {
+                // The list of files to download, as the title reads it after signing in.
+                MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
+                using (OptionTests.Jump("livelesson", Place, scene => scene.SetJumpArg(LiveLessonSceneModel.Create(MasterUtil.GetStage(Next)))))
+                {
+                    Assert.True(EngineLoop.RunUntil(() => briefing != null && briefing.isActiveAndEnabled && briefing.SceneModel.GetGuestListContainer(LiveLessonSceneModel.BriefingType.Puzzle)?.Guest != null, 900));
+                    briefing.StartButton.onClick.Invoke();
+                    Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "puzzle", 3000));
+                    lock (world.Server.State) Assert.Equal(Next, world.Server.State.Data.puzzle.stage_id);
+                }
             }
         }
     }
