@@ -112,6 +112,8 @@ namespace Games.Tests.Menus
             Sound.Instance.LoadInBuild(Sound.PlayInfo.BgmCueName, true);
             UnityEngine.Object.DestroyImmediate(Sequence.Instance.gameObject);
             AsyncLoadingManager.Instance.ClearAllRequest();
+            // Boot starts the loader's queue anew: the running one stops, so that one loader works it.
+            AsyncLoadingManager.Instance.StopAllCoroutines();
             Player.LoadFirstScene();
             EngineLoop.RunFrame();
             placed = null;

@@ -1,9 +1,17 @@
 using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Album;
 using Assets.Scripts.Application.Menu.Album.DB;
+using Assets.Scripts.Application.Menu.MovieTheater;
 using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.ResourceFile;
+using Assets.Scripts.Application.UI;
+using Games.Tests.Menus;
+using Games.Tests.Puzzle;
 using Stubs;
+using UnityEngine;
+using UnityPlayer;
 using Xunit;
 
 namespace Games.Tests.Menus2
@@ -11,7 +19,8 @@ namespace Games.Tests.Menus2
     // The album and the library listing what the user owns, as their screens build them from the
     // master and the user's data: a member's stories opened by her dear points, her cards got or
     // not by the user's collection, the main story's chapters opened by the stories played; a sold
-    // card of the collection bought back for its fragments.
+    // card of the collection bought back for its fragments; a movie story played from a member's
+    // story list, downloaded before the movie theater plays it, then back to the list.
     public class AlbumTests
     {
         const long Near = 7201, Far = 7202, Unowned = 7301, Quest = 7150, Chapter = 7151, Played = 7161, Unplayed = 7162;
@@ -93,6 +102,59 @@ namespace Games.Tests.Menus2
                 // Nothing more to buy back: refused.
                 Assert.Equal(400, MenusWorld.Refused(BookService.RequestBuyback(Unowned)).code);
                 Assert.Equal(40, UserService.User.fragment);
+            }
+        }
+
+        static AlbumSceneManager album;
+        static MovieTheaterSceneManager theater;
+
+        // The album's and the movie theater's objects, as their scene files hold them, placed as they
+        // load.
+        static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        {
+            if (scene.name == "gamealbum")
+            {
+                album = new SceneBuilder().Build<AlbumSceneManager>();
+                // A member's story list: its rows made from a row of its own, three at a time.
+                var row = new SceneBuilder().Build<MemberStoryViewListNodeController>();
+                row.gameObject.SetActive(false);
+                var list = PuzzleWorld.Private<ScrollList>(PuzzleWorld.Private<ScrollListController>(album.GetComponentInChildren<AlbumTabGroupController>(true), "controllerMemberStoryList"), "scrollList");
+                ScreenParts.Set(list, "nodePrefab", (RectTransform)row.transform);
+                list.instantateNodeCount = 3;
+            }
+            if (scene.name == "movietheater") theater = new SceneBuilder().Build<MovieTheaterSceneManager>();
+        }
+
+        [Fact]
+        public void AMovieStoryPlayedFromTheAlbumIsDownloadedFirstThenWatchedAndTheAlbumComesBack()
+        {
+            const long Movie = 7203;
+            using (var world = new MenusWorld(state =>
+            {
+                Collection(state);
+                state.Master.story.Add(new Quanonia.Story { id = Movie, story_type = (long)MasterUtil.StoryType.Member, target_id = MasterData.MemberId, media_type = (long)MasterUtil.StoryMediaType.Movie, media_id = 8877,
+                    dear_point = 100, publish_date = MenusWorld.Past, title = "" });
+                state.Data.story.Add(new Dorvatro.Story { uid = state.Data.user.uid, story_id = Movie, status = 1 });
+                // The movie, on the asset server only.
+                state.Files["8877.usm"] = System.Text.Encoding.UTF8.GetBytes("8877.usm");
+            }))
+            {
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                using (OptionTests.Jump("album", Place))
+                {
+                    Assert.True(EngineLoop.RunUntil(() => album != null && album.DBMember != null, 900));
+                    album.ChangeStateMemberStoryDetailsWindow(MasterData.MemberId);
+                    MemberStoryViewListNodeController row = null;
+                    Assert.True(EngineLoop.RunUntil(() => (row = album.GetComponentsInChildren<MemberStoryViewListNodeController>().FirstOrDefault(n => PuzzleWorld.Private<AlbumDBMember.MemberStoryData>(n, "nodeData")?.masterStoryID == Movie)) != null, 900));
+                    PuzzleWorld.Private<UIButton>(row, "buttonPlay").onClick.Invoke();
+                    Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "movietheater", 1800));
+                    Assert.True(Storage.Instance.IsDownloaded("8877.usm"));
+                    album = null;
+                    Assert.True(EngineLoop.RunUntil(() => album != null && album.GetStateID() == (int)AlbumSceneManager.State.MemberStoryTabMemberStory, 1800));
+                    Assert.Equal("album", Player.CurrentSequence());
+                    Assert.EndsWith(Storage.Instance.Get("8877.usm"), PuzzleWorld.Private<CriManaMovieControllerForUI>(theater, "movieController").player.FilePath);
+                    Assert.True(EngineLoop.RunUntil(() => { lock (world.Server.State) return world.Server.State.Data.story.Single(s => s.story_id == Movie).status == 2; }, 600));
+                }
             }
         }
     }

@@ -39,6 +39,8 @@ namespace Games.Tests.Story
                 }
                 UnityEngine.Object.DestroyImmediate(Sequence.Instance.gameObject);
                 AsyncLoadingManager.Instance.ClearAllRequest();
+                // Boot starts the loader's queue anew: the running one stops, so that one loader works it.
+                AsyncLoadingManager.Instance.StopAllCoroutines();
                 Player.LoadFirstScene();
                 EngineLoop.RunFrame();
                 var showing = (Base)typeof(Sequence).GetMethod("GetScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, null);

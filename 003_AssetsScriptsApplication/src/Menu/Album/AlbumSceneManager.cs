@@ -351,10 +351,12 @@ namespace Assets.Scripts.Application.Menu.Album
 			isPlayingStory = true;
 			SetJumpArg(arg);
 			MakeRestoreData(storyId);
+			SetSceneArg(sceneModel);
 			// The lists close knowing a story follows, so they keep their places.
 			IsNextPlayStory = true;
 			stateMachine.Exit();
-			IsDone = true;
+			// The scene ends once the story's files are downloaded, as every other way to a story does.
+			StartCoroutine(arg.PreLoad(() => IsDone = true));
 		}
 
 		/// <summary>
