@@ -125,7 +125,13 @@ namespace Stubs
                 return Changed("options");
             });
             Add("POST fcm/token", r => { State.FcmToken = r.Text("token"); return Proto(new Proto.Nocontent()); });
-            Add("GET notifications", r => { r.Long("flag"); return Proto(State.Notices); });
+            Add("GET notifications", r =>
+            {
+                // The login bonus (flag 1), once sent, is the user's: the flag is cleared.
+                if ((r.Long("flag") & 1) != 0) State.Data.login_bonus_flag = 0;
+                State.Notices.stored_data = StoredPart("login_bonus_flag");
+                return Proto(State.Notices);
+            });
             Add("POST news/read", r =>
             {
                 var ids = r.Text("news_ids").Split(',').Where(s => s.Length > 0).ToArray();

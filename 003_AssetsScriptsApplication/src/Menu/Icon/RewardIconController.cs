@@ -32,8 +32,8 @@ namespace Assets.Scripts.Application.Menu.Icon
 		private GameObject shownObject;
 
 		/// <summary>
-		/// Card rewards are drawn by a texture maker made on first need, and made again once a
-		/// scene change has destroyed it.
+		/// Card rewards are drawn by a texture maker shooting the common thumbnail icon, made on
+		/// first need, and made again once a scene change has destroyed it.
 		/// </summary>
 		private static TextureMakerController TextureMaker
 		{
@@ -41,7 +41,8 @@ namespace Assets.Scripts.Application.Menu.Icon
 			{
 				if (textureMaker == null)
 				{
-					textureMaker = MenuResourceManager.Instance.CreateTextureMakerController("rewardicon", 20);
+					MenuResourceManager.InitializeThumbnail();
+					textureMaker = MenuResourceManager.Instance.CreateTextureMakerController(MenuResourceManager.ThumbnailIconName, 20);
 					textureMaker.Initialize();
 				}
 				return textureMaker;
