@@ -45,7 +45,7 @@ namespace Games.Tests.Core
 
         static Button start, cover;
         static Text id;
-        static UIButton takeOver;
+        static UIButton takeOver, contact;
         static TermsOfServiceDialogController terms;
         static TakeOverInputDialogController input;
         static ConfirmDialogController inputConfirm;
@@ -73,7 +73,7 @@ namespace Games.Tests.Core
             var title = ScreenParts.Prefab<GameTitleManager>(
                 "splash", new GameTitleManager.SplashLogo { obj = new GameObject("splash"), bg = new GameObject("bg").AddComponent<Image>(), logo = new GameObject("logo").AddComponent<Image>() },
                 "titlle", new GameObject("title"), "_startButton", start, "_coverButton", cover,
-                "_cacheClearButton", ScreenParts.UiButton("cacheclear"), "_takeoverButton", takeOver, "_contactUsButton", ScreenParts.UiButton("contact"),
+                "_cacheClearButton", ScreenParts.UiButton("cacheclear"), "_takeoverButton", takeOver, "_contactUsButton", contact = ScreenParts.UiButton("contact"),
                 "_versionLocalize", Label("Title/LabelVersion"), "_idLocalize", idLabel,
                 "_labelStartObj", new GameObject("label"), "_halfBlindObj", new GameObject("halfblind"), "dialog", dialogs);
             title.gameObject.SetActive(true);
@@ -154,9 +154,13 @@ namespace Games.Tests.Core
             lock (state) Assert.True(state.AgreedApp);
             Assert.NotNull(Storage.Instance.Get("BGM.acb"));
 
-            // Launched again once past the tutorial: no permission or terms asked, home.
+            // Launched again once past the tutorial: an inquiry's mail carries the ID and version
+            // the last load saved; no permission or terms asked, home.
             lock (state) state.Data = GameState.NewUser(GameState.UserOpen, MasterData.LastTutorialStep);
             Launch(false);
+            Tap(contact);
+            var mail = Uri.UnescapeDataString(UnityEngine.Application.OpenedURLs[UnityEngine.Application.OpenedURLs.Count - 1]);
+            Assert.EndsWith("?subject=&body=" + uid + " " + LocalSaveData.Instance.GetSaveData(LocalSaveData.Version), mail);
             Tap(start);
             Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "home", 3600));
         }
