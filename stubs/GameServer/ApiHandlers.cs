@@ -12,6 +12,9 @@ namespace Stubs
     public sealed partial class GameServer
     {
         /// <summary>Every part of the user's data; unlock_stories is sent only when stories unlock.</summary>
+        /// <summary>A story master's story_type of a group story.</summary>
+        const long StoryGroup = 1;
+
         static readonly string[] UserDataNames = typeof(Proto.StoredData).GetProperties()
             .Select(p => p.Name).Where(n => n != "clear" && n != "unlock_stories").ToArray();
 
@@ -110,6 +113,29 @@ namespace Stubs
                 if (!State.Data.func_tutorial_ids.Contains(id)) State.Data.func_tutorial_ids.Add(id);
                 return Changed("func_tutorial_ids");
             });
+            // A function tutorial's training: the tutorial's cards (tutorial_training_base_card_id at
+            // level 1, tutorial_training_mat_card_id) enhanced as card/enhance does, free and apart
+            // from the user's cards: Training01 the base with the material, Training02 the base so
+            // raised with a copy of itself (a limit break). Either tutorial is done with its request.
+            Add("POST functutorial/enhance", r =>
+            {
+                var done = FuncTutorialDone(r.Text("title"));
+                var card = TutorialCard(Constant("tutorial_training_base_card_id"));
+                var materials = new[] { TutorialCard(Constant("tutorial_training_mat_card_id")), TutorialCard(card.card_id) };
+                var result = new Proto.EnhancementResult();
+                for (var step = 0; step <= Array.IndexOf(new[] { "Training01", "Training02" }, done.title); step++)
+                {
+                    result = Enhance(card, new[] { materials[step] });
+                    result.tutorial_card = card;
+                }
+                result.stored_data = StoredPart("func_tutorial_ids");
+                return Proto(result);
+            });
+            Add("POST functutorial/appointment", r =>
+            {
+                FuncTutorialDone(r.Text("title"));
+                return Proto(new Proto.AppointmentResult { stored_data = StoredPart("func_tutorial_ids") });
+            });
             Add("POST options/change", r =>
             {
                 var o = State.Data.options;
@@ -162,6 +188,16 @@ namespace Stubs
                 story.status = 2;
                 return Changed("story");
             });
+            // A group story the user holds locked (status 0) opened for one story key (the item album_story_open_item_id).
+            Add("POST story/group/open", r =>
+            {
+                var id = r.Long("story_id");
+                var story = State.Data.story.FirstOrDefault(s => s.story_id == id && s.status == 0);
+                if (story == null || !State.Master.story.Any(s => s.id == id && s.story_type == StoryGroup)) throw new Refusal(400, 400, "no locked group story: " + id);
+                Held((long)Constant("album_story_open_item_id"), 1, out _).quantity--;
+                story.status = 1;
+                return Changed("story", "item");
+            });
             // Coins bought through the platform bridge become the user's paid coins; unpaid, none come.
             Add("POST shop/buybilling", r =>
             {
@@ -170,6 +206,25 @@ namespace Stubs
                 currency.total_coin = currency.free_coin + currency.pay_coin;
                 return Changed("currency");
             });
+        }
+
+        /// <summary>The function tutorial of the master with this title, recorded done.</summary>
+        Quanonia.FuncTutorial FuncTutorialDone(string title)
+        {
+            var tutorial = State.Master.func_tutorial.FirstOrDefault(t => t.title == title) ?? throw new Refusal(400, 400, "no such function tutorial: " + title);
+            if (!State.Data.func_tutorial_ids.Contains(tutorial.id)) State.Data.func_tutorial_ids.Add(tutorial.id);
+            return tutorial;
+        }
+
+        /// <summary>A card of the master at level 1, as a tutorial shows it, not the user's.</summary>
+        Dorvatro.Card TutorialCard(double cardId)
+        {
+            var master = CardMaster((long)cardId);
+            return new Dorvatro.Card
+            {
+                card_id = master.id, level = 1, active_skill_level = 1, resource_idx = 1,
+                card_property_id = State.Master.card_property.Where(p => p.card_id == master.id).Select(p => p.id).FirstOrDefault(),
+            };
         }
 
         /// <summary>The token for a session the bridge has signed in, with the versions the game checks its caches against.</summary>

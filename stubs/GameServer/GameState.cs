@@ -38,6 +38,8 @@ namespace Stubs
         public readonly List<Pmisc.Challenge> Challenges = new List<Pmisc.Challenge>();
         /// <summary>Everyone's standing in the events (the user's by its uid, the others' by theirs in OtherUsers): points make the ranking.</summary>
         public readonly List<Pmisc.Feature> Features = new List<Pmisc.Feature>();
+        /// <summary>The other players' dear points of a member in a season (the user's are in Data.member_dearpoint): they make its ranking.</summary>
+        public readonly List<Pmisc.MemberDearpoint> Dearpoints = new List<Pmisc.MemberDearpoint>();
         /// <summary>Draws of the gacha; a test may seed it.</summary>
         public Random Random = new Random();
 

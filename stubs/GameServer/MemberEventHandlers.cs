@@ -1,6 +1,6 @@
 // Stand-in for the game's API server, the side of the members' and events' screens: cards
 // strengthened, awakened and bought back, the guests offered for a live lesson, the challenges and their
-// rewards, and an event's top and ranking. Each checks what the user holds and what the master
+// rewards, an event's top and ranking, and a member's dear point ranking. Each checks what the user holds and what the master
 // data offers, refuses before changing anything, and sends the changed parts back in stored_data.
 // Costs and gains follow the formulas the game's own screens show them by, from the same master
 // constants (a constant left out counts as 0, as the game reads it).
@@ -48,40 +48,15 @@ namespace Stubs
                 if (materials.Any(m => m.id == card.id) || materials.Distinct().Count() != materials.Length)
                     throw new Refusal(400, 400, "the base cannot be its own material");
                 if (materials.Any(m => m.protect != 0 || InUnit(m.id))) throw new Refusal(400, 400, "a protected card or one in a unit is no material");
-                var master = CardMaster(card.card_id);
-                var property = State.Master.card_property.FirstOrDefault(p => p.id == card.card_property_id);
                 var cost = (long)Math.Floor(Constant("card_enhancement_leaf_n") * Math.Pow(card.level, Constant("card_enhancement_leaf_m"))
                     * materials.Length * (100 - Constant("card_enhancement_leaf_b")) / 100);
                 var changed = new HashSet<string> { "card" };
                 Pay(Wallet.Leaves, cost, changed);
-
-                double gained = 0;
-                int rankUp = 0;
-                foreach (var material in materials)
-                {
-                    var materialMaster = CardMaster(material.card_id);
-                    var exp = materialMaster.type == CardExpMaterial ? materialMaster.exp
-                        : materialMaster.type == CardNormal ? Constant("card_enhancement_exp_n") * Math.Pow(material.level, Constant("card_enhancement_exp_m")) : 0;
-                    var materialProperty = State.Master.card_property.FirstOrDefault(p => p.id == material.card_property_id);
-                    if (exp > 0 && property != null && materialProperty != null && property.score_attribute == materialProperty.score_attribute)
-                        exp *= Constant("card_enhancement_exp_x") / 100;
-                    gained += exp;
-                    if (material.card_id == card.card_id || materialMaster.type == CardLimitBreakMaterial && master.is_limitbreak_material != 0 && master.rarity == materialMaster.rarity)
-                        rankUp++;
-                }
-                var bonus = gained * Constant("card_enhancement_exp_b") / 100;
-                card.limitbreak_rank = Math.Min(LimitBreakMax, card.limitbreak_rank + rankUp);
-                var maxLevel = RaiseCard(card, master, gained + bonus);
+                var result = Enhance(card, materials);
                 var gone = new HashSet<long>(materials.Select(m => m.id));
                 State.Data.card.RemoveAll(c => gone.Contains(c.id));
-
-                return Proto(new Proto.EnhancementResult
-                {
-                    stored_data = StoredPart(changed.ToArray()),
-                    limitbreak_rank = card.limitbreak_rank, card_level = card.level, card_exp = card.exp, card_max_level = maxLevel,
-                    card_exp_base = (long)gained, card_exp_campaign = (long)bonus,
-                    active_skill_level = card.active_skill_level, before_resource_idx = card.resource_idx, after_resource_idx = card.resource_idx,
-                });
+                result.stored_data = StoredPart(changed.ToArray());
+                return Proto(result);
             });
             // The recipe of the card's awake_priority (any but Tokimeki takes Kirameki's): a normal
             // card at its initial max level or above, the recipe's leaves and materials held; the
@@ -190,14 +165,47 @@ namespace Stubs
             {
                 var feature = OpenFeature(r.Long("feature_id"));
                 Standing(feature.id);
-                var rows = Ranked(feature.id);
-                var page = r.Long("mode") == RankingOwn
-                    ? Math.Max(0, rows.FindIndex(x => x.user.uid == User.uid)) / RankingPageSize + 1
-                    : r.Long("mode") == RankingTop ? Math.Max(1, r.Long("page")) : throw new Refusal(400, 400, "no such mode: " + r.Long("mode"));
-                var ranking = new Proto.RankingData { page = page, limit = RankingPageSize, total = rows.Count };
-                ranking.list.AddRange(rows.Skip((int)(page - 1) * RankingPageSize).Take(RankingPageSize));
-                return Proto(new Proto.FeatureRanking { feature_id = feature.id, ranking = ranking });
+                return Proto(new Proto.FeatureRanking { feature_id = feature.id, ranking = RankingPage(Ranked(feature.id), r) });
             });
+            // A member's dear points of a season, the user's (in its data) and the other players',
+            // ranked as an event's points are.
+            Add("POST member/dearpointranking", r =>
+            {
+                var memberId = r.Long("member_id");
+                var season = State.Master.season.FirstOrDefault(x => x.id == r.Long("season_id")) ?? throw new Refusal(400, 400, "no such season: " + r.Text("season_id"));
+                var rows = Ranked(State.Data.member_dearpoint.Concat(State.Dearpoints).Where(d => d.member_id == memberId && d.season_id == season.id).Select(d => (d.uid, d.dearpoint)));
+                return Proto(new Proto.DearpointRanking { member_id = memberId, season_id = season.id, ranking = RankingPage(rows, r) });
+            });
+        }
+
+        /// <summary>The card raised by the materials' exp and limit breaks (the materials stay); the result without stored_data.</summary>
+        Proto.EnhancementResult Enhance(Dorvatro.Card card, Dorvatro.Card[] materials)
+        {
+            var master = CardMaster(card.card_id);
+            var property = State.Master.card_property.FirstOrDefault(p => p.id == card.card_property_id);
+            double gained = 0;
+            int rankUp = 0;
+            foreach (var material in materials)
+            {
+                var materialMaster = CardMaster(material.card_id);
+                var exp = materialMaster.type == CardExpMaterial ? materialMaster.exp
+                    : materialMaster.type == CardNormal ? Constant("card_enhancement_exp_n") * Math.Pow(material.level, Constant("card_enhancement_exp_m")) : 0;
+                var materialProperty = State.Master.card_property.FirstOrDefault(p => p.id == material.card_property_id);
+                if (exp > 0 && property != null && materialProperty != null && property.score_attribute == materialProperty.score_attribute)
+                    exp *= Constant("card_enhancement_exp_x") / 100;
+                gained += exp;
+                if (material.card_id == card.card_id || materialMaster.type == CardLimitBreakMaterial && master.is_limitbreak_material != 0 && master.rarity == materialMaster.rarity)
+                    rankUp++;
+            }
+            var bonus = gained * Constant("card_enhancement_exp_b") / 100;
+            card.limitbreak_rank = Math.Min(LimitBreakMax, card.limitbreak_rank + rankUp);
+            var maxLevel = RaiseCard(card, master, gained + bonus);
+            return new Proto.EnhancementResult
+            {
+                limitbreak_rank = card.limitbreak_rank, card_level = card.level, card_exp = card.exp, card_max_level = maxLevel,
+                card_exp_base = (long)gained, card_exp_campaign = (long)bonus,
+                active_skill_level = card.active_skill_level, before_resource_idx = card.resource_idx, after_resource_idx = card.resource_idx,
+            };
         }
 
         double Constant(string key, double otherwise = 0)
@@ -292,15 +300,32 @@ namespace Stubs
 
         List<Proto.RankListUser> Ranked(long featureId)
         {
+            return Ranked(State.Features.Where(f => f.feature_id == featureId).Select(f => (f.uid, f.ep_summary)));
+        }
+
+        /// <summary>The players with points, most first; equal points share a rank.</summary>
+        List<Proto.RankListUser> Ranked(IEnumerable<(long uid, long score)> entries)
+        {
             var rows = new List<Proto.RankListUser>();
-            foreach (var entry in State.Features.Where(f => f.feature_id == featureId && f.ep_summary > 0).OrderByDescending(f => f.ep_summary))
+            foreach (var entry in entries.Where(e => e.score > 0).OrderByDescending(e => e.score))
             {
                 var user = entry.uid == User.uid ? Self() : State.OtherUsers.FirstOrDefault(u => u.uid == entry.uid);
                 if (user == null) continue;
-                var rank = rows.Count > 0 && rows[rows.Count - 1].score == entry.ep_summary ? rows[rows.Count - 1].rank : rows.Count + 1;
-                rows.Add(new Proto.RankListUser { user = user, rank = rank, score = entry.ep_summary });
+                var rank = rows.Count > 0 && rows[rows.Count - 1].score == entry.score ? rows[rows.Count - 1].rank : rows.Count + 1;
+                rows.Add(new Proto.RankListUser { user = user, rank = rank, score = entry.score });
             }
             return rows;
+        }
+
+        /// <summary>The page of the ranking that the request's mode and page ask for.</summary>
+        Proto.RankingData RankingPage(List<Proto.RankListUser> rows, Request r)
+        {
+            var page = r.Long("mode") == RankingOwn
+                ? Math.Max(0, rows.FindIndex(x => x.user.uid == User.uid)) / RankingPageSize + 1
+                : r.Long("mode") == RankingTop ? Math.Max(1, r.Long("page")) : throw new Refusal(400, 400, "no such mode: " + r.Long("mode"));
+            var ranking = new Proto.RankingData { page = page, limit = RankingPageSize, total = rows.Count };
+            ranking.list.AddRange(rows.Skip((int)(page - 1) * RankingPageSize).Take(RankingPageSize));
+            return ranking;
         }
 
         /// <summary>The user as the others see it in a list: name, level, comment and the active unit's leader.</summary>

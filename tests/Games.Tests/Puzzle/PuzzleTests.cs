@@ -172,6 +172,32 @@ namespace Games.Tests.Puzzle
         }
 
         [Fact]
+        public void AFailedStageGivenUpClosesThePuzzleOnTheServerAndRetiresTheGame()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+                PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, 1 } : new long[] { (x + y / 3) % 5, 1, 0 });
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray());
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainLevelFailState>()));
+                Assert.True(PuzzleService.IsPuzzleStarted);
+
+                world.Scene.Get<ContinueDialogController>().OnClickRetireButton();
+                world.Scene.Get<GiveupDialog>().OnClickOK();
+
+                Assert.True(world.RunUntil(() => manager.IsGameRetire));
+                Assert.False(PuzzleService.IsPuzzleStarted);
+                var server = Core.CoreWorld.Server.State;
+                lock (server) Assert.Equal(3, server.Data.puzzle.status);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
         public void ASwipeTakesThreeOrMoreLinkedCellsOfOneColourAndDraggingBackDropsTheLast()
         {
             using (var world = new PuzzleWorld(s =>
