@@ -16,7 +16,7 @@ namespace Games.Tests.Puzzle
     // The puzzle's jobs through its scenes and state machine, as the game joins them: a stage of the
     // master data played by the automatic player to its clear, a unit card's skill popping its
     // column, a guest called onto the board, an ameba dividing and a countdown ticking with each
-    // move until it fails the stage, the continue that follows, a tutorial puzzle; then the rules of
+    // move until it fails the stage, the continue that follows or the give-up, a tutorial puzzle; then the rules of
     // a swipe, the shuffle and the scene's branches.
     public class PuzzleTests
     {

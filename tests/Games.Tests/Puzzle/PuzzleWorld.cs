@@ -116,12 +116,30 @@ namespace Games.Tests.Puzzle
         /// <summary>The stage chosen and started on the server as the stage briefing does, and the play scene built.</summary>
         public GameMainManager Prepare(long stageId, bool auto = false, bool test = false, long guest = 0)
         {
-            var stage = MasterUtil.GetStage(stageId);
+            return Prepare(MasterUtil.GetStage(stageId), auto, test, PuzzleService.RequestPostStart(stageId.ToString(), UserService.User.active_unit, guest));
+        }
+
+        /// <summary>
+        /// The user's encore puzzle chosen and started on the server as its stage briefing does (its
+        /// stage named by the puzzle's id, in the event's chapter, with no guest), played by the
+        /// automatic player, and the play scene built.
+        /// </summary>
+        public GameMainManager PrepareEncore(Dorvatro.EncorePuzzle encore)
+        {
+            var stage = MasterUtil.ConvertEncoreStageToStage(MasterUtil.GetEncoreStage(encore.encore_stage_id));
+            stage.chapter_id = encore.feature_id;
+            stage.name = encore.puid;
+            PuzzleService.PuzzleStart = null;
+            return Prepare(stage, true, false, EncoreService.RequestPostEncoreStart(encore.puid, encore.feature_id, UserService.User.uid, UserService.User.active_unit, 0));
+        }
+
+        GameMainManager Prepare(Quanonia.Stage stage, bool auto, bool test, System.Collections.IEnumerator start)
+        {
             Singleton<GameManager>.Instance.GameStageInfo = new GameStageInfo
             {
                 Stage = stage, PuzzleList = MasterUtil.GetPuzzleListFromStage(stage), IsAutoMode = auto, IsTestMode = test, TestLimitCount = 20,
             };
-            Menus2.MenusWorld.Run(PuzzleService.RequestPostStart(stageId.ToString(), UserService.User.active_unit, guest));
+            Menus2.MenusWorld.Run(start);
             Build();
             Manager.gameObject.AddComponent<GhostRunner>();
             Manager.GameType = GameType.Default;

@@ -10,7 +10,8 @@ using Xunit;
 namespace Games.Tests.Puzzle
 {
     // The result scene after a stage cleared, as the puzzle sequence enters it: the server's result
-    // for the score posted, the exp and a level up shown, then the stage's rewards.
+    // for the score posted, the exp and a level up shown, then the stage's rewards; and after an
+    // encore started and cleared, as the encore puzzle sequence enters it.
     public class ResultTests
     {
         /// <summary>The states each result goes through, as the frames see them, from its top to its guest.</summary>
@@ -19,6 +20,8 @@ namespace Games.Tests.Puzzle
             "GameResultInitializeTopState", "GameResultInitializePlayerLevelState", "GameResultInitializeUnitCardState", "GameResultUpdateExpState",
             "GameResultCompleteShowExpState", "GameResultShowClearRewardState", "GameResultShowIntimacyState", "GameResultShowRewardListState", "GameResultShowGuestState",
         };
+
+        const long Feature = 7400;
 
         /// <summary>A stage of 150 exp and 10 card exp, with 3 tickets for each clear and 10 for the first.</summary>
         static void Stage(Stubs.GameState s)
@@ -43,8 +46,12 @@ namespace Games.Tests.Puzzle
         {
             var manager = world.Start(PuzzleMaster.StageId, auto: true);
             Assert.True(world.RunUntil(() => manager.IsGameDone));
+            return ToTheResultsEnd(world, new Assets.Scripts.Application.Scene.GameResult(), out levelUp);
+        }
+
+        static List<string> ToTheResultsEnd(PuzzleWorld world, Assets.Scripts.Application.Scene.GameResult scene, out LevelUpDialogController levelUp)
+        {
             var root = world.BuildResult();
-            var scene = new Assets.Scripts.Application.Scene.GameResult();
             Menus2.MenusWorld.Run(scene.InitializeWithArg(null));
             var states = new List<string>();
             LevelUpDialogController shown = null;
@@ -98,6 +105,35 @@ namespace Games.Tests.Puzzle
                 Assert.Null(levelUp);
                 Assert.Equal(1, UserService.User.level);
                 Assert.Equal(3, UserService.StoredData.item.Single(i => i.item_id == 1).quantity);
+                Assert.Equal(ToTheGuest, states);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AnEncoreStartedAndClearedThroughItsSceneGoesToItsResultWithItsExpAndRewards()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                Stage(s);
+                s.Master.feature.Add(new Quanonia.Feature { id = Feature, open_date = Menus2.MenusWorld.Past, start_date = Menus2.MenusWorld.Past, end_date = Menus2.MenusWorld.Future, close_date = Menus2.MenusWorld.Future });
+                s.Master.encore.Add(new Quanonia.Encore { id = 1, feature_id = Feature, exp = 150, card_exp = 10, clear_reward_id = 501, firstclear_reward_id = 502 });
+                s.Master.encore_stage.Add(new Quanonia.EncoreStage { id = PuzzleMaster.StageId, encore_id = 1, rank_score_s = 30000, rank_score_a = 20000, rank_score_b = 10000, rank_score_c = 5000 });
+                s.Data.encore_puzzle.Add(new Dorvatro.EncorePuzzle { uid = s.Data.user.uid, feature_id = Feature, puid = "encore", status = 1, streak = 1,
+                    appear_stage_id = PuzzleMaster.StageId, encore_stage_id = PuzzleMaster.StageId });
+            }))
+            {
+                var manager = world.PrepareEncore(UserService.StoredData.encore_puzzle.Single());
+                Menus2.MenusWorld.Run(new Assets.Scripts.Application.Scene.EncoreGameMain().InitializeWithArg(null));
+                Assert.True(world.RunUntil(() => manager.IsGameDone));
+
+                var states = ToTheResultsEnd(world, new Assets.Scripts.Application.Scene.EncoreGameResult(), out var levelUp);
+
+                var encore = UserService.StoredData.encore_puzzle.Single();
+                Assert.Equal((3L, PuzzleService.PuzzleResult.score), (encore.status, encore.score));
+                Assert.Equal(PuzzleService.PuzzleResult.score, UserService.StoredData.encore.Single().score);
+                Assert.NotNull(levelUp);
+                Assert.Equal(13, UserService.StoredData.item.Single(i => i.item_id == 1).quantity);
                 Assert.Equal(ToTheGuest, states);
                 Assert.Empty(world.Exceptions);
             }
