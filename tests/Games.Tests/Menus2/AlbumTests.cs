@@ -1,8 +1,11 @@
+using System;
 using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Album;
 using Assets.Scripts.Application.Menu.Album.DB;
 using Assets.Scripts.Application.Service;
+using Games.Tests.Core;
 using Stubs;
 using Xunit;
 
@@ -11,7 +14,7 @@ namespace Games.Tests.Menus2
     // The album and the library listing what the user owns, as their screens build them from the
     // master and the user's data: a member's stories opened by her dear points, her cards got or
     // not by the user's collection, the main story's chapters opened by the stories played; a sold
-    // card of the collection bought back for its fragments.
+    // card of the collection bought back for its fragments; a locked group story opened for a key.
     public class AlbumTests
     {
         const long Near = 7201, Far = 7202, Unowned = 7301, Quest = 7150, Chapter = 7151, Played = 7161, Unplayed = 7162;
@@ -93,6 +96,38 @@ namespace Games.Tests.Menus2
                 // Nothing more to buy back: refused.
                 Assert.Equal(400, MenusWorld.Refused(BookService.RequestBuyback(Unowned)).code);
                 Assert.Equal(40, UserService.User.fragment);
+            }
+        }
+
+        [Fact]
+        public void ALockedGroupStoryIsOpenedForOneStoryKey()
+        {
+            const long Group = 7601, GroupStory = 7602, Key = 7603;
+            using (new MenusWorld(state =>
+            {
+                state.Master.story_group.Add(new Quanonia.StoryGroup { id = Group, card_id = MasterData.CardId, member1 = MasterData.MemberId, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
+                state.Master.story.Add(new Quanonia.Story { id = GroupStory, story_type = (long)MasterUtil.StoryType.Group, target_id = Group, media_type = 1, publish_date = MenusWorld.Past });
+                state.Master.item.Add(new Quanonia.Item { id = Key, name = "key" });
+                MenusWorld.AddConstant(state, "album_story_open_item_id", Key.ToString());
+                state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Key, quantity = 2 });
+                state.Data.story.Add(new Dorvatro.Story { uid = state.Data.user.uid, story_id = GroupStory, status = 0 });
+            }))
+            {
+                Func<AlbumDBGroup.GroupStoryData> story = () =>
+                {
+                    var groups = new AlbumDBGroup();
+                    groups.Initialize();
+                    return groups.GetGroupListData(Group).storyList.Single();
+                };
+                Assert.True(story().isLock);
+
+                MenusWorld.Run(StoryService.RequestPostStoryGroupOpen(GroupStory));
+                Assert.Equal((false, true), (story().isLock, story().isNew));
+                Assert.Equal(1, AlbumUtil.GetItemNumGroupStoryOpen());
+
+                // Open now: a second opening is refused, and takes no key.
+                Assert.Equal(400, MenusWorld.Refused(StoryService.RequestPostStoryGroupOpen(GroupStory)).code);
+                lock (CoreWorld.Server.State) Assert.Equal(1, CoreWorld.Server.State.Data.item.Single(i => i.item_id == Key).quantity);
             }
         }
     }
