@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.IO;
 using Assets.Scripts.Application;
+using Assets.Scripts.Application.AsyncLoading;
+using Assets.Scripts.Application.Menu;
 using Stubs;
 using UnityEngine;
 using UnityPlayer;
@@ -26,6 +28,16 @@ namespace Games.Tests.Core
             Player.PointAt(Server.BaseUrl);
             Player.LoadFirstScene();
             EngineLoop.RunFrames(10);
+        }
+
+        /// <summary>
+        /// Runs frames until the title has loaded the common resources from the common bundle: the
+        /// dialog root, the menu root, the common items and the atlases.
+        /// </summary>
+        public static void LoadCommonResources()
+        {
+            var common = MenuResourceManager.Instance;
+            Assert.True(EngineLoop.RunUntil(() => common.ChibiCharacterMenuShadowOrg != null && AsyncLoadingManager.Instance.IsExistResidentLoadedData(common.CommonResourcePath, "PuzzleAtlas"), 600));
         }
 
         /// <summary>Runs a coroutine on Sequence, as the game's scenes do, until it ends.</summary>

@@ -107,8 +107,7 @@ namespace Games.Tests.Menus
         internal static IDisposable Jump(string sequence, Action<UnityEngine.SceneManagement.Scene, LoadSceneMode> place = null)
         {
             place = place ?? Place;
-            var common = MenuResourceManager.Instance;
-            Assert.True(EngineLoop.RunUntil(() => common.ChibiCharacterMenuShadowOrg != null && AsyncLoadingManager.Instance.IsExistResidentLoadedData(common.CommonResourcePath, "PuzzleAtlas"), 600));
+            Games.Tests.Core.CoreWorld.LoadCommonResources();
             Sound.Instance.LoadInBuild(Sound.PlayInfo.BgmCueName, true);
             UnityEngine.Object.DestroyImmediate(Sequence.Instance.gameObject);
             AsyncLoadingManager.Instance.ClearAllRequest();

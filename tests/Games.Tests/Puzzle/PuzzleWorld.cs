@@ -4,14 +4,11 @@ using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.GameMain.State;
 using Assets.Scripts.Application.GameMain.Tutorial;
 using Assets.Scripts.Application.GameResult.State;
 using Assets.Scripts.Application.Menu;
-using Assets.Scripts.Application.Menu.Common;
-using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.Service;
 using Stubs;
 using UnityEngine;
@@ -46,15 +43,10 @@ namespace Games.Tests.Puzzle
             .Beside<CellController, GridCellUpdator>()
             .Beside<TutorialCanvasController, Canvas>()
             .Beside<DiscController, Canvas>()
-            .Beside<CardThumbnailBaseController, Image>()
             .Length("comboCountSprite", 10)
             .Carrying<Text>("countObjectPrefab", true)
             .PrefabChild<SpriteRenderer>("chargeEffectPrefab")
             .Carrying<ParticleSystem>(name => name.StartsWith("colorEffects"))
-            .Carrying<TextureMakerController>("thumbnailTextureMakerOrg")
-            .Carrying<CardThumbnailBaseController>("thumbnailBaseListNodeOrg")
-            .Carrying<ThumbnailIconController>("thumbnailIconOrg")
-            .Carrying<TutorialManager>("tutorialOrg")
             .Carrying<GridLayoutGroup>(name => name.StartsWith("gridPivot"))
             .Concrete((type, key, name) => type != typeof(GimmickRenderBase) ? null
                 : name == "skillObject" ? typeof(SkillRender)
@@ -90,11 +82,7 @@ namespace Games.Tests.Puzzle
             });
             Menus2.MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
             UnityEngine.Application.logMessageReceived += OnLog;
-            if (DialogManager.Instance == null)
-            {
-                var dialogs = new SceneBuilder().Build<DialogManager>();
-                new GameObject("DialogCamera", typeof(Camera)).transform.SetParent(dialogs.transform, false);
-            }
+            Core.CoreWorld.LoadCommonResources();
         }
 
         void OnLog(string message, string stackTrace, LogType type)
@@ -131,7 +119,6 @@ namespace Games.Tests.Puzzle
         /// <summary>The play scene alone, awake.</summary>
         public GameMainManager Build()
         {
-            Scene.Fill(SingletonBehaviour<MenuResourceManager>.Instance, true);
             MenuResourceManager.InitializeThumbnail();
             Manager = Scene.Build<GameMainManager>();
             var stageController = Scene.Get<StageController>();

@@ -165,9 +165,7 @@ namespace Games.Tests.Puzzle
             return go;
         }
 
-        // loaded: also the private fields that the behaviour fills from loaded assets at run time,
-        // those of common items (named ...Org) made afresh over the bundle's plain copies.
-        public void Fill(object target, bool loaded = false)
+        public void Fill(object target)
         {
             var go = (target as Component)?.gameObject;
             for (var type = target.GetType(); type != null && IsGame(type); type = type.BaseType)
@@ -175,13 +173,13 @@ namespace Games.Tests.Puzzle
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     var name = field.Name.Replace("<", "").Replace(">k__BackingField", "");
-                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false) || loaded && name.EndsWith("Org");
+                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
                     if (!serialized || field.IsDefined(typeof(NonSerializedAttribute), false) || field.IsInitOnly)
                     {
                         continue;
                     }
                     var current = field.GetValue(target);
-                    if (current != null && !(loaded && name.EndsWith("Org")) && !(current is Array a && a.Length == 0) && !(current is IList l && l.Count == 0 && !IsAsset(ElementType(field.FieldType))))
+                    if (current != null && !(current is Array a && a.Length == 0) && !(current is IList l && l.Count == 0 && !IsAsset(ElementType(field.FieldType))))
                     {
                         if (!(current is Object o) || o != null)
                         {

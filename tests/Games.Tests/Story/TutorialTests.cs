@@ -1,4 +1,3 @@
-using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Tutorial;
 using Assets.Scripts.Application.Tutorial.Input;
@@ -31,7 +30,7 @@ namespace Games.Tests.Story
         static TutorialManager Overlay()
         {
             Core.CoreWorld.Start();
-            Assert.True(EngineLoop.RunUntil(() => MenuResourceManager.Instance.tutorialOrg != null, 600));
+            Core.CoreWorld.LoadCommonResources();
             TutorialManager.Create();
             TutorialManager.Reopen();
             SharedInteractableMask.MaskClear();
