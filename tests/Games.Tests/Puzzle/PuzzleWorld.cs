@@ -4,14 +4,11 @@ using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.DesignPattern;
-using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.GameMain;
 using Assets.Scripts.Application.GameMain.State;
 using Assets.Scripts.Application.GameMain.Tutorial;
 using Assets.Scripts.Application.GameResult.State;
 using Assets.Scripts.Application.Menu;
-using Assets.Scripts.Application.Menu.Common;
-using Assets.Scripts.Application.Menu.Icon;
 using Assets.Scripts.Application.Service;
 using Stubs;
 using UnityEngine;
@@ -46,15 +43,10 @@ namespace Games.Tests.Puzzle
             .Beside<CellController, GridCellUpdator>()
             .Beside<TutorialCanvasController, Canvas>()
             .Beside<DiscController, Canvas>()
-            .Beside<CardThumbnailBaseController, Image>()
             .Length("comboCountSprite", 10)
             .Carrying<Text>("countObjectPrefab", true)
             .PrefabChild<SpriteRenderer>("chargeEffectPrefab")
             .Carrying<ParticleSystem>(name => name.StartsWith("colorEffects"))
-            .Carrying<TextureMakerController>("thumbnailTextureMakerOrg")
-            .Carrying<CardThumbnailBaseController>("thumbnailBaseListNodeOrg")
-            .Carrying<ThumbnailIconController>("thumbnailIconOrg")
-            .Carrying<TutorialManager>("tutorialOrg")
             .Carrying<GridLayoutGroup>(name => name.StartsWith("gridPivot"))
             .Concrete((type, key, name) => type != typeof(GimmickRenderBase) ? null
                 : name == "skillObject" ? typeof(SkillRender)
@@ -90,11 +82,7 @@ namespace Games.Tests.Puzzle
             });
             Menus2.MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
             UnityEngine.Application.logMessageReceived += OnLog;
-            if (DialogManager.Instance == null)
-            {
-                var dialogs = new SceneBuilder().Build<DialogManager>();
-                new GameObject("DialogCamera", typeof(Camera)).transform.SetParent(dialogs.transform, false);
-            }
+            Core.CoreWorld.LoadCommonResources();
         }
 
         void OnLog(string message, string stackTrace, LogType type)
@@ -116,12 +104,30 @@ namespace Games.Tests.Puzzle
         /// <summary>The stage chosen and started on the server as the stage briefing does, and the play scene built.</summary>
         public GameMainManager Prepare(long stageId, bool auto = false, bool test = false, long guest = 0)
         {
-            var stage = MasterUtil.GetStage(stageId);
+            return Prepare(MasterUtil.GetStage(stageId), auto, test, PuzzleService.RequestPostStart(stageId.ToString(), UserService.User.active_unit, guest));
+        }
+
+        /// <summary>
+        /// The user's encore puzzle chosen and started on the server as its stage briefing does (its
+        /// stage named by the puzzle's id, in the event's chapter, with no guest), played by the
+        /// automatic player, and the play scene built.
+        /// </summary>
+        public GameMainManager PrepareEncore(Dorvatro.EncorePuzzle encore)
+        {
+            var stage = MasterUtil.ConvertEncoreStageToStage(MasterUtil.GetEncoreStage(encore.encore_stage_id));
+            stage.chapter_id = encore.feature_id;
+            stage.name = encore.puid;
+            PuzzleService.PuzzleStart = null;
+            return Prepare(stage, true, false, EncoreService.RequestPostEncoreStart(encore.puid, encore.feature_id, UserService.User.uid, UserService.User.active_unit, 0));
+        }
+
+        GameMainManager Prepare(Quanonia.Stage stage, bool auto, bool test, System.Collections.IEnumerator start)
+        {
             Singleton<GameManager>.Instance.GameStageInfo = new GameStageInfo
             {
                 Stage = stage, PuzzleList = MasterUtil.GetPuzzleListFromStage(stage), IsAutoMode = auto, IsTestMode = test, TestLimitCount = 20,
             };
-            Menus2.MenusWorld.Run(PuzzleService.RequestPostStart(stageId.ToString(), UserService.User.active_unit, guest));
+            Menus2.MenusWorld.Run(start);
             Build();
             Manager.gameObject.AddComponent<GhostRunner>();
             Manager.GameType = GameType.Default;
@@ -131,7 +137,6 @@ namespace Games.Tests.Puzzle
         /// <summary>The play scene alone, awake.</summary>
         public GameMainManager Build()
         {
-            Scene.Fill(SingletonBehaviour<MenuResourceManager>.Instance, true);
             MenuResourceManager.InitializeThumbnail();
             Manager = Scene.Build<GameMainManager>();
             // The unit's icons drawn by a texture maker of one texture a card, as the scene sets it.
