@@ -46,7 +46,7 @@ namespace Games.Tests.Menus
 
         // The home scene's objects, as its scene file holds them, placed as it loads: its dialogs,
         // the feed's label, the banner slots and the badges with their counts.
-        static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        internal static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
         {
             if (scene.name != "gamehome") return;
             var manager = new SceneBuilder().Build<HomeSceneManager>();

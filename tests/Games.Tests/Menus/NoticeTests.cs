@@ -7,14 +7,19 @@ using Assets.Scripts.Application.Menu.Notify.Args;
 using Assets.Scripts.Application.Service;
 using Notify = Assets.Scripts.Application.Menu.Notify;
 using Games.Tests.Menus2;
+using Games.Tests.Puzzle;
 using Stubs;
 using UnityEngine;
+using UnityEngine.UI;
+using UnityPlayer;
 using Xunit;
 
 namespace Games.Tests.Menus
 {
-    // The notice list as the game reaches it: home gives way to the notices when the user's data
-    // holds news and a login bonus, the notice sequence asks for them, and a notice opened unread is reported read.
+    // The notices as the game reaches them: home gives way to them when the user's data holds news
+    // and a login bonus, the notice sequence asks for them, shows the login bonus (its talk naming
+    // today's reward) and then the news, a notice opened unread is reported read, and closing the
+    // news returns to home.
     public class NoticeTests
     {
         static void News(GameState state)
@@ -26,6 +31,29 @@ namespace Games.Tests.Menus
             state.Data.news_unread_count = 1;
             state.Notices.login_bonus_list.Add(new Proto.NoticeLoginBonus { id = 3, num = 2 });
             state.Data.login_bonus_flag = 1;
+            state.Master.login_bonus.Add(new Quanonia.LoginBonus { id = 3, seq_id = 30, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
+            state.Master.item.Add(new Quanonia.Item { id = Ribbon, type = 1, name = "ribbon" });
+            for (var day = 1; day <= 3; day++)
+            {
+                state.Master.login_bonus_seq.Add(new Quanonia.LoginBonusSeq { id = 30, login_num = day, reward_id = 300 + day });
+                state.Master.reward.Add(new Quanonia.Reward { id = 300 + day, type = 1, reward_id = Ribbon, quantity = day });
+            }
+        }
+
+        const long Ribbon = 41;
+
+        static NotifySceneManager notify;
+
+        // The notify scene's objects, as its scene file holds them, placed as it loads; home's after it.
+        static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        {
+            if (scene.name == "notify")
+            {
+                notify = new SceneBuilder().Length("groupLayouts", 1).Length("groupLayouts0list", 3)
+                    .Beside<Effect.MeshAnime, Image>().Carrying<Image>("getIcon").Build<NotifySceneManager>();
+                ScreenParts.Set(notify.GetComponentInChildren<LoginBonusController>(true), "characterAnimationPreset", "LoginBonusCharacter");
+            }
+            HomeTests.Place(scene, mode);
         }
 
         [Fact]
@@ -33,18 +61,34 @@ namespace Games.Tests.Menus
         {
             using (new MenusWorld(News))
             {
+                // The list of files to download, as the title reads it after signing in.
+                MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
+                using var jump = OptionTests.Jump("home", Place);
+                notify = null;
                 NotificationService.ResetResponse();
-                var args = new object[] { "home", null };
-                Assert.Equal("notify", typeof(Sequence).GetMethod("CheckInterruptSequence", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, args));
-                Assert.True(EngineLoop.RunUntil(() => NewsService.NewsList != null, 900));
+                Text talk = null;
+                Assert.True(EngineLoop.RunUntil(() => notify != null && (talk = notify.GetComponentInChildren<LoginBonusTalking>()?.GetComponentInChildren<Text>()) != null && talk.text != "", 1800));
+                Assert.Equal("notify", Player.CurrentSequence());
                 Assert.Equal(2, LoginBonusService.LoginBonusList.Single().num);
+                Assert.Equal("ribbon", talk.text);
 
+                // Today's talk, then tomorrow's, each waits for a tap; the news list follows.
+                var news = notify.GetComponentInChildren<NewsController>(true);
+                Assert.True(EngineLoop.RunUntil(() =>
+                {
+                    var touch = (Button)typeof(LoginBonusController).GetField("touchScreen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(notify.GetComponentInChildren<LoginBonusController>(true));
+                    if (touch.gameObject.activeInHierarchy) touch.onClick.Invoke();
+                    return news.gameObject.activeSelf;
+                }, 1800));
                 var unread = NewsService.NewsList.Where(NewsService.IsUnread).ToList();
                 Assert.Equal(new[] { 6L }, unread.Select(n => n.id));
                 NewsService.Read(unread[0]);
                 MenusWorld.Run(NewsService.RequestReadNews(new[] { "6" }));
                 Assert.Equal(0, UserService.StoredData.news_unread_count);
                 Assert.Equal(1, Games.Tests.Core.CoreWorld.Server.State.Notices.news_list.Single(n => n.id == 6).is_read);
+
+                ((Button)typeof(NewsController).GetField("closeButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(news)).onClick.Invoke();
+                Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "home", 1800));
             }
         }
 
