@@ -1,6 +1,5 @@
 using System.Linq;
 using Assets.Scripts.Application.Menu.Friend;
-using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using Games.Tests.Core;
 using Games.Tests.Menus2;
@@ -12,8 +11,9 @@ using Xunit;
 
 namespace Games.Tests.Menus
 {
-    // Another player found by id and followed, as the friend screen's search tab asks for them:
-    // the follow state it shows comes from the follow record and the follower flag.
+    // The friend screen's search tab: the server's recommendations shown, another player found by
+    // id, followed and unfollowed; the row shows the follow state from the follow record and the
+    // follower flag (a follower followed back is a friend), mirrored on the recommended row.
     public class FriendTests
     {
         const long Other = 200002;
@@ -21,24 +21,6 @@ namespace Games.Tests.Menus
         static void Others(GameState state)
         {
             state.OtherUsers.Add(new Proto.ListUser { uid = Other, name = "other", level = 3, isFollower = 1 });
-        }
-
-        [Fact]
-        public void APlayerFoundByIdAndFollowedBecomesAFriend()
-        {
-            using (new MenusWorld(Others))
-            {
-                MenusWorld.Run(UserService.RequestPostUserSearch((int)Other));
-                var found = UserService.SearchUsers.Single();
-                Assert.Equal("other", found.name);
-                Assert.Equal(FriendService.FollowType.Follower, FriendService.GetFollowType(found));
-
-                bool? followed = null;
-                MenusWorld.Run(FriendService.RequestFollow(Other, ok => followed = ok));
-                Assert.True(followed);
-                MenusWorld.Run(FriendService.RequestFollows());
-                Assert.Equal(FriendService.FollowType.Friend, FriendService.GetFollowType(FriendService.Follows.Single()));
-            }
         }
 
         internal static FriendSceneManager Placed;
@@ -78,10 +60,46 @@ namespace Games.Tests.Menus
             Buttons(Field<FriendTopController>(manager, "friendTopController"), "followButton", "searchButton", "blockButton");
             Buttons(search, "searchButton", "userIdCopyButton", "updateButton");
             Buttons(row, "greetingButton", "followButton", "unfollowButton");
-            var list = Field<ScrollList>(Field<FriendListController>(search, "scrollListController"), "scrollList");
+            // The search tab's list of its own (the follow tab has another).
+            var recommended = new SceneBuilder().Build<FriendListController>();
+            recommended.transform.SetParent(search.transform, false);
+            ScreenParts.Set(search, "scrollListController", recommended);
+            var list = Field<ScrollList>(recommended, "scrollList");
             ScreenParts.Set(list, "nodePrefab", row.transform);
             list.instantateNodeCount = 4;
             Placed = manager;
+        }
+
+        [Fact]
+        public void TheSearchTabFollowsThePlayerFoundAndUnfollowsThem()
+        {
+            using (new MenusWorld(Others))
+            using (OptionTests.Jump("friend", Place))
+            {
+                Placed = null;
+                Assert.True(EngineLoop.RunUntil(() => Placed != null && Field<FriendTopController>(Placed, "friendTopController").IsInitialize && Field<FriendTopController>(Placed, "friendTopController").gameObject.activeSelf, 600));
+                Field<UIButton>(Field<FriendTopController>(Placed, "friendTopController"), "searchButton").onClick.Invoke();
+                var search = Field<FriendSearchController>(Placed, "friendSearchController");
+                var recommended = Field<FriendListController>(search, "scrollListController");
+                Assert.True(EngineLoop.RunUntil(() => recommended.GetListCount() == 1, 600));
+
+                Field<Text>(search, "searchIdText").text = Other.ToString();
+                Field<UIButton>(search, "searchButton").onClick.Invoke();
+                FriendListNode found = null;
+                Assert.True(EngineLoop.RunUntil(() => (found = Field<FriendListNode>(search, "searchResultNode")) != null, 600));
+                Field<UIButton>(found, "followButton").onClick.Invoke();
+                Assert.True(EngineLoop.RunUntil(() => { lock (CoreWorld.Server.State) return CoreWorld.Server.State.OtherUsers.Single().follow != null; }, 600));
+                Assert.True(EngineLoop.RunUntil(() => Field<UIButton>(found, "unfollowButton").gameObject.activeSelf, 600));
+                Assert.Equal("1", Field<Text>(search, "followNumText").text);
+                Assert.True(Field<GameObject>(found, "friendIcon").activeSelf);
+                Assert.True(recommended.GetDataFromUid(Other).status.isFollow);
+
+                Field<UIButton>(found, "unfollowButton").onClick.Invoke();
+                Assert.True(EngineLoop.RunUntil(() => { lock (CoreWorld.Server.State) return CoreWorld.Server.State.OtherUsers.Single().follow == null; }, 600));
+                Assert.True(EngineLoop.RunUntil(() => Field<UIButton>(found, "followButton").gameObject.activeSelf, 600));
+                Assert.Equal("0", Field<Text>(search, "followNumText").text);
+                Assert.True(Field<GameObject>(found, "followerIcon").activeSelf);
+            }
         }
     }
 }
