@@ -81,7 +81,7 @@ namespace Stubs
         public const string UserOpen = "open", UserInTutorial = "tmp";
 
         /// <summary>
-        /// A user with the one member of the master data as oshimen, its one card in the first unit,
+        /// A user with the one member of the master data as oshimen, its one card in the first unit's centre (its leader),
         /// and the default home background: status "tmp" at tutorial step 0 is a new user, "open" at
         /// the last step has finished the tutorial.
         /// </summary>
@@ -108,7 +108,7 @@ namespace Stubs
             data.member_picture.Add(new Dorvatro.MemberPicture { uid = uid, member_picture_id = MasterData.PictureId });
             data.home_background.Add(new Dorvatro.HomeBackground { uid = uid, home_background_id = MasterData.BackgroundId });
             data.card.Add(new Dorvatro.Card { id = 1, uid = uid, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 1, active_skill_level = 1, resource_idx = 1, interlude_voice1 = 1 });
-            data.unit.Add(new Dorvatro.Unit { uid = uid, idx = 1, card_id_1 = 1 });
+            data.unit.Add(new Dorvatro.Unit { uid = uid, idx = 1, card_id_3 = 1 });
             if (status == UserOpen)
             {
                 // Through the tutorial: its stages cleared and their stories read.

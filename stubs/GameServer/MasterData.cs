@@ -13,13 +13,22 @@ namespace Stubs
         public const long BackgroundResourceId = 1000000001;
 
         /// <summary>
+        /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
+        /// each of one puzzle round whose stage's tutorial number starts its guided rule states; the
+        /// second, which tutorial_stage_ids names, has a story before and after it.
+        /// </summary>
+        public static readonly long[] TutorialStageIds = { 9011, 9012 }, TutorialStoryIds = { 90124, 90125 };
+        public const long MainStoryQuestId = 9001, TutorialChapterId = 9010, TutorialGachaId = 9020;
+
+        /// <summary>
         /// The files the game loads for the rows below, by the names it gives them: home's background
         /// (its resource id), the member's picture (60, then the resource id in eight digits), her
         /// icons (51 and 55, then her id in eight digits) and the card's first picture in each size
-        /// (the size in two digits, the card id in six, then 01).
+        /// (the size in two digits, the card id in six, then 01), and the tutorial's stories' scenarios
+        /// (their ids).
         /// </summary>
         public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
-            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).ToArray();
+            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(TutorialStoryIds.Select(id => id.ToString())).ToArray();
 
         /// <summary>The game's tutorial titles in step order, each with the sequence it runs (none before the download).</summary>
         static readonly string[][] Tutorials =
@@ -33,14 +42,6 @@ namespace Stubs
         };
 
         public static readonly long LastTutorialStep = Tutorials.Length - 1;
-
-        /// <summary>
-        /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
-        /// each of one puzzle round whose stage's tutorial number starts its guided rule states; the
-        /// second, which tutorial_stage_ids names, has a story before and after it.
-        /// </summary>
-        public static readonly long[] TutorialStageIds = { 9011, 9012 }, TutorialStoryIds = { 90124, 90125 };
-        public const long MainStoryQuestId = 9000, EventQuestId = 9001, TutorialChapterId = 9002, TutorialGachaId = 9003;
 
         /// <summary>Constants the title, the header, home, the puzzle's score and the tutorial parse; an unlock level left out counts as 0 (unlocked).</summary>
         static readonly string[][] Constants =
@@ -83,12 +84,16 @@ namespace Stubs
             return all;
         }
 
-        /// <summary>The main story's quest and first chapter with the tutorial's stages, the event quest, and the tutorial's gacha (type 0, free).</summary>
+        /// <summary>
+        /// The live lesson's quests, one of each type (main story, daily, guerrilla, event: 9001 to
+        /// 9004), the main story's first chapter with the tutorial's stages, and the tutorial's
+        /// gacha (type 0, free).
+        /// </summary>
         static void AddTutorialRows(Quanonia.All all)
         {
             const string Past = "2000-01-01 00:00:00", Future = "2099-12-31 23:59:59";
-            foreach (var quest in new[] { (MainStoryQuestId, 1L), (EventQuestId, 4L) })
-                all.quest.Add(new Quanonia.Quest { id = quest.Item1, name = "", description = "", type = quest.Item2, list_type = 2, open_date = Past, close_date = Future, open_time = "00:00:00", close_time = "00:00:00" });
+            for (long type = 1; type <= 4; type++)
+                all.quest.Add(new Quanonia.Quest { id = MainStoryQuestId - 1 + type, name = "", description = "", type = type, list_type = 2, open_date = Past, close_date = Future, open_time = "00:00:00", close_time = "00:00:00" });
             all.chapter.Add(new Quanonia.Chapter { id = TutorialChapterId, quest_id = MainStoryQuestId, name = "", bar_color = "", unlock_chapter_ids = "0", publish_date = Past, open_date = Past, close_date = Future,
                 sunday = 1, monday = 1, tuesday = 1, wednesday = 1, thursday = 1, friday = 1, saturday = 1 });
             for (var i = 0; i < TutorialStageIds.Length; i++)

@@ -1,5 +1,6 @@
 // Stand-in for the game's API server, the puzzle's side: a stage started (the user's puzzle record,
-// open, under a new id, and the guest chosen among the other players), continued (for a ticket or
+// open, under a new id, and the guest chosen among the other players; its stories before the puzzle
+// unlocked, those after it on its clear), continued (for a ticket or
 // coins), given up (closed, failed) or resumed (its retries counted), and cleared; an encore the
 // user holds (in an event open now) started, for the event's boost items it is played with, and
 // cleared. A clear posts the score of the started puzzle or encore only; it gives the stage's (the
@@ -34,7 +35,8 @@ namespace Stubs
                     helper_uid = r.Long("helper_uid"), started_at = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss"),
                 };
                 User.active_unit = r.Long("unit_idx");
-                return Proto(new Proto.PuzzleStart { stored_data = StoredPart("puzzle", "user"), helper = Helper(r.Long("helper_uid")) });
+                UnlockStories(stage.id, StoryBefore);
+                return Proto(new Proto.PuzzleStart { stored_data = StoredPart("puzzle", "user", "story"), helper = Helper(r.Long("helper_uid")) });
             });
             // A continue takes one continue ticket (an item of type 4) or the continue's price in coins.
             Add("POST puzzle/continue", r =>
@@ -71,8 +73,9 @@ namespace Stubs
                 var puzzle = UnderWay(r);
                 var stage = State.Master.stage.First(s => s.id == puzzle.stage_id);
                 var score = r.Long("score");
-                var changed = new HashSet<string> { "puzzle", "stage" };
+                var changed = new HashSet<string> { "puzzle", "stage", "story" };
                 var result = Cleared(score, stage.exp, stage.card_exp, changed);
+                UnlockStories(stage.id, StoryAfter);
 
                 var record = State.Data.stage.FirstOrDefault(s => s.stage_id == stage.id);
                 if (record == null) State.Data.stage.Add(record = new Dorvatro.Stage { uid = User.uid, stage_id = stage.id });
@@ -135,6 +138,16 @@ namespace Stubs
                 result.stored_data = StoredPart(changed.ToArray());
                 return Proto(result);
             });
+        }
+
+        /// <summary>The types of a stage's stories before and after its puzzle.</summary>
+        const long StoryBefore = 4, StoryAfter = 5;
+
+        /// <summary>A stage's stories of this type unlocked for the user (unread) as its puzzle starts or is cleared.</summary>
+        void UnlockStories(long stageId, long storyType)
+        {
+            foreach (var story in State.Master.story.Where(s => s.story_type == storyType && s.target_id == stageId && !State.Data.story.Any(u => u.story_id == s.id)).ToList())
+                State.Data.story.Add(new Dorvatro.Story { uid = User.uid, story_id = story.id, status = 1 });
         }
 
         Dorvatro.Puzzle UnderWay(Request r)

@@ -72,9 +72,6 @@ namespace Games.Tests.Puzzle
                 s.Files["1500000001"] = System.Text.Encoding.UTF8.GetBytes("{\"1500000001\": {\"name\": \"stage\"}}");
                 s.Files["0010000"] = System.Text.Encoding.UTF8.GetBytes("{\"0010000\": {\"name\": \"chibi\", \"components\": [" +
                     "{\"m_Script\": \"UnityEngine.MeshRenderer\"}, {\"m_Script\": \"Assets.Scripts.Application.ChibiCharacter.SkeletonAnimationEx\"}]}}");
-                // The unit's one card in the centre slot, whose character the stage's motions lead with.
-                s.Data.unit[0].card_id_3 = s.Data.unit[0].card_id_1;
-                s.Data.unit[0].card_id_1 = 0;
                 if (setUp != null)
                 {
                     setUp(s);

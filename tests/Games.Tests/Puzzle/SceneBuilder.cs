@@ -22,7 +22,7 @@ namespace Games.Tests.Puzzle
         readonly List<Tuple<Func<string, bool>, Type, bool>> prefabComponents = new List<Tuple<Func<string, bool>, Type, bool>>();
         readonly Dictionary<string, Type> prefabChildren = new Dictionary<string, Type>();
         Func<Type, object, string, Type> concrete = (type, key, name) => null;
-        readonly GameObject prefabs = new GameObject("Prefabs");
+        GameObject prefabs = new GameObject("Prefabs");
         GameObject root;
         public int ArrayLength = 5;
         readonly Dictionary<string, int> lengths = new Dictionary<string, int>();
@@ -84,6 +84,13 @@ namespace Games.Tests.Puzzle
 
         public T Build<T>() where T : Component
         {
+            // Built again once a scene load has taken the last build away.
+            foreach (var gone in shared.Where(s => s.Value == null).Select(s => s.Key).ToList()) shared.Remove(gone);
+            if (prefabs == null)
+            {
+                prefabs = new GameObject("Prefabs");
+                prefabs.SetActive(false);
+            }
             root = new GameObject(typeof(T).Name, typeof(RectTransform));
             root.SetActive(false);
             var component = (T)Add(root, typeof(T));
@@ -117,6 +124,9 @@ namespace Games.Tests.Puzzle
                 var content = Child(go, "content");
                 content.SetActive(true);
                 scroll.content = (RectTransform)content.transform;
+                var viewport = Child(go, "viewport");
+                viewport.SetActive(true);
+                scroll.viewport = (RectTransform)viewport.transform;
             }
             if (depth > 40)
             {

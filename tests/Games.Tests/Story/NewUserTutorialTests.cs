@@ -10,12 +10,17 @@ using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.FirstOshiselect;
 using Assets.Scripts.Application.Menu.Home;
+using Assets.Scripts.Application.Menu.LiveLesson;
+using Assets.Scripts.Application.Menu.LiveLesson.ChapterSelectPage;
+using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.StageBriefingTop;
+using Assets.Scripts.Application.Menu.LiveLesson.TopPage;
 using Assets.Scripts.Application.Menu.Oshiselect;
 using Assets.Scripts.Application.Menu.Profile;
 using Assets.Scripts.Application.UI;
 using Games.Tests.Menus;
 using Games.Tests.Puzzle;
 using Stubs;
+using UniRx;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -34,7 +39,7 @@ namespace Games.Tests.Story
     {
         /// <summary>Another player, whom the tutorial's puzzles take as their guest.</summary>
         static readonly Proto.ListUser Guest = new Proto.ListUser { uid = 77, level = 9, name = "", comment = "",
-            leader = new Dorvatro.Card { id = 9, uid = 77, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5 } };
+            leader = new Dorvatro.Card { id = 9, uid = 77, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5, resource_idx = 1 } };
 
         /// <summary>The stories the tutorial plays: the prologue, its three stories, and the album puzzle's before and after.</summary>
         static readonly string[] Stories = new[] { "9000001000", "9000000001", "9000000002", "9000000003" }
@@ -58,12 +63,18 @@ namespace Games.Tests.Story
                         AdventureTests.Story(id, new[] { "*" + id }, new[] { "", "", "", "", "", "", "", "", "Read " + id + "." }).Scenarios);
                 }
                 SceneManager.sceneLoaded += Place;
+                Assets.Scripts.Application.Web.HttpClient.Error += (client, e) => missing.Add("HTTP " + e.Request.url);
             }
 
             Dictionary<FieldInfo, object> common;
+            Assets.Scripts.Application.GameResult.State.GameResultState result;
             FirstOshiselectRoot choice;
             public FirstOshiselectRoot Choice { get { return choice; } }
             UIButton liveLesson;
+            LiveLessonSceneController lesson;
+            public LiveLessonSceneController Lesson { get { return lesson; } }
+            StageBriefingTopController briefing;
+            public StageBriefingTopController Briefing { get { return briefing; } }
             public UIButton LiveLesson { get { return liveLesson; } }
 
             void Place(UnityEngine.SceneManagement.Scene scene, LoadSceneMode mode)
@@ -87,6 +98,55 @@ namespace Games.Tests.Story
                     case "gamehome":
                         HomeTests.Place(scene, mode);
                         liveLesson = Own(OnCanvas(HomeSceneManager.Instance), HomeSceneManager.Instance.GetComponentInChildren<HomeMenuController>(true), "buttonLiveLesson");
+                        break;
+                    case "gamelivelesson":
+                        lesson = OnCanvas(new SceneBuilder().Build<LiveLessonSceneController>());
+                        lesson.gameObject.AddComponent<LiveLessonSceneManager>();
+                        briefing = PuzzleWorld.Private<StageBriefingTopController>(lesson.DialogWindowController, "stageBriefingTopController");
+                        // Its pages and the briefing, hidden until their content shows.
+                        foreach (var page in new Component[] { lesson.TopPageController, lesson.ChapterSelectPageController, lesson.StageSelectPageController, briefing })
+                            page.gameObject.SetActive(false);
+                        // The top page's four buttons, each with its own button, the main story's with its timer effect.
+                        foreach (var field in new[] { "mainStoryButton", "geriraButton", "dailyButton", "eventButton" })
+                        {
+                            var top = ScreenParts.Prefab<TopPageButtonController>("button", ScreenParts.UiButton(field), "image", new GameObject("image").AddComponent<RawImage>(),
+                                "titleText", new GameObject("title").AddComponent<Text>(), "subTitleText", new GameObject("subtitle").AddComponent<Text>(),
+                                "campaignBannerController", new SceneBuilder().Build<CampaignBannerController>());
+                            top.Button.gameObject.AddComponent<Effect.Timer>();
+                            top.transform.SetParent(lesson.TopPageController.transform, false);
+                            top.gameObject.SetActive(true);
+                            ScreenParts.Set(lesson.TopPageController, field, top);
+                        }
+                        Own(lesson, lesson.TopPageController, "latestMainStoryButton");
+                        // A chapter's button of its own, drawn with its bar's colour and its new mark.
+                        var chapter = PuzzleWorld.Private<ChapterButtonContainer>(lesson.ChapterSelectPageController, "chapterButtonContainer").ChapterButtonPrefab;
+                        Own(chapter, chapter, "button");
+                        foreach (var field in new[] { "barColorGraphic", "alertNewGraphic" })
+                            ScreenParts.Set(chapter, field, new GameObject(field, typeof(RectTransform)).AddComponent<Image>());
+                        Own(lesson, briefing, "startButton");
+                        // The map's parts, a prefab of each kind with its own button.
+                        var parts = new object[12];
+                        var kinds = new[] { "startParts", "goalParts", "normalParts", "storyParts", "lockParts", "secretLockParts" };
+                        for (var i = 0; i < kinds.Length; i++)
+                        {
+                            var part = new SceneBuilder().Build<Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.StageButtonController>();
+                            part.gameObject.SetActive(false);
+                            part.name = kinds[i];
+                            parts[2 * i] = kinds[i];
+                            parts[2 * i + 1] = part;
+                        }
+                        var map = ScreenParts.Prefab<Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.MapPartsContainer>(parts);
+                        map.gameObject.SetActive(true);
+                        ScreenParts.Set(lesson.StageSelectPageController, "mapPartsContainer", map);
+                        foreach (var field in new[] { "closeButton", "unitOrganizationButton", "unitLeftButton", "unitRightButton", "guestsChangeButton", "rewardsButton" })
+                            Own(lesson, briefing, field);
+                        // The stage page shows no background of art.
+                        ScreenParts.Set(lesson.StageSelectPageController, "bgLoaders", new List<Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.BG.BGLoader>());
+                        // The chibi character on the map, drawn by an image that takes the player's tap.
+                        lesson.StageSelectPageController.ChibiCharacterEventTrigger.gameObject.AddComponent<Image>();
+                        break;
+                    case "gameresult":
+                        result = World.BuildResult();
                         break;
                     case "firstoshiselect":
                         choice = Screen<FirstOshiselectRoot>();
@@ -123,6 +183,8 @@ namespace Games.Tests.Story
             /// a button, which is laid where the guide's opening is, as the screen's art lays it out,
             /// and pressed there through the guide.
             /// </summary>
+            Assets.Scripts.Application.Tutorial.Input.TriggerBase pressed;
+
             public void Press(Func<Component> button)
             {
                 Assets.Scripts.Application.Tutorial.Input.TriggerBase trigger = null;
@@ -130,6 +192,8 @@ namespace Games.Tests.Story
                 {
                     var tutorial = TutorialManager.Instance;
                     trigger = tutorial == null ? null : tutorial.GetComponentInChildren<Assets.Scripts.Application.Tutorial.Input.TriggerBase>();
+                    // The last press's trigger goes once its step ends.
+                    if (ReferenceEquals(trigger, pressed)) trigger = null;
                     var background = tutorial == null ? null : PuzzleWorld.Private<UnityEngine.UI.Button>(tutorial, "bgButton");
                     if (trigger == null && background != null && background.enabled)
                     {
@@ -141,14 +205,19 @@ namespace Games.Tests.Story
                 var target = button();
                 target.transform.position = opening;
                 missing.Add("target " + target.name + " active " + target.gameObject.activeInHierarchy + " root " + target.transform.root.name + " pos " + target.transform.position + " graphic " + (target.GetComponent<Graphic>() != null ? target.GetComponent<Graphic>().isActiveAndEnabled.ToString() : "none") + " canvas " + (target.GetComponentInParent<Canvas>() != null));
+                var clicks = 0; var succeeded = 0;
+                trigger.OnTriggerSuccessAsObservable().Subscribe(_ => succeeded++);
+                (target as Button)?.onClick.AddListener(() => clicks++);
                 ExecuteEvents.Execute(trigger.gameObject, new PointerEventData(EventSystem.current) { position = opening, button = PointerEventData.InputButton.Left }, ExecuteEvents.pointerClickHandler);
-                Assert.True(EngineLoop.RunUntil(() => trigger == null, 600), "the press was not taken: " + Why());
+                 missing.Add("pressed " + target.name + " " + clicks + " ok " + succeeded + " closed " + PuzzleWorld.Private<bool>(TutorialManager.Instance, "closed"));
+                Assert.True(succeeded == 1, "the press was not taken: " + Why());
+                pressed = trigger;
             }
 
-            string Why()
+            public string Why()
             {
                 var t = TutorialManager.Instance;
-                var guide = t == null ? "no guide" : "guide trigger " + (t.GetComponentInChildren<Assets.Scripts.Application.Tutorial.Input.TriggerBase>() != null) + " bg " + PuzzleWorld.Private<UnityEngine.UI.Button>(t, "bgButton").enabled + " mask " + t.Mask.gameObject.activeSelf + " nav " + t.Navigator.gameObject.activeSelf;
+                var guide = t == null ? "no guide" : "guide trigger " + (t.GetComponentInChildren<Assets.Scripts.Application.Tutorial.Input.TriggerBase>() != null) + " bg " + PuzzleWorld.Private<UnityEngine.UI.Button>(t, "bgButton").enabled + " mask " + t.Mask.gameObject.activeSelf + " nav " + t.Navigator.gameObject.activeSelf + " closed " + PuzzleWorld.Private<bool>(t, "closed") + " soft " + typeof(TutorialManager).GetField("softreset", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 var tr = t == null ? null : t.GetComponentInChildren<Assets.Scripts.Application.Tutorial.Input.TriggerBase>();
                 if (tr != null && EventSystem.current != null)
                 {
@@ -156,6 +225,16 @@ namespace Games.Tests.Story
                     EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = tr.transform.position }, hits);
                     guide += " at " + tr.transform.position + " hits " + string.Join("/", hits.Select(h => h.gameObject.name)) + " raycasters " + string.Join("/", UnityEngine.Object.FindObjectsOfType<GraphicRaycaster>().Select(r => r.name));
                 }
+                if (briefing != null && briefing.SceneModel != null)
+                {
+                    var guests = briefing.SceneModel.GetGuestListContainer(LiveLessonSceneModel.BriefingType.Puzzle);
+                    guide += " guests " + (guests == null ? "none" : (guests.List?.Count + " guest " + guests.Guest?.uid));
+                }
+                guide += " dl " + (Assets.Scripts.Application.Menu.Common.DLIndicatorManager.Instance == null ? "none" : Assets.Scripts.Application.Menu.Common.DLIndicatorManager.Instance.IsFinish().ToString()) + " requests " + string.Join("/", AsyncLoadingManager.Instance.GetRequestedAssetNames());
+                if (LiveLessonSceneManager.Instance != null) guide += " lessondone " + LiveLessonSceneManager.Instance.IsDone;
+                var showing = Sequence.Instance == null ? null : (Assets.Scripts.Application.Scene.Base)typeof(Sequence).GetMethod("GetScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, null);
+                if (showing != null) guide += " scene " + showing.GetType().Name + " next " + showing.GetState() + " " + showing.GetNextSequenceName();
+                lock (Core.CoreWorld.Server.State) guide += " puzzle " + Core.CoreWorld.Server.State.Data.puzzle?.stage_id;
                 return guide + " " + Player.CurrentSequence() + " " + (puzzle != null ? puzzle.RootState.GetStatePath() : "") + "\n" + string.Join("\n----\n", World.Exceptions.Where(e => !e.Contains("GetConstantValue")).Take(2)) + string.Join(",", missing.Distinct());
             }
 
@@ -207,6 +286,36 @@ namespace Games.Tests.Story
                 EngineLoop.RunFrames(60);
                 World.Swipe(Enumerable.Range(0, xy.Length / 2).Select(i => puzzle.DiscGridController.GetCellByIndex(xy[2 * i], xy[2 * i + 1])).ToArray());
                 Assert.True(EngineLoop.RunUntil(() => puzzle.RootState.IsActiveState<TNext>(), 3600), Why());
+            }
+
+            /// <summary>The album puzzle: its guide's lines tapped through, the three guided swipes, to its clear.</summary>
+            public void Puzzle02()
+            {
+                Assert.True(EngineLoop.RunUntil(() => puzzle != null && puzzle.RootState.IsActiveState<Tutorial2.ExplainState01>(), 3600), Why());
+                TalkOn<Tutorial2.FirstHighlightState>();
+                Swipe<Tutorial2.FirstHighlightState, Tutorial2.ExplainState02>(2, 5, 3, 5, 4, 5, 5, 5, 6, 5);
+                TalkOn<Tutorial2.HighlightState02>();
+                Swipe<Tutorial2.HighlightState02, Tutorial2.ExplainState03>(3, 6, 2, 6, 2, 5);
+                TalkOn<Tutorial2.HighlightState03>();
+                Swipe<Tutorial2.HighlightState03, Tutorial2.ExplainState04>(5, 3, 4, 3, 3, 3, 3, 2, 3, 1, 4, 1, 5, 1);
+                TalkOn<Tutorial2.ExplainState04>(false);
+                puzzle = null;
+            }
+
+            /// <summary>The result tapped on through each of its states, its dialogs' OK and background, until the sequence goes on.</summary>
+            public void Result()
+            {
+                Assert.True(EngineLoop.RunUntil(() =>
+                {
+                    if (result != null)
+                    {
+                        UnityEngine.Object.FindObjectsOfType<Assets.Scripts.Application.GameResult.LevelUpDialogController>().FirstOrDefault(d => d.name.EndsWith("(Clone)"))?.OnClickOK();
+                        UnityEngine.Object.FindObjectsOfType<Assets.Scripts.Application.GameResult.ClearRewardDialogController>().FirstOrDefault(d => d.name.EndsWith("(Clone)"))?.OnClickBG();
+                        result.CallEvent("OnMouseDown");
+                    }
+                    return Player.CurrentSequence() == "adventure";
+                }, 6000), Why());
+                result = null;
             }
 
             /// <summary>The first puzzle: its dialog's lines tapped through, the two guided swipes, to its clear.</summary>
@@ -266,6 +375,17 @@ namespace Games.Tests.Story
                 run.Read("tutorialadv03", "9000000003");
                 run.Press(() => run.LiveLesson);
                 run.Step(MasterUtil.TutorialTitle.Home01);
+                // The live lesson's walk: its main story, its first chapter, the stage the chibi character stands on, that stage's start.
+                run.Press(() => run.Lesson.TopPageController.MainStoryButton.Button);
+                run.Press(() => PuzzleWorld.Private<UIButton>(run.Lesson.ChapterSelectPageController.GetComponentsInChildren<ChapterButtonController>().First(), "button"));
+                run.Press(() => run.Lesson.StageSelectPageController.ChibiCharacterEventTrigger);
+                run.Press(() => run.Briefing.StartButton);
+                run.Read("adventure", MasterData.TutorialStoryIds[0].ToString());
+                run.Puzzle02();
+                run.Result();
+                run.Step(MasterUtil.TutorialTitle.Puzzle02);
+                run.Read("adventure", MasterData.TutorialStoryIds[1].ToString());
+                Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "tutoriallivelesson02", 3600), run.Why());
             }
         }
     }
