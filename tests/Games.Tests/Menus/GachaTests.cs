@@ -43,8 +43,8 @@ namespace Games.Tests.Menus
             state.Data.currency = new Dorvatro.Currency { free_coin = 100, pay_coin = 200, total_coin = 300 };
         }
 
-        static GachaSceneManager placed;
-        static GachaConfirmDialog confirmTemplate;
+        internal static GachaSceneManager placed;
+        internal static GachaConfirmDialog confirmTemplate;
 
         static T Field<T>(object target, string name)
         {
@@ -54,7 +54,7 @@ namespace Games.Tests.Menus
         // The gacha scene's objects, as its scene file holds them, placed as it loads: its manager
         // with the draw buttons and the purchase with its dialogs, the confirmation's OK a button
         // of its own.
-        static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        internal static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
         {
             if (scene.name != "gachatop") return;
             new SceneBuilder().Build<GachaDialogManager>();

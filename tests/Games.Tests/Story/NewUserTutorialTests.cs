@@ -145,6 +145,31 @@ namespace Games.Tests.Story
                         // The chibi character on the map, drawn by an image that takes the player's tap.
                         lesson.StageSelectPageController.ChibiCharacterEventTrigger.gameObject.AddComponent<Image>();
                         break;
+                    case "gachatop":
+                        GachaTests.Place(scene, mode);
+                        OnCanvas(GachaTests.placed);
+                        // The draw buttons, each of its own; the carousel of draws drives the controller, which
+                        // it found as it woke.
+                        var gacha = PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.GachaController>(GachaTests.placed, "gachaController");
+                        var carousel = PuzzleWorld.Private<Carousel>(gacha, "carousel");
+                        ScreenParts.Set(carousel, "controllerObj", gacha.gameObject);
+                        ScreenParts.Set(carousel, "controller", gacha);
+                        // Its one page indicator, a toggle.
+                        var indicatorType = typeof(Carousel).GetNestedType("Indicator", BindingFlags.NonPublic);
+                        var indicator = Activator.CreateInstance(indicatorType, true);
+                        ScreenParts.Set(indicator, "toggle", new GameObject("indicator", typeof(RectTransform)).AddComponent<Toggle>());
+                        var indicators = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(indicatorType));
+                        indicators.Add(indicator);
+                        ScreenParts.Set(carousel, "indicators", indicators);
+                        var draws = PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.Layout.PremiumGachaLayout>(gacha, "premiumGachaLayout");
+                        foreach (var field in new[] { "singlePaidOnly", "single", "lumpPaidOnly", "lump" })
+                        {
+                            var draw = new SceneBuilder().Build<Assets.Scripts.Application.Menu.Gacha.GachaButton>();
+                            draw.transform.SetParent(draws.transform, false);
+                            ScreenParts.Set(draws, field, draw);
+                        }
+                        OnCanvas(UnityEngine.Object.FindObjectOfType<Assets.Scripts.Application.Menu.GachaCommon.Dialog.GachaDialogManager>());
+                        break;
                     case "gameresult":
                         result = World.BuildResult();
                         break;
@@ -168,6 +193,19 @@ namespace Games.Tests.Story
                 button.transform.SetParent(screen.transform, false);
                 ScreenParts.Set(owner, field, button);
                 return button;
+            }
+
+            /// <summary>A tab of the common footer, which lies on a canvas of its own.</summary>
+            public static UIButton Footer(string tab)
+            {
+                var footer = MenuResourceManager.Instance.CommonMenuManager.Footer;
+                if (footer.GetComponent<GraphicRaycaster>() == null)
+                {
+                    footer.gameObject.AddComponent<Canvas>();
+                    footer.gameObject.AddComponent<GraphicRaycaster>();
+                }
+                var button = footer.GetType().GetField(tab, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(footer);
+                return (UIButton)button.GetType().GetField("Button").GetValue(button);
             }
 
             static T OnCanvas<T>(T screen) where T : Component
@@ -234,6 +272,15 @@ namespace Games.Tests.Story
                 if (LiveLessonSceneManager.Instance != null) guide += " lessondone " + LiveLessonSceneManager.Instance.IsDone;
                 var showing = Sequence.Instance == null ? null : (Assets.Scripts.Application.Scene.Base)typeof(Sequence).GetMethod("GetScene", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Sequence.Instance, null);
                 if (showing != null) guide += " scene " + showing.GetType().Name + " next " + showing.GetState() + " " + showing.GetNextSequenceName();
+ if (GachaTests.placed != null)
+                {
+                    var scene = GachaTests.placed.GetScene<Assets.Scripts.Application.Scene.Gacha>();
+                    var single = PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.GachaButton>(PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.Layout.PremiumGachaLayout>(PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.GachaController>(GachaTests.placed, "gachaController"), "premiumGachaLayout"), "single");
+                    var element = PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.Model.GachaElement>(single, "element");
+                    var car = PuzzleWorld.Private<Carousel>(PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.GachaController>(GachaTests.placed, "gachaController"), "carousel");
+                    guide += " carousel " + PuzzleWorld.Private<int>(car, "maxIndex") + " ctl " + (PuzzleWorld.Private<object>(car, "controller") != null) + " nodes " + PuzzleWorld.Private<List<RectTransform>>(car, "nodeRects")?.Count + " single " + single.GetInstanceID() + "/" + single.gameObject.activeSelf;
+                    guide += " gachas " + scene?.GachaList().Count + " element " + (element == null ? "null" : element.pay + " " + element.price + " " + element.CanPurchase()) + " confirms " + UnityEngine.Object.FindObjectsOfType<Assets.Scripts.Application.Menu.GachaCommon.Dialog.GachaConfirmDialog>().Length;
+                }
                 lock (Core.CoreWorld.Server.State) guide += " puzzle " + Core.CoreWorld.Server.State.Data.puzzle?.stage_id;
                 return guide + " " + Player.CurrentSequence() + " " + (puzzle != null ? puzzle.RootState.GetStatePath() : "") + "\n" + string.Join("\n----\n", World.Exceptions.Where(e => !e.Contains("GetConstantValue")).Take(2)) + string.Join(",", missing.Distinct());
             }
@@ -386,6 +433,12 @@ namespace Games.Tests.Story
                 run.Step(MasterUtil.TutorialTitle.Puzzle02);
                 run.Read("adventure", MasterData.TutorialStoryIds[1].ToString());
                 Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "tutoriallivelesson02", 3600), run.Why());
+                run.Press(() => Run.Footer("gacha"));
+                run.Step(MasterUtil.TutorialTitle.LiveLesson02);
+                // The gacha's guide: a draw, then its confirmation's OK.
+                run.Press(() => PuzzleWorld.Private<UIButton>(PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.GachaButton>(PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.Layout.PremiumGachaLayout>(PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.GachaController>(GachaTests.placed, "gachaController"), "premiumGachaLayout"), "single"), "button"));
+                run.Press(() => UnityEngine.Object.FindObjectsOfType<Assets.Scripts.Application.Menu.GachaCommon.Dialog.GachaConfirmDialog>().Single(d => d != GachaTests.confirmTemplate).transform.Find("ok"));
+                Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "tutorialgacharesult", 3600), run.Why());
             }
         }
     }

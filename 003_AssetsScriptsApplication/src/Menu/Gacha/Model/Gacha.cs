@@ -91,11 +91,13 @@ namespace Assets.Scripts.Application.Menu.Gacha.Model
 		}
 
 		/// <summary>
-		/// Shown while it offers an option for the step the user is at.
+		/// Shown while it offers an option for the step the user is at. Which types a screen lists
+		/// is its own choice: the gacha screen leaves out type 0 (empty), the tutorial's lists only
+		/// those.
 		/// </summary>
 		public bool CanDisplayable()
 		{
-			return GachaType() != Type.Empty && GetOption(NextStep()) != null;
+			return GetOption(NextStep()) != null;
 		}
 
 		/// <summary>
