@@ -68,6 +68,9 @@ namespace Games.Tests.Story
 
             Dictionary<FieldInfo, object> common;
             Assets.Scripts.Application.GameResult.State.GameResultState result;
+            Assets.Scripts.Application.Menu.GachaResult.GachaResultSceneManager drawn;
+            /// <summary>The draw's result's skip button, once it shows.</summary>
+            public UIButton Skip { get { return drawn == null ? null : PuzzleWorld.Private<UIButton>(drawn, "skipButton"); } }
             FirstOshiselectRoot choice;
             public FirstOshiselectRoot Choice { get { return choice; } }
             UIButton liveLesson;
@@ -169,6 +172,14 @@ namespace Games.Tests.Story
                             ScreenParts.Set(draws, field, draw);
                         }
                         OnCanvas(UnityEngine.Object.FindObjectOfType<Assets.Scripts.Application.Menu.GachaCommon.Dialog.GachaDialogManager>());
+                        break;
+                    case "gacharesult":
+                        drawn = Screen<Assets.Scripts.Application.Menu.GachaResult.GachaResultSceneManager>();
+                        foreach (var field in new[] { "nextButton", "skipButton" })
+                            Own(drawn, drawn, field);
+                        // A card's rarity shown by its five stars.
+                        foreach (var rarity in drawn.GetComponentsInChildren<Assets.Scripts.Application.Menu.GachaResult.CardRarity>(true))
+                            ScreenParts.Set(rarity, "stars", Enumerable.Range(0, 5).Select(i => new GameObject("star")).ToArray());
                         break;
                     case "gameresult":
                         result = World.BuildResult();
@@ -281,6 +292,8 @@ namespace Games.Tests.Story
                     guide += " carousel " + PuzzleWorld.Private<int>(car, "maxIndex") + " ctl " + (PuzzleWorld.Private<object>(car, "controller") != null) + " nodes " + PuzzleWorld.Private<List<RectTransform>>(car, "nodeRects")?.Count + " single " + single.GetInstanceID() + "/" + single.gameObject.activeSelf;
                     guide += " gachas " + scene?.GachaList().Count + " element " + (element == null ? "null" : element.pay + " " + element.price + " " + element.CanPurchase()) + " confirms " + UnityEngine.Object.FindObjectsOfType<Assets.Scripts.Application.Menu.GachaCommon.Dialog.GachaConfirmDialog>().Length;
                 }
+ var foot = MenuResourceManager.Instance.CommonMenuManager.Footer;
+                guide += " footer " + foot.gameObject.activeInHierarchy + " member " + Footer("member").gameObject.activeInHierarchy + " " + Footer("member").transform.position + " enabled " + Footer("member").enabled + " img " + Footer("member").GetComponent<Image>()?.isActiveAndEnabled;
                 lock (Core.CoreWorld.Server.State) guide += " puzzle " + Core.CoreWorld.Server.State.Data.puzzle?.stage_id;
                 return guide + " " + Player.CurrentSequence() + " " + (puzzle != null ? puzzle.RootState.GetStatePath() : "") + "\n" + string.Join("\n----\n", World.Exceptions.Where(e => !e.Contains("GetConstantValue")).Take(2)) + string.Join(",", missing.Distinct());
             }
@@ -439,6 +452,13 @@ namespace Games.Tests.Story
                 run.Press(() => PuzzleWorld.Private<UIButton>(PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.GachaButton>(PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.Layout.PremiumGachaLayout>(PuzzleWorld.Private<Assets.Scripts.Application.Menu.Gacha.GachaController>(GachaTests.placed, "gachaController"), "premiumGachaLayout"), "single"), "button"));
                 run.Press(() => UnityEngine.Object.FindObjectsOfType<Assets.Scripts.Application.Menu.GachaCommon.Dialog.GachaConfirmDialog>().Single(d => d != GachaTests.confirmTemplate).transform.Find("ok"));
                 Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "tutorialgacharesult", 3600), run.Why());
+                // The draw's result, its effect skipped: the guide then points at the footer's member tab.
+                Assert.True(EngineLoop.RunUntil(() => run.Skip != null && run.Skip.gameObject.activeSelf, 3600), run.Why());
+                // Its effect plays a while, the screen faded in, before the player skips it.
+                EngineLoop.RunFrames(120);
+                run.Skip.onClick.Invoke();
+                run.Press(() => Run.Footer("member"));
+                Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "tutorialmember", 3600), run.Why());
             }
         }
     }
