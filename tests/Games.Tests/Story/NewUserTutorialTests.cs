@@ -181,6 +181,9 @@ namespace Games.Tests.Story
                         foreach (var rarity in drawn.GetComponentsInChildren<Assets.Scripts.Application.Menu.GachaResult.CardRarity>(true))
                             ScreenParts.Set(rarity, "stars", Enumerable.Range(0, 5).Select(i => new GameObject("star")).ToArray());
                         break;
+                    case "gamemember":
+                        Screen<Assets.Scripts.Application.Menu.Member.MemberSceneManager>();
+                        break;
                     case "gameresult":
                         result = World.BuildResult();
                         break;
@@ -459,6 +462,13 @@ namespace Games.Tests.Story
                 run.Skip.onClick.Invoke();
                 run.Press(() => Run.Footer("member"));
                 Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "tutorialmember", 3600), run.Why());
+                run.Press(() => Run.Footer("home"));
+                run.Step(MasterUtil.TutorialTitle.MemberTop);
+                run.Press(() => run.LiveLesson);
+                run.Step(MasterUtil.TutorialTitle.Home02);
+                run.Press(() => run.Lesson.TopPageController.EventButton.Button);
+                run.Step(MasterUtil.TutorialTitle.LiveLesson03);
+                Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "home", 3600), run.Why());
             }
         }
     }
