@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Application.Menu.FirstOshiselect;
+using Assets.Scripts.Application.Menu.HomeSettingsEdit;
+using Assets.Scripts.Application.Menu.Icon.MemberThumbnails;
 using Assets.Scripts.Application.Menu.Oshiselect;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
@@ -122,6 +124,26 @@ namespace Games.Tests.Menus2
                 Assert.Equal(1, oshimen.MemberId);
                 Assert.Equal(1, UserService.StoredData.user.oshimen_id);
                 Assert.Null(UnityEngine.Object.FindObjectOfType<ChangingConfirmationDialog>());
+            }
+        }
+
+        [Fact]
+        public void TheFavouriteMembersListShowsEachMemberWithTheFavouritesMark()
+        {
+            using (new MenusWorld(AddSecondMember))
+            {
+                Core.CoreWorld.LoadCommonResources();
+                // The screen's member pane as its scene holds it, its list making four nodes; the
+                // members' thumbnails from the common bundle, as the screen makes them.
+                var pane = new Puzzle.SceneBuilder().Build<MemberSelectPane>();
+                pane.GetComponentInChildren<ScrollList>(true).instantateNodeCount = 4;
+                pane.UseMemberThumbnailCreator(new MemberThumbnailCreator(new PrefabLoader().AddTo(pane),
+                    new MemberThumbnailTextureLoader(new OrderedTextureLoader(TextureLoader.AsInterface())).AddTo(pane), new MemberMasterRepository()));
+                new MemberSelectorPresenter(pane, Status()).AddTo(pane);
+
+                MemberThumbnail[] shown = null;
+                Assert.True(EngineLoop.RunUntil(() => (shown = pane.GetComponentsInChildren<MemberThumbnail>()).Length == 2, 300));
+                Assert.Equal(new[] { true, false }, shown.Select(t => t.transform.Find("oshi").GetComponent<Image>().enabled));
             }
         }
 

@@ -1,13 +1,20 @@
+using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Icon;
+using Assets.Scripts.Application.Menu.LiveLesson.Util;
+using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.Service;
 using Stubs;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Games.Tests.Menus2
 {
     // A unit edited as the unit editing screen confirms it: its five slots sent in order, an empty
-    // slot as 0, the middle one the leader; the game reads the units back from the user's data.
+    // slot as 0, the middle one the leader; the game reads the units back from the user's data. A
+    // card's icon as the screens show one.
     public class UnitTests
     {
         const long Second = 21, Third = 22;
@@ -52,6 +59,39 @@ namespace Games.Tests.Menus2
                 Assert.True(EngineLoop.RunUntil(() => reported != null, 600));
                 Assert.Equal(error.msg, reported.msg);
                 Assert.Equal(new long?[] { 1, null, null, null, null }, UnitService.GetActiveUnitCardList().Select(c => c?.id));
+            }
+        }
+
+        [Fact]
+        public void ACardsIconOnAMenuScreenShowsTheCardAndGoesWithTheScreen()
+        {
+            using (new MenusWorld())
+            {
+                Core.CoreWorld.LoadCommonResources();
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                var exceptions = new List<string>();
+                Application.LogCallback log = (message, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(message); };
+                Application.logMessageReceived += log;
+                try
+                {
+                    // A slot's card node, drawn by the screen's texture maker from the card icon.
+                    MenuResourceManager.InitializeThumbnail();
+                    var maker = MenuResourceManager.Instance.CreateTextureMakerController("thumbnailicon", 5);
+                    maker.Initialize();
+                    var slot = new GameObject("slot", typeof(RectTransform)).transform;
+                    var picture = CardThumbnailUtil.Create(UserService.GetCard(1), CardThumbnailBaseController.ThumbnailType.CharacterCard, maker, slot).GetComponentInChildren<RawImage>();
+                    Assert.True(EngineLoop.RunUntil(() => picture.enabled && picture.texture != null, 300));
+
+                    // The screen goes: its node back to the pool, its texture maker destroyed.
+                    CardThumbnailUtil.Release(slot);
+                    Object.Destroy(maker.gameObject);
+                    EngineLoop.RunFrame();
+                }
+                finally
+                {
+                    Application.logMessageReceived -= log;
+                }
+                Assert.Empty(exceptions);
             }
         }
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.ChibiCharacter;
 using Assets.Scripts.Application.ChibiCharacter.Sequence;
 using Assets.Scripts.Application.ChibiCharacter.Sequence.Command;
@@ -9,7 +10,8 @@ using Xunit;
 namespace Games.Tests.Story
 {
     // A chibi character as the puzzle and the tutorials make one: a skeleton built from its motion
-    // JSONs, its sequences of commands decoded, and a sequence played on the frame loop.
+    // JSONs, its sequences of commands decoded, and a sequence played on the frame loop; the
+    // motions of each personality from the common bundle.
     public class ChibiCharacterTests
     {
         static TextAsset Motion(string name, float seconds)
@@ -87,6 +89,19 @@ namespace Games.Tests.Story
             Assert.False(shown.gameObject.activeSelf);
             Assert.True(EngineLoop.RunUntil(() => shown.gameObject.activeSelf, 90));
             Assert.Single(pool.GetComponentsInChildren<ParticleSystem>(true));
+        }
+
+        [Fact]
+        public void EachPersonalitysMotionsComeFromTheCommonBundle()
+        {
+            Games.Tests.Core.CoreWorld.Start();
+            Games.Tests.Core.CoreWorld.LoadCommonResources();
+            foreach (ChibiCharacterController.Personality personality in System.Enum.GetValues(typeof(ChibiCharacterController.Personality)))
+            {
+                ChibiCharacterSequenceResource motions = null;
+                Games.Tests.Core.CoreWorld.Run(ChibiCharacterController.GetChibiCharacterSequenceResource(personality, 0, AsyncLoadingManager.Option.None, r => motions = r));
+                Assert.NotNull(motions);
+            }
         }
     }
 }
