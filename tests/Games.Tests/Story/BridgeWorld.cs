@@ -12,10 +12,14 @@ namespace Games.Tests.Story
     sealed class BridgeWorld : IDisposable
     {
         public readonly GameServer Server = GameServer.Start();
+        // The SDK's session before this world's sign-ins: the game's own, on the process's server
+        // stand-in, given back at the end.
+        readonly Session session;
 
         public BridgeWorld()
         {
             GameStart.Ensure();
+            session = Sollevik.Service.GetService<IPlatform>().GetSession();
             // The SDK's handler objects live as long as the game; a test that reset the engine has
             // taken away the one the purchase service made.
             if (GameObject.Find("PurchaseHandler") == null)
@@ -47,6 +51,7 @@ namespace Games.Tests.Story
         public void Dispose()
         {
             EngineLoop.Paced = false;
+            Sollevik.Service.GetService<IPlatform>().SetSession(session);
             SdkConfig.Dispose();
             Server.Dispose();
         }
