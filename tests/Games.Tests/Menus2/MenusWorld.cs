@@ -67,6 +67,7 @@ namespace Games.Tests.Menus2
             state.OtherUsers.Clear();
             state.Challenges.Clear();
             state.Features.Clear();
+            state.Dearpoints.Clear();
         }
 
         /// <summary>Dates of master rows open from long ago to far ahead.</summary>
