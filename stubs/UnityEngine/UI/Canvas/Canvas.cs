@@ -14,7 +14,7 @@ namespace UnityEngine
 
     public sealed class Canvas : Behaviour
     {
-        private Camera m_WorldCamera;
+        [SerializeField] private Camera m_WorldCamera;
 
         public RenderMode renderMode { get; set; }
         public bool overrideSorting { get; set; }
