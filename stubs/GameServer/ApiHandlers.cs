@@ -116,18 +116,23 @@ namespace Stubs
             // A function tutorial's training: the tutorial's cards (tutorial_training_base_card_id at
             // level 1, tutorial_training_mat_card_id) enhanced as card/enhance does, free and apart
             // from the user's cards: Training01 the base with the material, Training02 the base so
-            // raised with a copy of itself (a limit break). Either tutorial is done with its request.
+            // raised with a copy of itself (a limit break); the other trainings enhance nothing.
+            // The tutorial is done with its request.
             Add("POST functutorial/enhance", r =>
             {
-                var done = FuncTutorialDone(r.Text("title"));
-                var card = TutorialCard(Constant("tutorial_training_base_card_id"));
-                var materials = new[] { TutorialCard(Constant("tutorial_training_mat_card_id")), TutorialCard(card.card_id) };
+                var steps = Array.IndexOf(new[] { "Training01", "Training02" }, r.Text("title")) + 1;
                 var result = new Proto.EnhancementResult();
-                for (var step = 0; step <= Array.IndexOf(new[] { "Training01", "Training02" }, done.title); step++)
+                if (steps > 0)
                 {
-                    result = Enhance(card, new[] { materials[step] });
-                    result.tutorial_card = card;
+                    var card = TutorialCard(Constant("tutorial_training_base_card_id"));
+                    var materials = new[] { TutorialCard(Constant("tutorial_training_mat_card_id")), TutorialCard(card.card_id) };
+                    for (var step = 0; step < steps; step++)
+                    {
+                        result = Enhance(card, new[] { materials[step] });
+                        result.tutorial_card = card;
+                    }
                 }
+                FuncTutorialDone(r.Text("title"));
                 result.stored_data = StoredPart("func_tutorial_ids");
                 return Proto(result);
             });
@@ -214,12 +219,11 @@ namespace Stubs
             });
         }
 
-        /// <summary>The function tutorial of the master with this title, recorded done.</summary>
-        Quanonia.FuncTutorial FuncTutorialDone(string title)
+        /// <summary>The function tutorial of the master with this title recorded done.</summary>
+        void FuncTutorialDone(string title)
         {
             var tutorial = State.Master.func_tutorial.FirstOrDefault(t => t.title == title) ?? throw new Refusal(400, 400, "no such function tutorial: " + title);
             if (!State.Data.func_tutorial_ids.Contains(tutorial.id)) State.Data.func_tutorial_ids.Add(tutorial.id);
-            return tutorial;
         }
 
         /// <summary>A card of the master at level 1, as a tutorial shows it, not the user's.</summary>

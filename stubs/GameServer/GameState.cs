@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 
 namespace Stubs
 {
@@ -18,12 +17,13 @@ namespace Stubs
         public long MasterVersion = 1, ResourceVersion = 1;
         /// <summary>
         /// The downloadable files by name, blank (no art or sound exists here): the sound banks the
-        /// loading screen downloads before home, and the files of the master's rows (MasterData.Files).
+        /// loading screen downloads before home, and the files of the master's rows (MasterData.Files;
+        /// the chibi character's bundle holds its prefab).
         /// resource/list lists each under the SHA-256 of its content, the name it is downloaded by
         /// (android/ or share/, then the hash).
         /// </summary>
         public readonly Dictionary<string, byte[]> Files = new[] { "BGM.acb", "BGM.awb", "VOICE.acb", "VOICE.awb", "SE.acb" }.Concat(MasterData.Files)
-            .ToDictionary(name => name, name => Encoding.UTF8.GetBytes(name));
+            .ToDictionary(name => name, MasterData.Content);
         /// <summary>Entries resource/list sends after those of Files (a later one of the same name wins).</summary>
         public Pcommon.Resources Resources = new Pcommon.Resources();
         /// <summary>Issued by cert to a signed-in session; every other API request carries it.</summary>

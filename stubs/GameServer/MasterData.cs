@@ -15,11 +15,21 @@ namespace Stubs
         /// <summary>
         /// The files the game loads for the rows below, by the names it gives them: home's background
         /// (its resource id), the member's picture (60, then the resource id in eight digits), her
-        /// icons (51 and 55, then her id in eight digits) and the card's first picture in each size
-        /// (the size in two digits, the card id in six, then 01).
+        /// icons (51 and 55, then her id in eight digits), the card's first picture in each size (the
+        /// size in two digits, the card id in six, then 01) and the card's chibi character (its
+        /// member in three digits, its costume in four).
         /// </summary>
         public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
-            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).ToArray();
+            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile }).ToArray();
+
+        const string ChibiFile = "0010000";
+
+        /// <summary>The bundle of a file that holds a prefab: the chibi character, its skeleton and nothing drawn.</summary>
+        public static byte[] Content(string file)
+        {
+            return System.Text.Encoding.UTF8.GetBytes(file != ChibiFile ? file : "{\"" + ChibiFile + "\": {\"name\": \"chibi\", \"components\": [" +
+                "{\"m_Script\": \"UnityEngine.MeshRenderer\"}, {\"m_Script\": \"Assets.Scripts.Application.ChibiCharacter.SkeletonAnimationEx\"}]}}");
+        }
 
         /// <summary>The game's tutorial titles in step order, each with the sequence it runs (none before the download).</summary>
         static readonly string[][] Tutorials =

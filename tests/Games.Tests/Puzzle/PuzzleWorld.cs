@@ -67,11 +67,8 @@ namespace Games.Tests.Puzzle
             ((System.Collections.IDictionary)typeof(MasterUtil).GetField("cache", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
             game = new Menus2.MenusWorld(s =>
             {
-                // The asset server's bundles of the stage's set and of the unit's chibi character:
-                // blank, but for the character's skeleton.
+                // The asset server's bundle of the stage's set, blank.
                 s.Files["1500000001"] = System.Text.Encoding.UTF8.GetBytes("{\"1500000001\": {\"name\": \"stage\"}}");
-                s.Files["0010000"] = System.Text.Encoding.UTF8.GetBytes("{\"0010000\": {\"name\": \"chibi\", \"components\": [" +
-                    "{\"m_Script\": \"UnityEngine.MeshRenderer\"}, {\"m_Script\": \"Assets.Scripts.Application.ChibiCharacter.SkeletonAnimationEx\"}]}}");
                 // The unit's one card in the centre slot, whose character the stage's motions lead with.
                 s.Data.unit[0].card_id_3 = s.Data.unit[0].card_id_1;
                 s.Data.unit[0].card_id_1 = 0;
