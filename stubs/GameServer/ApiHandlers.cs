@@ -11,10 +11,10 @@ namespace Stubs
 {
     public sealed partial class GameServer
     {
-        /// <summary>Every part of the user's data; unlock_stories is sent only when stories unlock.</summary>
         /// <summary>A story master's story_type of a group story.</summary>
         const long StoryGroup = 1;
 
+        /// <summary>Every part of the user's data; unlock_stories is sent only when stories unlock.</summary>
         static readonly string[] UserDataNames = typeof(Proto.StoredData).GetProperties()
             .Select(p => p.Name).Where(n => n != "clear" && n != "unlock_stories").ToArray();
 
