@@ -1,7 +1,8 @@
 // Stand-in for the game's API server, the side of the members' and events' screens: cards
 // strengthened, awakened and bought back, the guests offered for a live lesson, the challenges and their
-// rewards, an event's top and ranking, and a member's dear point ranking. Each checks what the user holds and what the master
-// data offers, refuses before changing anything, and sends the changed parts back in stored_data.
+// rewards, an event's top and ranking, and a member's dear point ranking. Each checks what the user
+// holds and what the master data offers, refuses before changing anything, and sends the changed
+// parts back in stored_data.
 // Costs and gains follow the formulas the game's own screens show them by, from the same master
 // constants (a constant left out counts as 0, as the game reads it).
 using System;
