@@ -44,7 +44,7 @@ namespace Stubs
 
         public static readonly long LastTutorialStep = Tutorials.Length - 1;
 
-        /// <summary>Constants the title, the header and home parse; an unlock level left out counts as 0 (unlocked).</summary>
+        /// <summary>Constants the title, the header, home and the tutorials' guide parse; an unlock level left out counts as 0 (unlocked).</summary>
         static readonly string[][] Constants =
         {
             new[] { "user_max_ap", MaxAp.ToString() }, new[] { "user_recovery_sec_ap", "300" }, new[] { "user_max_card", "200" },
@@ -54,6 +54,7 @@ namespace Stubs
             new[] { "home_level_tree_00", "1" }, new[] { "home_level_tree_01", "10" }, new[] { "home_level_tree_02", "30" },
             new[] { "home_level_tree_03", "50" }, new[] { "home_level_tree_04", "80" },
             new[] { "loading_timeout", "30" }, new[] { "minimum_retry_num", "3" },
+            new[] { "tutorial_navi_card_id", CardId.ToString() },
         };
 
         public static Quanonia.All Build()

@@ -300,7 +300,6 @@ namespace Games.Tests.Puzzle
             {
                 var puzzle = PuzzleMaster.Add(s, missionValue: 1000000, tutorial: 3);
                 PuzzleMaster.Board(puzzle, (x, y) => new long[] { y == 4 && x >= 2 && x <= 6 ? 0 : 1 + (x + y) % 4, 1, 0 });
-                Menus2.MenusWorld.AddConstant(s, "tutorial_navi_card_id", Stubs.MasterData.CardId.ToString());
             }))
             {
                 // The puzzle scene enters the tutorial's rule state; its opening talk (its terms
