@@ -3,6 +3,7 @@ using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Home;
 using Assets.Scripts.Application.Menu.Home.Dialog;
 using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.UI;
 using Games.Tests.Menus2;
 using Games.Tests.Puzzle;
 using Stubs;
@@ -42,15 +43,15 @@ namespace Games.Tests.Menus
             return badge.gameObject.activeSelf ? badge.GetComponentInChildren<Text>(true).text : "";
         }
 
-        static HomeMenuController placed;
+        internal static HomeMenuController placed;
 
         // The home scene's objects, as its scene file holds them, placed as it loads: its dialogs,
-        // the feed's label, the banner slots and the badges with their counts.
+        // each button its own, the feed's label, the banner slots and the badges with their counts.
         internal static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
         {
             if (scene.name != "gamehome") return;
-            var manager = new SceneBuilder().Build<HomeSceneManager>();
-            new SceneBuilder().Build<HomeDialogManager>();
+            var manager = new SceneBuilder().Apart<UIButton>().Build<HomeSceneManager>();
+            new SceneBuilder().Apart<UIButton>().Build<HomeDialogManager>();
             var feed = manager.GetComponentInChildren<FeedTextController>(true);
             ((RectTransform)typeof(FeedTextController).GetField("rectTransformFeedText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(feed)).gameObject.AddComponent<Text>();
             var home = manager.GetComponentInChildren<HomeMenuController>(true);
@@ -61,7 +62,7 @@ namespace Games.Tests.Menus
         }
 
         /// <summary>Whether home's objects are placed and its manager has started.</summary>
-        static bool Started()
+        internal static bool Started()
         {
             return placed != null && HomeSceneManager.Instance != null && (bool)typeof(Assets.Scripts.Application.Menu.ManagerBase).GetField("initialize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(HomeSceneManager.Instance);
         }

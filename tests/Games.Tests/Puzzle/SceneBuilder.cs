@@ -17,6 +17,7 @@ namespace Games.Tests.Puzzle
     public class SceneBuilder
     {
         readonly Dictionary<Type, Component> shared = new Dictionary<Type, Component>();
+        readonly HashSet<Type> apart = new HashSet<Type>();
         readonly Dictionary<Type, Type[]> layout = new Dictionary<Type, Type[]>();
         readonly List<Tuple<Type, Type>> companions = new List<Tuple<Type, Type>>();
         readonly List<Tuple<Func<string, bool>, Type, bool>> prefabComponents = new List<Tuple<Func<string, bool>, Type, bool>>();
@@ -37,6 +38,13 @@ namespace Games.Tests.Puzzle
         public SceneBuilder()
         {
             prefabs.SetActive(false);
+        }
+
+        // A behaviour of the game that each field gets one of its own of (a screen's buttons).
+        public SceneBuilder Apart<T>()
+        {
+            apart.Add(typeof(T));
+            return this;
         }
 
         // Children that the scene holds under a behaviour of this type (the sub-states of a state).
@@ -124,7 +132,7 @@ namespace Games.Tests.Puzzle
                 return component;
             }
             depth++;
-            if (IsGame(type) && !shared.ContainsKey(type) && go.transform.root != prefabs.transform)
+            if (IsGame(type) && !apart.Contains(type) && !shared.ContainsKey(type) && go.transform.root != prefabs.transform)
             {
                 shared[type] = component;
             }
@@ -313,7 +321,7 @@ namespace Games.Tests.Puzzle
             {
                 var entry = Activator.CreateInstance(type);
                 if (key != null) key.Item1.SetValue(entry, key.Item2);
-                foreach (var field in type.GetFields())
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
                 {
                     if (key != null && field == key.Item1) continue;
                     if (typeof(Object).IsAssignableFrom(field.FieldType) || ElementType(field.FieldType) != null && IsAsset(ElementType(field.FieldType)))
