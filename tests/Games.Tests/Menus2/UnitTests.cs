@@ -58,7 +58,7 @@ namespace Games.Tests.Menus2
                 Assert.Equal(400, error.code);
                 Assert.True(EngineLoop.RunUntil(() => reported != null, 600));
                 Assert.Equal(error.msg, reported.msg);
-                Assert.Equal(new long?[] { 1, null, null, null, null }, UnitService.GetActiveUnitCardList().Select(c => c?.id));
+                Assert.Equal(new long?[] { null, null, 1, null, null }, UnitService.GetActiveUnitCardList().Select(c => c?.id));
             }
         }
 
