@@ -234,11 +234,6 @@ namespace Games.Tests.Story
             public static UIButton Footer(string tab)
             {
                 var footer = MenuResourceManager.Instance.CommonMenuManager.Footer;
-                if (footer.GetComponent<GraphicRaycaster>() == null)
-                {
-                    footer.gameObject.AddComponent<Canvas>();
-                    footer.gameObject.AddComponent<GraphicRaycaster>();
-                }
                 var button = footer.GetType().GetField(tab, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(footer);
                 return (UIButton)button.GetType().GetField("Button").GetValue(button);
             }
