@@ -8,6 +8,7 @@ using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.Title;
 using Assets.Scripts.Application.UI;
 using Games.Tests.Menus;
+using Games.Tests.Puzzle;
 using I2.Loc;
 using Stubs;
 using UnityEngine;
@@ -121,17 +122,12 @@ namespace Games.Tests.Core
             ExecuteEvents.Execute(button.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
         }
 
-        static UIButton Button(Component dialog, string field)
-        {
-            return (UIButton)dialog.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-        }
-
         /// <summary>Closes the game's error dialog once it shows, and gives its title's term.</summary>
         static string CloseError()
         {
             ConfirmationDialog dialog = null;
             Assert.True(EngineLoop.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<ConfirmationDialog>()) != null, 900));
-            var title = ((Localize)typeof(ConfirmationDialog).GetField("headTitle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Term;
+            var title = PuzzleWorld.Private<Localize>(dialog, "headTitle").Term;
             Tap(dialog.OkButton);
             Assert.True(EngineLoop.RunUntil(() => dialog == null, 120));
             return title;
@@ -146,7 +142,7 @@ namespace Games.Tests.Core
             lock (state) Assert.Equal(state.SessionId, Authorization.Session.SessionId);
 
             Tap(start);
-            Tap(Button(terms, "confirmButton"));
+            Tap(PuzzleWorld.Private<UIButton>(terms, "confirmButton"));
             string uid;
             lock (state) uid = state.Data.user.uid.ToString();
             Assert.True(EngineLoop.RunUntil(() => id.text == uid, 3600));
@@ -172,16 +168,16 @@ namespace Games.Tests.Core
             var session = Authorization.Session;
             Tap(takeOver);
 
-            Tap(Button(input, "confirmButton"));
+            Tap(PuzzleWorld.Private<UIButton>(input, "confirmButton"));
             Assert.Equal("Label_Inheritance_Input_Error_Title", CloseError());
 
             input.transform.Find("code").GetComponent<InputField>().text = "UNKNOWN";
             input.transform.Find("mail").GetComponent<InputField>().text = "secret";
-            Tap(Button(input, "confirmButton"));
-            Tap(Button(inputConfirm, "confirmButton"));
+            Tap(PuzzleWorld.Private<UIButton>(input, "confirmButton"));
+            Tap(PuzzleWorld.Private<UIButton>(inputConfirm, "confirmButton"));
             Assert.Equal("Label_Inheritance_Error_Title", CloseError());
 
-            Tap(Button(input, "cancelButton"));
+            Tap(PuzzleWorld.Private<UIButton>(input, "cancelButton"));
             Assert.True(EngineLoop.RunUntil(() => start.enabled, 300));
             Assert.Same(session, Authorization.Session);
         }
