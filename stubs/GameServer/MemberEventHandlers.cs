@@ -179,10 +179,15 @@ namespace Stubs
             });
         }
 
-        /// <summary>The card raised by the materials' exp and limit breaks (the materials stay); the result without stored_data.</summary>
+        /// <summary>
+        /// The card raised by the materials' exp and limit breaks (the materials stay); the result,
+        /// without stored_data, holds what it gained (level, exp, max level, rank, score), as the
+        /// strengthening's result screen takes the values before from the card's new ones.
+        /// </summary>
         Proto.EnhancementResult Enhance(Dorvatro.Card card, Dorvatro.Card[] materials)
         {
             var master = CardMaster(card.card_id);
+            long level = card.level, expBefore = card.exp, rank = card.limitbreak_rank, maxLevelBefore = MaxLevel(card, master);
             var property = State.Master.card_property.FirstOrDefault(p => p.id == card.card_property_id);
             double gained = 0;
             int rankUp = 0;
@@ -203,10 +208,28 @@ namespace Stubs
             var maxLevel = RaiseCard(card, master, gained + bonus);
             return new Proto.EnhancementResult
             {
-                limitbreak_rank = card.limitbreak_rank, card_level = card.level, card_exp = card.exp, card_max_level = maxLevel,
+                limitbreak_rank = card.limitbreak_rank - rank, card_level = card.level - level, card_exp = card.exp - expBefore,
+                card_max_level = maxLevel - maxLevelBefore, score = Score(master, card.level) - Score(master, level),
                 card_exp_base = (long)gained, card_exp_campaign = (long)bonus,
-                active_skill_level = card.active_skill_level, before_resource_idx = card.resource_idx, after_resource_idx = card.resource_idx,
+                before_resource_idx = card.resource_idx, after_resource_idx = card.resource_idx,
             };
+        }
+
+        /// <summary>
+        /// The card's score at a level, as the game reckons it: from the min score at level 1 to the
+        /// max score at the highest max level of its rarity, along the power of its coefficient
+        /// (none without its rows or with a flat curve).
+        /// </summary>
+        long Score(Quanonia.Card master, long level)
+        {
+            var property = State.Master.card_property.FirstOrDefault(p => p.card_id == master.id);
+            var max = State.Master.card_max_level.FirstOrDefault(m => m.id == master.rarity);
+            if (property == null || max == null) return 0;
+            var top = max.init_max_lv + max.awakening + max.limitbreak_rank1 + max.limitbreak_rank2 + max.limitbreak_rank3 + max.limitbreak_rank4;
+            var power = (float)property.socre_coefficient;
+            var slope = (property.max_score - property.min_score) / ((float)Math.Pow(top, power) - 1f);
+            var score = slope * (float)Math.Pow(level, power) + (property.min_score - slope);
+            return float.IsFinite(score) ? (long)score : 0;
         }
 
         double Constant(string key, double otherwise = 0)

@@ -76,9 +76,9 @@ namespace Games.Tests.Menus2
                 Assert.Equal(225, card.exp);
                 Assert.Equal(1, card.limitbreak_rank);
                 Assert.Equal(15, MasterUtil.GetCardMaxLevel(card, MasterUtil.GetCardMaster(card)));
+                // The result holds what it gained: two levels, 225 exp, 5 max levels, a rank.
                 var result = CardService.EnhancementResult;
-                Assert.Equal(3, result.card_level);
-                Assert.Equal(15, result.card_max_level);
+                Assert.Equal((2, 225, 5, 1), (result.card_level, result.card_exp, result.card_max_level, result.limitbreak_rank));
             }
         }
 
