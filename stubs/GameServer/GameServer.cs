@@ -48,6 +48,7 @@ namespace Stubs
             AddMenuRoutes();
             AddMemberEventRoutes();
             AddPuzzleRoutes();
+            AddSaleRankingBirthdayRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
             listener.Start();

@@ -41,6 +41,10 @@ namespace Stubs
         public readonly List<Pmisc.Feature> Features = new List<Pmisc.Feature>();
         /// <summary>The other players' dear points of a member in a season (the user's are in Data.member_dearpoint): they make its ranking.</summary>
         public readonly List<Pmisc.MemberDearpoint> Dearpoints = new List<Pmisc.MemberDearpoint>();
+        /// <summary>The other players' best scores of stages (their uid, stage_id and score): with the user's they make a stage's ranking.</summary>
+        public readonly List<Dorvatro.Stage> StageScores = new List<Dorvatro.Stage>();
+        /// <summary>The birthday festivals (id) whose gift the user has received, and those whose eve's (eve true).</summary>
+        public readonly HashSet<(long id, bool eve)> BirthFestivalsReceived = new HashSet<(long id, bool eve)>();
         /// <summary>Draws of the gacha; a test may seed it.</summary>
         public Random Random = new Random();
 

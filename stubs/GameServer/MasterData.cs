@@ -1,7 +1,7 @@
 // Stand-in for the game's API server: the master data it sends on master/all, the smallest set that
 // is consistent with itself and with GameState.NewUser and that the title, sign-in and home read:
 // the tutorial steps, the constants they look up, one member with her picture, card and card
-// property (of rarity 1, whose max level is given), a puzzle clear's bonus skills, the default home background, the player levels and this platform's version row.
+// property (of rarity 1, whose max level and pictures opened are given), a puzzle clear's bonus skills, the default home background, the player levels and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
@@ -84,6 +84,8 @@ namespace Stubs
             all.card.Add(new Quanonia.Card { id = CardId, member_id = MemberId, rarity = 1, open_date = "2000-01-01 00:00:00" });
             all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId, score_attribute = 1 });
             all.card_max_level.Add(new Quanonia.CardMaxLevel { id = 1, init_max_lv = 30 });
+            // The pictures a card of rarity 1 opens: awakened, and the first thumbnail at limit-break rank 2.
+            all.card_picture_release.Add(new Quanonia.CardPictureRelease { id = 1, awakening = 1, limit_state1 = 2 });
             // The two skills that the moves left at a puzzle's clear pop as bonus.
             foreach (var skill in new[] { 80000001L, 80000002L })
                 all.active_skill.Add(new Quanonia.ActiveSkill { id = skill, level = 1, name = "", skill_type = 0, area_type = 0, erase_score = 100 });

@@ -35,7 +35,6 @@ namespace Games.Tests.Menus2
             master.story.Add(new Quanonia.Story { id = Far, story_type = (long)MasterUtil.StoryType.Member, target_id = MasterData.MemberId, media_type = 1, dear_point = 500, publish_date = MenusWorld.Past });
             master.card.Add(new Quanonia.Card { id = Unowned, member_id = MasterData.MemberId, rarity = 1, fragment = 30, open_date = MenusWorld.Past });
             master.card_property.Add(new Quanonia.CardProperty { id = Unowned, card_id = Unowned, awakening_type = 1 });
-            master.card_picture_release.Add(new Quanonia.CardPictureRelease { id = 1, awakening = 1, limit_state1 = 2 });
             master.chapter.Add(new Quanonia.Chapter { id = Chapter, quest_id = MasterData.MainStoryQuestId, unlock_chapter_ids = "0", bar_color = "", publish_date = MenusWorld.Past, close_date = MenusWorld.Future });
             master.stage.Add(new Quanonia.Stage { id = Played, chapter_id = Chapter });
             master.stage.Add(new Quanonia.Stage { id = Unplayed, chapter_id = Chapter });

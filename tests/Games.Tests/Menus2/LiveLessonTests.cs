@@ -6,9 +6,11 @@ using Assets.Scripts.Application.Menu.LiveLesson.ChapterSelectPage;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.GuestListTop;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.RewardsTop;
+using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.ScoreRanking;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.StageBriefingTop;
 using Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage;
 using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.UI;
 using Games.Tests.Menus;
 using Games.Tests.Puzzle;
 using Stubs;
@@ -24,7 +26,8 @@ namespace Games.Tests.Menus2
     // the main story's chapters (the second unlocked by clearing the first), the first chapter's map
     // of stages (each unlocked by the one before, a secret one by every stage at rank A), a stage's
     // briefing with the active unit, the guests the server offers and the stage's rewards; the
-    // briefing's start, in the live lesson sequence, leaves it for the puzzle.
+    // briefing's start, in the live lesson sequence, leaves it for the puzzle; its ranking button
+    // shows the stage's best scores, everyone's and those of the players followed.
     public class LiveLessonTests
     {
         const long Quest = 7100, First = 7101, Second = 7102, Cleared = 7111, Next = 7112, Locked = 7113, Secret = 7114;
@@ -145,6 +148,7 @@ namespace Games.Tests.Menus2
         }
 
         static StageBriefingTopController briefing;
+        static ScoreRankingController ranking;
 
         // The live lesson scene's objects, as its scene file holds them, placed as it loads.
         static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
@@ -152,9 +156,15 @@ namespace Games.Tests.Menus2
             if (scene.name != "gamelivelesson") return;
             briefing = new SceneBuilder().Build<StageBriefingTopController>();
             briefing.gameObject.SetActive(false);
-            // Its start button, one of its own.
+            // Its start and ranking buttons, each one of its own; the ranking's dialog, with buttons of its own.
             ScreenParts.Set(briefing, "startButton", ScreenParts.UiButton("start"));
-            var dialogs = ScreenParts.Prefab<DialogWindowController>("stageBriefingTopController", briefing);
+            ScreenParts.Set(briefing, "rankingButton", ScreenParts.UiButton("ranking"));
+            ranking = new SceneBuilder().Apart<UIButton>().Build<ScoreRankingController>();
+            ranking.gameObject.SetActive(false);
+            // Its list's content takes the raycasts; its rows' container is in the scene, not a prefab.
+            ranking.ScrollRect.content.gameObject.AddComponent<UnityEngine.UI.Image>();
+            ranking.PrefabContainer.transform.SetParent(ranking.transform, false);
+            var dialogs = ScreenParts.Prefab<DialogWindowController>("stageBriefingTopController", briefing, "scoreRankingController", ranking);
             var lesson = ScreenParts.Prefab<LiveLessonSceneController>("dialogWindowController", dialogs);
             lesson.gameObject.AddComponent<LiveLessonSceneManager>();
             dialogs.gameObject.SetActive(true);
@@ -174,6 +184,38 @@ namespace Games.Tests.Menus2
                     briefing.StartButton.onClick.Invoke();
                     Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "puzzle", 3000));
                     lock (world.Server.State) Assert.Equal(Next, world.Server.State.Data.puzzle.stage_id);
+                }
+            }
+        }
+
+        [Fact]
+        public void AStagesRankingFromItsBriefingShowsEveryonesBestScoresThenTheFollowedOnes()
+        {
+            using (new MenusWorld(state =>
+            {
+                Lessons(state);
+                state.Data.user.nickname = "Me";
+                state.OtherUsers[0].follow = new Dorvatro.Follow { uid = state.Data.user.uid, follow_uid = Guest, last_greeting_date = MenusWorld.Past };
+                state.Data.stage.Single(s => s.stage_id == Next).score = 5000;
+                state.StageScores.Add(new Dorvatro.Stage { uid = Guest, stage_id = Next, score = 4000 });
+                state.StageScores.Add(new Dorvatro.Stage { uid = 200003, stage_id = Next, score = 6000 });
+                // Another stage's score is not this one's.
+                state.StageScores.Add(new Dorvatro.Stage { uid = Guest, stage_id = Cleared, score = 9000 });
+            }))
+            {
+                MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
+                using (OptionTests.Jump("livelesson", Place, scene => scene.SetJumpArg(LiveLessonSceneModel.Create(MasterUtil.GetStage(Next)))))
+                {
+                    Assert.True(EngineLoop.RunUntil(() => briefing != null && briefing.isActiveAndEnabled, 900));
+                    briefing.RankingButton.onClick.Invoke();
+                    System.Func<string[]> rows = () => ranking.ScrollRect.content.GetComponentsInChildren<ScoreRankingUserController>()
+                        .Select(r => PuzzleWorld.Private<UnityEngine.UI.Text>(r, "rankText").text + " " + PuzzleWorld.Private<UnityEngine.UI.Text>(r, "nameText").text).ToArray();
+                    Assert.True(EngineLoop.RunUntil(() => ranking.isActiveAndEnabled && ranking.ScrollRect.content.gameObject.activeSelf, 900));
+                    Assert.Equal(new[] { "1 No leader", "2 Me", "3 Guest" }, rows());
+
+                    ranking.FriendButton.onClick.Invoke();
+                    Assert.True(EngineLoop.RunUntil(() => ranking.ScrollRect.content.gameObject.activeSelf && rows().Length == 2, 900));
+                    Assert.Equal(new[] { "1 Me", "2 Guest" }, rows());
                 }
             }
         }

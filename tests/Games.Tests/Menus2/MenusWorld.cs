@@ -68,6 +68,8 @@ namespace Games.Tests.Menus2
             state.Challenges.Clear();
             state.Features.Clear();
             state.Dearpoints.Clear();
+            state.StageScores.Clear();
+            state.BirthFestivalsReceived.Clear();
         }
 
         /// <summary>Dates of master rows open from long ago to far ahead.</summary>
