@@ -48,6 +48,7 @@ namespace Stubs
             AddMenuRoutes();
             AddMemberEventRoutes();
             AddPuzzleRoutes();
+            AddEncoreRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
             listener.Start();

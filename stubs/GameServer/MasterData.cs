@@ -1,7 +1,7 @@
 // Stand-in for the game's API server: the master data it sends on master/all, the smallest set that
 // is consistent with itself and with GameState.NewUser and that the title, sign-in and home read:
 // the tutorial steps, the constants they look up, one member with her picture, card and card
-// property (of rarity 1, whose max level is given), a puzzle clear's bonus skills, the default home background, the player levels and this platform's version row.
+// property (of rarity 1, whose max level is given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
@@ -10,7 +10,7 @@ namespace Stubs
     public static class MasterData
     {
         public const long MemberId = 1, PictureId = 100101, CardId = 100101, CardPropertyId = 1, BackgroundId = 1, MaxAp = 50;
-        public const long BackgroundResourceId = 1000000001;
+        public const long BackgroundResourceId = 1000000001, CardSkillId = 1;
 
         /// <summary>
         /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
@@ -25,18 +25,20 @@ namespace Stubs
         /// (its resource id), the member's picture (60, then the resource id in eight digits), her
         /// icons (51 and 55, then her id in eight digits), the card's first picture in each size (the
         /// size in two digits, the card id in six, then 01), the card's chibi character (its member in
-        /// three digits, its costume in four) and the tutorial's stories' scenarios (their ids).
+        /// three digits, its costume in four), the stage set of the stages' scenery (150000, then the
+        /// rounds' background in four digits) and the tutorial's stories' scenarios (their ids).
         /// </summary>
         public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
-            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile }).Concat(TutorialStoryIds.Select(id => id.ToString())).ToArray();
+            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Select(id => id.ToString())).ToArray();
 
-        const string ChibiFile = "0010000";
+        const string ChibiFile = "0010000", StageFile = "1500000001";
 
-        /// <summary>The bundle of a file that holds a prefab: the chibi character, its skeleton and nothing drawn.</summary>
+        /// <summary>The bundle of a file that holds a prefab: the stage set, blank; the chibi character, its skeleton and nothing drawn.</summary>
         public static byte[] Content(string file)
         {
-            return System.Text.Encoding.UTF8.GetBytes(file != ChibiFile ? file : "{\"" + ChibiFile + "\": {\"name\": \"chibi\", \"components\": [" +
-                "{\"m_Script\": \"UnityEngine.MeshRenderer\"}, {\"m_Script\": \"Assets.Scripts.Application.ChibiCharacter.SkeletonAnimationEx\"}]}}");
+            var prefab = file == StageFile ? "{\"name\": \"stage\"}" : file == ChibiFile ? "{\"name\": \"chibi\", \"components\": [" +
+                "{\"m_Script\": \"UnityEngine.MeshRenderer\"}, {\"m_Script\": \"Assets.Scripts.Application.ChibiCharacter.SkeletonAnimationEx\"}]}" : null;
+            return System.Text.Encoding.UTF8.GetBytes(prefab == null ? file : "{\"" + file + "\": " + prefab + "}");
         }
 
         /// <summary>The game's tutorial titles in step order, each with the sequence it runs (none before the download).</summary>
@@ -52,7 +54,7 @@ namespace Stubs
 
         public static readonly long LastTutorialStep = Tutorials.Length - 1;
 
-        /// <summary>Constants the title, the header, home, the puzzle's score and the tutorials' guide and stages parse; an unlock level left out counts as 0 (unlocked).</summary>
+        /// <summary>Constants the title, the header, home, an encore's resume, the puzzle's score and the tutorials' guide and stages parse; an unlock level left out counts as 0 (unlocked).</summary>
         static readonly string[][] Constants =
         {
             new[] { "user_max_ap", MaxAp.ToString() }, new[] { "user_recovery_sec_ap", "300" }, new[] { "user_max_card", "200" },
@@ -61,7 +63,7 @@ namespace Stubs
             new[] { "home_todayward_suffix_firstname", "" }, new[] { "home_todayward_suffix_lastname", "" },
             new[] { "home_level_tree_00", "1" }, new[] { "home_level_tree_01", "10" }, new[] { "home_level_tree_02", "30" },
             new[] { "home_level_tree_03", "50" }, new[] { "home_level_tree_04", "80" },
-            new[] { "loading_timeout", "30" }, new[] { "minimum_retry_num", "3" },
+            new[] { "loading_timeout", "30" }, new[] { "minimum_retry_num", "3" }, new[] { "puzzle_retry_limit", "3" },
             new[] { "swipe_score_a", "1" }, new[] { "swipe_score_b", "1" }, new[] { "swipe_score_c", "1" },
             new[] { "combo_score_a", "1" }, new[] { "combo_score_b", "1" }, new[] { "combo_score_c", "1" }, new[] { "combo_score_d", "1" },
             new[] { "combo_score_e", "1" }, new[] { "combo_score_f", "1" }, new[] { "combo_score_g", "1" },
@@ -82,9 +84,11 @@ namespace Stubs
             all.home_member_picture.Add(new Quanonia.HomeMemberPicture { id = PictureId, target_id = MemberId, resource_id = PictureId, thumbnail_resource_id = PictureId });
             all.home_background.Add(new Quanonia.HomeBackground { id = BackgroundId, resource_id = BackgroundResourceId, thumbnail_resource_id = BackgroundResourceId, is_default = 1 });
             all.card.Add(new Quanonia.Card { id = CardId, member_id = MemberId, rarity = 1, open_date = "2000-01-01 00:00:00" });
-            all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId, score_attribute = 1 });
+            all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId, score_attribute = 1, active_skill_id = CardSkillId });
             all.card_max_level.Add(new Quanonia.CardMaxLevel { id = 1, init_max_lv = 30 });
-            // The two skills that the moves left at a puzzle's clear pop as bonus.
+            // The card's skill at the level the user's card holds (a column pop, charged by more pops
+            // than the tutorial's puzzles make), and the two that the moves left at a puzzle's clear pop as bonus.
+            all.active_skill.Add(new Quanonia.ActiveSkill { id = CardSkillId, level = 1, name = "", invoke_count = 50, skill_type = 0, area_type = 0, erase_score = 100 });
             foreach (var skill in new[] { 80000001L, 80000002L })
                 all.active_skill.Add(new Quanonia.ActiveSkill { id = skill, level = 1, name = "", skill_type = 0, area_type = 0, erase_score = 100 });
             all.player.AddRange(Enumerable.Range(1, 99).Select(level => new Quanonia.Player { level = level, exp = 100 * level, limit_follow = 20 + level }));

@@ -99,13 +99,7 @@ namespace Stubs
                 book.buy_back++;
                 return Changed(changed.ToArray());
             });
-            // The other players who may join a live lesson as guests: those with a leader card.
-            Add("GET puzzle/helper/list", r =>
-            {
-                var helpers = new Proto.PuzzleHelper();
-                helpers.helpers.AddRange(State.OtherUsers.Where(u => u.leader != null && u.block == 0));
-                return Proto(helpers);
-            });
+            Add("GET puzzle/helper/list", r => Proto(Guests()));
 
             Add("GET challenge/listall", r => Proto(ChallengesAll()));
             Add("GET challenge/list/{category}", r =>

@@ -157,12 +157,12 @@ namespace Stubs
             return puzzle;
         }
 
-        /// <summary>The user's encore puzzle of the id and event posted, in the status given, in an event open now.</summary>
-        Dorvatro.EncorePuzzle Encore(Request r, long status)
+        /// <summary>The user's encore puzzle of the id and event posted, in the status given, in an event open now (unless open is false).</summary>
+        Dorvatro.EncorePuzzle Encore(Request r, long status, bool open = true)
         {
             var encore = State.Data.encore_puzzle.FirstOrDefault(e => e.puid == r.Text("puzzle_uniq_id") && e.feature_id == r.Long("feature_id") && e.status == status)
                 ?? throw new Refusal(400, 400, "no such encore: " + r.Text("puzzle_uniq_id"));
-            OpenFeature(encore.feature_id);
+            if (open) OpenFeature(encore.feature_id);
             return encore;
         }
 

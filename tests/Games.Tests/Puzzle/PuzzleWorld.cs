@@ -65,15 +65,7 @@ namespace Games.Tests.Puzzle
             // MasterUtil keeps the rows it has looked up by id for the process; each test's master
             // data is new.
             ((System.Collections.IDictionary)typeof(MasterUtil).GetField("cache", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-            game = new Menus2.MenusWorld(s =>
-            {
-                // The asset server's bundle of the stage's set, blank.
-                s.Files["1500000001"] = System.Text.Encoding.UTF8.GetBytes("{\"1500000001\": {\"name\": \"stage\"}}");
-                if (setUp != null)
-                {
-                    setUp(s);
-                }
-            });
+            game = new Menus2.MenusWorld(setUp);
             Menus2.MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
             UnityEngine.Application.logMessageReceived += OnLog;
             Core.CoreWorld.LoadCommonResources();
