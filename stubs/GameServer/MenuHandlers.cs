@@ -105,7 +105,7 @@ namespace Stubs
         }
 
         /// <summary>The time in the game's zone (UTC+9), in which the game reads the dates the server sends.</summary>
-        internal static string Now()
+        public static string Now()
         {
             return DateTime.UtcNow.AddHours(9).ToString("yyyy-MM-dd HH:mm:ss");
         }

@@ -46,6 +46,26 @@ namespace Games.Tests.Puzzle
             return puzzle;
         }
 
+        public const long Feature = 7400, EncoreId = 1;
+
+        /// <summary>
+        /// An event open now, which Add's quest belongs to, with an encore of Add's stage that lasts
+        /// an hour from its appearance, and the user's encore puzzle of it in this status, appeared
+        /// at this time (now if none); gives the encore's master row.
+        /// </summary>
+        public static Quanonia.Encore AddEncore(GameState state, long status = 1, string appearedAt = null)
+        {
+            var all = state.Master;
+            all.feature.Add(new Quanonia.Feature { id = Feature, open_date = Menus2.MenusWorld.Past, start_date = Menus2.MenusWorld.Past, end_date = Menus2.MenusWorld.Future, close_date = Menus2.MenusWorld.Future });
+            all.quest.Single(q => q.id == 1).feature_id = Feature;
+            var encore = new Quanonia.Encore { id = EncoreId, feature_id = Feature, name = "encore", appearance_time = 3600 };
+            all.encore.Add(encore);
+            all.encore_stage.Add(new Quanonia.EncoreStage { id = StageId, encore_id = EncoreId, rank_score_s = 30000, rank_score_a = 20000, rank_score_b = 10000, rank_score_c = 5000 });
+            state.Data.encore_puzzle.Add(new Dorvatro.EncorePuzzle { uid = state.Data.user.uid, feature_id = Feature, puid = "encore", status = status, streak = 1,
+                appear_stage_id = StageId, encore_stage_id = StageId, appeared_at = appearedAt ?? GameServer.Now() });
+            return encore;
+        }
+
         /// <summary>
         /// A fixed board of the small size: one cell a valid slot (columns 1 to 7, rows 0 to 7, less
         /// the four corners), in the order the grid visits them (column by column, rows rising),

@@ -16,7 +16,7 @@ namespace Games.Tests.Puzzle
     // The puzzle's jobs through its scenes and state machine, as the game joins them: a stage of the
     // master data played by the automatic player to its clear, a unit card's skill popping its
     // column, a guest called onto the board, an ameba dividing and a countdown ticking with each
-    // move until it fails the stage, the continue that follows or the give-up, a tutorial puzzle; then the rules of
+    // move until it fails the stage, the continue that follows or the give-up (of a stage or an encore), a tutorial puzzle; then the rules of
     // a swipe, the shuffle and the scene's branches.
     public class PuzzleTests
     {
@@ -193,6 +193,34 @@ namespace Games.Tests.Puzzle
                 Assert.False(PuzzleService.IsPuzzleStarted);
                 var server = Core.CoreWorld.Server.State;
                 lock (server) Assert.Equal(3, server.Data.puzzle.status);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AnEncoreGivenUpClosesTheEncoreOnTheServerAndRetiresTheGame()
+        {
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+                PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, 1 } : new long[] { (x + y / 3) % 5, 1, 0 });
+                PuzzleMaster.AddEncore(s);
+            }))
+            {
+                var manager = world.PrepareEncore(UserService.StoredData.encore_puzzle.Single(), auto: false);
+                Menus2.MenusWorld.Run(new EncoreGameMain().InitializeWithArg(null));
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray());
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainLevelFailState>()));
+                Assert.True(EncoreService.IsEncoreStarted);
+
+                world.Scene.Get<ContinueDialogController>().OnClickRetireButton();
+                world.Scene.Get<GiveupDialog>().OnClickOK();
+
+                Assert.True(world.RunUntil(() => manager.IsGameRetire));
+                Assert.False(EncoreService.IsEncoreStarted);
+                var server = Core.CoreWorld.Server.State;
+                lock (server) Assert.NotEqual(2, server.Data.encore_puzzle.Single().status);
                 Assert.Empty(world.Exceptions);
             }
         }

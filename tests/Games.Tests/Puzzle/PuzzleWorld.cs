@@ -96,15 +96,15 @@ namespace Games.Tests.Puzzle
         /// <summary>
         /// The user's encore puzzle chosen and started on the server as its stage briefing does (its
         /// stage named by the puzzle's id, in the event's chapter, with no guest), played by the
-        /// automatic player, and the play scene built.
+        /// automatic player unless auto is false, and the play scene built.
         /// </summary>
-        public GameMainManager PrepareEncore(Dorvatro.EncorePuzzle encore)
+        public GameMainManager PrepareEncore(Dorvatro.EncorePuzzle encore, bool auto = true)
         {
             var stage = MasterUtil.ConvertEncoreStageToStage(MasterUtil.GetEncoreStage(encore.encore_stage_id));
             stage.chapter_id = encore.feature_id;
             stage.name = encore.puid;
             PuzzleService.PuzzleStart = null;
-            return Prepare(stage, true, false, EncoreService.RequestPostEncoreStart(encore.puid, encore.feature_id, UserService.User.uid, UserService.User.active_unit, 0));
+            return Prepare(stage, auto, false, EncoreService.RequestPostEncoreStart(encore.puid, encore.feature_id, UserService.User.uid, UserService.User.active_unit, 0));
         }
 
         GameMainManager Prepare(Quanonia.Stage stage, bool auto, bool test, System.Collections.IEnumerator start)

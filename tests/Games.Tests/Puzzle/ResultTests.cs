@@ -21,8 +21,6 @@ namespace Games.Tests.Puzzle
             "GameResultCompleteShowExpState", "GameResultShowClearRewardState", "GameResultShowIntimacyState", "GameResultShowRewardListState", "GameResultShowGuestState",
         };
 
-        const long Feature = 7400;
-
         /// <summary>A stage of 150 exp and 10 card exp, with 3 tickets for each clear and 10 for the first.</summary>
         static void Stage(Stubs.GameState s)
         {
@@ -116,11 +114,8 @@ namespace Games.Tests.Puzzle
             using (var world = new PuzzleWorld(s =>
             {
                 Stage(s);
-                s.Master.feature.Add(new Quanonia.Feature { id = Feature, open_date = Menus2.MenusWorld.Past, start_date = Menus2.MenusWorld.Past, end_date = Menus2.MenusWorld.Future, close_date = Menus2.MenusWorld.Future });
-                s.Master.encore.Add(new Quanonia.Encore { id = 1, feature_id = Feature, exp = 150, card_exp = 10, clear_reward_id = 501, firstclear_reward_id = 502 });
-                s.Master.encore_stage.Add(new Quanonia.EncoreStage { id = PuzzleMaster.StageId, encore_id = 1, rank_score_s = 30000, rank_score_a = 20000, rank_score_b = 10000, rank_score_c = 5000 });
-                s.Data.encore_puzzle.Add(new Dorvatro.EncorePuzzle { uid = s.Data.user.uid, feature_id = Feature, puid = "encore", status = 1, streak = 1,
-                    appear_stage_id = PuzzleMaster.StageId, encore_stage_id = PuzzleMaster.StageId });
+                var encore = PuzzleMaster.AddEncore(s);
+                (encore.exp, encore.card_exp, encore.clear_reward_id, encore.firstclear_reward_id) = (150, 10, 501, 502);
             }))
             {
                 var manager = world.PrepareEncore(UserService.StoredData.encore_puzzle.Single());
