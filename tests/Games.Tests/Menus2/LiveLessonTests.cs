@@ -1,14 +1,18 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Menu.LiveLesson;
+using Assets.Scripts.Application.Menu.LiveLesson.Base;
 using Assets.Scripts.Application.Menu.LiveLesson.ChapterSelectPage;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.GuestListTop;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.RewardsTop;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.StageBriefingTop;
+using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.StageBriefingTop.Encore;
 using Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage;
 using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.UI;
 using Games.Tests.Menus;
 using Games.Tests.Puzzle;
 using Stubs;
@@ -24,7 +28,8 @@ namespace Games.Tests.Menus2
     // the main story's chapters (the second unlocked by clearing the first), the first chapter's map
     // of stages (each unlocked by the one before, a secret one by every stage at rank A), a stage's
     // briefing with the active unit, the guests the server offers and the stage's rewards; the
-    // briefing's start, in the live lesson sequence, leaves it for the puzzle.
+    // briefing's start, in the live lesson sequence, leaves it for the puzzle, and an encore's, with
+    // the guests offered for it, for the encore's puzzle.
     public class LiveLessonTests
     {
         const long Quest = 7100, First = 7101, Second = 7102, Cleared = 7111, Next = 7112, Locked = 7113, Secret = 7114;
@@ -144,21 +149,34 @@ namespace Games.Tests.Menus2
             }
         }
 
-        static StageBriefingTopController briefing;
+        static DialogControllerBase briefing;
+        static UIButton start;
 
-        // The live lesson scene's objects, as its scene file holds them, placed as it loads.
-        static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        // The live lesson scene's objects, as its scene file holds them, placed as it loads: a
+        // briefing of this kind in the dialog window's field of this name.
+        static Action<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> Place<T>(string field) where T : DialogControllerBase
         {
-            if (scene.name != "gamelivelesson") return;
-            briefing = new SceneBuilder().Build<StageBriefingTopController>();
-            briefing.gameObject.SetActive(false);
-            // Its start button, one of its own.
-            ScreenParts.Set(briefing, "startButton", ScreenParts.UiButton("start"));
-            var dialogs = ScreenParts.Prefab<DialogWindowController>("stageBriefingTopController", briefing);
-            var lesson = ScreenParts.Prefab<LiveLessonSceneController>("dialogWindowController", dialogs);
-            lesson.gameObject.AddComponent<LiveLessonSceneManager>();
-            dialogs.gameObject.SetActive(true);
-            lesson.gameObject.SetActive(true);
+            return (scene, mode) =>
+            {
+                if (scene.name != "gamelivelesson") return;
+                briefing = new SceneBuilder().Build<T>();
+                briefing.gameObject.SetActive(false);
+                // Its start button, one of its own.
+                ScreenParts.Set(briefing, "startButton", start = ScreenParts.UiButton("start"));
+                var dialogs = ScreenParts.Prefab<DialogWindowController>(field, briefing);
+                var lesson = ScreenParts.Prefab<LiveLessonSceneController>("dialogWindowController", dialogs);
+                lesson.gameObject.AddComponent<LiveLessonSceneManager>();
+                dialogs.gameObject.SetActive(true);
+                lesson.gameObject.SetActive(true);
+            };
+        }
+
+        /// <summary>Once the briefing shows a guest that the server offers, its start pressed, until the sequence is entered.</summary>
+        static void StartWithAGuest(LiveLessonSceneModel.BriefingType type, string sequence)
+        {
+            Assert.True(EngineLoop.RunUntil(() => briefing != null && briefing.isActiveAndEnabled && briefing.SceneModel.GetGuestListContainer(type)?.Guest != null, 900));
+            start.onClick.Invoke();
+            Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == sequence, 3000));
         }
 
         [Fact]
@@ -168,12 +186,36 @@ namespace Games.Tests.Menus2
             {
                 // The list of files to download, as the title reads it after signing in.
                 MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
-                using (OptionTests.Jump("livelesson", Place, scene => scene.SetJumpArg(LiveLessonSceneModel.Create(MasterUtil.GetStage(Next)))))
+                using (OptionTests.Jump("livelesson", Place<StageBriefingTopController>("stageBriefingTopController"), scene => scene.SetJumpArg(LiveLessonSceneModel.Create(MasterUtil.GetStage(Next)))))
                 {
-                    Assert.True(EngineLoop.RunUntil(() => briefing != null && briefing.isActiveAndEnabled && briefing.SceneModel.GetGuestListContainer(LiveLessonSceneModel.BriefingType.Puzzle)?.Guest != null, 900));
-                    briefing.StartButton.onClick.Invoke();
-                    Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "puzzle", 3000));
+                    StartWithAGuest(LiveLessonSceneModel.BriefingType.Puzzle, "puzzle");
                     lock (world.Server.State) Assert.Equal(Next, world.Server.State.Data.puzzle.stage_id);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnEncoresStartFromItsBriefingWithTheGuestsOfferedLeavesTheLessonForTheEncorePuzzle()
+        {
+            using (var world = new MenusWorld(s =>
+            {
+                Lessons(s);
+                PuzzleMaster.Add(s);
+                PuzzleMaster.AddEncore(s);
+                // The event's boost item, which the briefing offers.
+                s.Master.item.Add(new Quanonia.Item { id = 7501, name = "boost", type = (long)MasterUtil.ItemType.EventEncoreBoost, feature_id = PuzzleMaster.Feature });
+            }))
+            {
+                MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
+                // The event's chapter, opening on the encore's briefing as the encore's branch hands it on.
+                var lesson = LiveLessonSceneModel.Create(MasterUtil.GetChapter(1));
+                lesson.SetStartMode(LiveLessonSceneModel.Mode.EncoreStageBriefingTop);
+                using (OptionTests.Jump("livelesson", Place<EncoreStageBriefingTopController>("encoreStageBriefingTopController"), scene => scene.SetJumpArg(lesson)))
+                {
+                    StartWithAGuest(LiveLessonSceneModel.BriefingType.Encore, "encorepuzzle");
+                    var server = world.Server.State;
+                    Assert.True(EngineLoop.RunUntil(() => { lock (server) return server.Data.encore_puzzle.Single().status == 2; }, 600));
+                    lock (server) Assert.Equal(Guest, server.Data.encore_puzzle.Single().helper_uid);
                 }
             }
         }
