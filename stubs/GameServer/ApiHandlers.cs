@@ -1,8 +1,8 @@
 // Stand-in for the game's API server: one handler a path that the game's services request, each
 // reading or changing GameState. A reply that changes the user's data carries the changed parts in
 // its stored_data, named in clear, which is how the game merges them into its copy. The menus'
-// paths are in MenuHandlers, the puzzle's in PuzzleHandlers. Paths not listed (appointments, events,
-// debug...) are answered with the error reply the game shows and moves on from.
+// paths are in MenuHandlers, the puzzle's in PuzzleHandlers, the debug panel's in DebugHandlers. Paths not listed
+// (appointments...) are answered with the error reply the game shows and moves on from.
 using System;
 using System.Collections;
 using System.Linq;

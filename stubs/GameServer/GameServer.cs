@@ -50,6 +50,7 @@ namespace Stubs
             AddPuzzleRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
+            AddDebugRoutes();
             listener.Start();
             new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
         }
@@ -165,7 +166,7 @@ namespace Stubs
             {
                 Serializer.Serialize(stream, message);
                 var reply = new Reply(status, "application/x-protobuf", stream.ToArray());
-                reply.Headers["X-Sollevik-Date"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+                reply.Headers["X-Sollevik-Date"] = DateTimeOffset.UtcNow.Add(State.Clock).ToUnixTimeSeconds().ToString();
                 reply.Headers["X-Sollevik-App-Version-Master"] = State.MasterVersion.ToString();
                 return reply;
             }

@@ -43,6 +43,8 @@ namespace Stubs
         public readonly List<Pmisc.MemberDearpoint> Dearpoints = new List<Pmisc.MemberDearpoint>();
         /// <summary>Draws of the gacha; a test may seed it.</summary>
         public Random Random = new Random();
+        /// <summary>How far the stand-in's now stands from the real time: moved by debug/setdatetime.</summary>
+        public TimeSpan Clock;
 
         // The platform bridge's side: the one account, bound to a device when it first signs in.
 

@@ -1,7 +1,8 @@
 // Stand-in for the game's API server: the master data it sends on master/all, the smallest set that
 // is consistent with itself and with GameState.NewUser and that the title, sign-in and home read:
 // the tutorial steps, the constants they look up, one member with her picture, card and card
-// property (of rarity 1, whose max level is given), a puzzle clear's bonus skills, the default home background, the player levels and this platform's version row.
+// property (of rarity 1, whose max level is given), a puzzle clear's bonus skills, the default home background, the player levels, the
+// debug panel's coin promotion, leaf and friend point items, and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
@@ -11,6 +12,8 @@ namespace Stubs
     {
         public const long MemberId = 1, PictureId = 100101, CardId = 100101, CardPropertyId = 1, BackgroundId = 1, MaxAp = 50;
         public const long BackgroundResourceId = 1000000001;
+        /// <summary>What the debug panel grants coins (a promotion of one coin), leaves and friend points (items of those types) by.</summary>
+        public const long CoinPromotionId = 5000001, LeafItemId = 10001, FriendPointItemId = 10003;
 
         /// <summary>
         /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
@@ -88,6 +91,9 @@ namespace Stubs
             foreach (var skill in new[] { 80000001L, 80000002L })
                 all.active_skill.Add(new Quanonia.ActiveSkill { id = skill, level = 1, name = "", skill_type = 0, area_type = 0, erase_score = 100 });
             all.player.AddRange(Enumerable.Range(1, 99).Select(level => new Quanonia.Player { level = level, exp = 100 * level, limit_follow = 20 + level }));
+            all.promotion.Add(new Quanonia.Promotion { id = CoinPromotionId, ios = "", android = "", pc = "", coin = 1 });
+            all.item.Add(new Quanonia.Item { id = LeafItemId, type = 1, name = "" });
+            all.item.Add(new Quanonia.Item { id = FriendPointItemId, type = 2, name = "" });
             all.version.Add(new Quanonia.Version { platform = "android", application = "1.0.0", master = 1, resource = 1 });
             AddTutorialRows(all);
             return all;

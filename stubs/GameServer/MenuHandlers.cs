@@ -12,7 +12,7 @@ namespace Stubs
     public sealed partial class GameServer
     {
         /// <summary>Reward types (the master's reward.type, a present's reward_type, Goods.catetory).</summary>
-        const long RewardItem = 1, RewardCard = 2, RewardBackground = 6, RewardPicture = 7;
+        const long RewardItem = 1, RewardCard = 2, RewardPromotion = 3, RewardBackground = 6, RewardPicture = 7;
         /// <summary>A shop entry's pay: coins (free ones first), leaves, fragments, money.</summary>
         const long ShopCoins = 3, ShopLeaves = 6, ShopFragments = 7, ShopMoney = 8;
         /// <summary>A gacha draw's pay and mode.</summary>
@@ -104,10 +104,15 @@ namespace Stubs
             Add("POST friend/unfollow", r => { Other(r.Long("follow_uid")).follow = null; return Proto(new Proto.Nocontent()); });
         }
 
-        /// <summary>The time in the game's zone (UTC+9), in which the game reads the dates the server sends.</summary>
-        internal static string Now()
+        /// <summary>The time in the game's zone (UTC+9), in which the game reads the dates the server sends; the user's clock moved by State.Clock.</summary>
+        internal string Now()
         {
-            return DateTime.UtcNow.AddHours(9).ToString("yyyy-MM-dd HH:mm:ss");
+            return Now(State.Clock);
+        }
+
+        internal static string Now(TimeSpan clock = default)
+        {
+            return DateTime.UtcNow.Add(clock).AddHours(9).ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         Reply Users(Func<Proto.ListUser, bool> which)
@@ -144,6 +149,7 @@ namespace Stubs
         {
             var known = type == RewardItem ? State.Master.item.Any(i => i.id == id)
                 : type == RewardCard ? State.Master.card.Any(c => c.id == id)
+                : type == RewardPromotion ? State.Master.promotion.Any(p => p.id == id)
                 : type == RewardBackground ? State.Master.home_background.Any(b => b.id == id)
                 : type == RewardPicture && State.Master.home_member_picture.Any(p => p.id == id);
             if (!known) throw new Refusal(400, 400, "reward not served: type " + type + " id " + id);
@@ -178,7 +184,7 @@ namespace Stubs
             changed.Add("user");
         }
 
-        /// <summary>Adds a reward to the user's data (Check has passed): items, cards with their collection entry, backgrounds, pictures.</summary>
+        /// <summary>Adds a reward to the user's data (Check has passed): items, cards with their collection entry, a promotion's coins (free ones), backgrounds, pictures.</summary>
         Proto.Goods Grant(long type, long id, long quantity, Proto.GoodsCardParam param, ISet<string> changed)
         {
             if (type == RewardItem)
@@ -201,6 +207,13 @@ namespace Stubs
                 }
                 if (!State.Data.book.Any(b => b.card_id == id)) State.Data.book.Add(new Dorvatro.Book { uid = User.uid, card_id = id, level = param.level });
                 changed.UnionWith(new[] { "card", "book" });
+            }
+            else if (type == RewardPromotion)
+            {
+                var currency = State.Data.currency;
+                currency.free_coin += quantity * State.Master.promotion.First(p => p.id == id).coin;
+                currency.total_coin = currency.free_coin + currency.pay_coin;
+                changed.Add("currency");
             }
             else if (type == RewardBackground)
             {
