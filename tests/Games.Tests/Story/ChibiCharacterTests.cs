@@ -1,17 +1,20 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.ChibiCharacter;
 using Assets.Scripts.Application.ChibiCharacter.Sequence;
 using Assets.Scripts.Application.ChibiCharacter.Sequence.Command;
+using Assets.Scripts.Application.ResourceFile;
+using Assets.Scripts.Application.Service;
+using Games.Tests.Menus;
+using Games.Tests.Menus2;
 using UnityEngine;
 using Xunit;
 
 namespace Games.Tests.Story
 {
     // A chibi character as the puzzle and the tutorials make one: a skeleton built from its motion
-    // JSONs, its sequences of commands decoded, and a sequence played on the frame loop; the
-    // motions of each personality from the common bundle.
+    // JSONs, its sequences of commands decoded, and a sequence played on the frame loop; a card's
+    // chibi on home, its personality's sequences and motions from the common bundle.
     public class ChibiCharacterTests
     {
         static TextAsset Motion(string name, float seconds)
@@ -91,16 +94,28 @@ namespace Games.Tests.Story
             Assert.Single(pool.GetComponentsInChildren<ParticleSystem>(true));
         }
 
-        [Fact]
-        public void EachPersonalitysMotionsComeFromTheCommonBundle()
+        [Theory]
+        [InlineData(0)]
+        [InlineData(2)]
+        public void ACardsChibiOnHomePlaysIdleAndOnAChangeTheNextSequenceToItsAnimationsEnd(long personality)
         {
-            Games.Tests.Core.CoreWorld.Start();
-            Games.Tests.Core.CoreWorld.LoadCommonResources();
-            foreach (ChibiCharacterController.Personality personality in System.Enum.GetValues(typeof(ChibiCharacterController.Personality)))
+            using (new MenusWorld(state => state.Master.member.Single().personality = personality))
             {
-                ChibiCharacterSequenceResource motions = null;
-                Games.Tests.Core.CoreWorld.Run(ChibiCharacterController.GetChibiCharacterSequenceResource(personality, 0, AsyncLoadingManager.Option.None, r => motions = r));
-                Assert.NotNull(motions);
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                using (OptionTests.Jump("home", HomeTests.Place))
+                {
+                    HomeTests.placed = null;
+                    Assert.True(EngineLoop.RunUntil(HomeTests.Started, 600));
+                    ChibiCharacterController chibi = null;
+                    MenusWorld.Run(ChibiCharacterController.CreateCharacter(UserService.StoredData.card.Single(), made => chibi = made));
+
+                    chibi.StartSequence("Idle");
+                    Assert.Equal("Idle", chibi.AnimeName);
+                    chibi.ChangeSequence();
+                    Assert.Equal("Move", chibi.CurrentSequenceName);
+                    Assert.Equal("Move", chibi.AnimeName);
+                    Assert.True(EngineLoop.RunUntil(() => chibi.AnimationEnd, 60));
+                }
             }
         }
     }
