@@ -1,8 +1,14 @@
 // Stand-in for the Unity engine: the screen, the device and the input of a phone held upright with
-// nothing touching it and no keys pressed, but for the key presses a program or test makes
-// (Input.PressKey: the key is down during the next frame).
+// nothing touching it and no keys pressed, but for the key presses, the mouse button and the
+// touches a program or test makes, each from the next frame on, as the engine reads input at a
+// frame's start: Input.PressKey (the key is down during the next frame); Input.PressMouse,
+// MoveMouse, ReleaseMouse (button 0 at a screen position: down the frame after the press, held
+// until the frame after the release, where it is up); Input.TouchDown, MoveTouch, LiftTouch (a
+// finger's touch: Began, then Moved in a frame after a move, else Stationary, and Ended the frame
+// after it is lifted, then gone).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -132,33 +138,114 @@ namespace UnityEngine
 
     public static class Input
     {
+        // A mouse button or a finger: down from downFrame, up at upFrame, at position from movedFrame
+        // on and at previous before it.
+        sealed class Pointer
+        {
+            public int fingerId, downFrame, upFrame = int.MaxValue, movedFrame;
+            public Vector2 position, previous;
+
+            public Pointer(int fingerId, Vector2 at)
+            {
+                this.fingerId = fingerId;
+                downFrame = movedFrame = Time.frameCount + 1;
+                position = previous = at;
+            }
+
+            public void MoveTo(Vector2 at)
+            {
+                if (movedFrame <= Time.frameCount) previous = position;
+                position = at;
+                movedFrame = Time.frameCount + 1;
+            }
+
+            public bool Down { get { return downFrame <= Time.frameCount && Time.frameCount < upFrame; } }
+            public Vector2 At { get { return Time.frameCount >= movedFrame ? position : previous; } }
+
+            public Touch Touch
+            {
+                get
+                {
+                    int frame = Time.frameCount;
+                    var phase = frame == upFrame ? TouchPhase.Ended : frame == downFrame ? TouchPhase.Began
+                        : frame == movedFrame ? TouchPhase.Moved : TouchPhase.Stationary;
+                    var delta = phase == TouchPhase.Moved ? position - previous : Vector2.zero;
+                    return new Touch { fingerId = fingerId, position = At, rawPosition = At, deltaPosition = delta, deltaTime = Time.deltaTime, tapCount = 1, phase = phase };
+                }
+            }
+        }
+
         static readonly Gyroscope gyroscope = new Gyroscope();
         static readonly Dictionary<KeyCode, int> keyDownFrames = new Dictionary<KeyCode, int>();
+        static readonly List<Pointer> fingers = new List<Pointer>();
+        static Pointer mouse = new Pointer(0, Vector2.zero) { downFrame = int.MaxValue };
 
         static Input()
         {
-            EngineLoop.Resetting += keyDownFrames.Clear;
+            EngineLoop.Resetting += () =>
+            {
+                keyDownFrames.Clear();
+                fingers.Clear();
+                mouse = new Pointer(0, Vector2.zero) { downFrame = int.MaxValue };
+            };
         }
 
         /// <summary>Presses the key once: GetKeyDown and GetKey see it during the next frame.</summary>
         public static void PressKey(KeyCode key) { keyDownFrames[key] = Time.frameCount + 1; }
 
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        /// <summary>Moves the mouse to the screen position and presses button 0 there: down in the next frame, held until released.</summary>
+        public static void PressMouse(Vector2 position) { mouse = new Pointer(0, position) { previous = mouse.At }; }
+
+        /// <summary>Moves the mouse to the screen position in the next frame, its button held or not.</summary>
+        public static void MoveMouse(Vector2 position) { mouse.MoveTo(position); }
+
+        /// <summary>Releases button 0: up in the next frame.</summary>
+        public static void ReleaseMouse() { mouse.upFrame = Time.frameCount + 1; }
+
+        /// <summary>Puts the finger down at the screen position: a touch that begins in the next frame.</summary>
+        public static void TouchDown(int fingerId, Vector2 position)
+        {
+            fingers.RemoveAll(f => f.fingerId == fingerId);
+            fingers.Add(new Pointer(fingerId, position));
+        }
+
+        /// <summary>Moves the finger's touch to the screen position in the next frame.</summary>
+        public static void MoveTouch(int fingerId, Vector2 position) { fingers.Single(f => f.fingerId == fingerId).MoveTo(position); }
+
+        /// <summary>Lifts the finger: its touch ends in the next frame.</summary>
+        public static void LiftTouch(int fingerId) { fingers.Single(f => f.fingerId == fingerId).upFrame = Time.frameCount + 1; }
+
+        public static Vector3 mousePosition { get { return mouse.At; } }
         public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
         public static bool mousePresent { get { return false; } }
         public static bool multiTouchEnabled { get; set; } = true;
         public static bool touchSupported { get { return true; } }
-        public static int touchCount { get { return 0; } }
-        public static Touch[] touches { get { return new Touch[0]; } }
+        public static int touchCount { get { return touches.Length; } }
         public static Gyroscope gyro { get { return gyroscope; } }
         public static Vector3 acceleration { get { return Vector3.zero; } }
         public static bool anyKey { get { return false; } }
         public static bool anyKeyDown { get { return false; } }
 
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static Touch[] touches
+        {
+            get
+            {
+                fingers.RemoveAll(f => f.upFrame < Time.frameCount);
+                var now = fingers.Where(f => f.downFrame <= Time.frameCount).Select(f => f.Touch);
+                return (multiTouchEnabled ? now : now.Take(1)).ToArray();
+            }
+        }
+
+        public static Touch GetTouch(int index)
+        {
+            var now = touches;
+            if (index < 0 || index >= now.Length) throw new ArgumentException("Index out of bounds.");
+            return now[index];
+        }
+
+        public static bool GetMouseButton(int button) { return button == 0 && mouse.Down; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && mouse.downFrame == Time.frameCount; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && mouse.upFrame == Time.frameCount; }
         public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
         public static bool GetKey(string name) { return false; }
         public static bool GetKeyDown(KeyCode key) { int frame; return keyDownFrames.TryGetValue(key, out frame) && frame == Time.frameCount; }
