@@ -62,7 +62,7 @@ namespace Games.Tests.Puzzle
             all.encore.Add(encore);
             all.encore_stage.Add(new Quanonia.EncoreStage { id = StageId, encore_id = EncoreId, rank_score_s = 30000, rank_score_a = 20000, rank_score_b = 10000, rank_score_c = 5000 });
             state.Data.encore_puzzle.Add(new Dorvatro.EncorePuzzle { uid = state.Data.user.uid, feature_id = Feature, puid = "encore", status = status, streak = 1,
-                appear_stage_id = StageId, encore_stage_id = StageId, appeared_at = appearedAt ?? GameServer.Now() });
+                appear_stage_id = StageId, encore_stage_id = StageId, appeared_at = appearedAt ?? GameServer.Now(state.Clock) });
             return encore;
         }
 
