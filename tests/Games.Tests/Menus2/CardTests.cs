@@ -1,16 +1,25 @@
 using System.Linq;
 using Assets.Scripts.Application;
+using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Member;
+using Assets.Scripts.Application.Menu.Strengthening;
+using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.UI;
+using Games.Tests.Menus;
+using Games.Tests.Puzzle;
 using Stubs;
+using UnityEngine;
+using UnityPlayer;
 using Xunit;
 
 namespace Games.Tests.Menus2
 {
     // A card strengthened and one awakened as the member screens send them (the training screen's
     // base and materials, the awakening screen's base and its awake_priority) and as the game then
-    // reads the user's cards, items and leaves back, with the master rules their screens check.
+    // reads the user's cards, items and leaves back, with the master rules their screens check;
+    // the strengthening's result screen, entered from the member screen, tapped through back to it.
     public class CardTests
     {
         const long Base = 11, Twin = 12, ExpMaterial = 13, CardId = 7001, ExpCard = 7900, Rarity = 7, Bead = 7500, Ribbon = 7501;
@@ -139,6 +148,62 @@ namespace Games.Tests.Menus2
                     Assert.Equal(4, world.Server.State.Data.card.Count);
                     Assert.Equal(1, world.Server.State.Data.card.Single(c => c.id == Base).level);
                     Assert.Equal(1000, world.Server.State.Data.user.leaf);
+                }
+            }
+        }
+
+        static StrengtheningSceneManager strengthening;
+
+        static void PlaceMemberAndStrengthening(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        {
+            if (scene.name == "gamemember") new SceneBuilder().Apart<UIButton>().Build<MemberSceneManager>();
+            if (scene.name != "strengthening") return;
+            strengthening = new SceneBuilder().Carrying<BonusIconGroupController>("prefabBonusIconGroup").Build<StrengtheningSceneManager>();
+            // Each part's animator holds the clips the screen plays, a second each.
+            var clips = typeof(StrengtheningSceneManager).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Where(f => f.IsLiteral && f.FieldType == typeof(string)).Select(f => new AnimationClip { name = (string)f.GetValue(null), length = 1f }).ToArray();
+            foreach (var animator in strengthening.GetComponentsInChildren<Animator>(true))
+                animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = clips };
+        }
+
+        [Fact]
+        public void AStrengthenedCardsResultWaitsForTapsThroughToTheMemberScreen()
+        {
+            // The user's first card (the one whose pictures the server holds) strengthened by a
+            // twin of it.
+            const long First = 1, FirstTwin = 14;
+            using (new MenusWorld(state =>
+            {
+                Cards(state);
+                state.Master.card.Single(c => c.id == MasterData.CardId).level_growth_id = 7;
+                state.Data.card.Add(new Dorvatro.Card { id = FirstTwin, uid = state.Data.user.uid, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 1, resource_idx = 1 });
+            }))
+            {
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                strengthening = null;
+                using (OptionTests.Jump("member", PlaceMemberAndStrengthening))
+                {
+                    // The sound effects, as the title loads them once downloaded.
+                    Sound.Instance.Load("SE");
+                    Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "member" && MemberSceneManager.Instance != null && Sound.Instance.IsLoaded("SE.acb"), 900));
+                    // The training's request, then its hand-over to the strengthening screen.
+                    MenusWorld.Run(CardService.RequestPostEnhance(First, new[] { FirstTwin.ToString() }));
+                    MemberSceneManager.Instance.SetNextScene("strengthening", null, false);
+                    MemberSceneManager.Instance.SetJumpArg(new StrengtheningSceneModel { BaseCardId = First });
+                    MemberSceneManager.Instance.IsDone = true;
+
+                    Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "strengthening" && strengthening != null, 900));
+                    // Untapped, the result stays.
+                    EngineLoop.RunFrames(600);
+                    Assert.Equal("strengthening", Player.CurrentSequence());
+                    // Tapped, it plays its result through and goes back to the member screen.
+                    Assert.True(EngineLoop.RunUntil(() =>
+                    {
+                        Input.PressMouse(new Vector2(540, 960));
+                        EngineLoop.RunFrame();
+                        Input.ReleaseMouse();
+                        return Player.CurrentSequence() == "member";
+                    }, 900));
                 }
             }
         }
