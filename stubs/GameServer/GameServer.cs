@@ -48,9 +48,11 @@ namespace Stubs
             AddMenuRoutes();
             AddMemberEventRoutes();
             AddPuzzleRoutes();
+            AddEncoreRoutes();
             AddSaleRankingBirthdayRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
+            AddDebugRoutes();
             listener.Start();
             new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
         }
@@ -166,7 +168,7 @@ namespace Stubs
             {
                 Serializer.Serialize(stream, message);
                 var reply = new Reply(status, "application/x-protobuf", stream.ToArray());
-                reply.Headers["X-Sollevik-Date"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+                reply.Headers["X-Sollevik-Date"] = DateTimeOffset.UtcNow.Add(State.Clock).ToUnixTimeSeconds().ToString();
                 reply.Headers["X-Sollevik-App-Version-Master"] = State.MasterVersion.ToString();
                 return reply;
             }

@@ -1,13 +1,16 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Menu.LiveLesson;
+using Assets.Scripts.Application.Menu.LiveLesson.Base;
 using Assets.Scripts.Application.Menu.LiveLesson.ChapterSelectPage;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.GuestListTop;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.RewardsTop;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.ScoreRanking;
 using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.StageBriefingTop;
+using Assets.Scripts.Application.Menu.LiveLesson.DialogWindow.StageBriefingTop.Encore;
 using Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
@@ -26,8 +29,9 @@ namespace Games.Tests.Menus2
     // the main story's chapters (the second unlocked by clearing the first), the first chapter's map
     // of stages (each unlocked by the one before, a secret one by every stage at rank A), a stage's
     // briefing with the active unit, the guests the server offers and the stage's rewards; the
-    // briefing's start, in the live lesson sequence, leaves it for the puzzle; its ranking button
-    // shows the stage's best scores, everyone's and those of the players followed.
+    // briefing's start, in the live lesson sequence, leaves it for the puzzle, and an encore's, with
+    // the guests offered for it, for the encore's puzzle; a stage's ranking button shows the stage's
+    // best scores, everyone's and those of the players followed.
     public class LiveLessonTests
     {
         const long Quest = 7100, First = 7101, Second = 7102, Cleared = 7111, Next = 7112, Locked = 7113, Secret = 7114;
@@ -147,28 +151,41 @@ namespace Games.Tests.Menus2
             }
         }
 
-        static StageBriefingTopController briefing;
+        static DialogControllerBase briefing;
+        static UIButton start;
         static ScoreRankingController ranking;
 
-        // The live lesson scene's objects, as its scene file holds them, placed as it loads.
-        static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        // The live lesson scene's objects, as its scene file holds them, placed as it loads: a
+        // briefing of this kind in the dialog window's field of this name.
+        static Action<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> Place<T>(string field) where T : DialogControllerBase
         {
-            if (scene.name != "gamelivelesson") return;
-            briefing = new SceneBuilder().Build<StageBriefingTopController>();
-            briefing.gameObject.SetActive(false);
-            // Its start and ranking buttons, each one of its own; the ranking's dialog, with buttons of its own.
-            ScreenParts.Set(briefing, "startButton", ScreenParts.UiButton("start"));
-            ScreenParts.Set(briefing, "rankingButton", ScreenParts.UiButton("ranking"));
-            ranking = new SceneBuilder().Apart<UIButton>().Build<ScoreRankingController>();
-            ranking.gameObject.SetActive(false);
-            // Its list's content takes the raycasts; its rows' container is in the scene, not a prefab.
-            ranking.ScrollRect.content.gameObject.AddComponent<UnityEngine.UI.Image>();
-            ranking.PrefabContainer.transform.SetParent(ranking.transform, false);
-            var dialogs = ScreenParts.Prefab<DialogWindowController>("stageBriefingTopController", briefing, "scoreRankingController", ranking);
-            var lesson = ScreenParts.Prefab<LiveLessonSceneController>("dialogWindowController", dialogs);
-            lesson.gameObject.AddComponent<LiveLessonSceneManager>();
-            dialogs.gameObject.SetActive(true);
-            lesson.gameObject.SetActive(true);
+            return (scene, mode) =>
+            {
+                if (scene.name != "gamelivelesson") return;
+                briefing = new SceneBuilder().Build<T>();
+                briefing.gameObject.SetActive(false);
+                // Its start and ranking buttons, each one of its own; the ranking's dialog, with buttons of
+                // its own, its list's content taking the raycasts, its rows' container in the scene.
+                ScreenParts.Set(briefing, "startButton", start = ScreenParts.UiButton("start"));
+                if (briefing is StageBriefingTopController) ScreenParts.Set(briefing, "rankingButton", ScreenParts.UiButton("ranking"));
+                ranking = new SceneBuilder().Apart<UIButton>().Build<ScoreRankingController>();
+                ranking.gameObject.SetActive(false);
+                ranking.ScrollRect.content.gameObject.AddComponent<UnityEngine.UI.Image>();
+                ranking.PrefabContainer.transform.SetParent(ranking.transform, false);
+                var dialogs = ScreenParts.Prefab<DialogWindowController>(field, briefing, "scoreRankingController", ranking);
+                var lesson = ScreenParts.Prefab<LiveLessonSceneController>("dialogWindowController", dialogs);
+                lesson.gameObject.AddComponent<LiveLessonSceneManager>();
+                dialogs.gameObject.SetActive(true);
+                lesson.gameObject.SetActive(true);
+            };
+        }
+
+        /// <summary>Once the briefing shows a guest that the server offers, its start pressed, until the sequence is entered.</summary>
+        static void StartWithAGuest(LiveLessonSceneModel.BriefingType type, string sequence)
+        {
+            Assert.True(EngineLoop.RunUntil(() => briefing != null && briefing.isActiveAndEnabled && briefing.SceneModel.GetGuestListContainer(type)?.Guest != null, 900));
+            start.onClick.Invoke();
+            Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == sequence, 3000));
         }
 
         [Fact]
@@ -178,12 +195,36 @@ namespace Games.Tests.Menus2
             {
                 // The list of files to download, as the title reads it after signing in.
                 MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
-                using (OptionTests.Jump("livelesson", Place, scene => scene.SetJumpArg(LiveLessonSceneModel.Create(MasterUtil.GetStage(Next)))))
+                using (OptionTests.Jump("livelesson", Place<StageBriefingTopController>("stageBriefingTopController"), scene => scene.SetJumpArg(LiveLessonSceneModel.Create(MasterUtil.GetStage(Next)))))
                 {
-                    Assert.True(EngineLoop.RunUntil(() => briefing != null && briefing.isActiveAndEnabled && briefing.SceneModel.GetGuestListContainer(LiveLessonSceneModel.BriefingType.Puzzle)?.Guest != null, 900));
-                    briefing.StartButton.onClick.Invoke();
-                    Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "puzzle", 3000));
+                    StartWithAGuest(LiveLessonSceneModel.BriefingType.Puzzle, "puzzle");
                     lock (world.Server.State) Assert.Equal(Next, world.Server.State.Data.puzzle.stage_id);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnEncoresStartFromItsBriefingWithTheGuestsOfferedLeavesTheLessonForTheEncorePuzzle()
+        {
+            using (var world = new MenusWorld(s =>
+            {
+                Lessons(s);
+                PuzzleMaster.Add(s);
+                PuzzleMaster.AddEncore(s);
+                // The event's boost item, which the briefing offers.
+                s.Master.item.Add(new Quanonia.Item { id = 7501, name = "boost", type = (long)MasterUtil.ItemType.EventEncoreBoost, feature_id = PuzzleMaster.Feature });
+            }))
+            {
+                MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
+                // The event's chapter, opening on the encore's briefing as the encore's branch hands it on.
+                var lesson = LiveLessonSceneModel.Create(MasterUtil.GetChapter(1));
+                lesson.SetStartMode(LiveLessonSceneModel.Mode.EncoreStageBriefingTop);
+                using (OptionTests.Jump("livelesson", Place<EncoreStageBriefingTopController>("encoreStageBriefingTopController"), scene => scene.SetJumpArg(lesson)))
+                {
+                    StartWithAGuest(LiveLessonSceneModel.BriefingType.Encore, "encorepuzzle");
+                    var server = world.Server.State;
+                    Assert.True(EngineLoop.RunUntil(() => { lock (server) return server.Data.encore_puzzle.Single().status == 2; }, 600));
+                    lock (server) Assert.Equal(Guest, server.Data.encore_puzzle.Single().helper_uid);
                 }
             }
         }
@@ -204,11 +245,11 @@ namespace Games.Tests.Menus2
             }))
             {
                 MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
-                using (OptionTests.Jump("livelesson", Place, scene => scene.SetJumpArg(LiveLessonSceneModel.Create(MasterUtil.GetStage(Next)))))
+                using (OptionTests.Jump("livelesson", Place<StageBriefingTopController>("stageBriefingTopController"), scene => scene.SetJumpArg(LiveLessonSceneModel.Create(MasterUtil.GetStage(Next)))))
                 {
                     Assert.True(EngineLoop.RunUntil(() => briefing != null && briefing.isActiveAndEnabled, 900));
-                    briefing.RankingButton.onClick.Invoke();
-                    System.Func<string[]> rows = () => ranking.ScrollRect.content.GetComponentsInChildren<ScoreRankingUserController>()
+                    ((StageBriefingTopController)briefing).RankingButton.onClick.Invoke();
+                    Func<string[]> rows = () => ranking.ScrollRect.content.GetComponentsInChildren<ScoreRankingUserController>()
                         .Select(r => PuzzleWorld.Private<UnityEngine.UI.Text>(r, "rankText").text + " " + PuzzleWorld.Private<UnityEngine.UI.Text>(r, "nameText").text).ToArray();
                     Assert.True(EngineLoop.RunUntil(() => ranking.isActiveAndEnabled && ranking.ScrollRect.content.gameObject.activeSelf, 900));
                     Assert.Equal(new[] { "1 No leader", "2 Me", "3 Guest" }, rows());

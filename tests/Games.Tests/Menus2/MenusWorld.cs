@@ -70,6 +70,7 @@ namespace Games.Tests.Menus2
             state.Dearpoints.Clear();
             state.StageScores.Clear();
             state.BirthFestivalsReceived.Clear();
+            state.Clock = TimeSpan.Zero;
         }
 
         /// <summary>Dates of master rows open from long ago to far ahead.</summary>

@@ -65,15 +65,7 @@ namespace Games.Tests.Puzzle
             // MasterUtil keeps the rows it has looked up by id for the process; each test's master
             // data is new.
             ((System.Collections.IDictionary)typeof(MasterUtil).GetField("cache", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-            game = new Menus2.MenusWorld(s =>
-            {
-                // The asset server's bundle of the stage's set, blank.
-                s.Files["1500000001"] = System.Text.Encoding.UTF8.GetBytes("{\"1500000001\": {\"name\": \"stage\"}}");
-                if (setUp != null)
-                {
-                    setUp(s);
-                }
-            });
+            game = new Menus2.MenusWorld(setUp);
             Menus2.MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
             UnityEngine.Application.logMessageReceived += OnLog;
             Core.CoreWorld.LoadCommonResources();
@@ -104,15 +96,15 @@ namespace Games.Tests.Puzzle
         /// <summary>
         /// The user's encore puzzle chosen and started on the server as its stage briefing does (its
         /// stage named by the puzzle's id, in the event's chapter, with no guest), played by the
-        /// automatic player, and the play scene built.
+        /// automatic player unless auto is false, and the play scene built.
         /// </summary>
-        public GameMainManager PrepareEncore(Dorvatro.EncorePuzzle encore)
+        public GameMainManager PrepareEncore(Dorvatro.EncorePuzzle encore, bool auto = true)
         {
             var stage = MasterUtil.ConvertEncoreStageToStage(MasterUtil.GetEncoreStage(encore.encore_stage_id));
             stage.chapter_id = encore.feature_id;
             stage.name = encore.puid;
             PuzzleService.PuzzleStart = null;
-            return Prepare(stage, true, false, EncoreService.RequestPostEncoreStart(encore.puid, encore.feature_id, UserService.User.uid, UserService.User.active_unit, 0));
+            return Prepare(stage, auto, false, EncoreService.RequestPostEncoreStart(encore.puid, encore.feature_id, UserService.User.uid, UserService.User.active_unit, 0));
         }
 
         GameMainManager Prepare(Quanonia.Stage stage, bool auto, bool test, System.Collections.IEnumerator start)
