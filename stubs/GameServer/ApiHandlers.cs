@@ -1,8 +1,9 @@
 // Stand-in for the game's API server: one handler a path that the game's services request, each
 // reading or changing GameState. A reply that changes the user's data carries the changed parts in
 // its stored_data, named in clear, which is how the game merges them into its copy. The menus'
-// paths are in MenuHandlers, the puzzle's in PuzzleHandlers. Paths not listed (appointments, events,
-// debug...) are answered with the error reply the game shows and moves on from.
+// paths are in MenuHandlers, the puzzle's in PuzzleHandlers, home's and the friends' in
+// HomeFriendHandlers. Paths not listed (debug...) are answered with the error reply the game shows
+// and moves on from.
 using System;
 using System.Collections;
 using System.Linq;
@@ -83,22 +84,28 @@ namespace Stubs
             });
             Add("POST user/profile", r =>
             {
-                if (r.Long("uid") != User.uid) throw new Refusal(404, 404, "no such user");
+                if (r.Long("uid") != User.uid) return Proto(OtherProfile(r.Long("uid")));
                 return Proto(new Proto.Profile
                 {
                     uid = User.uid, level = User.level, nickname = User.nickname, lastname = User.lastname, firstname = User.firstname,
                     comment = User.comment, oshimen = State.Data.member.FirstOrDefault(m => m.member_id == User.oshimen_id),
                 });
             });
-            // The other users are the ones a test puts in GameState.OtherUsers; those not followed are recommended; nobody is blocked.
+            // The other users are the ones a test puts in GameState.OtherUsers; those not followed nor blocked are recommended.
             Add("POST user/search", r => { var uid = r.Long("uid"); return Users(u => u.uid == uid); });
-            Add("POST user/recommand", r => Users(u => u.follow == null));
-            Add("GET blocks", r => Proto(new Proto.ListUsers()));
+            Add("POST user/recommand", r => Users(u => u.follow == null && u.block == 0));
+            Add("GET blocks", r => Users(u => u.block != 0));
             Add("GET friend/follows", r => Users(u => u.follow != null));
-            Add("GET friend/followers", r => Users(u => u.isFollower != 0));
+            Add("GET friend/followers", r =>
+            {
+                var users = new Proto.ListUsers();
+                users.list.AddRange(State.OtherUsers.Where(u => u.isFollower != 0).Select(AsFollower));
+                return Proto(users);
+            });
             Add("GET friend/friendcount", r => Proto(new Proto.FollowCount
             {
                 follow_count = State.OtherUsers.Count(u => u.follow != null), follower_count = State.OtherUsers.Count(u => u.isFollower != 0),
+                block_count = State.OtherUsers.Count(u => u.block != 0),
             }));
             Add("POST tutorial/done", r =>
             {

@@ -48,6 +48,7 @@ namespace Stubs
             AddMenuRoutes();
             AddMemberEventRoutes();
             AddPuzzleRoutes();
+            AddHomeFriendRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
             listener.Start();

@@ -35,6 +35,10 @@ namespace Stubs
         public readonly List<Pmisc.Present> Presents = new List<Pmisc.Present>();
         /// <summary>The other players one can find by uid and follow (follow set) or be followed by (isFollower 1).</summary>
         public readonly List<Proto.ListUser> OtherUsers = new List<Proto.ListUser>();
+        /// <summary>The followers (uid) whose greeting the user has not received; received_greeting_count in Data counts them.</summary>
+        public readonly HashSet<long> Greetings = new HashSet<long>();
+        /// <summary>The store page the review prompt's accept opens, and the prompt's last answer (suspend, decline or accept).</summary>
+        public string ReviewUrl = "market://details?id=app", ReviewAnswer;
         /// <summary>The user's challenges (master challenge by challenge_id) with their status; challenge_done in Data counts them.</summary>
         public readonly List<Pmisc.Challenge> Challenges = new List<Pmisc.Challenge>();
         /// <summary>Everyone's standing in the events (the user's by its uid, the others' by theirs in OtherUsers): points make the ranking.</summary>

@@ -52,7 +52,7 @@ namespace Stubs
 
         public static readonly long LastTutorialStep = Tutorials.Length - 1;
 
-        /// <summary>Constants the title, the header, home, the puzzle's score and the tutorials' guide and stages parse; an unlock level left out counts as 0 (unlocked).</summary>
+        /// <summary>Constants the title, the loading screen, the header, home, the friend screen, the puzzle's score and the tutorials' guide and stages parse; an unlock level left out counts as 0 (unlocked).</summary>
         static readonly string[][] Constants =
         {
             new[] { "user_max_ap", MaxAp.ToString() }, new[] { "user_recovery_sec_ap", "300" }, new[] { "user_max_card", "200" },
@@ -67,6 +67,7 @@ namespace Stubs
             new[] { "combo_score_e", "1" }, new[] { "combo_score_f", "1" }, new[] { "combo_score_g", "1" },
             new[] { "skill_score_a", "1" }, new[] { "skill_score_b", "1" }, new[] { "skill_score_c", "1" },
             new[] { "tutorial_navi_card_id", CardId.ToString() }, new[] { "tutorial_stage_ids", "[" + TutorialStageIds[1] + "]" },
+            new[] { "unlock_level_appointment", "1" }, new[] { "unlock_level_event", "1" }, new[] { "block_limit", "30" }, new[] { "enable_check_safety_device", "false" },
         };
 
         public static Quanonia.All Build()

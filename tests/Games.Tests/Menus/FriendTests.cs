@@ -25,7 +25,7 @@ namespace Games.Tests.Menus
 
         internal static FriendSceneManager Placed;
 
-        static T Field<T>(object target, string name)
+        internal static T Field<T>(object target, string name)
         {
             for (var type = target.GetType(); ; type = type.BaseType)
             {

@@ -25,7 +25,6 @@ namespace Games.Tests.Menus
             state.Master.banner.Add(new Quanonia.Banner { id = 1, type = 1, priority = 1, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             state.Master.banner.Add(new Quanonia.Banner { id = 2, type = 1, priority = 5, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             state.Master.banner.Add(new Quanonia.Banner { id = 3, type = 1, priority = 9, open_date = MenusWorld.Past, close_date = "2001-01-01 00:00:00" });
-            MenusWorld.AddConstant(state, "unlock_level_appointment", "1");
             state.Presents.Clear();
             state.Master.item.Add(new Quanonia.Item { id = Ribbon, type = 1, name = "ribbon" });
             state.Presents.Add(new Pmisc.Present { id = 71, reward_type = 1, reward_id = Ribbon, quantity = 2, expire_date = MenusWorld.Future });
@@ -45,13 +44,15 @@ namespace Games.Tests.Menus
 
         internal static HomeMenuController placed;
 
-        // The home scene's objects, as its scene file holds them, placed as it loads: its dialogs,
-        // each button its own, the feed's label, the banner slots and the badges with their counts.
+        // The home scene's objects, as its scene file holds them, placed as it loads: its dialogs
+        // (the appointment's rows made from their prefabs), each button its own, the feed's label,
+        // the banner slots and the badges with their counts.
         internal static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
         {
             if (scene.name != "gamehome") return;
             var manager = new SceneBuilder().Apart<UIButton>().Build<HomeSceneManager>();
-            new SceneBuilder().Apart<UIButton>().Build<HomeDialogManager>();
+            new SceneBuilder().Apart<UIButton>().Carrying<HomeAppointmentTimerListNode>("timeListPrefab")
+                .Carrying<HomeAppointmentShortenItemNode>("shortenItemPrefab").Carrying<HomeAppointmentRewardNode>("rewardItemPrefab").Build<HomeDialogManager>();
             var feed = manager.GetComponentInChildren<FeedTextController>(true);
             ((RectTransform)typeof(FeedTextController).GetField("rectTransformFeedText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(feed)).gameObject.AddComponent<Text>();
             var home = manager.GetComponentInChildren<HomeMenuController>(true);
