@@ -1,0 +1,51 @@
+using System;
+using Assets.Scripts.Application.Dialog;
+using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Service;
+using Assets.Scripts.Application.UI;
+using Games.Tests.Core;
+using Games.Tests.Menus2;
+using Games.Tests.Puzzle;
+using Stubs;
+using UnityEngine;
+using Xunit;
+
+namespace Games.Tests.Menus
+{
+    // The header's AP button on home opens the recovery rows, cheapest recovery first; the row
+    // the user pays for in coins refills the AP recovered by now by its amount.
+    public class ApRecoveryTests
+    {
+        [Fact]
+        public void ARecoveryRowPaidInCoinsRefillsTheAp()
+        {
+            using (new MenusWorld(state =>
+            {
+                // Each row shows the item of its id.
+                state.Master.ap.Add(new Quanonia.Ap { id = 72, name = "full", recover_amount = 50, price = 20 });
+                state.Master.ap.Add(new Quanonia.Ap { id = 71, name = "half", recover_amount = 25, price = 10 });
+                state.Master.item.Add(new Quanonia.Item { id = 71, type = 1, name = "half" });
+                state.Master.item.Add(new Quanonia.Item { id = 72, type = 1, name = "full" });
+                state.Data.currency.free_coin = state.Data.currency.total_coin = 30;
+                // Two recovered since (one every 300 s).
+                state.Data.user.ap = 5;
+                state.Data.user.last_ap_date = DateTime.UtcNow.AddHours(9).AddSeconds(-700).ToString("yyyy-MM-dd HH:mm:ss");
+            }))
+            using (OptionTests.Jump("home", HomeTests.Place))
+            {
+                HomeTests.placed = null;
+                Assert.True(EngineLoop.RunUntil(HomeTests.Started, 900));
+                PuzzleWorld.Private<UIButton>(MenuResourceManager.Instance.CommonMenuManager.Header, "buttonApRecover").onClick.Invoke();
+                ApRecoveryDialog dialog = null;
+                Assert.True(EngineLoop.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<ApRecoveryDialog>()) != null, 900));
+                var rows = dialog.GetComponentsInChildren<ApRecoveryItemNode>();
+                Assert.Equal(new[] { "half", "full" }, Array.ConvertAll(rows, r => PuzzleWorld.Private<UnityEngine.UI.Text>(r, "apNameText").text));
+
+                PuzzleWorld.Private<UIButton>(rows[1], "iconButton").onClick.Invoke();
+                Assert.True(EngineLoop.RunUntil(() => UserService.StoredData.currency.total_coin == 10, 900));
+                Assert.Equal(57, UserService.User.ap);
+                lock (CoreWorld.Server.State) Assert.Equal(57, CoreWorld.Server.State.Data.user.ap);
+            }
+        }
+    }
+}
