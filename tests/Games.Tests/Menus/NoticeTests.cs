@@ -19,7 +19,8 @@ namespace Games.Tests.Menus
     // The notices as the game reaches them: home gives way to them when the user's data holds news
     // and a login bonus, the notice sequence asks for them, shows the login bonus (its talk naming
     // today's reward) and then the news, a notice opened unread is reported read, and closing the
-    // news returns to home.
+    // news returns to home. The review prompt, while the user's flag asks for it, answered each
+    // of its three ways.
     public class NoticeTests
     {
         static void News(GameState state)
@@ -49,7 +50,7 @@ namespace Games.Tests.Menus
         {
             if (scene.name == "notify")
             {
-                notify = new SceneBuilder().Length("groupLayouts", 1).Length("groupLayouts0list", 3)
+                notify = new SceneBuilder().Apart<Assets.Scripts.Application.UI.UIButton>().Length("groupLayouts", 1).Length("groupLayouts0list", 3)
                     .Beside<Effect.MeshAnime, Image>().Carrying<Image>("getIcon").Build<NotifySceneManager>();
                 ScreenParts.Set(notify.GetComponentInChildren<LoginBonusController>(true), "characterAnimationPreset", "LoginBonusCharacter");
             }
@@ -89,6 +90,29 @@ namespace Games.Tests.Menus
 
                 ((Button)typeof(NewsController).GetField("closeButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(news)).onClick.Invoke();
                 Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "home", 1800));
+            }
+        }
+
+        [Theory]
+        [InlineData("buttonAfter", "suspend")]
+        [InlineData("buttonNo", "decline")]
+        [InlineData("buttonReview", "accept")]
+        public void TheReviewPromptAnsweredIsRecordedAndHomeFollows(string button, string answer)
+        {
+            using (new MenusWorld(state => state.Data.review = 1))
+            {
+                MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
+                using var jump = OptionTests.Jump("home", Place);
+                notify = null;
+                Application.OpenedURLs.Clear();
+                ReviewController review = null;
+                Assert.True(EngineLoop.RunUntil(() => notify != null && (review = notify.GetComponentInChildren<ReviewController>()) != null
+                    && PuzzleWorld.Private<Image>(notify, "mask").color.a == 0, 1800));
+                PuzzleWorld.Private<Assets.Scripts.Application.UI.UIButton>(review, button).onClick.Invoke();
+                Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "home", 1800));
+                Assert.Equal(0, UserService.StoredData.review);
+                lock (Games.Tests.Core.CoreWorld.Server.State) Assert.Equal(answer, Games.Tests.Core.CoreWorld.Server.State.ReviewAnswer);
+                Assert.Equal(answer == "accept" ? new[] { Games.Tests.Core.CoreWorld.Server.State.ReviewUrl } : new string[0], Application.OpenedURLs);
             }
         }
 
