@@ -2,8 +2,8 @@
 // reading or changing GameState. A reply that changes the user's data carries the changed parts in
 // its stored_data, named in clear, which is how the game merges them into its copy. The menus'
 // paths are in MenuHandlers, the puzzle's in PuzzleHandlers, home's and the friends' in
-// HomeFriendHandlers. Paths not listed (debug...) are answered with the error reply the game shows
-// and moves on from.
+// HomeFriendHandlers, the debug panel's in DebugHandlers. Paths not listed are answered with the
+// error reply the game shows and moves on from.
 using System;
 using System.Collections;
 using System.Linq;

@@ -160,7 +160,7 @@ namespace Stubs
             return appointment;
         }
 
-        static double Remaining(Dorvatro.Appointment appointment)
+        double Remaining(Dorvatro.Appointment appointment)
         {
             return (Parse(appointment.start_date).AddMinutes(appointment.wait_min - appointment.short_min) - Clock()).TotalSeconds;
         }
@@ -224,10 +224,10 @@ namespace Stubs
             State.ReviewAnswer = answer;
         }
 
-        /// <summary>Now in the game's zone, as Now() writes it.</summary>
-        static DateTime Clock()
+        /// <summary>Now in the game's zone, as Now() writes it (moved by State.Clock).</summary>
+        DateTime Clock()
         {
-            return DateTime.UtcNow.AddHours(9);
+            return DateTime.UtcNow.Add(State.Clock).AddHours(9);
         }
 
         static DateTime Parse(string date)
