@@ -50,6 +50,7 @@ namespace Stubs
             AddPuzzleRoutes();
             AddEncoreRoutes();
             AddSaleRankingBirthdayRoutes();
+            AddHomeFriendRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
             AddDebugRoutes();

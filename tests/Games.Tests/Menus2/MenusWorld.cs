@@ -71,6 +71,7 @@ namespace Games.Tests.Menus2
             state.StageScores.Clear();
             state.BirthFestivalsReceived.Clear();
             state.Clock = TimeSpan.Zero;
+            state.Greetings.Clear();
         }
 
         /// <summary>Dates of master rows open from long ago to far ahead.</summary>
