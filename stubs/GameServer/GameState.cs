@@ -91,7 +91,7 @@ namespace Stubs
         public const string UserOpen = "open", UserInTutorial = "tmp";
 
         /// <summary>
-        /// A user with the one member of the master data as oshimen, its one card in the first unit's centre (its leader),
+        /// A user with the one member of the master data as oshimen, its one card (in its collection) in the first unit's centre (its leader),
         /// and the default home background: status "tmp" at tutorial step 0 is a new user, "open" at
         /// the last step has finished the tutorial.
         /// </summary>
@@ -118,6 +118,8 @@ namespace Stubs
             data.member_picture.Add(new Dorvatro.MemberPicture { uid = uid, member_picture_id = MasterData.PictureId });
             data.home_background.Add(new Dorvatro.HomeBackground { uid = uid, home_background_id = MasterData.BackgroundId });
             data.card.Add(new Dorvatro.Card { id = 1, uid = uid, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 1, active_skill_level = 1, resource_idx = 1, interlude_voice1 = 1 });
+            // The collection holds each card got.
+            data.book.Add(new Dorvatro.Book { uid = uid, card_id = MasterData.CardId, level = 1 });
             data.unit.Add(new Dorvatro.Unit { uid = uid, idx = 1, card_id_3 = 1 });
             if (status == UserOpen)
             {

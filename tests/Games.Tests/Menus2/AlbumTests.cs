@@ -13,6 +13,7 @@ using Games.Tests.Menus;
 using Games.Tests.Puzzle;
 using Stubs;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityPlayer;
 using Xunit;
 
@@ -23,7 +24,8 @@ namespace Games.Tests.Menus2
     // not by the user's collection, the main story's chapters opened by the stories played; a sold
     // card of the collection bought back for its fragments; a locked group story opened for a key;
     // a movie story played from a member's story list, downloaded before the movie theater plays
-    // it, then back to the list.
+    // it, then back to the list; the album on the stand-in's own data; a member's dear point
+    // history of the seasons begun, from her details.
     public class AlbumTests
     {
         const long Near = 7201, Far = 7202, Unowned = 7301, Chapter = 7151, Played = 7161, Unplayed = 7162;
@@ -47,7 +49,7 @@ namespace Games.Tests.Menus2
             data.member.Single().dearpoint = 200;
             data.story.Add(new Dorvatro.Story { uid = data.user.uid, story_id = Near, status = 1 });
             data.story.Add(new Dorvatro.Story { uid = data.user.uid, story_id = 7171, status = 2 });
-            data.book.Add(new Dorvatro.Book { uid = data.user.uid, card_id = MasterData.CardId, level = 1, sell = 2 });
+            data.book.Single().sell = 2;
             data.user.fragment = 100;
         }
 
@@ -146,15 +148,78 @@ namespace Games.Tests.Menus2
         {
             if (scene.name == "gamealbum")
             {
-                album = new SceneBuilder().Build<AlbumSceneManager>();
+                album = new SceneBuilder().Carrying<WindowDearPointLogGroup>("prefabWindowDearPointLogGroup").Build<AlbumSceneManager>();
                 // A member's story list: its rows made from a row of its own, three at a time.
                 var row = new SceneBuilder().Build<MemberStoryViewListNodeController>();
                 row.gameObject.SetActive(false);
                 var list = PuzzleWorld.Private<ScrollList>(PuzzleWorld.Private<ScrollListController>(album.GetComponentInChildren<AlbumTabGroupController>(true), "controllerMemberStoryList"), "scrollList");
                 ScreenParts.Set(list, "nodePrefab", (RectTransform)row.transform);
                 list.instantateNodeCount = 3;
+                // The dear point details' window: its history list of its own, its rows made from a row of their own.
+                var window = PuzzleWorld.Private<GameObject>(PuzzleWorld.Private<AlbumDialogManager>(album, "dialogManager"), "prefabWindowDearPointLogGroup");
+                var history = new SceneBuilder().Build<ScrollListController>();
+                history.transform.SetParent(window.transform, false);
+                var historyRow = new SceneBuilder().Build<DearPointLogListNodeController>();
+                historyRow.gameObject.SetActive(false);
+                var historyList = PuzzleWorld.Private<ScrollList>(history, "scrollList");
+                ScreenParts.Set(historyList, "nodePrefab", (RectTransform)historyRow.transform);
+                historyList.instantateNodeCount = 3;
+                ScreenParts.Set(window.GetComponent<WindowDearPointLogGroup>(), "controllerRankingList", history);
             }
             if (scene.name == "movietheater") theater = new SceneBuilder().Build<MovieTheaterSceneManager>();
+        }
+
+        [Fact]
+        public void TheAlbumOpensOnTheStandInsOwnDataWithTheMembersCardAndItsPictures()
+        {
+            using (new MenusWorld())
+            {
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                using (OptionTests.Jump("album", Place))
+                {
+                    Assert.True(EngineLoop.RunUntil(() => album != null && album.DBMember != null, 900));
+                    album.ChangeStateMemberStoryDetailsWindow(MasterData.MemberId);
+                    Assert.True(EngineLoop.RunUntil(() => album.GetStateID() == (int)AlbumSceneManager.State.MemberStoryTabMemberStory, 300));
+                    var card = album.DBMember.GetMemeberCardData(MasterData.MemberId, MasterData.CardId);
+                    Assert.True(card.isGet);
+                    Assert.Equal(new[] { true, false, false, false }, card.cardPhotoList.Select(p => p.isOpen));
+                }
+            }
+        }
+
+        static DearPointLogListNodeController[] HistoryRows()
+        {
+            return UnityEngine.Object.FindObjectsOfType<DearPointLogListNodeController>().Where(n => n.gameObject.activeInHierarchy).OrderByDescending(n => n.transform.localPosition.y).ToArray();
+        }
+
+        [Fact]
+        public void AMembersDearPointHistoryListsTheSeasonsBegunWithTheUsersPointsAndRanks()
+        {
+            const long Now = 7801, Before = 7802, Later = 7803, Rival = 200002;
+            using (new MenusWorld(state =>
+            {
+                state.Master.season.Add(new Quanonia.Season { id = Before, label = "before", open_date = "2001-01-01 00:00:00", close_date = "2001-12-31 23:59:59", start_display = MenusWorld.Past, end_display = MenusWorld.Future });
+                state.Master.season.Add(new Quanonia.Season { id = Now, label = "now", open_date = "2002-01-01 00:00:00", close_date = MenusWorld.Future, start_display = MenusWorld.Past, end_display = MenusWorld.Future });
+                state.Master.season.Add(new Quanonia.Season { id = Later, label = "later", open_date = "2098-01-01 00:00:00", close_date = MenusWorld.Future, start_display = MenusWorld.Past, end_display = MenusWorld.Future });
+                state.OtherUsers.Add(new Proto.ListUser { uid = Rival, name = "Rival", comment = "" });
+                state.Data.member_dearpoint.Add(new Pmisc.MemberDearpoint { uid = state.Data.user.uid, member_id = MasterData.MemberId, season_id = Now, dearpoint = 300 });
+                state.Data.member_dearpoint.Add(new Pmisc.MemberDearpoint { uid = state.Data.user.uid, member_id = MasterData.MemberId, season_id = Before, dearpoint = 100 });
+                state.Dearpoints.Add(new Pmisc.MemberDearpoint { uid = Rival, member_id = MasterData.MemberId, season_id = Before, dearpoint = 900 });
+            }))
+            {
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                using (ScreenParts.Dialogs())
+                using (OptionTests.Jump("album", Place))
+                {
+                    Assert.True(EngineLoop.RunUntil(() => album != null && album.DBMember != null, 900));
+                    album.ChangeStateMemberStoryDetailsWindow(MasterData.MemberId);
+                    // The member's dear point details, as its button opens them.
+                    album.ChangeState(AlbumSceneManager.State.MemberStoryDearPoint);
+                    Assert.True(EngineLoop.RunUntil(() => HistoryRows().Length == 2, 900));
+                    Assert.Equal(new[] { ("now", "300", "1"), ("before", "100", "2") },
+                        HistoryRows().Select(r => (PuzzleWorld.Private<Text>(r, "textSeason").text, PuzzleWorld.Private<Text>(r, "textDearPoint").text, PuzzleWorld.Private<Text>(r, "textRank").text)));
+                }
+            }
         }
 
         [Fact]

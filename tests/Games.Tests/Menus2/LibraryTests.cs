@@ -22,7 +22,9 @@ namespace Games.Tests.Menus2
             master.card.Add(new Quanonia.Card { id = NotACharacter, member_id = MasterData.MemberId, rarity = 1, type = 1, open_date = MenusWorld.Past });
             foreach (var card in new[] { Unowned, Unreleased, NotACharacter })
                 master.card_property.Add(new Quanonia.CardProperty { id = card, card_id = card });
-            state.Data.book.Add(new Dorvatro.Book { uid = state.Data.user.uid, card_id = MasterData.CardId, level = 1, sell = 2, buy_back = 1 });
+            var book = state.Data.book.Single();
+            book.sell = 2;
+            book.buy_back = 1;
         }
 
         [Fact]
