@@ -1,7 +1,10 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Dialog;
+using Assets.Scripts.Application.GameMain;
+using Assets.Scripts.Application.GameMain.State;
 using Assets.Scripts.Application.Loading;
 using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.Service;
@@ -26,7 +29,8 @@ namespace Games.Tests.Core
     // the bridge and, once start is tapped and the terms agreed, loads the resource list, the master
     // data and the user: a new user goes on into the tutorial, and a returning user, launching
     // again, straight home. A take-over code left empty, or one the bridge does not know, gets the
-    // game's error dialog and the code is asked for again.
+    // game's error dialog and the code is asked for again. An encore left under way is resumed, once
+    // confirmed, into its puzzle, or, past its time, closed.
     public class TitleTests : IDisposable
     {
         readonly GameState state = CoreWorld.Server.State;
@@ -39,7 +43,11 @@ namespace Games.Tests.Core
         public void Dispose()
         {
             SceneManager.sceneLoaded -= Place;
-            lock (state) state.Data = GameState.NewUser(GameState.UserOpen, MasterData.LastTutorialStep);
+            lock (state)
+            {
+                state.Data = GameState.NewUser(GameState.UserOpen, MasterData.LastTutorialStep);
+                state.Master = MasterData.Build();
+            }
             // The game left where the test ends may hold an input mask that its next step would lift.
             SharedInteractableMask.MaskClear();
         }
@@ -48,6 +56,7 @@ namespace Games.Tests.Core
         static Text id;
         static UIButton takeOver, contact;
         static TermsOfServiceDialogController terms;
+        static PuzzleResumeDialogController resume;
         static TakeOverInputDialogController input;
         static ConfirmDialogController inputConfirm;
 
@@ -62,10 +71,11 @@ namespace Games.Tests.Core
             input = ScreenParts.Prefab<TakeOverInputDialogController>("confirmButton", ScreenParts.UiButton("confirm"), "cancelButton", ScreenParts.UiButton("cancel"),
                 "code", new GameObject("code").AddComponent<InputField>(), "mail", new GameObject("mail").AddComponent<InputField>());
             inputConfirm = Confirm();
+            resume = ScreenParts.Prefab<PuzzleResumeDialogController>("confirmButton", ScreenParts.UiButton("resume"), "cancelButton", ScreenParts.UiButton("discontinue"));
             var dialogs = ScreenParts.Prefab<DialogController>("blindScreenObj", new GameObject("blind"),
                 "casheClearDialogController", Confirm(), "casheClearConfirmDialogController", Confirm(), "takeOverDialogController", Confirm(),
                 "takeOverInputDialogController", input, "takeOverInputConfirmDialogController", inputConfirm, "termsOfServiceDialogController", terms,
-                "puzzleResumeDialogController", ScreenParts.Prefab<PuzzleResumeDialogController>(), "otherDialogControllers", new DialogControllerBase[0]);
+                "puzzleResumeDialogController", resume, "otherDialogControllers", new DialogControllerBase[0]);
             start = new GameObject("start").AddComponent<Button>();
             cover = new GameObject("cover").AddComponent<Button>();
             takeOver = ScreenParts.UiButton("takeover");
@@ -180,6 +190,60 @@ namespace Games.Tests.Core
             Tap(PuzzleWorld.Private<UIButton>(input, "cancelButton"));
             Assert.True(EngineLoop.RunUntil(() => start.enabled, 300));
             Assert.Same(session, Authorization.Session);
+        }
+
+        /// <summary>
+        /// A returning user, on a new device, with an encore of the puzzle master's stage left under
+        /// way, appeared at this time (now if none), launching the game: start tapped and the terms agreed.
+        /// </summary>
+        void LaunchWithAnEncoreUnderWay(string appearedAt = null)
+        {
+            lock (state)
+            {
+                PuzzleMaster.Add(state);
+                PuzzleMaster.AddEncore(state, 2, appearedAt);
+            }
+            Launch(true);
+            Tap(start);
+            Tap(PuzzleWorld.Private<UIButton>(terms, "confirmButton"));
+        }
+
+        [Fact]
+        public void AnEncoreLeftUnfinishedIsResumedIntoItsPuzzle()
+        {
+            // The play scene as the puzzle's tests build it, placed as it loads; their world made
+            // before the title's objects are placed, as theirs is.
+            SceneManager.sceneLoaded -= Place;
+            using (var world = new PuzzleWorld())
+            {
+                SceneManager.sceneLoaded += Place;
+                GameMainManager puzzle = null;
+                Action<UnityEngine.SceneManagement.Scene, LoadSceneMode> play = (scene, mode) =>
+                {
+                    if (scene.name == "gamemain2") puzzle = world.Build();
+                };
+                SceneManager.sceneLoaded += play;
+                try
+                {
+                    LaunchWithAnEncoreUnderWay();
+                    Tap(PuzzleWorld.Private<Button>(resume, "confirmButton"));
+                    Assert.True(EngineLoop.RunUntil(() => puzzle != null && puzzle.RootState.IsActiveState<GameMainIdleState>(), 6000), Player.CurrentSequence());
+                    Assert.Equal(GameType.Encore, puzzle.GameType);
+                    lock (state) Assert.Equal(1, state.Data.encore_puzzle.Single().retry_count);
+                }
+                finally
+                {
+                    SceneManager.sceneLoaded -= play;
+                }
+            }
+        }
+
+        [Fact]
+        public void AnEncoreLeftUnfinishedPastItsTimeIsClosed()
+        {
+            LaunchWithAnEncoreUnderWay(Menus2.MenusWorld.Past);
+            Assert.Equal("Title/LabelEncoreResumeTitmeout", CloseError());
+            Assert.True(EngineLoop.RunUntil(() => { lock (state) return state.Data.encore_puzzle.Single().status != 2; }, 600));
         }
     }
 }
