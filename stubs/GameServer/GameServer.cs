@@ -49,6 +49,7 @@ namespace Stubs
             AddMemberEventRoutes();
             AddPuzzleRoutes();
             AddEncoreRoutes();
+            AddHomeFriendRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();
             AddDebugRoutes();

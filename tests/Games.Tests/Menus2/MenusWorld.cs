@@ -69,6 +69,7 @@ namespace Games.Tests.Menus2
             state.Features.Clear();
             state.Dearpoints.Clear();
             state.Clock = TimeSpan.Zero;
+            state.Greetings.Clear();
         }
 
         /// <summary>Dates of master rows open from long ago to far ahead.</summary>
