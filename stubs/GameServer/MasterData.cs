@@ -1,7 +1,7 @@
 // Stand-in for the game's API server: the master data it sends on master/all, the smallest set that
 // is consistent with itself and with GameState.NewUser and that the title, sign-in and home read:
 // the tutorial steps, the constants they look up, one member with her picture, card and card
-// property (of rarity 1, whose max level is given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
+// property (of rarity 1, whose max level and pictures opened are given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
 // debug panel's coin promotion, leaf and friend point items, and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
@@ -90,6 +90,8 @@ namespace Stubs
             all.card.Add(new Quanonia.Card { id = CardId, member_id = MemberId, rarity = 1, open_date = "2000-01-01 00:00:00" });
             all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId, score_attribute = 1, active_skill_id = CardSkillId });
             all.card_max_level.Add(new Quanonia.CardMaxLevel { id = 1, init_max_lv = 30 });
+            // The pictures a card of rarity 1 opens: awakened, and the first thumbnail at limit-break rank 2.
+            all.card_picture_release.Add(new Quanonia.CardPictureRelease { id = 1, awakening = 1, limit_state1 = 2 });
             // The card's skill at the level the user's card holds (a column pop, charged by more pops
             // than the tutorial's puzzles make), and the two that the moves left at a puzzle's clear pop as bonus.
             all.active_skill.Add(new Quanonia.ActiveSkill { id = CardSkillId, level = 1, name = "", invoke_count = 50, skill_type = 0, area_type = 0, erase_score = 100 });
