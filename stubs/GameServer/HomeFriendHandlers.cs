@@ -34,28 +34,30 @@ namespace Stubs
                 return Changed("appointment");
             });
             Add("POST appointment/clear", r => Proto(ClearAppointment(UnderWay(true), new HashSet<string>())));
-            // An item shortens by its value in minutes; item 0 shortens what is left, for
-            // ceil((a * m ^ n + b) * m) coins, m the minutes left (a partial one counted whole).
-            // An appointment shortened to its end is cleared.
+            // An item shortens by its value in minutes (no more than are left); item 0 shortens the
+            // m minutes left (a partial one counted whole) for ceil((a * m ^ n + b) * m) coins.
+            // An appointment shortened to its end is cleared; one whose time ran out meanwhile is
+            // cleared for nothing.
             Add("POST appointment/shorten", r =>
             {
-                var appointment = UnderWay(false);
+                var appointment = State.Data.appointment;
+                if (appointment.status != AppointmentStart) throw new Refusal(400, 400, "no appointment under way");
                 var left = Remaining(appointment);
                 var changed = new HashSet<string> { "appointment" };
                 var itemId = r.Long("item_id");
-                if (itemId == 0)
+                var minutes = (long)Math.Ceiling(left / 60);
+                if (left > 0 && itemId == 0)
                 {
-                    var minutes = Math.Ceiling(left / 60);
                     Pay(Wallet.Coins, (long)Math.Ceiling((Constant("appointment_a") * Math.Pow(minutes, Constant("appointment_n")) + Constant("appointment_b")) * minutes), changed);
-                    appointment.short_min = appointment.wait_min;
+                    appointment.short_min += minutes;
                 }
-                else
+                else if (left > 0)
                 {
                     var held = Held(itemId, 1, out var item);
                     if (item.type != ItemAppointmentShortcut) throw new Refusal(400, 400, "not a shortcut: " + itemId);
                     held.quantity--;
                     changed.Add("item");
-                    appointment.short_min = Math.Min(appointment.wait_min, appointment.short_min + item.value);
+                    appointment.short_min += Math.Min(minutes, item.value);
                 }
                 if (Remaining(appointment) > 0) return Proto(new Proto.AppointmentResult { stored_data = StoredPart(changed.ToArray()) });
                 return Proto(ClearAppointment(appointment, changed));
