@@ -49,6 +49,7 @@ namespace Stubs
             AddMemberEventRoutes();
             AddPuzzleRoutes();
             AddEncoreRoutes();
+            AddSaleRankingBirthdayRoutes();
             AddHomeFriendRoutes();
             AddBridgeRoutes();
             AddActionLogRoutes();

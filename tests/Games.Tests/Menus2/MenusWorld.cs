@@ -68,6 +68,8 @@ namespace Games.Tests.Menus2
             state.Challenges.Clear();
             state.Features.Clear();
             state.Dearpoints.Clear();
+            state.StageScores.Clear();
+            state.BirthFestivalsReceived.Clear();
             state.Clock = TimeSpan.Zero;
             state.Greetings.Clear();
         }
