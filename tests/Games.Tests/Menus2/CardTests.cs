@@ -11,6 +11,7 @@ using Games.Tests.Menus;
 using Games.Tests.Puzzle;
 using Stubs;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityPlayer;
 using Xunit;
 
@@ -19,7 +20,8 @@ namespace Games.Tests.Menus2
     // A card strengthened and one awakened as the member screens send them (the training screen's
     // base and materials, the awakening screen's base and its awake_priority) and as the game then
     // reads the user's cards, items and leaves back, with the master rules their screens check;
-    // the strengthening's result screen, entered from the member screen, tapped through back to it.
+    // the strengthening's result screen, entered from the member screen, tapped through back to it,
+    // and showing a card's level and exp before and after the strengthening.
     public class CardTests
     {
         const long Base = 11, Twin = 12, ExpMaterial = 13, CardId = 7001, ExpCard = 7900, Rarity = 7, Bead = 7500, Ribbon = 7501;
@@ -204,6 +206,39 @@ namespace Games.Tests.Menus2
                         Input.ReleaseMouse();
                         return Player.CurrentSequence() == "member";
                     }, 900));
+                }
+            }
+        }
+
+        [Fact]
+        public void TheStrengtheningsResultShowsTheCardsLevelAndExpBeforeAndAfterAndTheirGain()
+        {
+            using (new MenusWorld(state =>
+            {
+                Cards(state);
+                var card = state.Data.card.Single(c => c.id == Base);
+                card.level = 2;
+                card.exp = 120;
+                // The card's picture the result shows, on the asset server.
+                var picture = "03" + CardId.ToString("D6") + "01";
+                state.Files[picture] = MasterData.Content(picture);
+            }))
+            {
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                // The training's enhancement, then the strengthening sequence as it hands the card on.
+                MenusWorld.Run(CardService.RequestPostEnhance(Base, new[] { Twin.ToString(), ExpMaterial.ToString() }));
+                strengthening = null;
+                using (OptionTests.Jump("strengthening", PlaceMemberAndStrengthening, scene => scene.SetJumpArg(new StrengtheningSceneModel { BaseCardId = Base })))
+                {
+                    Sound.Instance.Load("SE");
+                    Text levelBefore = null;
+                    Assert.True(EngineLoop.RunUntil(() => strengthening != null && (levelBefore = PuzzleWorld.Private<Text>(PuzzleWorld.Private<StrengtheningLvupController>(strengthening, "controllerLvup"), "textCardLevelPre")).text != "", 900));
+                    Assert.Equal("2", levelBefore.text);
+                    // Level 2 to 4, exp 120 to 345 (the twin's 75 and the exp card's 150), max level 10 to 15.
+                    var summary = PuzzleWorld.Private<StrengtheningSceneManager.SummarizeData>(strengthening, "summarizeData");
+                    Assert.Equal((2, 4), (summary.levelPre, summary.level));
+                    Assert.Equal((120, 345, 225), (summary.experiencePre, summary.experience, summary.experienceDelta));
+                    Assert.Equal((10, 15), (summary.levelMaxPre, summary.levelMax));
                 }
             }
         }
