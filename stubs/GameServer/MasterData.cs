@@ -2,7 +2,8 @@
 // is consistent with itself and with GameState.NewUser and that the title, sign-in and home read:
 // the tutorial steps, the constants they look up, one member with her picture, card and card
 // property (of rarity 1, whose max level and pictures opened are given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
-// debug panel's coin promotion, leaf and friend point items, and this platform's version row.
+// debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
+// and shortening item), the header's AP recovery rows, a memorial photo, and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
@@ -14,6 +15,13 @@ namespace Stubs
         public const long BackgroundResourceId = 1000000001, CardSkillId = 1;
         /// <summary>What the debug panel grants coins (a promotion of one coin), leaves and friend points (items of those types) by.</summary>
         public const long CoinPromotionId = 5000001, LeafItemId = 10001, FriendPointItemId = 10003;
+        /// <summary>
+        /// Home's appointment waits (hours), their rewards and the item that shortens one by an hour;
+        /// the header's AP recovery rows (half and all of MaxAp), each shown as the item of its id; the
+        /// memorial photo of the member's picture.
+        /// </summary>
+        public static readonly long[] AppointmentWaits = { 2, 3, 5 }, AppointmentRewardIds = { 30001, 30002 }, ApRecoveryIds = { 20001, 20002 };
+        public const long AppointmentShortcutItemId = 10005, MemorialPhotoId = 1;
 
         /// <summary>
         /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
@@ -72,6 +80,7 @@ namespace Stubs
             new[] { "combo_score_e", "1" }, new[] { "combo_score_f", "1" }, new[] { "combo_score_g", "1" },
             new[] { "skill_score_a", "1" }, new[] { "skill_score_b", "1" }, new[] { "skill_score_c", "1" },
             new[] { "tutorial_navi_card_id", CardId.ToString() }, new[] { "tutorial_stage_ids", "[" + TutorialStageIds[1] + "]" },
+            new[] { "appointmet_clear_short", "1" }, new[] { "appointmet_clear_long", "24" }, new[] { "appointment_b", "1" },
             new[] { "unlock_level_appointment", "1" }, new[] { "unlock_level_event", "1" }, new[] { "block_limit", "30" }, new[] { "enable_check_safety_device", "false" },
         };
 
@@ -103,7 +112,31 @@ namespace Stubs
             all.item.Add(new Quanonia.Item { id = FriendPointItemId, type = 2, name = "" });
             all.version.Add(new Quanonia.Version { platform = "android", application = "1.0.0", master = 1, resource = 1 });
             AddTutorialRows(all);
+            AddHomeRows(all);
             return all;
+        }
+
+        /// <summary>
+        /// The appointment's rows, cleared on time (late group 1: under appointmet_clear_short hours
+        /// late) for two leaves and 10 dear points, or later (2) for five and 30; a shortening costs
+        /// a coin a minute (appointment_b). The AP recovery rows, for 10 and 20 coins.
+        /// </summary>
+        static void AddHomeRows(Quanonia.All all)
+        {
+            all.item.Add(new Quanonia.Item { id = AppointmentShortcutItemId, type = 5, value = 60, name = "" });
+            all.reward.Add(new Quanonia.Reward { id = AppointmentRewardIds[0], type = 1, reward_id = LeafItemId, quantity = 2 });
+            all.reward.Add(new Quanonia.Reward { id = AppointmentRewardIds[1], type = 1, reward_id = LeafItemId, quantity = 5 });
+            foreach (var hours in AppointmentWaits)
+            {
+                all.appointment.Add(new Quanonia.Appointment { wait_group = hours, late_group = 1, reward1_id = AppointmentRewardIds[0], value1 = 10, weight1 = 1 });
+                all.appointment.Add(new Quanonia.Appointment { wait_group = hours, late_group = 2, reward1_id = AppointmentRewardIds[1], value1 = 30, weight1 = 1 });
+            }
+            for (var i = 0; i < ApRecoveryIds.Length; i++)
+            {
+                all.ap.Add(new Quanonia.Ap { id = ApRecoveryIds[i], name = "", recover_amount = MaxAp * (i + 1) / 2, price = 10 * (i + 1) });
+                all.item.Add(new Quanonia.Item { id = ApRecoveryIds[i], type = 3, name = "" });
+            }
+            all.memorial_photo.Add(new Quanonia.MemorialPhoto { id = MemorialPhotoId, character1 = long.Parse("60" + PictureId.ToString("D8")) });
         }
 
         /// <summary>

@@ -21,11 +21,8 @@ namespace Games.Tests.Menus
         {
             using (new MenusWorld(state =>
             {
-                // Each row shows the item of its id.
-                state.Master.ap.Add(new Quanonia.Ap { id = 72, name = "full", recover_amount = 50, price = 20 });
-                state.Master.ap.Add(new Quanonia.Ap { id = 71, name = "half", recover_amount = 25, price = 10 });
-                state.Master.item.Add(new Quanonia.Item { id = 71, type = 1, name = "half" });
-                state.Master.item.Add(new Quanonia.Item { id = 72, type = 1, name = "full" });
+                // The master's rows listed greatest first: the dialog puts them in order.
+                state.Master.ap.Reverse();
                 state.Data.currency.free_coin = state.Data.currency.total_coin = 30;
                 // Two recovered since (one every 300 s).
                 state.Data.user.ap = 5;
@@ -39,7 +36,7 @@ namespace Games.Tests.Menus
                 ApRecoveryDialog dialog = null;
                 Assert.True(EngineLoop.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<ApRecoveryDialog>()) != null, 900));
                 var rows = dialog.GetComponentsInChildren<ApRecoveryItemNode>();
-                Assert.Equal(new[] { "half", "full" }, Array.ConvertAll(rows, r => PuzzleWorld.Private<UnityEngine.UI.Text>(r, "apNameText").text));
+                Assert.Equal(new[] { "10", "20" }, Array.ConvertAll(rows, r => PuzzleWorld.Private<UnityEngine.UI.Text>(r, "costText").text));
 
                 PuzzleWorld.Private<UIButton>(rows[1], "iconButton").onClick.Invoke();
                 Assert.True(EngineLoop.RunUntil(() => UserService.StoredData.currency.total_coin == 10, 900));

@@ -20,28 +20,13 @@ namespace Games.Tests.Menus
     // cleared as home opens; one under way cancelled. Each on the server as the pages show it.
     public class AppointmentTests
     {
-        const long Ribbon = 41, Shortcut = 61;
-
         /// <summary>
-        /// Waits of 2, 3 and 5 hours, each cleared on time (late group 1, under an hour late) for
-        /// two ribbons and 10 dear points, or later (group 2) for five and 30; an item that
-        /// shortens by an hour; a shortening costs a coin a minute.
+        /// The master's waits (2, 3 and 5 hours), each cleared on time for two leaves and 10 dear
+        /// points, or later for five and 30; the user holds one item that shortens by an hour, and coins.
         /// </summary>
         static void Appointments(GameState state)
         {
-            state.Master.item.Add(new Quanonia.Item { id = Ribbon, type = 1, name = "ribbon" });
-            state.Master.item.Add(new Quanonia.Item { id = Shortcut, type = 5, value = 60, name = "clock" });
-            state.Master.reward.Add(new Quanonia.Reward { id = 501, type = 1, reward_id = Ribbon, quantity = 2 });
-            state.Master.reward.Add(new Quanonia.Reward { id = 502, type = 1, reward_id = Ribbon, quantity = 5 });
-            foreach (var hours in new[] { 2L, 3L, 5L })
-            {
-                state.Master.appointment.Add(new Quanonia.Appointment { wait_group = hours, late_group = 1, reward1_id = 501, value1 = 10, weight1 = 1 });
-                state.Master.appointment.Add(new Quanonia.Appointment { wait_group = hours, late_group = 2, reward1_id = 502, value1 = 30, weight1 = 1 });
-            }
-            MenusWorld.AddConstant(state, "appointmet_clear_short", "1");
-            MenusWorld.AddConstant(state, "appointmet_clear_long", "24");
-            MenusWorld.AddConstant(state, "appointment_b", "1");
-            state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Shortcut, quantity = 1 });
+            state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = MasterData.AppointmentShortcutItemId, quantity = 1 });
             state.Data.currency.free_coin = state.Data.currency.total_coin = 500;
         }
 
@@ -136,7 +121,7 @@ namespace Games.Tests.Menus
                 var shorten = Page<HomeAppointmentShorten>(dialog, "shortenAppointment");
                 Press(shorten.GetComponentInChildren<HomeAppointmentShortenItemNode>(), "iconButton");
                 Assert.True(EngineLoop.RunUntil(() => OnServer().short_min == 60 && shorten.isActiveAndEnabled && !shorten.IsAnimated, 900));
-                Assert.Equal(0, UserService.GetItem(Shortcut).quantity);
+                Assert.Equal(0, UserService.GetItem(MasterData.AppointmentShortcutItemId).quantity);
 
                 // The two hours left bought off for 120 coins: the appointment is cleared on time.
                 Press(shorten, "shortenButton");
@@ -144,7 +129,7 @@ namespace Games.Tests.Menus
                 var clear = Cleared(dialog);
                 Assert.Equal(3, OnServer().status);
                 Assert.Equal(380, UserService.StoredData.currency.total_coin);
-                Assert.Equal(2, UserService.GetItem(Ribbon).quantity);
+                Assert.Equal(2, UserService.GetItem(MasterData.LeafItemId).quantity);
                 Assert.Equal(10, UserService.GetMember(MasterData.MemberId).dearpoint);
                 Assert.Equal("10", PuzzleWorld.Private<Text>(clear, "dearpointText").text);
             }
@@ -158,7 +143,7 @@ namespace Games.Tests.Menus
             {
                 Cleared(Home());
                 Assert.Equal(3, OnServer().status);
-                Assert.Equal(5, UserService.GetItem(Ribbon).quantity);
+                Assert.Equal(5, UserService.GetItem(MasterData.LeafItemId).quantity);
                 Assert.Equal(30, UserService.GetMember(MasterData.MemberId).dearpoint);
             }
         }

@@ -23,8 +23,6 @@ namespace Games.Tests.Story
     // memorial's character, which touches move and zoom.
     public class MemorialPhotoTests
     {
-        const long PhotoId = 1;
-
         static SceneController placed;
 
         // The photo screen as its scene holds it, on a canvas that touches reach, under the main
@@ -98,11 +96,11 @@ namespace Games.Tests.Story
         [Fact]
         public void TheCharacterIsMovedByOneTouchsDragAndZoomedByTwoTouches()
         {
-            using (new MenusWorld(state => state.Master.memorial_photo.Add(new Quanonia.MemorialPhoto { id = PhotoId, character1 = long.Parse("60" + MasterData.PictureId.ToString("D8")) })))
+            using (new MenusWorld())
             {
                 MenusWorld.Run(Storage.Instance.RequestResourceList(true));
                 placed = null;
-                using (OptionTests.Jump("memorialphoto", Place, scene => scene.SetJumpArg(MemorialPhotoArg.Create(PhotoId))))
+                using (OptionTests.Jump("memorialphoto", Place, scene => scene.SetJumpArg(MemorialPhotoArg.Create(MasterData.MemorialPhotoId))))
                 {
                     Assert.True(EngineLoop.RunUntil(() => placed != null && placed.CurrentController != null && placed.CurrentController.ModelImage.enabled, 1200));
                     var character = placed.CurrentController;
