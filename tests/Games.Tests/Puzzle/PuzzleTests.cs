@@ -20,6 +20,20 @@ namespace Games.Tests.Puzzle
     // a swipe, the shuffle and the scene's branches.
     public class PuzzleTests
     {
+        /// <summary>A stage whose board holds a bomb of this many moves (column 4's top) among cells of five colours, with a score out of reach.</summary>
+        static void Bomb(Stubs.GameState s, long moves = 1)
+        {
+            var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
+            PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, moves } : new long[] { (x + y / 3) % 5, 1, 0 });
+        }
+
+        /// <summary>Once the board takes moves, a move (column 2's first three cells, of one colour) that sets a bomb of one move off.</summary>
+        static void SetOffTheBomb(PuzzleWorld world, GameMainManager manager)
+        {
+            Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+            world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray());
+        }
+
         [Fact]
         public void TheAutomaticPlayerClearsAStageOfTheMasterDataCountingScoreAndCombos()
         {
@@ -101,11 +115,7 @@ namespace Games.Tests.Puzzle
         [Fact]
         public void ACountdownTicksWithEachMoveFailsTheStageAtZeroAndTheContinueRewindsIt()
         {
-            using (var world = new PuzzleWorld(s =>
-            {
-                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
-                PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, 2 } : new long[] { (x + y / 3) % 5, 1, 0 });
-            }))
+            using (var world = new PuzzleWorld(s => Bomb(s, 2)))
             {
                 var manager = world.Start(PuzzleMaster.StageId, auto: true);
                 Assert.True(world.RunUntil(() => manager.DiscController.cellList.Count > 0));
@@ -148,15 +158,13 @@ namespace Games.Tests.Puzzle
         {
             using (var world = new PuzzleWorld(s =>
             {
-                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
-                PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, 1 } : new long[] { (x + y / 3) % 5, 1, 0 });
+                Bomb(s);
                 s.Data.currency.free_coin = s.Data.currency.total_coin = 100;
                 Menus2.MenusWorld.AddConstant(s, "puzzle_continue_coin", "30");
             }))
             {
                 var manager = world.Start(PuzzleMaster.StageId);
-                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
-                world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray());
+                SetOffTheBomb(world, manager);
 
                 // The bomb's last move fails the stage; the continue dialog shows the coins held.
                 var dialog = world.Scene.Get<ContinueDialogController>();
@@ -174,15 +182,10 @@ namespace Games.Tests.Puzzle
         [Fact]
         public void AFailedStageGivenUpClosesThePuzzleOnTheServerAndRetiresTheGame()
         {
-            using (var world = new PuzzleWorld(s =>
-            {
-                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
-                PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, 1 } : new long[] { (x + y / 3) % 5, 1, 0 });
-            }))
+            using (var world = new PuzzleWorld(s => Bomb(s)))
             {
                 var manager = world.Start(PuzzleMaster.StageId);
-                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
-                world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray());
+                SetOffTheBomb(world, manager);
                 Assert.True(world.RunUntil(() => world.IsIn<GameMainLevelFailState>()));
                 Assert.True(PuzzleService.IsPuzzleStarted);
 
@@ -202,15 +205,13 @@ namespace Games.Tests.Puzzle
         {
             using (var world = new PuzzleWorld(s =>
             {
-                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
-                PuzzleMaster.Board(puzzle, (x, y) => x == 4 && y == 0 ? new long[] { 0, (long)CellController.CellType.CountDown, 1 } : new long[] { (x + y / 3) % 5, 1, 0 });
+                Bomb(s);
                 PuzzleMaster.AddEncore(s);
             }))
             {
                 var manager = world.PrepareEncore(UserService.StoredData.encore_puzzle.Single(), auto: false);
                 Menus2.MenusWorld.Run(new EncoreGameMain().InitializeWithArg(null));
-                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
-                world.Swipe(Enumerable.Range(0, 3).Select(y => manager.DiscGridController.GetCellByIndex(2, y)).ToArray());
+                SetOffTheBomb(world, manager);
                 Assert.True(world.RunUntil(() => world.IsIn<GameMainLevelFailState>()));
                 Assert.True(EncoreService.IsEncoreStarted);
 
