@@ -65,7 +65,7 @@ namespace Stubs
 
         public static readonly long LastTutorialStep = Tutorials.Length - 1;
 
-        /// <summary>Constants the title, the loading screen, the header, home, the friend screen, an encore's resume, the puzzle's score and the tutorials' guide and stages parse; an unlock level left out counts as 0 (unlocked).</summary>
+        /// <summary>Constants the title, the loading screen, the header, home, the friend screen and its greetings, an encore's resume, the puzzle's score and continue, a card's enhancement and buyback, and the tutorials' guide, stages and appointment parse; an unlock level left out counts as 0 (unlocked).</summary>
         static readonly string[][] Constants =
         {
             new[] { "user_max_ap", MaxAp.ToString() }, new[] { "user_recovery_sec_ap", "300" }, new[] { "user_max_card", "200" },
@@ -82,6 +82,10 @@ namespace Stubs
             new[] { "tutorial_navi_card_id", CardId.ToString() }, new[] { "tutorial_stage_ids", "[" + TutorialStageIds[1] + "]" },
             new[] { "appointmet_clear_short", "1" }, new[] { "appointmet_clear_long", "24" }, new[] { "appointment_b", "1" },
             new[] { "unlock_level_appointment", "1" }, new[] { "unlock_level_event", "1" }, new[] { "block_limit", "30" }, new[] { "enable_check_safety_device", "false" },
+            new[] { "unlock_level_challenge_limited", "1" }, new[] { "tutorial_appointment_time", "2" }, new[] { "greeting_friend_point", "5" }, new[] { "greeting_receive_friend_point", "3" },
+            new[] { "card_enhancement_leaf_n", "10" }, new[] { "card_enhancement_leaf_m", "1" }, new[] { "card_enhancement_leaf_b", "20" },
+            new[] { "card_enhancement_exp_n", "50" }, new[] { "card_enhancement_exp_m", "1" }, new[] { "card_enhancement_exp_x", "150" }, new[] { "card_enhancement_exp_b", "0" },
+            new[] { "buyback_fragment_times", "2" }, new[] { "puzzle_continue_coin", "30" },
         };
 
         public static Quanonia.All Build()

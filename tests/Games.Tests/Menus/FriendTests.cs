@@ -129,8 +129,6 @@ namespace Games.Tests.Menus
                 state.OtherUsers.Add(new Proto.ListUser { uid = Follower, name = "follower", level = 5, isFollower = 1 });
                 state.Greetings.Add(Follower);
                 state.Data.received_greeting_count = 1;
-                MenusWorld.AddConstant(state, "greeting_friend_point", "5");
-                MenusWorld.AddConstant(state, "greeting_receive_friend_point", "3");
             }))
             using (OptionTests.Jump("friend", Place))
             {

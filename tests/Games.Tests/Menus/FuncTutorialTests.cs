@@ -38,9 +38,9 @@ namespace Games.Tests.Menus
         }
 
         /// <summary>The game signed in with the files to download listed, as the title leaves it, and the tutorial's overlay free to open.</summary>
-        static MenusWorld Signed(Action<GameState> setup)
+        static MenusWorld Signed(Action<GameState> setup = null)
         {
-            var world = new MenusWorld(state => { Tutorials(state); setup(state); });
+            var world = new MenusWorld(state => { Tutorials(state); setup?.Invoke(state); });
             MenusWorld.Run(Storage.Instance.RequestResourceList(true));
             // Open, whatever an earlier close left for the next overlay.
             TutorialManager.Reopen();
@@ -76,7 +76,7 @@ namespace Games.Tests.Menus
         [Fact]
         public void TheAppointmentTutorialFromHomeIsFollowedToTheClearAndDoneOnTheServer()
         {
-            using (Signed(state => MenusWorld.AddConstant(state, "tutorial_appointment_time", "2")))
+            using (Signed())
             using (OptionTests.Jump("home", HomeTests.Place))
             {
                 HomeTests.placed = null;
@@ -144,14 +144,12 @@ namespace Games.Tests.Menus
                 state.Master.card.Add(new Quanonia.Card { id = Material, member_id = MasterData.MemberId, rarity = 1, open_date = MenusWorld.Past });
                 MenusWorld.AddConstant(state, "tutorial_training_base_card_id", MasterData.CardId.ToString());
                 MenusWorld.AddConstant(state, "tutorial_training_mat_card_id", Material.ToString());
-                MenusWorld.AddConstant(state, "card_enhancement_exp_n", "100");
-                MenusWorld.AddConstant(state, "card_enhancement_exp_m", "1");
             }))
             {
                 var cards = CardService.CardList.Select(c => c.id).ToList();
                 MenusWorld.Run(FuncTutorialService.RequestPostEnhance("Training01"));
                 var first = CardService.EnhancementResult;
-                Assert.Equal((MasterData.CardId, 100L, 0L), (first.tutorial_card.card_id, first.card_exp_base, first.limitbreak_rank));
+                Assert.Equal((MasterData.CardId, 50L, 0L), (first.tutorial_card.card_id, first.card_exp_base, first.limitbreak_rank));
 
                 MenusWorld.Run(FuncTutorialService.RequestPostEnhance("Training02"));
                 Assert.Equal(1, CardService.EnhancementResult.tutorial_card.limitbreak_rank);

@@ -32,7 +32,6 @@ namespace Games.Tests.Menus
             state.Data.received_greeting_count = 3;
             // The beginners' challenge cleared (one left unreceived would take home to its show first).
             state.Data.user.is_clear_beginner = 1;
-            MenusWorld.AddConstant(state, "unlock_level_challenge_limited", "1");
             state.Data.challenge_done = new Proto.ChallengeDoneCount { total = 2, daily = 1, limit_day = 4 };
         }
 

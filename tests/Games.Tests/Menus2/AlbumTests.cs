@@ -43,7 +43,6 @@ namespace Games.Tests.Menus2
             master.story.Add(new Quanonia.Story { id = 7171, story_type = (long)MasterUtil.StoryType.PuzzleBefore, target_id = Played, publish_date = MenusWorld.Past });
             master.story.Add(new Quanonia.Story { id = 7172, story_type = (long)MasterUtil.StoryType.PuzzleAfter, target_id = Played, publish_date = MenusWorld.Past });
             master.story.Add(new Quanonia.Story { id = 7173, story_type = (long)MasterUtil.StoryType.PuzzleBefore, target_id = Unplayed, publish_date = MenusWorld.Past });
-            MenusWorld.AddConstant(state, "buyback_fragment_times", "2");
 
             var data = state.Data;
             data.member.Single().dearpoint = 200;

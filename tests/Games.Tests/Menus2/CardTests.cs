@@ -41,12 +41,6 @@ namespace Games.Tests.Menus2
             master.item.Add(new Quanonia.Item { id = Bead, name = "bead", open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             master.item.Add(new Quanonia.Item { id = Ribbon, name = "ribbon", open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             master.awakening_receipe.Add(new Quanonia.AwakeningReceipe { id = 7, leaf = 100, material1 = Bead, value1 = 2, material2 = Ribbon, value2 = 1, material3 = Ribbon, value3 = 0 });
-            MenusWorld.AddConstant(state, "card_enhancement_leaf_n", "10");
-            MenusWorld.AddConstant(state, "card_enhancement_leaf_m", "1");
-            MenusWorld.AddConstant(state, "card_enhancement_leaf_b", "20");
-            MenusWorld.AddConstant(state, "card_enhancement_exp_n", "50");
-            MenusWorld.AddConstant(state, "card_enhancement_exp_m", "1");
-            MenusWorld.AddConstant(state, "card_enhancement_exp_x", "150");
 
             var data = state.Data;
             data.user.leaf = 1000;

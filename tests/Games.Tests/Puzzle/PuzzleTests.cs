@@ -160,7 +160,6 @@ namespace Games.Tests.Puzzle
             {
                 Bomb(s);
                 s.Data.currency.free_coin = s.Data.currency.total_coin = 100;
-                Menus2.MenusWorld.AddConstant(s, "puzzle_continue_coin", "30");
             }))
             {
                 var manager = world.Start(PuzzleMaster.StageId);
