@@ -3,7 +3,8 @@
 // the tutorial steps, the constants they look up, one member with her picture, card and card
 // property (of rarity 1, whose max level and pictures opened are given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
 // debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
-// and shortening item), the header's AP recovery rows, a memorial photo, and this platform's version row.
+// and shortening item), the header's AP recovery rows, a memorial photo, a login bonus, the season
+// now, and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
@@ -22,6 +23,9 @@ namespace Stubs
         /// </summary>
         public static readonly long[] AppointmentWaits = { 2, 3, 5 }, AppointmentRewardIds = { 30001, 30002 }, ApRecoveryIds = { 20001, 20002 };
         public const long AppointmentShortcutItemId = 10005, MemorialPhotoId = 1;
+        /// <summary>The login bonus, its days' rewards (a leaf a day's count) and the dear point ranking's season now.</summary>
+        public const long LoginBonusId = 1, SeasonId = 1;
+        public static readonly long[] LoginBonusRewardIds = { 30011, 30012, 30013 };
 
         /// <summary>
         /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
@@ -123,7 +127,8 @@ namespace Stubs
         /// <summary>
         /// The appointment's rows, cleared on time (late group 1: under appointmet_clear_short hours
         /// late) for two leaves and 10 dear points, or later (2) for five and 30; a shortening costs
-        /// a coin a minute (appointment_b). The AP recovery rows, for 10 and 20 coins.
+        /// a coin a minute (appointment_b). The AP recovery rows, for 10 and 20 coins. The login
+        /// bonus of three days and the season, open from long ago to far ahead.
         /// </summary>
         static void AddHomeRows(Quanonia.All all)
         {
@@ -141,6 +146,13 @@ namespace Stubs
                 all.item.Add(new Quanonia.Item { id = ApRecoveryIds[i], type = 3, name = "" });
             }
             all.memorial_photo.Add(new Quanonia.MemorialPhoto { id = MemorialPhotoId, character1 = long.Parse("60" + PictureId.ToString("D8")) });
+            all.login_bonus.Add(new Quanonia.LoginBonus { id = LoginBonusId, seq_id = LoginBonusId, title = "", open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59" });
+            for (var day = 1; day <= LoginBonusRewardIds.Length; day++)
+            {
+                all.login_bonus_seq.Add(new Quanonia.LoginBonusSeq { id = LoginBonusId, login_num = day, reward_id = LoginBonusRewardIds[day - 1] });
+                all.reward.Add(new Quanonia.Reward { id = LoginBonusRewardIds[day - 1], type = 1, reward_id = LeafItemId, quantity = day });
+            }
+            all.season.Add(new Quanonia.Season { id = SeasonId, label = "", open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59", start_display = "2000-01-01 00:00:00", end_display = "2099-12-31 23:59:59" });
         }
 
         /// <summary>

@@ -18,16 +18,13 @@ namespace Games.Tests.Menus
     // taken from the box.
     public class HomeTests
     {
-        const long Ribbon = 41;
-
         static void Data(GameState state)
         {
             state.Master.banner.Add(new Quanonia.Banner { id = 1, type = 1, priority = 1, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             state.Master.banner.Add(new Quanonia.Banner { id = 2, type = 1, priority = 5, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             state.Master.banner.Add(new Quanonia.Banner { id = 3, type = 1, priority = 9, open_date = MenusWorld.Past, close_date = "2001-01-01 00:00:00" });
             state.Presents.Clear();
-            state.Master.item.Add(new Quanonia.Item { id = Ribbon, type = 1, name = "ribbon" });
-            state.Presents.Add(new Pmisc.Present { id = 71, reward_type = 1, reward_id = Ribbon, quantity = 2, expire_date = MenusWorld.Future });
+            state.Presents.Add(new Pmisc.Present { id = 71, reward_type = 1, reward_id = MasterData.LeafItemId, quantity = 2, expire_date = MenusWorld.Future });
             state.Data.present_count = 1;
             state.Data.received_greeting_count = 3;
             // The beginners' challenge cleared (one left unreceived would take home to its show first).
@@ -110,7 +107,7 @@ namespace Games.Tests.Menus
                 MenusWorld.Run(PresentBoxService.RequestPostReceive(new[] { present.id.ToString() }));
                 Assert.Empty(PresentBoxService.PresentList);
                 Assert.Equal(0, UserService.StoredData.present_count);
-                Assert.Equal(2, UserService.StoredData.item.Single(i => i.item_id == Ribbon).quantity);
+                Assert.Equal(2, UserService.StoredData.item.Single(i => i.item_id == MasterData.LeafItemId).quantity);
             }
         }
     }

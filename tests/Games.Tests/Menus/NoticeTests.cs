@@ -17,8 +17,8 @@ using Xunit;
 namespace Games.Tests.Menus
 {
     // The notices as the game reaches them: home gives way to them when the user's data holds news
-    // and a login bonus, the notice sequence asks for them, shows the login bonus (its talk naming
-    // today's reward) and then the news, a notice opened unread is reported read, and closing the
+    // and a login bonus, the notice sequence asks for them, shows the login bonus (the days got
+    // marked, today's talk waiting for a tap) and then the news, a notice opened unread is reported read, and closing the
     // news returns to home. The review prompt, while the user's flag asks for it, answered each
     // of its three ways.
     public class NoticeTests
@@ -30,18 +30,9 @@ namespace Games.Tests.Menus
             state.Notices.news_list.Add(new Proto.NoticeNews { id = 6, category = 2, title = "new event" });
             state.Data.news_latest_id = 6;
             state.Data.news_unread_count = 1;
-            state.Notices.login_bonus_list.Add(new Proto.NoticeLoginBonus { id = 3, num = 2 });
+            state.Notices.login_bonus_list.Add(new Proto.NoticeLoginBonus { id = MasterData.LoginBonusId, num = 2 });
             state.Data.login_bonus_flag = 1;
-            state.Master.login_bonus.Add(new Quanonia.LoginBonus { id = 3, seq_id = 30, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
-            state.Master.item.Add(new Quanonia.Item { id = Ribbon, type = 1, name = "ribbon" });
-            for (var day = 1; day <= 3; day++)
-            {
-                state.Master.login_bonus_seq.Add(new Quanonia.LoginBonusSeq { id = 30, login_num = day, reward_id = 300 + day });
-                state.Master.reward.Add(new Quanonia.Reward { id = 300 + day, type = 1, reward_id = Ribbon, quantity = day });
-            }
         }
-
-        const long Ribbon = 41;
 
         static NotifySceneManager notify;
 
@@ -67,18 +58,18 @@ namespace Games.Tests.Menus
                 using var jump = OptionTests.Jump("home", Place);
                 notify = null;
                 NotificationService.ResetResponse();
-                Text talk = null;
-                Assert.True(EngineLoop.RunUntil(() => notify != null && (talk = notify.GetComponentInChildren<LoginBonusTalking>()?.GetComponentInChildren<Text>()) != null && talk.text != "", 1800));
+                Func<Button> touch = () => PuzzleWorld.Private<Button>(notify.GetComponentInChildren<LoginBonusController>(true), "touchScreen");
+                Assert.True(EngineLoop.RunUntil(() => notify != null && notify.GetComponentsInChildren<LoginBonusNode>().Length == 3 && notify.GetComponentInChildren<LoginBonusTalking>() != null && touch().gameObject.activeInHierarchy, 1800));
                 Assert.Equal("notify", Player.CurrentSequence());
                 Assert.Equal(2, LoginBonusService.LoginBonusList.Single().num);
-                Assert.Equal("ribbon", talk.text);
+                // The master's three days, yesterday's and today's got.
+                Assert.Equal(new[] { true, true, false }, notify.GetComponentsInChildren<LoginBonusNode>().Select(n => PuzzleWorld.Private<GameObject>(n, "getIcon").activeSelf));
 
                 // Today's talk, then tomorrow's, each waits for a tap; the news list follows.
                 var news = notify.GetComponentInChildren<NewsController>(true);
                 Assert.True(EngineLoop.RunUntil(() =>
                 {
-                    var touch = (Button)typeof(LoginBonusController).GetField("touchScreen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(notify.GetComponentInChildren<LoginBonusController>(true));
-                    if (touch.gameObject.activeInHierarchy) touch.onClick.Invoke();
+                    if (touch().gameObject.activeInHierarchy) touch().onClick.Invoke();
                     return news.gameObject.activeSelf;
                 }, 1800));
                 var unread = NewsService.NewsList.Where(NewsService.IsUnread).ToList();

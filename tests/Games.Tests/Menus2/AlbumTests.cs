@@ -194,11 +194,11 @@ namespace Games.Tests.Menus2
         [Fact]
         public void AMembersDearPointHistoryListsTheSeasonsBegunWithTheUsersPointsAndRanks()
         {
-            const long Now = 7801, Before = 7802, Later = 7803, Rival = 200002;
+            const long Now = MasterData.SeasonId, Before = 7802, Later = 7803, Rival = 200002;
             using (new MenusWorld(state =>
             {
-                state.Master.season.Add(new Quanonia.Season { id = Before, label = "before", open_date = "2001-01-01 00:00:00", close_date = "2001-12-31 23:59:59", start_display = MenusWorld.Past, end_display = MenusWorld.Future });
-                state.Master.season.Add(new Quanonia.Season { id = Now, label = "now", open_date = "2002-01-01 00:00:00", close_date = MenusWorld.Future, start_display = MenusWorld.Past, end_display = MenusWorld.Future });
+                // The master's season now, one before it and one to come.
+                state.Master.season.Add(new Quanonia.Season { id = Before, label = "before", open_date = "1999-01-01 00:00:00", close_date = "1999-12-31 23:59:59", start_display = MenusWorld.Past, end_display = MenusWorld.Future });
                 state.Master.season.Add(new Quanonia.Season { id = Later, label = "later", open_date = "2098-01-01 00:00:00", close_date = MenusWorld.Future, start_display = MenusWorld.Past, end_display = MenusWorld.Future });
                 state.OtherUsers.Add(new Proto.ListUser { uid = Rival, name = "Rival", comment = "" });
                 state.Data.member_dearpoint.Add(new Pmisc.MemberDearpoint { uid = state.Data.user.uid, member_id = MasterData.MemberId, season_id = Now, dearpoint = 300 });
@@ -215,7 +215,7 @@ namespace Games.Tests.Menus2
                     // The member's dear point details, as its button opens them.
                     album.ChangeState(AlbumSceneManager.State.MemberStoryDearPoint);
                     Assert.True(EngineLoop.RunUntil(() => HistoryRows().Length == 2, 900));
-                    Assert.Equal(new[] { ("now", "300", "1"), ("before", "100", "2") },
+                    Assert.Equal(new[] { ("", "300", "1"), ("before", "100", "2") },
                         HistoryRows().Select(r => (PuzzleWorld.Private<Text>(r, "textSeason").text, PuzzleWorld.Private<Text>(r, "textDearPoint").text, PuzzleWorld.Private<Text>(r, "textRank").text)));
                 }
             }

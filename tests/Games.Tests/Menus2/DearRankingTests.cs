@@ -15,11 +15,10 @@ namespace Games.Tests.Menus2
     // holding the user, from the server's points of that member and season.
     public class DearRankingTests
     {
-        const long Season = 7701, Rival = 200002, Peer = 200003;
+        const long Season = MasterData.SeasonId, Rival = 200002, Peer = 200003;
 
         static void Points(GameState state)
         {
-            state.Master.season.Add(new Quanonia.Season { id = Season, label = "", open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             var uid = state.Data.user.uid;
             state.Data.user.nickname = "Me";
             // The unit's leader (its centre) stands beside the user's name.
