@@ -185,16 +185,7 @@ namespace Stubs
             {
                 var ids = r.Text("ucids").Split(',').Select(long.Parse).ToArray();
                 if (ids.Length > 5 || ids.Any(id => id != 0 && !State.Data.card.Any(c => c.id == id))) throw new Refusal(400, 400, "not the user's cards");
-                var idx = r.Long("uidx");
-                var unit = State.Data.unit.FirstOrDefault(u => u.idx == idx);
-                if (unit == null) State.Data.unit.Add(unit = new Dorvatro.Unit { uid = User.uid, idx = idx });
-                var slot = ids.Concat(new long[5]).ToArray();
-                unit.card_id_1 = slot[0];
-                unit.card_id_2 = slot[1];
-                unit.card_id_3 = slot[2];
-                unit.card_id_4 = slot[3];
-                unit.card_id_5 = slot[4];
-                return Changed("unit");
+                return SetUnit(r.Long("uidx"), ids);
             });
             Add("POST unit/del", r => { var idx = r.Long("uidx"); State.Data.unit.RemoveAll(u => u.idx == idx); return Changed("unit"); });
             // Status 0 is locked, 1 unread, 2 read: only an unlocked story of the user's can be read.
@@ -224,6 +215,20 @@ namespace Stubs
                 currency.total_coin = currency.free_coin + currency.pay_coin;
                 return Changed("currency");
             });
+        }
+
+        /// <summary>The unit at this index (made if the user has none there) holding these cards (ids) in its places from the first, the rest empty.</summary>
+        Reply SetUnit(long idx, long[] ids)
+        {
+            var unit = State.Data.unit.FirstOrDefault(u => u.idx == idx);
+            if (unit == null) State.Data.unit.Add(unit = new Dorvatro.Unit { uid = User.uid, idx = idx });
+            var slot = ids.Concat(new long[5]).ToArray();
+            unit.card_id_1 = slot[0];
+            unit.card_id_2 = slot[1];
+            unit.card_id_3 = slot[2];
+            unit.card_id_4 = slot[3];
+            unit.card_id_5 = slot[4];
+            return Changed("unit");
         }
 
         /// <summary>The function tutorial of the master with this title recorded done.</summary>

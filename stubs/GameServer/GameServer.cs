@@ -1,5 +1,6 @@
 // Stand-in for the game's API server and for the platform bridge's server: a plain HTTP server on
-// 127.0.0.1 that answers the paths the game requests. The game's API answers in the protocol's own
+// 127.0.0.1 that answers every path the game's services request (any other gets the error reply the game
+// shows and moves on from). The game's API answers in the protocol's own
 // encoding (ProtoSerializer), the bridge (paths under v1/, and its action log at the root) in JSON,
 // both from GameState, the one user's state. Start it with GameServer.Start(port) (0 takes any free port), or alone with
 // `dotnet run --project stubs/GameServer -- --port N`.
@@ -54,6 +55,7 @@ namespace Stubs
             AddBridgeRoutes();
             AddActionLogRoutes();
             AddDebugRoutes();
+            AddUnlockHelperRoutes();
             listener.Start();
             new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
         }

@@ -27,8 +27,9 @@ namespace Games.Tests.Menus2
 {
     // A live lesson's chapter and stage chosen as its pages join the master and the user's progress:
     // the main story's chapters (the second unlocked by clearing the first), the first chapter's map
-    // of stages (each unlocked by the one before, a secret one by every stage at rank A), a stage's
-    // briefing with the active unit, the guests the server offers and the stage's rewards; the
+    // of stages (each unlocked by the one before, a secret one by every stage at rank A, and opened on
+    // the server as the stage page shows), a stage's briefing with the active unit, the guests the
+    // server offers and the stage's rewards; the
     // briefing's start, in the live lesson sequence, leaves it for the puzzle, and an encore's, with
     // the guests offered for it, for the encore's puzzle; a stage's ranking button shows the stage's
     // best scores, everyone's and those of the players followed.
@@ -80,6 +81,36 @@ namespace Games.Tests.Menus2
             return buttons;
         }
 
+        /// <summary>
+        /// The live lesson scene's objects, as its scene file holds them: its pages and the briefing
+        /// hidden until their content shows; the map's parts, a prefab of each kind with its own
+        /// button (the start's and the goal's without the new stage's mark); no background of art;
+        /// the chibi character on the map, drawn by an image that takes the player's tap.
+        /// </summary>
+        internal static LiveLessonSceneController PlaceScene()
+        {
+            var lesson = new SceneBuilder().Build<LiveLessonSceneController>();
+            lesson.gameObject.AddComponent<LiveLessonSceneManager>();
+            foreach (var page in new Component[] { lesson.TopPageController, lesson.ChapterSelectPageController, lesson.StageSelectPageController,
+                PuzzleWorld.Private<StageBriefingTopController>(lesson.DialogWindowController, "stageBriefingTopController") })
+                page.gameObject.SetActive(false);
+            var kinds = new[] { "startParts", "goalParts", "normalParts", "storyParts", "lockParts", "secretLockParts" };
+            var map = ScreenParts.Prefab<MapPartsContainer>(kinds.SelectMany(kind =>
+            {
+                var part = new SceneBuilder().Build<StageButtonController>();
+                part.gameObject.SetActive(false);
+                part.name = kind;
+                // The start and the goal are no stages, marked new or not.
+                if (kind == "startParts" || kind == "goalParts") ScreenParts.Set(part, "alertNew", null);
+                return new object[] { kind, part };
+            }).ToArray());
+            map.gameObject.SetActive(true);
+            ScreenParts.Set(lesson.StageSelectPageController, "mapPartsContainer", map);
+            ScreenParts.Set(lesson.StageSelectPageController, "bgLoaders", new List<Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.BG.BGLoader>());
+            lesson.StageSelectPageController.ChibiCharacterEventTrigger.gameObject.AddComponent<UnityEngine.UI.Image>();
+            return lesson;
+        }
+
         [Fact]
         public void AChapterAndStageChosenWithTheirUnlocksBriefingGuestsAndRewards()
         {
@@ -128,9 +159,9 @@ namespace Games.Tests.Menus2
         }
 
         [Fact]
-        public void TheSecretStageOpensOnceEveryStageIsClearedAtItsRankAndTheNextChapterOnceTheChapterIs()
+        public void TheSecretStageOpensOnceEveryStageIsClearedAtItsRankOnTheServerAsItsPageShowsAndTheNextChapterOnceTheChapterIs()
         {
-            using (new MenusWorld(state =>
+            using (var world = new MenusWorld(state =>
             {
                 Lessons(state);
                 foreach (var stage in new[] { Next, Locked })
@@ -148,6 +179,15 @@ namespace Games.Tests.Menus2
                 Assert.Equal("S1", map[Secret].SerialNumber);
                 Assert.Equal(StageButtonModel.StateType.Selectable, goal.State);
                 Assert.Equal(MasterUtil.GetChapter(Second), scene.NextChapter);
+
+                // The chapter's stage page, entered, asks the server to open the secret stage.
+                MenusWorld.Run(Assets.Scripts.Application.ResourceFile.Storage.Instance.RequestResourceList(true));
+                Action<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> place = (loaded, mode) => { if (loaded.name == "gamelivelesson") PlaceScene(); };
+                using (OptionTests.Jump("livelesson", place, s => s.SetJumpArg(LiveLessonSceneModel.Create(MasterUtil.GetChapter(First)))))
+                {
+                    var server = world.Server.State;
+                    Assert.True(EngineLoop.RunUntil(() => { lock (server) return server.Data.stage.Any(s => s.stage_id == Secret && s.status == 1); }, 900));
+                }
             }
         }
 

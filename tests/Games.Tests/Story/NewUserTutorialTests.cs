@@ -139,12 +139,8 @@ namespace Games.Tests.Story
 
             void PlaceLiveLesson()
             {
-                Lesson = OnCanvas(new SceneBuilder().Build<LiveLessonSceneController>());
-                Lesson.gameObject.AddComponent<LiveLessonSceneManager>();
+                Lesson = OnCanvas(Menus2.LiveLessonTests.PlaceScene());
                 Briefing = PuzzleWorld.Private<StageBriefingTopController>(Lesson.DialogWindowController, "stageBriefingTopController");
-                // Its pages and the briefing, hidden until their content shows.
-                foreach (var page in new Component[] { Lesson.TopPageController, Lesson.ChapterSelectPageController, Lesson.StageSelectPageController, Briefing })
-                    page.gameObject.SetActive(false);
                 // The top page's four buttons, each with a button of its own, the main story's with its timer effect.
                 foreach (var field in new[] { "mainStoryButton", "geriraButton", "dailyButton", "eventButton" })
                 {
@@ -162,20 +158,6 @@ namespace Games.Tests.Story
                 Own(chapter, chapter, "button");
                 foreach (var field in new[] { "barColorGraphic", "alertNewGraphic" })
                     ScreenParts.Set(chapter, field, new GameObject(field, typeof(RectTransform)).AddComponent<Image>());
-                // The map's parts, a prefab of each kind with its own button; the page shows no background of art.
-                var kinds = new[] { "startParts", "goalParts", "normalParts", "storyParts", "lockParts", "secretLockParts" };
-                var map = ScreenParts.Prefab<MapPartsContainer>(kinds.SelectMany(kind =>
-                {
-                    var part = new SceneBuilder().Build<StageButtonController>();
-                    part.gameObject.SetActive(false);
-                    part.name = kind;
-                    return new object[] { kind, part };
-                }).ToArray());
-                map.gameObject.SetActive(true);
-                ScreenParts.Set(Lesson.StageSelectPageController, "mapPartsContainer", map);
-                ScreenParts.Set(Lesson.StageSelectPageController, "bgLoaders", new List<Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage.BG.BGLoader>());
-                // The chibi character on the map, drawn by an image that takes the player's tap.
-                Lesson.StageSelectPageController.ChibiCharacterEventTrigger.gameObject.AddComponent<Image>();
                 foreach (var field in new[] { "closeButton", "unitOrganizationButton", "unitLeftButton", "unitRightButton", "guestsChangeButton", "rewardsButton", "startButton" })
                     Own(Lesson, Briefing, field);
             }
