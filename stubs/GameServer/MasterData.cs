@@ -4,7 +4,8 @@
 // property (of rarity 1, whose max level and pictures opened are given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
 // debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
 // and shortening item), the header's AP recovery rows, a memorial photo, a login bonus, the season
-// now, and this platform's version row.
+// now, the album's story group and story key, a member's movie story, an event with its stories,
+// and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
@@ -26,6 +27,13 @@ namespace Stubs
         /// <summary>The login bonus, its days' rewards (a leaf a day's count) and the dear point ranking's season now.</summary>
         public const long LoginBonusId = 1, SeasonId = 1;
         public static readonly long[] LoginBonusRewardIds = { 30011, 30012, 30013 };
+        /// <summary>
+        /// The album's story group (of the member and her card) with its group story, opened by the
+        /// story key (album_story_open_item_id); a member story that is a movie, open at no dear
+        /// points; an event (its first type, open from long ago to far ahead) with its prologue and epilogue.
+        /// </summary>
+        public const long StoryGroupId = 1, GroupStoryId = 91001, StoryKeyItemId = 10006, MemberMovieStoryId = 91002, EventFeatureId = 9030;
+        public static readonly long[] EventStoryIds = { 91011, 91012 };
 
         /// <summary>
         /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
@@ -41,10 +49,10 @@ namespace Stubs
         /// icons (51 and 55, then her id in eight digits), the card's first picture in each size (the
         /// size in two digits, the card id in six, then 01), the card's chibi character (its member in
         /// three digits, its costume in four), the stage set of the stages' scenery (150000, then the
-        /// rounds' background in four digits) and the tutorial's stories' scenarios (their ids).
+        /// rounds' background in four digits), the stories' scenarios (their ids) and the movie (its id, then .usm).
         /// </summary>
         public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
-            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Select(id => id.ToString())).ToArray();
+            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Concat(EventStoryIds).Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm").ToArray();
 
         const string ChibiFile = "0010000", StageFile = "1500000001";
 
@@ -69,7 +77,7 @@ namespace Stubs
 
         public static readonly long LastTutorialStep = Tutorials.Length - 1;
 
-        /// <summary>Constants the title, the loading screen, the header, home, the friend screen and its greetings, an encore's resume, the puzzle's score and continue, a card's enhancement and buyback, and the tutorials' guide, stages and appointment parse; an unlock level left out counts as 0 (unlocked).</summary>
+        /// <summary>Constants the title, the loading screen, the header, home, the friend screen and its greetings, an encore's resume, the puzzle's score and continue, a card's enhancement and buyback, the album's story key, and the tutorials' guide, stages and appointment parse; an unlock level left out counts as 0 (unlocked).</summary>
         static readonly string[][] Constants =
         {
             new[] { "user_max_ap", MaxAp.ToString() }, new[] { "user_recovery_sec_ap", "300" }, new[] { "user_max_card", "200" },
@@ -89,7 +97,7 @@ namespace Stubs
             new[] { "unlock_level_challenge_limited", "1" }, new[] { "tutorial_appointment_time", "2" }, new[] { "greeting_friend_point", "5" }, new[] { "greeting_receive_friend_point", "3" },
             new[] { "card_enhancement_leaf_n", "10" }, new[] { "card_enhancement_leaf_m", "1" }, new[] { "card_enhancement_leaf_b", "20" },
             new[] { "card_enhancement_exp_n", "50" }, new[] { "card_enhancement_exp_m", "1" }, new[] { "card_enhancement_exp_x", "150" }, new[] { "card_enhancement_exp_b", "0" },
-            new[] { "buyback_fragment_times", "2" }, new[] { "puzzle_continue_coin", "30" },
+            new[] { "buyback_fragment_times", "2" }, new[] { "puzzle_continue_coin", "30" }, new[] { "album_story_open_item_id", StoryKeyItemId.ToString() },
         };
 
         public static Quanonia.All Build()
@@ -121,6 +129,7 @@ namespace Stubs
             all.version.Add(new Quanonia.Version { platform = "android", application = "1.0.0", master = 1, resource = 1 });
             AddTutorialRows(all);
             AddHomeRows(all);
+            AddStoryRows(all);
             return all;
         }
 
@@ -153,6 +162,18 @@ namespace Stubs
                 all.reward.Add(new Quanonia.Reward { id = LoginBonusRewardIds[day - 1], type = 1, reward_id = LeafItemId, quantity = day });
             }
             all.season.Add(new Quanonia.Season { id = SeasonId, label = "", open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59", start_display = "2000-01-01 00:00:00", end_display = "2099-12-31 23:59:59" });
+        }
+
+        static void AddStoryRows(Quanonia.All all)
+        {
+            const string Past = "2000-01-01 00:00:00", Future = "2099-12-31 23:59:59";
+            all.story_group.Add(new Quanonia.StoryGroup { id = StoryGroupId, card_id = CardId, member1 = MemberId, open_date = Past, close_date = Future });
+            all.story.Add(new Quanonia.Story { id = GroupStoryId, story_type = 1, target_id = StoryGroupId, media_type = 1, media_id = GroupStoryId, chapter = "", title = "", publish_date = Past });
+            all.item.Add(new Quanonia.Item { id = StoryKeyItemId, name = "" });
+            all.story.Add(new Quanonia.Story { id = MemberMovieStoryId, story_type = 2, target_id = MemberId, media_type = 2, media_id = MemberMovieStoryId, chapter = "", title = "", publish_date = Past });
+            all.feature.Add(new Quanonia.Feature { id = EventFeatureId, type = 1, title = "", open_date = Past, start_date = Past, end_date = Future, close_date = Future });
+            for (var i = 0; i < EventStoryIds.Length; i++)
+                all.story.Add(new Quanonia.Story { id = EventStoryIds[i], story_type = 6, feature_id = EventFeatureId, target_id = i + 1, media_type = 1, media_id = EventStoryIds[i], chapter = "", title = "", publish_date = Past });
         }
 
         /// <summary>

@@ -15,6 +15,7 @@ namespace Games.Tests.Core
     {
         readonly Stubs.GameState state = CoreWorld.Server.State;
         readonly Proto.StoredData saved;
+        readonly Quanonia.All savedMaster;
         readonly Quanonia.FuncTutorial tutorial = new Quanonia.FuncTutorial { id = 7, title = "Training01", org_scene = "member", scene = "functutorialmember" };
 
         public InterruptTests()
@@ -24,6 +25,10 @@ namespace Games.Tests.Core
             {
                 saved = state.Data;
                 state.Data = Stubs.GameState.NewUser(Stubs.GameState.UserOpen, saved.user.tutorial);
+                savedMaster = state.Master;
+                // The master's, its event closed: none in session.
+                state.Master = Stubs.MasterData.Build();
+                foreach (var feature in state.Master.feature) feature.end_date = feature.close_date = "2001-01-01 00:00:00";
                 state.Master.func_tutorial.Add(tutorial);
                 state.MasterVersion++;
             }
@@ -37,7 +42,7 @@ namespace Games.Tests.Core
             lock (state)
             {
                 state.Data = saved;
-                state.Master.func_tutorial.Remove(tutorial);
+                state.Master = savedMaster;
             }
         }
 

@@ -28,12 +28,11 @@ namespace Games.Tests.Menus2
     // history of the seasons begun, from her details.
     public class AlbumTests
     {
-        const long Near = 7201, Far = 7202, Unowned = 7301, Chapter = 7151, Played = 7161, Unplayed = 7162;
+        const long Near = MasterData.MemberMovieStoryId, Far = 7202, Unowned = 7301, Chapter = 7151, Played = 7161, Unplayed = 7162;
 
         static void Collection(GameState state)
         {
             var master = state.Master;
-            master.story.Add(new Quanonia.Story { id = Near, story_type = (long)MasterUtil.StoryType.Member, target_id = MasterData.MemberId, media_type = 1, dear_point = 100, publish_date = MenusWorld.Past });
             master.story.Add(new Quanonia.Story { id = Far, story_type = (long)MasterUtil.StoryType.Member, target_id = MasterData.MemberId, media_type = 1, dear_point = 500, publish_date = MenusWorld.Past });
             master.card.Add(new Quanonia.Card { id = Unowned, member_id = MasterData.MemberId, rarity = 1, fragment = 30, open_date = MenusWorld.Past });
             master.card_property.Add(new Quanonia.CardProperty { id = Unowned, card_id = Unowned, awakening_type = 1 });
@@ -63,7 +62,7 @@ namespace Games.Tests.Menus2
                 Assert.True(member.isOshimen);
                 Assert.Equal(200, member.dearpointTotal);
                 Assert.Equal(new[] { (Near, false, true), (Far, true, false) }, member.memberStoryList.Select(s => (s.masterStoryID, s.isLock, s.isNewBadge)));
-                Assert.Equal((1L, 2L), (member.storyCollectNum, member.storyTotalNum));
+                Assert.Equal((0L, 1L, 1L, 1L), (member.storyCollectNum, member.storyTotalNum, member.movieCollectNum, member.movieTotalNum));
                 var owned = members.GetMemeberCardData(MasterData.MemberId, MasterData.CardId);
                 Assert.True(owned.isGet);
                 Assert.Equal(new[] { (CardResourceIndex.Defalut, true), (CardResourceIndex.Kirameki, false), (CardResourceIndex.Tokimeki, false), (CardResourceIndex.Thumbnail1, false) },
@@ -109,13 +108,9 @@ namespace Games.Tests.Menus2
         [Fact]
         public void ALockedGroupStoryIsOpenedForOneStoryKey()
         {
-            const long Group = 7601, GroupStory = 7602, Key = 7603;
+            const long Group = MasterData.StoryGroupId, GroupStory = MasterData.GroupStoryId, Key = MasterData.StoryKeyItemId;
             using (new MenusWorld(state =>
             {
-                state.Master.story_group.Add(new Quanonia.StoryGroup { id = Group, card_id = MasterData.CardId, member1 = MasterData.MemberId, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
-                state.Master.story.Add(new Quanonia.Story { id = GroupStory, story_type = (long)MasterUtil.StoryType.Group, target_id = Group, media_type = 1, publish_date = MenusWorld.Past });
-                state.Master.item.Add(new Quanonia.Item { id = Key, name = "key" });
-                MenusWorld.AddConstant(state, "album_story_open_item_id", Key.ToString());
                 state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Key, quantity = 2 });
                 state.Data.story.Add(new Dorvatro.Story { uid = state.Data.user.uid, story_id = GroupStory, status = 0 });
             }))
@@ -224,16 +219,9 @@ namespace Games.Tests.Menus2
         [Fact]
         public void AMovieStoryPlayedFromTheAlbumIsDownloadedFirstThenWatchedAndTheAlbumComesBack()
         {
-            const long Movie = 7203;
-            using (var world = new MenusWorld(state =>
-            {
-                Collection(state);
-                state.Master.story.Add(new Quanonia.Story { id = Movie, story_type = (long)MasterUtil.StoryType.Member, target_id = MasterData.MemberId, media_type = (long)MasterUtil.StoryMediaType.Movie, media_id = 8877,
-                    dear_point = 100, publish_date = MenusWorld.Past, title = "" });
-                state.Data.story.Add(new Dorvatro.Story { uid = state.Data.user.uid, story_id = Movie, status = 1 });
-                // The movie, on the asset server only.
-                state.Files["8877.usm"] = System.Text.Encoding.UTF8.GetBytes("8877.usm");
-            }))
+            const long Movie = MasterData.MemberMovieStoryId;
+            var file = Movie + ".usm";
+            using (var world = new MenusWorld(Collection))
             {
                 MenusWorld.Run(Storage.Instance.RequestResourceList(true));
                 using (OptionTests.Jump("album", Place))
@@ -244,11 +232,11 @@ namespace Games.Tests.Menus2
                     Assert.True(EngineLoop.RunUntil(() => (row = album.GetComponentsInChildren<MemberStoryViewListNodeController>().FirstOrDefault(n => PuzzleWorld.Private<AlbumDBMember.MemberStoryData>(n, "nodeData")?.masterStoryID == Movie)) != null, 900));
                     PuzzleWorld.Private<UIButton>(row, "buttonPlay").onClick.Invoke();
                     Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "movietheater", 1800));
-                    Assert.True(Storage.Instance.IsDownloaded("8877.usm"));
+                    Assert.True(Storage.Instance.IsDownloaded(file));
                     album = null;
                     Assert.True(EngineLoop.RunUntil(() => album != null && album.GetStateID() == (int)AlbumSceneManager.State.MemberStoryTabMemberStory, 1800));
                     Assert.Equal("album", Player.CurrentSequence());
-                    Assert.EndsWith(Storage.Instance.Get("8877.usm"), PuzzleWorld.Private<CriManaMovieControllerForUI>(theater, "movieController").player.FilePath);
+                    Assert.EndsWith(Storage.Instance.Get(file), PuzzleWorld.Private<CriManaMovieControllerForUI>(theater, "movieController").player.FilePath);
                     Assert.True(EngineLoop.RunUntil(() => { lock (world.Server.State) return world.Server.State.Data.story.Single(s => s.story_id == Movie).status == 2; }, 600));
                 }
             }

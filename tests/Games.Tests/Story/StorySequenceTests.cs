@@ -75,17 +75,12 @@ namespace Games.Tests.Story
         [Fact]
         public void AnUnlockedStoryIsPlayedInTheStorySceneThenMarkedReadAndTheGameGoesBack()
         {
-            const long StoryId = 9001;
-            var story = new Quanonia.Story { id = StoryId, story_type = 1, media_type = 1, media_id = 1004, chapter = "", title = "" };
-            using (var world = new MenusWorld(s =>
+            // The master's group story, unlocked.
+            const long StoryId = MasterData.GroupStoryId;
+            using (var world = new MenusWorld(s => s.Data.story.Add(new Dorvatro.Story { uid = s.Data.user.uid, story_id = StoryId, status = 1 })))
+            using (var jump = new StoryJump("unlockstorybranch", scene => scene.SetJumpArg(UnlockStoryBranchArg.Create(null, MasterUtil.GetStory(StoryId), StoryLauncherArg.Create(StoryId))), StoryId.ToString()))
             {
-                s.Master.story.Add(story);
-                s.MasterVersion++;
-                s.Data.story.Add(new Dorvatro.Story { uid = s.Data.user.uid, story_id = StoryId, status = 1 });
-            }))
-            using (var jump = new StoryJump("unlockstorybranch", scene => scene.SetJumpArg(UnlockStoryBranchArg.Create(null, story, StoryLauncherArg.Create(StoryId))), "1004"))
-            {
-                jump.ReadToTheEnd("adventure", "1004");
+                jump.ReadToTheEnd("adventure", StoryId.ToString());
 
                 Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "boot", 600));
                 Assert.True(EngineLoop.RunUntil(() => { lock (world.Server.State) return world.Server.State.Data.story.Single(s => s.story_id == StoryId).status == 2; }, 600));
@@ -97,17 +92,9 @@ namespace Games.Tests.Story
         [Fact]
         public void AnEventsUnplayedPrologueIsPlayedBeforeTheEventsScreen()
         {
-            const long Feature = 7401, Prologue = 9101, Epilogue = 9102;
-            using (new MenusWorld(s =>
-            {
-                s.Master.feature.Add(new Quanonia.Feature { id = Feature, type = (long)MasterUtil.FeatureType.Event01, title = "",
-                    open_date = MenusWorld.Past, start_date = MenusWorld.Past, end_date = MenusWorld.Future, close_date = MenusWorld.Future });
-                foreach (var id in new[] { Prologue, Epilogue })
-                {
-                    s.Master.story.Add(new Quanonia.Story { id = id, story_type = (long)MasterUtil.StoryType.Event, feature_id = Feature, target_id = id - 9100, media_type = 1, media_id = id, chapter = "", title = "" });
-                }
-                s.MasterVersion++;
-            }))
+            const long Feature = MasterData.EventFeatureId;
+            long Prologue = MasterData.EventStoryIds[0], Epilogue = MasterData.EventStoryIds[1];
+            using (new MenusWorld())
             using (var jump = new StoryJump("event01", scene => scene.SetJumpArg(new EventArg(Feature)), Prologue.ToString()))
             {
                 jump.ReadToTheEnd("eventadv", Prologue.ToString());
