@@ -18,7 +18,7 @@ namespace Stubs
     public sealed partial class GameServer
     {
         /// <summary>The user's puzzle and stage status: open, cleared, failed. The ranks C to S are 1 to 4. An item master's type of a continue ticket.</summary>
-        const long PuzzleOpen = 1, PuzzleClear = 2, PuzzleFailed = 3, RankS = 4, ContinueTicket = 4;
+        const long PuzzleOpen = 1, PuzzleClear = 2, PuzzleFailed = 3, RankS = 5, ContinueTicket = 4;
         /// <summary>An encore puzzle's status: appeared, under way, cleared. The item type of an event's boost items.</summary>
         const long EncoreOpen = 1, EncorePlay = 2, EncoreClear = 3, EncoreBoostItem = 36;
         /// <summary>The reasons a puzzle is given up for, as the game sends them.</summary>
@@ -79,7 +79,7 @@ namespace Stubs
 
                 var record = State.Data.stage.FirstOrDefault(s => s.stage_id == stage.id);
                 if (record == null) State.Data.stage.Add(record = new Dorvatro.Stage { uid = User.uid, stage_id = stage.id });
-                var rank = Rank(score, stage.rank_score_s, stage.rank_score_a, stage.rank_score_b, stage.rank_score_c);
+                var rank = Rank(score, stage.rank_score_s, stage.rank_score_a, stage.rank_score_b, stage.rank_score_c, stage.rank_score_d);
                 result.stage_clear_reward.AddRange(StageRewards(stage.clear_reward_id, changed));
                 if (record.status != PuzzleClear) result.stage_first_clear_reward.AddRange(StageRewards(stage.firstclear_reward_id, changed));
                 if (rank == RankS && record.rank < RankS) result.stage_rank_s_reward.AddRange(StageRewards(stage.rank_s_reward_id, changed));
@@ -124,7 +124,7 @@ namespace Stubs
 
                 var record = State.Data.encore.FirstOrDefault(e => e.encore_id == master.id);
                 if (record == null) State.Data.encore.Add(record = new Dorvatro.Encore { uid = User.uid, encore_id = master.id, feature_id = encore.feature_id });
-                var rank = Rank(score, stage.rank_score_s, stage.rank_score_a, stage.rank_score_b, stage.rank_score_c);
+                var rank = Rank(score, stage.rank_score_s, stage.rank_score_a, stage.rank_score_b, stage.rank_score_c, stage.rank_score_d);
                 var outcome = result.event_result = new Proto.EventPuzzleResult { encore_id = master.id, encore_stage_id = stage.id };
                 outcome.encore_clear_reward.AddRange(StageRewards(master.clear_reward_id, changed));
                 if (record.status != EncoreClear) outcome.encore_first_clear_reward.AddRange(StageRewards(master.firstclear_reward_id, changed));
@@ -191,9 +191,10 @@ namespace Stubs
             return result;
         }
 
-        static long Rank(long score, long s, long a, long b, long c)
+        /// <summary>A clear's rank as the live lesson reads a stage's or encore's record: D 1 to S 5, 0 below D.</summary>
+        static long Rank(long score, long s, long a, long b, long c, long d)
         {
-            return score >= s ? RankS : score >= a ? 3 : score >= b ? 2 : score >= c ? 1 : 0;
+            return score >= s ? RankS : score >= a ? 4 : score >= b ? 3 : score >= c ? 2 : score >= d ? 1 : 0;
         }
 
         /// <summary>The rows of a stage's reward (none for id 0), each granted.</summary>

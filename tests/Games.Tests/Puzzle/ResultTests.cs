@@ -80,6 +80,8 @@ namespace Games.Tests.Puzzle
                 Assert.NotNull(levelUp);
                 Assert.Equal(2, UserService.User.level);
                 Assert.Equal(13, UserService.StoredData.item.Single(i => i.item_id == 1).quantity);
+                // Under the stage's C score and at its D (none given, 0): rank D on the live lesson's scale.
+                Assert.Equal(LiveLessonService.Rank.D, LiveLessonService.GetUserStageRank(PuzzleMaster.StageId));
                 Assert.Equal(ToTheGuest.Concat(new[] { "GameResultShowInitialClearRewardState" }), states);
                 Assert.Empty(world.Exceptions);
             }
@@ -129,6 +131,7 @@ namespace Games.Tests.Puzzle
                 Assert.Equal(PuzzleService.PuzzleResult.score, UserService.StoredData.encore.Single().score);
                 Assert.NotNull(levelUp);
                 Assert.Equal(13, UserService.StoredData.item.Single(i => i.item_id == 1).quantity);
+                Assert.Equal(LiveLessonService.Rank.D, (LiveLessonService.Rank)UserService.StoredData.encore.Single().rank);
                 Assert.Equal(ToTheGuest, states);
                 Assert.Empty(world.Exceptions);
             }
