@@ -2,6 +2,7 @@ using System.Linq;
 using Assets.Scripts.Application;
 using Assets.Scripts.Application.Cri;
 using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.Member;
 using Assets.Scripts.Application.Menu.Strengthening;
 using Assets.Scripts.Application.ResourceFile;
@@ -21,7 +22,8 @@ namespace Games.Tests.Menus2
     // base and materials, the awakening screen's base and its awake_priority) and as the game then
     // reads the user's cards, items and leaves back, with the master rules their screens check;
     // the strengthening's result screen, entered from the member screen, tapped through back to it,
-    // and showing a card's level and exp before and after the strengthening.
+    // and showing a card's level and exp before and after the strengthening; two cards sold from
+    // the leaving list, and an awakening item used from the awakening screen.
     public class CardTests
     {
         const long Base = 11, Twin = 12, ExpMaterial = 13, CardId = 7001, ExpCard = 7900, Rarity = 7, Bead = 7500, Ribbon = 7501;
@@ -239,6 +241,97 @@ namespace Games.Tests.Menus2
                     Assert.Equal((2, 4), (summary.levelPre, summary.level));
                     Assert.Equal((120, 345, 225), (summary.experiencePre, summary.experience, summary.experienceDelta));
                     Assert.Equal((10, 15), (summary.levelMaxPre, summary.levelMax));
+                }
+            }
+        }
+
+        static MemberSceneManager member;
+
+        // The member scene's objects, as its scene file holds them: each button one of its own, the
+        // prefabs its leaving and awakening screens make their rows and dialogs from.
+        static void PlaceMember(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+        {
+            if (scene.name != "gamemember") return;
+            member = new SceneBuilder().Apart<UIButton>().Carrying<CardRarityGroupController>("cardRarityGroupPrefab")
+                .Carrying<ItemListNodeController>("prefabAwakeningItemListNode").Carrying<AwakeningItemNodeController>("prefabMaterialItemListNode").Carrying<AwakeningMeterController>("prefabAwakeningMeter")
+                .Carrying<ItemIconNodeController>("prefabItemIcon").Carrying<KiramekiBranchController>("prefabKiramekiBranch").Carrying<TokimekiBranchController>("prefabTokimekiBranch").Build<MemberSceneManager>();
+            // An awakening item's row moves the screen with a transition of its own.
+            var item = PuzzleWorld.Private<GameObject>(member.GetComponentInChildren<AwakeningExecController>(true), "prefabAwakeningItemListNode").GetComponent<ItemListNodeController>();
+            ScreenParts.Set(PuzzleWorld.Private<Assets.Scripts.Application.Transision.TransisionAnimationController>(item, "transitionAnimationController"), "presetNameTransisionAnimation", "NormalIn");
+        }
+
+        [Fact]
+        public void TwoCardsSoldFromTheLeavingListPayTheirLeavesAndFragmentsAndAreGone()
+        {
+            using (new MenusWorld(state =>
+            {
+                Cards(state);
+                state.Master.card.Single(c => c.id == CardId).leaf = 30;
+                state.Master.card.Single(c => c.id == CardId).fragment = 2;
+                state.Master.card.Single(c => c.id == ExpCard).leaf = 50;
+            }))
+            {
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                member = null;
+                // The leaving list, entered with the two cards chosen on it (as it keeps them over a card's details).
+                var chosen = new MemberLeavingController.RestoreData();
+                chosen.LeavingIdList.AddRange(new[] { Twin, ExpMaterial });
+                using (ScreenParts.Dialogs())
+                using (OptionTests.Jump("member", PlaceMember, scene => scene.SetJumpArg(new MemberSceneModel { SceneState = SceneState.CardLeaving, LeavingData = chosen })))
+                {
+                    MemberLeavingController leaving = null;
+                    Assert.True(EngineLoop.RunUntil(() => member != null && (leaving = member.GetComponentInChildren<MemberLeavingController>()) != null && PuzzleWorld.Private<System.Collections.IList>(leaving, "SelectMaterialCardInfoList").Count == 2, 900));
+                    var buttons = PuzzleWorld.Private<Assets.Scripts.Application.Menu.Member.Common.CardListButtonController>(leaving, "cardlistButtonContller");
+                    buttons.Confrm.ButtonConfirm.onClick.Invoke();
+                    // The dialog shows the leaves the sale brings, then its Yes sells.
+                    var dialog = PuzzleWorld.Private<WindowCardRarityListController>(leaving, "windowCardRarityListController");
+                    Assert.Equal("1,080", PuzzleWorld.Private<Text>(dialog, "afterLeafText").text);
+                    PuzzleWorld.Private<UIButton>(dialog, "buttonYes").onClick.Invoke();
+                    // Sold, the list lets its choice go (the game merges the reply off the main thread, before that).
+                    Assert.True(EngineLoop.RunUntil(() => PuzzleWorld.Private<System.Collections.IList>(leaving, "SelectMaterialCardInfoList").Count == 0, 900));
+
+                    Assert.Equal(new[] { 1, Base }, CardService.CardList.Select(c => c.id));
+                    Assert.Equal((1000 + 30 + 50, 2L), (UserService.User.leaf, UserService.User.fragment));
+                    Assert.Equal(1, BookService.GetBookCardFromCardId(CardId).sell);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnAwakeningItemUsedFromTheAwakeningScreenRaisesItsGaugeUpToTheLimit()
+        {
+            const long Sparkle = 7502;
+            using (new MenusWorld(state =>
+            {
+                ReadyToAwaken(state);
+                state.Master.item.Add(new Quanonia.Item { id = Sparkle, name = "sparkle", type = (long)MasterUtil.ItemType.EnhanceEvolution, target_id = (long)CardAwakening.Kirameki, value = 30, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
+                MenusWorld.AddConstant(state, "card_awakening_value_limit", "100");
+                state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Sparkle, quantity = 2 });
+                var card = state.Data.card.Single(c => c.id == Base);
+                card.kirameki = card.tokimeki = 80;
+            }))
+            {
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                member = null;
+                // The awakening screen's items, entered for the card (as it keeps it over a card's details).
+                var awakening = new MemberAwakeningController.RestoreData { SelectCardId = Base, AwakeiningExecState = AwakeningExecController.State.ItemUse };
+                using (ScreenParts.Dialogs())
+                using (OptionTests.Jump("member", PlaceMember, scene => scene.SetJumpArg(new MemberSceneModel { SceneState = SceneState.AwakeningExec, AwakingData = awakening })))
+                {
+                    ItemListNodeController node = null;
+                    Assert.True(EngineLoop.RunUntil(() => member != null && (node = member.GetComponentInChildren<ItemListNodeController>()) != null, 900));
+                    PuzzleWorld.Private<UIButton>(node, "buttonBtnUse").onClick.Invoke();
+                    // The dialog shows the gauge before and after, up to the limit, then its Yes uses one.
+                    Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<Assets.Scripts.Application.Dialog.AwakeningItemUse>() != null, 300));
+                    var dialog = Object.FindObjectOfType<Assets.Scripts.Application.Dialog.AwakeningItemUse>();
+                    Assert.Equal(("80", "100"), (PuzzleWorld.Private<Text>(dialog, "textBeforeAwakeningValue").text, PuzzleWorld.Private<Text>(dialog, "textAfterAwakeningValue").text));
+                    PuzzleWorld.Private<UIButton>(dialog, "buttonYes").onClick.Invoke();
+                    // The screen's gauge shows what the server answered (the game merges its reply off the main thread).
+                    var gauge = PuzzleWorld.Private<Text>(PuzzleWorld.Private<Component>(member.GetComponentInChildren<AwakeningExecController>(), "controllerKiramekiBranch"), "textNumber");
+                    Assert.True(EngineLoop.RunUntil(() => gauge.text == "100", 900));
+
+                    Assert.Equal((long)CardAwakening.Kirameki, Card(Base).awake_priority);
+                    Assert.Equal(1, UserService.StoredData.item.Single(i => i.item_id == Sparkle).quantity);
                 }
             }
         }
