@@ -44,7 +44,7 @@ namespace Games.Tests.Story
     // A new user's tutorial as Sequence chains it, from the download on: each scene's objects placed
     // as its scene file holds them when it loads, each story read to its end, each guide's talk
     // tapped through and the button it points at pressed where it points, each guided swipe made,
-    // to home with the user open on the server; then the tutorial branch that a returning user in
+    // to the event in session with the user open on the server; then the tutorial branch that a returning user in
     // the tutorial is sent to, resuming at the step the server holds.
     public class NewUserTutorialTests
     {
@@ -395,8 +395,9 @@ namespace Games.Tests.Story
                 run.Step(MasterUtil.TutorialTitle.MemberTop);
                 run.Press(() => run.LiveLesson);
                 run.Step(MasterUtil.TutorialTitle.Home02);
+                // The live lesson's event button, to the event in session: its prologue first.
                 run.Press(() => run.Lesson.TopPageController.EventButton.Button);
-                run.Enter("home");
+                run.Enter("eventadv");
 
                 lock (Server)
                 {
