@@ -226,12 +226,6 @@ namespace Stubs
             State.ReviewAnswer = answer;
         }
 
-        /// <summary>Now in the game's zone, as Now() writes it (moved by State.Clock).</summary>
-        DateTime Clock()
-        {
-            return DateTime.UtcNow.Add(State.Clock).AddHours(9);
-        }
-
         static DateTime Parse(string date)
         {
             return DateTime.ParseExact(date, DateFormat, CultureInfo.InvariantCulture);

@@ -110,6 +110,12 @@ namespace Stubs
             return Now(State.Clock);
         }
 
+        /// <summary>Now in the game's zone, as Now() writes it (moved by State.Clock).</summary>
+        internal DateTime Clock()
+        {
+            return DateTime.UtcNow.Add(State.Clock).AddHours(9);
+        }
+
         public static string Now(TimeSpan clock = default)
         {
             return DateTime.UtcNow.Add(clock).AddHours(9).ToString("yyyy-MM-dd HH:mm:ss");

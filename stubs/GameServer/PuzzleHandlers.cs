@@ -32,7 +32,7 @@ namespace Stubs
                 State.Data.puzzle = new Dorvatro.Puzzle
                 {
                     uid = User.uid, puid = Guid.NewGuid().ToString("N"), status = PuzzleOpen, stage_id = stage.id,
-                    helper_uid = r.Long("helper_uid"), started_at = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss"),
+                    helper_uid = r.Long("helper_uid"), started_at = Now(),
                 };
                 User.active_unit = r.Long("unit_idx");
                 UnlockStories(stage.id, StoryBefore);

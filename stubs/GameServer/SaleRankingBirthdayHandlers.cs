@@ -99,7 +99,7 @@ namespace Stubs
             // reward of the birth_player row that counts its birthdays.
             Add("POST birthplayer/receive", r =>
             {
-                var today = DateTime.UtcNow.Add(State.Clock).AddHours(9).Date;
+                var today = Clock().Date;
                 var birthday = User.birthday == 229 && !DateTime.IsLeapYear(today.Year) ? 301 : User.birthday;
                 var row = State.Master.birth_player.FirstOrDefault(b => b.id == User.birthday_count + 1);
                 if (birthday != today.Month * 100 + today.Day || User.birthday_count != 0 && string.CompareOrdinal(User.birthday_last_date, today.ToString("yyyy-MM-dd")) >= 0 || row == null)
