@@ -52,9 +52,9 @@ namespace Games.Tests.Story
         static readonly Proto.ListUser Guest = new Proto.ListUser { uid = 77, level = 9, name = "", comment = "",
             leader = new Dorvatro.Card { id = 9, uid = 77, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5, resource_idx = 1 } };
 
-        /// <summary>The stories the tutorial plays: the prologue, its three stories, and the album puzzle's before and after.</summary>
+        /// <summary>The stories the tutorial plays: the prologue, its three stories, the album puzzle's before and after, and the event's prologue it ends on.</summary>
         static readonly string[] Stories = new[] { "9000001000", "9000000001", "9000000002", "9000000003" }
-            .Concat(MasterData.TutorialStoryIds.Select(id => id.ToString())).ToArray();
+            .Concat(MasterData.TutorialStoryIds.Append(MasterData.EventStoryIds[0]).Select(id => id.ToString())).ToArray();
 
         static GameState Server { get { return Core.CoreWorld.Server.State; } }
 
@@ -397,7 +397,7 @@ namespace Games.Tests.Story
                 run.Step(MasterUtil.TutorialTitle.Home02);
                 // The live lesson's event button, to the event in session: its prologue first.
                 run.Press(() => run.Lesson.TopPageController.EventButton.Button);
-                run.Enter("eventadv");
+                run.Read("eventadv", MasterData.EventStoryIds[0].ToString());
 
                 lock (Server)
                 {
