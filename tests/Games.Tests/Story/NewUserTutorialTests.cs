@@ -395,9 +395,10 @@ namespace Games.Tests.Story
                 run.Step(MasterUtil.TutorialTitle.MemberTop);
                 run.Press(() => run.LiveLesson);
                 run.Step(MasterUtil.TutorialTitle.Home02);
-                // The live lesson's event button, to the event in session: its prologue first.
+                // The live lesson's event button, to the event in session: its prologue first, then its screen.
                 run.Press(() => run.Lesson.TopPageController.EventButton.Button);
                 run.Read("eventadv", MasterData.EventStoryIds[0].ToString());
+                run.Enter("event01");
 
                 lock (Server)
                 {
