@@ -5,7 +5,7 @@
 // debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
 // and shortening item), the header's AP recovery rows, a memorial photo, a login bonus, the season
 // now, the album's story group and story key, a member's movie story, an event with its stories,
-// and this platform's version row.
+// an item to use and one to sell, the player's first birthday's gift, and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
@@ -34,6 +34,11 @@ namespace Stubs
         /// </summary>
         public const long StoryGroupId = 1, GroupStoryId = 91001, StoryKeyItemId = 10006, MemberMovieStoryId = 91002, EventFeatureId = 9030;
         public static readonly long[] EventStoryIds = { 91011, 91012 };
+        /// <summary>
+        /// An item that raises the oshimen's dear points by 10 when used, one sold for 40 leaves, and
+        /// the player's first birthday's gift (three leaves).
+        /// </summary>
+        public const long DearPointItemId = 10007, SellableItemId = 10008, BirthPlayerRewardId = 30021;
 
         /// <summary>
         /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
@@ -171,6 +176,10 @@ namespace Stubs
             all.story.Add(new Quanonia.Story { id = GroupStoryId, story_type = 1, target_id = StoryGroupId, media_type = 1, media_id = GroupStoryId, chapter = "", title = "", publish_date = Past });
             all.item.Add(new Quanonia.Item { id = StoryKeyItemId, name = "" });
             all.story.Add(new Quanonia.Story { id = MemberMovieStoryId, story_type = 2, target_id = MemberId, media_type = 2, media_id = MemberMovieStoryId, chapter = "", title = "", publish_date = Past });
+            all.item.Add(new Quanonia.Item { id = DearPointItemId, type = 27, value = 10, name = "" });
+            all.item.Add(new Quanonia.Item { id = SellableItemId, type = 1, price = 40, name = "" });
+            all.birth_player.Add(new Quanonia.BirthPlayer { id = 1, reward_id = BirthPlayerRewardId });
+            all.reward.Add(new Quanonia.Reward { id = BirthPlayerRewardId, type = 1, reward_id = LeafItemId, quantity = 3 });
             all.feature.Add(new Quanonia.Feature { id = EventFeatureId, type = 1, title = "", open_date = Past, start_date = Past, end_date = Future, close_date = Future });
             for (var i = 0; i < EventStoryIds.Length; i++)
                 all.story.Add(new Quanonia.Story { id = EventStoryIds[i], story_type = 6, feature_id = EventFeatureId, target_id = i + 1, media_type = 1, media_id = EventStoryIds[i], chapter = "", title = "", publish_date = Past });

@@ -68,22 +68,8 @@ namespace Games.Tests.Core
             Assert.Equal("home", Interrupt("event"));
 
             var today = DateTime.Now;
-            lock (state)
-            {
-                state.Data.user.birthday = today.Month * 100 + today.Day;
-                state.Master.birth_player.Add(new Quanonia.BirthPlayer { id = 1 });
-                state.MasterVersion++;
-            }
-            try
-            {
-                CoreWorld.Run(AppHttpClient.RequestToken(true));
-                CoreWorld.Run(MasterCacher.Instance.DownloadMaster(false));
-                Assert.Equal("birthplayer", Interrupt("home"));
-            }
-            finally
-            {
-                lock (state) state.Master.birth_player.Clear();
-            }
+            lock (state) state.Data.user.birthday = today.Month * 100 + today.Day;
+            Assert.Equal("birthplayer", Interrupt("home"));
         }
 
         [Fact]

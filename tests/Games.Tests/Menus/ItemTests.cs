@@ -21,12 +21,10 @@ namespace Games.Tests.Menus
     // the last one sold from its row on the menu's list, which goes once the sale has ended.
     public class ItemTests
     {
-        const long Cake = 30, Pin = 31;
+        const long Cake = MasterData.DearPointItemId, Pin = MasterData.SellableItemId;
 
         static void Items(GameState state)
         {
-            state.Master.item.Add(new Quanonia.Item { id = Cake, type = 27, name = "cake", value = 15 });
-            state.Master.item.Add(new Quanonia.Item { id = Pin, type = 1, name = "pin", price = 40 });
             state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Cake, quantity = 2 });
             state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Pin, quantity = 1 });
         }
@@ -59,7 +57,7 @@ namespace Games.Tests.Menus
                 Operate(new DearPointIncreaseItemUsingService(user, Window<DearPointIncreaseItemUsingWindow>(),
                         ScreenParts.Window<DearPointIncreaseItemUsingCompletionDialog>("buttonToClose", ScreenParts.Button("Close")).gameObject),
                     Cake, "DearPointIncreaseItemUsingWindow", "DearPointIncreaseItemUsingCompletionDialog");
-                Assert.Equal(15, user.GetDearPointByMemberId(user.GetOshimenId()).Value);
+                Assert.Equal(10, user.GetDearPointByMemberId(user.GetOshimenId()).Value);
                 Assert.Equal(1, UserService.StoredData.item.Single(x => x.item_id == Cake).quantity);
 
                 var row = ScreenParts.Prefab<ItemDisplay>("buttonToSell", ScreenParts.Button("Sell")).gameObject;

@@ -15,7 +15,7 @@ namespace Games.Tests.Menus2
     // its gift is received, then the player's own birthday's, each once; then home is reached.
     public class BirthdayTests
     {
-        const long Festival = 7901, FestivalReward = 7902, PlayerReward = 7903, Candle = 7904;
+        const long Festival = 7901, FestivalReward = 7902;
 
         static void Birthdays(GameState state)
         {
@@ -24,10 +24,7 @@ namespace Games.Tests.Menus2
             state.Data.user.birthday = 615;
             state.Master.birth_festival.Add(new Quanonia.BirthFestival { id = Festival, member_id = MasterData.MemberId, seq_id = 1, reward_id = FestivalReward, eve_reward_id = FestivalReward,
                 eve_date = "2030-06-13 00:00:00", open_date = "2030-06-14 00:00:00", close_date = "2030-06-16 00:00:00" });
-            state.Master.birth_player.Add(new Quanonia.BirthPlayer { id = 1, reward_id = PlayerReward });
-            state.Master.item.Add(new Quanonia.Item { id = Candle, name = "candle", open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             state.Master.reward.Add(new Quanonia.Reward { id = FestivalReward, type = 2, reward_id = MasterData.CardId, quantity = 1 });
-            state.Master.reward.Add(new Quanonia.Reward { id = PlayerReward, type = 1, reward_id = Candle, quantity = 3 });
         }
 
         /// <summary>A jump to home, until the sequence that takes it is entered.</summary>
@@ -57,13 +54,13 @@ namespace Games.Tests.Menus2
                 Assert.True(EngineLoop.RunUntil(() => UserService.User.birthday_count == 1, 600));
                 lock (state)
                 {
-                    Assert.Equal(3, state.Data.item.Single(i => i.item_id == Candle).quantity);
+                    Assert.Equal(3, state.Data.item.Single(i => i.item_id == MasterData.LeafItemId).quantity);
                     Assert.Equal("2030-06-15 00:00:00", state.Data.user.birthday_last_date);
                 }
 
                 // Both received: home itself.
                 JumpHome("home");
-                lock (state) Assert.Equal((1L, 3L), (state.Data.user.birthday_count, state.Data.item.Single(i => i.item_id == Candle).quantity));
+                lock (state) Assert.Equal((1L, 3L), (state.Data.user.birthday_count, state.Data.item.Single(i => i.item_id == MasterData.LeafItemId).quantity));
                 // Asked again, the server has no festival left to give.
                 Assert.Equal(400, MenusWorld.Refused(BirthdayService.RequestPostBirthFestivalReceive()).code);
             }
