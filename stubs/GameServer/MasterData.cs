@@ -4,7 +4,7 @@
 // property (of rarity 1, whose max level and pictures opened are given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
 // debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
 // and shortening item), the header's AP recovery rows, a memorial photo, a login bonus, the season
-// now, the album's story group and story key, a member's movie story, an event with its stories,
+// now, the album's story group and story key, a member's movie story,
 // an item to use and one to sell, the player's first birthday's gift, and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
@@ -29,11 +29,9 @@ namespace Stubs
         public static readonly long[] LoginBonusRewardIds = { 30011, 30012, 30013 };
         /// <summary>
         /// The album's story group (of the member and her card) with its group story, opened by the
-        /// story key (album_story_open_item_id); a member story that is a movie, open at no dear
-        /// points; an event (its first type, open from long ago to far ahead) with its prologue and epilogue.
+        /// story key (album_story_open_item_id); a member story that is a movie, open at no dear points.
         /// </summary>
-        public const long StoryGroupId = 1, GroupStoryId = 91001, StoryKeyItemId = 10006, MemberMovieStoryId = 91002, EventFeatureId = 9030;
-        public static readonly long[] EventStoryIds = { 91011, 91012 };
+        public const long StoryGroupId = 1, GroupStoryId = 91001, StoryKeyItemId = 10006, MemberMovieStoryId = 91002;
         /// <summary>
         /// An item that raises the oshimen's dear points by 10 when used, one sold for 40 leaves, and
         /// the player's first birthday's gift (three leaves).
@@ -57,7 +55,7 @@ namespace Stubs
         /// rounds' background in four digits), the stories' scenarios (their ids) and the movie (its id, then .usm).
         /// </summary>
         public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
-            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Concat(EventStoryIds).Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm").ToArray();
+            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm").ToArray();
 
         const string ChibiFile = "0010000", StageFile = "1500000001";
 
@@ -180,9 +178,6 @@ namespace Stubs
             all.item.Add(new Quanonia.Item { id = SellableItemId, type = 1, price = 40, name = "" });
             all.birth_player.Add(new Quanonia.BirthPlayer { id = 1, reward_id = BirthPlayerRewardId });
             all.reward.Add(new Quanonia.Reward { id = BirthPlayerRewardId, type = 1, reward_id = LeafItemId, quantity = 3 });
-            all.feature.Add(new Quanonia.Feature { id = EventFeatureId, type = 1, title = "", open_date = Past, start_date = Past, end_date = Future, close_date = Future });
-            for (var i = 0; i < EventStoryIds.Length; i++)
-                all.story.Add(new Quanonia.Story { id = EventStoryIds[i], story_type = 6, feature_id = EventFeatureId, target_id = i + 1, media_type = 1, media_id = EventStoryIds[i], chapter = "", title = "", publish_date = Past });
         }
 
         /// <summary>

@@ -26,9 +26,7 @@ namespace Games.Tests.Core
                 saved = state.Data;
                 state.Data = Stubs.GameState.NewUser(Stubs.GameState.UserOpen, saved.user.tutorial);
                 savedMaster = state.Master;
-                // The master's, its event closed: none in session.
                 state.Master = Stubs.MasterData.Build();
-                foreach (var feature in state.Master.feature) feature.end_date = feature.close_date = "2001-01-01 00:00:00";
                 state.Master.func_tutorial.Add(tutorial);
                 state.MasterVersion++;
             }

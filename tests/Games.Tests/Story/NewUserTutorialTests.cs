@@ -44,7 +44,7 @@ namespace Games.Tests.Story
     // A new user's tutorial as Sequence chains it, from the download on: each scene's objects placed
     // as its scene file holds them when it loads, each story read to its end, each guide's talk
     // tapped through and the button it points at pressed where it points, each guided swipe made,
-    // to the event in session with the user open on the server; then the tutorial branch that a returning user in
+    // to home with the user open on the server; then the tutorial branch that a returning user in
     // the tutorial is sent to, resuming at the step the server holds.
     public class NewUserTutorialTests
     {
@@ -52,9 +52,9 @@ namespace Games.Tests.Story
         static readonly Proto.ListUser Guest = new Proto.ListUser { uid = 77, level = 9, name = "", comment = "",
             leader = new Dorvatro.Card { id = 9, uid = 77, card_id = MasterData.CardId, card_property_id = MasterData.CardPropertyId, level = 5, resource_idx = 1 } };
 
-        /// <summary>The stories the tutorial plays: the prologue, its three stories, the album puzzle's before and after, and the event's prologue it ends on.</summary>
+        /// <summary>The stories the tutorial plays: the prologue, its three stories, and the album puzzle's before and after.</summary>
         static readonly string[] Stories = new[] { "9000001000", "9000000001", "9000000002", "9000000003" }
-            .Concat(MasterData.TutorialStoryIds.Append(MasterData.EventStoryIds[0]).Select(id => id.ToString())).ToArray();
+            .Concat(MasterData.TutorialStoryIds.Select(id => id.ToString())).ToArray();
 
         static GameState Server { get { return Core.CoreWorld.Server.State; } }
 
@@ -395,10 +395,8 @@ namespace Games.Tests.Story
                 run.Step(MasterUtil.TutorialTitle.MemberTop);
                 run.Press(() => run.LiveLesson);
                 run.Step(MasterUtil.TutorialTitle.Home02);
-                // The live lesson's event button, to the event in session: its prologue first, then its screen.
                 run.Press(() => run.Lesson.TopPageController.EventButton.Button);
-                run.Read("eventadv", MasterData.EventStoryIds[0].ToString());
-                run.Enter("event01");
+                run.Enter("home");
 
                 lock (Server)
                 {

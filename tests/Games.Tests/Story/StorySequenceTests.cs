@@ -92,9 +92,17 @@ namespace Games.Tests.Story
         [Fact]
         public void AnEventsUnplayedPrologueIsPlayedBeforeTheEventsScreen()
         {
-            const long Feature = MasterData.EventFeatureId;
-            long Prologue = MasterData.EventStoryIds[0], Epilogue = MasterData.EventStoryIds[1];
-            using (new MenusWorld())
+            const long Feature = 7401, Prologue = 9101, Epilogue = 9102;
+            using (new MenusWorld(s =>
+            {
+                s.Master.feature.Add(new Quanonia.Feature { id = Feature, type = (long)MasterUtil.FeatureType.Event01, title = "",
+                    open_date = MenusWorld.Past, start_date = MenusWorld.Past, end_date = MenusWorld.Future, close_date = MenusWorld.Future });
+                foreach (var id in new[] { Prologue, Epilogue })
+                {
+                    s.Master.story.Add(new Quanonia.Story { id = id, story_type = (long)MasterUtil.StoryType.Event, feature_id = Feature, target_id = id - 9100, media_type = 1, media_id = id, chapter = "", title = "" });
+                }
+                s.MasterVersion++;
+            }))
             using (var jump = new StoryJump("event01", scene => scene.SetJumpArg(new EventArg(Feature)), Prologue.ToString()))
             {
                 jump.ReadToTheEnd("eventadv", Prologue.ToString());
