@@ -123,9 +123,10 @@ namespace Stubs
             data.unit.Add(new Dorvatro.Unit { uid = uid, idx = 1, card_id_3 = 1 });
             if (status == UserOpen)
             {
-                // Through the tutorial: its stages cleared and their stories read.
+                // Through the tutorial: its stages cleared, their stories read and the function tutorials done.
                 data.stage.AddRange(MasterData.TutorialStageIds.Select(id => new Dorvatro.Stage { uid = uid, stage_id = id, status = 2 }));
                 data.story.AddRange(MasterData.TutorialStoryIds.Select(id => new Dorvatro.Story { uid = uid, story_id = id, status = 2 }));
+                data.func_tutorial_ids.AddRange(MasterData.FuncTutorialIds);
             }
             return data;
         }

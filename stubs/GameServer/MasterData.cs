@@ -5,7 +5,8 @@
 // debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
 // and shortening item), the header's AP recovery rows, a memorial photo, a login bonus, the season
 // now, the album's story group and story key, a member's movie story,
-// an item to use and one to sell, the player's first birthday's gift, and this platform's version row.
+// an item to use and one to sell, the player's first birthday's gift, the function tutorials with
+// the trainings' material card, and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
@@ -37,6 +38,13 @@ namespace Stubs
         /// the player's first birthday's gift (three leaves).
         /// </summary>
         public const long DearPointItemId = 10007, SellableItemId = 10008, BirthPlayerRewardId = 30021;
+        /// <summary>
+        /// The function tutorials: the appointment's, from home, and the trainings' (three
+        /// strengthenings and the awakening), from the member screen; the trainings' material card.
+        /// </summary>
+        public static readonly long[] FuncTutorialIds = { 1, 2, 3, 4, 5 };
+        public const long TrainingMaterialCardId = 100102;
+        static readonly string[] FuncTutorialTitles = { "Appointment", "Training01", "Training02", "Training03", "Awakening" };
 
         /// <summary>
         /// The tutorial's two puzzles, the first and second stages of the main story's first chapter,
@@ -80,7 +88,7 @@ namespace Stubs
 
         public static readonly long LastTutorialStep = Tutorials.Length - 1;
 
-        /// <summary>Constants the title, the loading screen, the header, home, the friend screen and its greetings, an encore's resume, the puzzle's score and continue, a card's enhancement and buyback, the album's story key, and the tutorials' guide, stages and appointment parse; an unlock level left out counts as 0 (unlocked).</summary>
+        /// <summary>Constants the title, the loading screen, the header, home, the friend screen and its greetings, an encore's resume, the puzzle's score and continue, a card's enhancement and buyback, the album's story key, and the tutorials' guide, stages, appointment and training cards parse; an unlock level left out counts as 0 (unlocked).</summary>
         static readonly string[][] Constants =
         {
             new[] { "user_max_ap", MaxAp.ToString() }, new[] { "user_recovery_sec_ap", "300" }, new[] { "user_max_card", "200" },
@@ -101,6 +109,7 @@ namespace Stubs
             new[] { "card_enhancement_leaf_n", "10" }, new[] { "card_enhancement_leaf_m", "1" }, new[] { "card_enhancement_leaf_b", "20" },
             new[] { "card_enhancement_exp_n", "50" }, new[] { "card_enhancement_exp_m", "1" }, new[] { "card_enhancement_exp_x", "150" }, new[] { "card_enhancement_exp_b", "0" },
             new[] { "buyback_fragment_times", "2" }, new[] { "puzzle_continue_coin", "30" }, new[] { "album_story_open_item_id", StoryKeyItemId.ToString() },
+            new[] { "tutorial_training_base_card_id", CardId.ToString() }, new[] { "tutorial_training_mat_card_id", TrainingMaterialCardId.ToString() },
         };
 
         public static Quanonia.All Build()
@@ -176,6 +185,10 @@ namespace Stubs
             all.story.Add(new Quanonia.Story { id = MemberMovieStoryId, story_type = 2, target_id = MemberId, media_type = 2, media_id = MemberMovieStoryId, chapter = "", title = "", publish_date = Past });
             all.item.Add(new Quanonia.Item { id = DearPointItemId, type = 27, value = 10, name = "" });
             all.item.Add(new Quanonia.Item { id = SellableItemId, type = 1, price = 40, name = "" });
+            for (var i = 0; i < FuncTutorialIds.Length; i++)
+                all.func_tutorial.Add(new Quanonia.FuncTutorial { id = FuncTutorialIds[i], title = FuncTutorialTitles[i], org_scene = i == 0 ? "home" : "member", scene = i == 0 ? "functutorialappointment" : "functutorialmember" });
+            all.card.Add(new Quanonia.Card { id = TrainingMaterialCardId, member_id = MemberId, rarity = 1, open_date = Past });
+            all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId + 1, card_id = TrainingMaterialCardId });
             all.birth_player.Add(new Quanonia.BirthPlayer { id = 1, reward_id = BirthPlayerRewardId });
             all.reward.Add(new Quanonia.Reward { id = BirthPlayerRewardId, type = 1, reward_id = LeafItemId, quantity = 3 });
         }

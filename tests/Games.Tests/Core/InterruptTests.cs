@@ -16,7 +16,8 @@ namespace Games.Tests.Core
         readonly Stubs.GameState state = CoreWorld.Server.State;
         readonly Proto.StoredData saved;
         readonly Quanonia.All savedMaster;
-        readonly Quanonia.FuncTutorial tutorial = new Quanonia.FuncTutorial { id = 7, title = "Training01", org_scene = "member", scene = "functutorialmember" };
+        // The first training's, from the member screen.
+        readonly long tutorial = Stubs.MasterData.FuncTutorialIds[1];
 
         public InterruptTests()
         {
@@ -27,7 +28,6 @@ namespace Games.Tests.Core
                 state.Data = Stubs.GameState.NewUser(Stubs.GameState.UserOpen, saved.user.tutorial);
                 savedMaster = state.Master;
                 state.Master = Stubs.MasterData.Build();
-                state.Master.func_tutorial.Add(tutorial);
                 state.MasterVersion++;
             }
             CoreWorld.Run(Authorization.RequestAutorizeWithDevice());
@@ -73,10 +73,11 @@ namespace Games.Tests.Core
         [Fact]
         public void AFunctionTutorialTakesOverItsScreenUntilItIsDone()
         {
+            lock (state) state.Data.func_tutorial_ids.Remove(tutorial);
             Assert.Equal("functutorialmember", Interrupt("member"));
             Assert.Equal("gacha", Interrupt("gacha"));
 
-            lock (state) state.Data.func_tutorial_ids.Add(tutorial.id);
+            lock (state) state.Data.func_tutorial_ids.Add(tutorial);
             Assert.Equal("member", Interrupt("member"));
 
             lock (state) state.Data.user.status = Stubs.GameState.UserInTutorial;

@@ -27,20 +27,15 @@ namespace Games.Tests.Menus
     // tutorial's own cards.
     public class FuncTutorialTests
     {
-        const long AppointmentId = 5, TrainingId = 11, Material = 100102;
+        static readonly long AppointmentId = MasterData.FuncTutorialIds[0], TrainingId = MasterData.FuncTutorialIds[1];
 
-        static readonly string[] Trainings = { "Training01", "Training02", "Training03", "Awakening" };
-
-        static void Tutorials(GameState state)
-        {
-            state.Master.func_tutorial.Add(new Quanonia.FuncTutorial { id = AppointmentId, title = "Appointment", org_scene = "home", scene = "functutorialappointment" });
-            state.Master.func_tutorial.AddRange(Trainings.Select((title, i) => new Quanonia.FuncTutorial { id = TrainingId + i, title = title, org_scene = "member", scene = "functutorialmember" }));
-        }
-
-        /// <summary>The game signed in with the files to download listed, as the title leaves it, and the tutorial's overlay free to open.</summary>
+        /// <summary>
+        /// The game signed in, the user's function tutorials not done, with the files to download
+        /// listed, as the title leaves it, and the tutorial's overlay free to open.
+        /// </summary>
         static MenusWorld Signed(Action<GameState> setup = null)
         {
-            var world = new MenusWorld(state => { Tutorials(state); setup?.Invoke(state); });
+            var world = new MenusWorld(state => { state.Data.func_tutorial_ids.Clear(); setup?.Invoke(state); });
             MenusWorld.Run(Storage.Instance.RequestResourceList(true));
             // Open, whatever an earlier close left for the next overlay.
             TutorialManager.Reopen();
@@ -139,12 +134,7 @@ namespace Games.Tests.Menus
         [Fact]
         public void TheTrainingsEnhanceTheTutorialsOwnCardsWithItsMaterialThenWithItself()
         {
-            using (Signed(state =>
-            {
-                state.Master.card.Add(new Quanonia.Card { id = Material, member_id = MasterData.MemberId, rarity = 1, open_date = MenusWorld.Past });
-                MenusWorld.AddConstant(state, "tutorial_training_base_card_id", MasterData.CardId.ToString());
-                MenusWorld.AddConstant(state, "tutorial_training_mat_card_id", Material.ToString());
-            }))
+            using (Signed())
             {
                 var cards = CardService.CardList.Select(c => c.id).ToList();
                 MenusWorld.Run(FuncTutorialService.RequestPostEnhance("Training01"));

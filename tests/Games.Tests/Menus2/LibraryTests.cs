@@ -12,15 +12,14 @@ namespace Games.Tests.Menus2
     // collection holds of it, as the library screen builds its list when it opens.
     public class LibraryTests
     {
-        const long Unowned = 7301, Unreleased = 7302, NotACharacter = 7303;
+        const long Unowned = MasterData.TrainingMaterialCardId, Unreleased = 7302, NotACharacter = 7303;
 
         static void Library(GameState state)
         {
             var master = state.Master;
-            master.card.Add(new Quanonia.Card { id = Unowned, member_id = MasterData.MemberId, rarity = 1, open_date = MenusWorld.Past });
             master.card.Add(new Quanonia.Card { id = Unreleased, member_id = MasterData.MemberId, rarity = 1, open_date = MenusWorld.Future });
             master.card.Add(new Quanonia.Card { id = NotACharacter, member_id = MasterData.MemberId, rarity = 1, type = 1, open_date = MenusWorld.Past });
-            foreach (var card in new[] { Unowned, Unreleased, NotACharacter })
+            foreach (var card in new[] { Unreleased, NotACharacter })
                 master.card_property.Add(new Quanonia.CardProperty { id = card, card_id = card });
             var book = state.Data.book.Single();
             book.sell = 2;

@@ -44,7 +44,7 @@ namespace Games.Tests.Story
     // A new user's tutorial as Sequence chains it, from the download on: each scene's objects placed
     // as its scene file holds them when it loads, each story read to its end, each guide's talk
     // tapped through and the button it points at pressed where it points, each guided swipe made,
-    // to home with the user open on the server; then the tutorial branch that a returning user in
+    // to home (and its first function tutorial) with the user open on the server; then the tutorial branch that a returning user in
     // the tutorial is sent to, resuming at the step the server holds.
     public class NewUserTutorialTests
     {
@@ -396,7 +396,9 @@ namespace Games.Tests.Story
                 run.Press(() => run.LiveLesson);
                 run.Step(MasterUtil.TutorialTitle.Home02);
                 run.Press(() => run.Lesson.TopPageController.EventButton.Button);
-                run.Enter("home");
+                // Home, which gives way to the first function tutorial, the appointment's.
+                run.Enter("functutorialappointment");
+                Assert.True(EngineLoop.RunUntil(HomeTests.Started, 900));
 
                 lock (Server)
                 {
