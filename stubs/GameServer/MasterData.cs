@@ -1,12 +1,12 @@
 // Stand-in for the game's API server: the master data it sends on master/all, the smallest set that
-// is consistent with itself and with GameState.NewUser and that the title, sign-in and home read:
+// is consistent with itself and with GameState.NewUser and that the title, sign-in, home and the menus' jobs read:
 // the tutorial steps, the constants they look up, one member with her picture, card and card
 // property (of rarity 1, whose max level and pictures opened are given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
 // debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
 // and shortening item), the header's AP recovery rows, a memorial photo, a login bonus, the season
-// now, the album's story group and story key, a member's movie story,
-// an item to use and one to sell, the player's first birthday's gift, the function tutorials with
-// the trainings' material card, and this platform's version row.
+// now, the album's story group and story key, a member's movie story, an item to use and one to
+// sell, the player's first birthday's gift, the function tutorials with the trainings' material
+// card, and this platform's version row.
 // Every other table is sent empty.
 using System.Linq;
 
