@@ -35,9 +35,10 @@ namespace Stubs
         public const long StoryGroupId = 1, GroupStoryId = 91001, StoryKeyItemId = 10006, MemberMovieStoryId = 91002;
         /// <summary>
         /// An item that raises the oshimen's dear points by 10 when used, one sold for 40 leaves, and
-        /// the player's first birthday's gift (three leaves).
+        /// the player's first birthday's gift (three leaves), and an awakening item raising a card's
+        /// kirameki gauge by 30 (the gauge's limit 100).
         /// </summary>
-        public const long DearPointItemId = 10007, SellableItemId = 10008, BirthPlayerRewardId = 30021;
+        public const long DearPointItemId = 10007, SellableItemId = 10008, BirthPlayerRewardId = 30021, AwakeningItemId = 10009;
         /// <summary>
         /// The function tutorials: the appointment's, from home, and the trainings' (three
         /// strengthenings and the awakening), from the member screen; the trainings' material card.
@@ -108,7 +109,7 @@ namespace Stubs
             new[] { "unlock_level_challenge_limited", "1" }, new[] { "tutorial_appointment_time", "2" }, new[] { "greeting_friend_point", "5" }, new[] { "greeting_receive_friend_point", "3" },
             new[] { "card_enhancement_leaf_n", "10" }, new[] { "card_enhancement_leaf_m", "1" }, new[] { "card_enhancement_leaf_b", "20" },
             new[] { "card_enhancement_exp_n", "50" }, new[] { "card_enhancement_exp_m", "1" }, new[] { "card_enhancement_exp_x", "150" }, new[] { "card_enhancement_exp_b", "0" },
-            new[] { "buyback_fragment_times", "2" }, new[] { "puzzle_continue_coin", "30" }, new[] { "album_story_open_item_id", StoryKeyItemId.ToString() },
+            new[] { "buyback_fragment_times", "2" }, new[] { "puzzle_continue_coin", "30" }, new[] { "card_awakening_value_limit", "100" }, new[] { "album_story_open_item_id", StoryKeyItemId.ToString() },
             new[] { "tutorial_training_base_card_id", CardId.ToString() }, new[] { "tutorial_training_mat_card_id", TrainingMaterialCardId.ToString() },
         };
 
@@ -185,6 +186,7 @@ namespace Stubs
             all.story.Add(new Quanonia.Story { id = MemberMovieStoryId, story_type = 2, target_id = MemberId, media_type = 2, media_id = MemberMovieStoryId, chapter = "", title = "", publish_date = Past });
             all.item.Add(new Quanonia.Item { id = DearPointItemId, type = 27, value = 10, name = "" });
             all.item.Add(new Quanonia.Item { id = SellableItemId, type = 1, price = 40, name = "" });
+            all.item.Add(new Quanonia.Item { id = AwakeningItemId, type = 30, target_id = 2, value = 30, name = "", open_date = Past, close_date = Future });
             for (var i = 0; i < FuncTutorialIds.Length; i++)
                 all.func_tutorial.Add(new Quanonia.FuncTutorial { id = FuncTutorialIds[i], title = FuncTutorialTitles[i], org_scene = i == 0 ? "home" : "member", scene = i == 0 ? "functutorialappointment" : "functutorialmember" });
             all.card.Add(new Quanonia.Card { id = TrainingMaterialCardId, member_id = MemberId, rarity = 1, open_date = Past });

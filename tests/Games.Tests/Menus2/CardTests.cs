@@ -294,12 +294,10 @@ namespace Games.Tests.Menus2
         [Fact]
         public void AnAwakeningItemUsedFromTheAwakeningScreenRaisesItsGaugeUpToTheLimit()
         {
-            const long Sparkle = 7502;
+            const long Sparkle = MasterData.AwakeningItemId;
             using (new MenusWorld(state =>
             {
                 ReadyToAwaken(state);
-                state.Master.item.Add(new Quanonia.Item { id = Sparkle, name = "sparkle", type = (long)MasterUtil.ItemType.EnhanceEvolution, target_id = (long)CardAwakening.Kirameki, value = 30, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
-                MenusWorld.AddConstant(state, "card_awakening_value_limit", "100");
                 state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Sparkle, quantity = 2 });
                 var card = state.Data.card.Single(c => c.id == Base);
                 card.kirameki = card.tokimeki = 80;
