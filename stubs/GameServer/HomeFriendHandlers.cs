@@ -15,7 +15,6 @@ namespace Stubs
     {
         /// <summary>An appointment's status: under way, cancelled, cleared. The item type that shortens one by its value in minutes.</summary>
         const long AppointmentStart = 1, AppointmentCancel = 2, AppointmentClear = 3, ItemAppointmentShortcut = 5;
-        const string DateFormat = "yyyy-MM-dd HH:mm:ss";
 
         void AddHomeFriendRoutes()
         {

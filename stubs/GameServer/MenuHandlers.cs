@@ -116,9 +116,12 @@ namespace Stubs
             return DateTime.UtcNow.Add(State.Clock).AddHours(9);
         }
 
+        /// <summary>How the server writes a date.</summary>
+        const string DateFormat = "yyyy-MM-dd HH:mm:ss";
+
         public static string Now(TimeSpan clock = default)
         {
-            return DateTime.UtcNow.Add(clock).AddHours(9).ToString("yyyy-MM-dd HH:mm:ss");
+            return DateTime.UtcNow.Add(clock).AddHours(9).ToString(DateFormat);
         }
 
         Reply Users(Func<Proto.ListUser, bool> which)
