@@ -7,8 +7,10 @@
 //   EngineLoop.RunFrames(10);                    // ten frames
 //   bool ok = EngineLoop.RunUntil(() => done, maxFrames: 600);   // false if it ran out of frames
 //   EngineLoop.Reset();                          // between tests: destroys every object but UniRx's dispatcher (OnDisable,
-//                                                // OnDestroy), drops coroutines and invokes, sets Time
-//                                                // back to 0 and leaves one empty scene, then raises Resetting
+//                                                // OnDestroy), stops every coroutine but the dispatcher's own
+//                                                // loops and UniRx's timers (their waits go on), drops invokes,
+//                                                // sets Time back to 0 and leaves one empty scene, then raises
+//                                                // Resetting
 //
 // Each frame advances Time by FrameTime (1/60 s unless set; Time.timeScale scales game time), then:
 // Start for behaviours enabled since the last frame, FixedUpdate, coroutines waiting for
@@ -142,8 +144,12 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            // UniRx's dispatcher stays, as the engine never destroys it: the game's static services
-            // subscribe to its frame streams once for the life of the program.
+            // UniRx's dispatcher stays, as the engine never destroys it, and so do its own loops (the
+            // coroutines of its own methods, running its micro-coroutines) and the main thread
+            // scheduler's timers: the game's static services subscribe to its frame streams once for
+            // the life of the program, and wait on its timers (the buttons' shared lock), which run on
+            // through a scene load and end themselves once disposed. The game's enumerators that it
+            // runs (Observable.FromCoroutine, StartAsCoroutine) were the scene's work and stop with it.
             var kept = gameObjects.Where(go => !go.destroyed && go.GetComponents<Component>().Any(c => c.GetType().FullName == "UniRx.MainThreadDispatcher")).ToList();
             // Objects made by an OnDestroy while the others go (a singleton's holder reached again)
             // are destroyed too, as quitting destroys them, rather than left alive off the list.
@@ -157,7 +163,10 @@ namespace UnityEngine
             gameObjects.RemoveAll(go => !kept.Contains(go));
             behaviours.RemoveAll(b => !kept.Contains(b.gameObject));
             coroutines.RemoveAll(c => c.owner == null || !kept.Contains(c.owner.gameObject));
-            foreach (var c in coroutines) { c.waitFrame = 0; c.resumeAt = 0f; }
+            foreach (var c in coroutines.ToArray())
+                if (!LoopOrTimer(c)) Finish(c);
+            // The kept loops' and timers' waits go on from the new clock.
+            foreach (var c in coroutines) { c.waitFrame -= Time.frameCount; c.resumeAt -= Time.time; }
             invokes.Clear();
             pendingDestroys.Clear();
             watches.Clear();
@@ -165,6 +174,12 @@ namespace UnityEngine
             SceneManager.Reset();
             QuitRequested = false;
             Resetting?.Invoke();
+        }
+
+        static bool LoopOrTimer(Coroutine c)
+        {
+            var declaring = c.routine.GetType().DeclaringType;
+            return declaring == c.owner.GetType() || declaring?.DeclaringType?.FullName == "UniRx.Scheduler";
         }
 
         // A message to every behaviour that is enabled (OnApplicationQuit, OnApplicationPause...).
