@@ -17,8 +17,10 @@
 // WaitForFixedUpdate, Update, coroutines (yield null, WaitForSeconds, a Coroutine, an
 // AsyncOperation, nested IEnumerators), Invoke/InvokeRepeating, LateUpdate, coroutines waiting for
 // WaitForEndOfFrame, then the objects given to Destroy. With Paced set, a frame lasts at least
-// FrameTime of wall-clock time; so does every frame while a web request is under way, so that game
-// time measured against the network (timeouts) passes at its real pace.
+// FrameTime of wall-clock time; so does every frame while a web request is under way, while work that
+// a frame handed to another thread (Task.Run, the thread pool) runs, or while work waits for a thread
+// of the pool, so that game time measured against the network (timeouts) or against the game's
+// background work passes at its real pace.
 // Exceptions thrown by scripts are logged (Debug.LogException), as the engine does, and the frame
 // goes on; so are those of the load-time initializers, and the next one runs.
 using System;
@@ -58,6 +60,13 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         static readonly List<KeyValuePair<Func<bool>, Action>> watches = new List<KeyValuePair<Func<bool>, Action>>();
         static bool inEndOfFrame;
+
+        // Work that a frame hands to another thread carries the frame's execution context, and with it
+        // this value; workersRunning counts the threads other than the frames' own running in it now.
+        static readonly object fromFrame = new object();
+        static readonly AsyncLocal<object> frameContext = new AsyncLocal<object>(FrameContextMoved);
+        static int workersRunning;
+        static Thread frameThread;
 
         sealed class InvokeEntry
         {
@@ -104,6 +113,9 @@ namespace UnityEngine
         public static void RunFrame()
         {
             var clock = Stopwatch.StartNew();
+            frameThread = Thread.CurrentThread;
+            var outside = frameContext.Value;
+            frameContext.Value = fromFrame;
             Time.Advance(FrameTime);
             SceneManager.RunLoads();
             foreach (var watch in watches.ToArray())
@@ -135,11 +147,20 @@ namespace UnityEngine
                     DestroyNow(pending.Key);
                 }
 
-            if (Paced || Networking.HttpExchange.AnyInFlight)
+            frameContext.Value = outside;
+
+            if (Paced || Networking.HttpExchange.AnyInFlight || Volatile.Read(ref workersRunning) > 0 || ThreadPool.PendingWorkItemCount > 0)
             {
                 int rest = (int)(FrameTime * 1000f - clock.ElapsedMilliseconds);
                 if (rest > 0) Thread.Sleep(rest);
             }
+        }
+
+        static void FrameContextMoved(AsyncLocalValueChangedArgs<object> change)
+        {
+            if (!change.ThreadContextChanged || Thread.CurrentThread == frameThread) return;
+            if (change.CurrentValue == fromFrame) Interlocked.Increment(ref workersRunning);
+            else if (change.PreviousValue == fromFrame) Interlocked.Decrement(ref workersRunning);
         }
 
         public static void Reset()
