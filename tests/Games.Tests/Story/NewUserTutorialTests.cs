@@ -399,8 +399,6 @@ namespace Games.Tests.Story
                 // Home, which gives way to the first function tutorial, the appointment's.
                 run.Enter("functutorialappointment");
                 Assert.True(EngineLoop.RunUntil(HomeTests.Started, 900));
-                // Its start run to where it waits (ten seconds of frames): nothing of it runs on into the next test.
-                EngineLoop.RunFrames(600);
 
                 lock (Server)
                 {
