@@ -17,7 +17,7 @@ namespace Stubs
 {
     public sealed partial class GameServer
     {
-        /// <summary>The user's puzzle and stage status: open, cleared, failed. The ranks C to S are 1 to 4. An item master's type of a continue ticket.</summary>
+        /// <summary>The user's puzzle and stage status: open, cleared, failed. The ranks D to S are 1 to 5. An item master's type of a continue ticket.</summary>
         const long PuzzleOpen = 1, PuzzleClear = 2, PuzzleFailed = 3, RankS = 5, ContinueTicket = 4;
         /// <summary>An encore puzzle's status: appeared, under way, cleared. The item type of an event's boost items.</summary>
         const long EncoreOpen = 1, EncorePlay = 2, EncoreClear = 3, EncoreBoostItem = 36;
