@@ -3,7 +3,7 @@
 // the tutorial steps, the constants they look up, one member with her picture, card and card
 // property (of rarity 1, whose max level and pictures opened are given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
 // debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
-// and shortening item), the header's AP recovery rows, a memorial photo, a login bonus, the season
+// and shortening item), the header's AP recovery rows, the beginners' challenge, a memorial photo, a login bonus, the season
 // now, the album's story group and story key, a member's movie story, an item to use and one to
 // sell, the player's first birthday's gift, the function tutorials with the trainings' material
 // card, and this platform's version row.
@@ -21,10 +21,10 @@ namespace Stubs
         /// <summary>
         /// Home's appointment waits (hours), their rewards and the item that shortens one by an hour;
         /// the header's AP recovery rows (half and all of MaxAp), each shown as the item of its id; the
-        /// memorial photo of the member's picture.
+        /// memorial photo of the member's picture; the beginners' challenge (visiting the shop) and its reward.
         /// </summary>
         public static readonly long[] AppointmentWaits = { 2, 3, 5 }, AppointmentRewardIds = { 30001, 30002 }, ApRecoveryIds = { 20001, 20002 };
-        public const long AppointmentShortcutItemId = 10005, MemorialPhotoId = 1;
+        public const long AppointmentShortcutItemId = 10005, MemorialPhotoId = 1, BeginnerChallengeId = 1, BeginnerChallengeRewardId = 30031;
         /// <summary>The login bonus, its days' rewards (a leaf a day's count) and the dear point ranking's season now.</summary>
         public const long LoginBonusId = 1, SeasonId = 1;
         public static readonly long[] LoginBonusRewardIds = { 30011, 30012, 30013 };
@@ -61,10 +61,13 @@ namespace Stubs
         /// icons (51 and 55, then her id in eight digits), the card's first picture in each size (the
         /// size in two digits, the card id in six, then 01), the card's chibi character (its member in
         /// three digits, its costume in four), the stage set of the stages' scenery (150000, then the
-        /// rounds' background in four digits), the stories' scenarios (their ids) and the movie (its id, then .usm).
+        /// rounds' background in four digits), the stories' scenarios (their ids), the movie (its id, then .usm),
+        /// the icons of the leaf and AP recovery items (52, then the item's resource id in eight digits)
+        /// and the beginners' challenge's first page's banner (its folder, 49, 2, the banner's 10001 and the page in two digits).
         /// </summary>
         public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
-            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm").ToArray();
+            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm")
+            .Concat(ApRecoveryIds.Append(LeafItemId).Select(id => "52" + id.ToString("D8"))).Append("640x262/4921000101").ToArray();
 
         const string ChibiFile = "0010000", StageFile = "1500000001";
 
@@ -137,7 +140,7 @@ namespace Stubs
                 all.active_skill.Add(new Quanonia.ActiveSkill { id = skill, level = 1, name = "", skill_type = 0, area_type = 0, erase_score = 100 });
             all.player.AddRange(Enumerable.Range(1, 99).Select(level => new Quanonia.Player { level = level, exp = 100 * level, limit_follow = 20 + level }));
             all.promotion.Add(new Quanonia.Promotion { id = CoinPromotionId, ios = "", android = "", pc = "", coin = 1 });
-            all.item.Add(new Quanonia.Item { id = LeafItemId, type = 1, name = "" });
+            all.item.Add(new Quanonia.Item { id = LeafItemId, type = 1, name = "", resource_id = LeafItemId });
             all.item.Add(new Quanonia.Item { id = FriendPointItemId, type = 2, name = "" });
             all.version.Add(new Quanonia.Version { platform = "android", application = "1.0.0", master = 1, resource = 1 });
             AddTutorialRows(all);
@@ -149,7 +152,8 @@ namespace Stubs
         /// <summary>
         /// The appointment's rows, cleared on time (late group 1: under appointmet_clear_short hours
         /// late) for two leaves and 10 dear points, or later (2) for five and 30; a shortening costs
-        /// a coin a minute (appointment_b). The AP recovery rows, for 10 and 20 coins. The login
+        /// a coin a minute (appointment_b). The AP recovery rows, for 10 and 20 coins. The beginners'
+        /// challenge, five leaves for visiting the shop, on its first page. The login
         /// bonus of three days and the season, open from long ago to far ahead.
         /// </summary>
         static void AddHomeRows(Quanonia.All all)
@@ -165,7 +169,7 @@ namespace Stubs
             for (var i = 0; i < ApRecoveryIds.Length; i++)
             {
                 all.ap.Add(new Quanonia.Ap { id = ApRecoveryIds[i], name = "", recover_amount = MaxAp * (i + 1) / 2, price = 10 * (i + 1) });
-                all.item.Add(new Quanonia.Item { id = ApRecoveryIds[i], type = 3, name = "" });
+                all.item.Add(new Quanonia.Item { id = ApRecoveryIds[i], type = 3, name = "", resource_id = ApRecoveryIds[i] });
             }
             all.memorial_photo.Add(new Quanonia.MemorialPhoto { id = MemorialPhotoId, character1 = long.Parse("60" + PictureId.ToString("D8")) });
             all.login_bonus.Add(new Quanonia.LoginBonus { id = LoginBonusId, seq_id = LoginBonusId, title = "", open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59" });
@@ -174,6 +178,8 @@ namespace Stubs
                 all.login_bonus_seq.Add(new Quanonia.LoginBonusSeq { id = LoginBonusId, login_num = day, reward_id = LoginBonusRewardIds[day - 1] });
                 all.reward.Add(new Quanonia.Reward { id = LoginBonusRewardIds[day - 1], type = 1, reward_id = LeafItemId, quantity = day });
             }
+            all.challenge.Add(new Quanonia.Challenge { id = BeginnerChallengeId, type = 4, priority = 1, name = "", category = 53, reward_id = BeginnerChallengeRewardId, open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59" });
+            all.reward.Add(new Quanonia.Reward { id = BeginnerChallengeRewardId, type = 1, reward_id = LeafItemId, quantity = 5 });
             all.season.Add(new Quanonia.Season { id = SeasonId, label = "", open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59", start_display = "2000-01-01 00:00:00", end_display = "2099-12-31 23:59:59" });
         }
 

@@ -134,7 +134,7 @@ namespace Stubs
             Add("POST challenge/clearbeginner", r =>
             {
                 if (!BeginnerTitles.TryGetValue(r.Text("category_title"), out var category)) throw new Refusal(400, 400, "no such title: " + r.Text("category_title"));
-                foreach (var challenge in State.Challenges.Where(c => c.status == ChallengeInit && ChallengeType(c) == ChallengeBeginner
+                foreach (var challenge in Challenges(ChallengeBeginner).list.Where(c => c.status == ChallengeInit
                     && State.Master.challenge.First(m => m.id == c.challenge_id).category == category))
                     challenge.status = ChallengeDone;
                 CountChallenges();
@@ -273,8 +273,11 @@ namespace Stubs
             return master == null ? 0 : master.type;
         }
 
+        /// <summary>The user's challenges of a type; one of the master's that the user has none of yet starts under way.</summary>
         Pmisc.ChallengeList Challenges(long type)
         {
+            State.Challenges.AddRange(State.Master.challenge.Where(m => m.type == type && !State.Challenges.Any(c => c.challenge_id == m.id))
+                .Select(m => new Pmisc.Challenge { uid = User.uid, challenge_id = m.id }).ToList());
             var list = new Pmisc.ChallengeList();
             list.list.AddRange(State.Challenges.Where(c => ChallengeType(c) == type));
             return list;

@@ -1,6 +1,8 @@
 using System;
 using Assets.Scripts.Application.Dialog;
 using Assets.Scripts.Application.Menu;
+using Assets.Scripts.Application.Menu.Icon;
+using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using Games.Tests.Core;
@@ -12,8 +14,8 @@ using Xunit;
 
 namespace Games.Tests.Menus
 {
-    // The header's AP button on home opens the recovery rows, cheapest recovery first; the row
-    // the user pays for in coins refills the AP recovered by now by its amount.
+    // The header's AP button on home opens the recovery rows, cheapest recovery first, each with
+    // its item's icon loaded; the row the user pays for in coins refills the AP recovered by now by its amount.
     public class ApRecoveryTests
     {
         [Fact]
@@ -28,8 +30,10 @@ namespace Games.Tests.Menus
                 state.Data.user.ap = 5;
                 state.Data.user.last_ap_date = DateTime.UtcNow.AddHours(9).AddSeconds(-700).ToString("yyyy-MM-dd HH:mm:ss");
             }))
-            using (OptionTests.Jump("home", HomeTests.Place))
             {
+                // The list of files to download, as the title reads it after signing in.
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                using var jump = OptionTests.Jump("home", HomeTests.Place);
                 HomeTests.placed = null;
                 Assert.True(EngineLoop.RunUntil(HomeTests.Started, 900));
                 PuzzleWorld.Private<UIButton>(MenuResourceManager.Instance.CommonMenuManager.Header, "buttonApRecover").onClick.Invoke();
@@ -37,6 +41,7 @@ namespace Games.Tests.Menus
                 Assert.True(EngineLoop.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<ApRecoveryDialog>()) != null, 900));
                 var rows = dialog.GetComponentsInChildren<ApRecoveryItemNode>();
                 Assert.Equal(new[] { "10", "20" }, Array.ConvertAll(rows, r => PuzzleWorld.Private<UnityEngine.UI.Text>(r, "costText").text));
+                Assert.True(EngineLoop.RunUntil(() => Array.TrueForAll(rows, r => PuzzleWorld.Private<RewardIconController>(r, "iconController").Contents.Contents != null), 900));
 
                 PuzzleWorld.Private<UIButton>(rows[1], "iconButton").onClick.Invoke();
                 Assert.True(EngineLoop.RunUntil(() => UserService.StoredData.currency.total_coin == 10, 900));

@@ -18,6 +18,8 @@ namespace Games.Tests.Menus2
         static void Challenges(GameState state)
         {
             var master = state.Master;
+            // These in place of the shipped one.
+            master.challenge.Clear();
             master.item.Add(new Quanonia.Item { id = Ticket, name = "ticket", open_date = MenusWorld.Past, close_date = MenusWorld.Future });
             master.reward.Add(new Quanonia.Reward { id = 7911, type = 1, reward_id = Ticket, quantity = 5 });
             master.challenge.Add(new Quanonia.Challenge { id = Album, type = 4, priority = 1, name = "Open the album", category = (long)ChallengeService.BeginnerChallengeTitle.ShowAlbum, reward_id = 7911, open_date = MenusWorld.Past, close_date = MenusWorld.Future });
