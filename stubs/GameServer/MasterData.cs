@@ -4,7 +4,7 @@
 // property (of rarity 1, whose max level and pictures opened are given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
 // debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
 // and shortening item), the header's AP recovery rows, a memorial photo, a login bonus, the season
-// now, the album's story group and story key, a member's movie story, an item to use and one to
+// now, the album's story group and story key (sold in the shop), a member's movie story, an item to use and one to
 // sell, the player's first birthday's gift, the function tutorials with the trainings' material
 // card, and this platform's version row.
 // Every other table is sent empty.
@@ -30,9 +30,12 @@ namespace Stubs
         public static readonly long[] LoginBonusRewardIds = { 30011, 30012, 30013 };
         /// <summary>
         /// The album's story group (of the member and her card) with its group story, opened by the
-        /// story key (album_story_open_item_id); a member story that is a movie, open at no dear points.
+        /// story key (album_story_open_item_id), sold in the normal shop for 10 coins, shown there by
+        /// its icon (album_story_open_item_shop_id); a member story that is a movie, open at no dear points.
         /// </summary>
-        public const long StoryGroupId = 1, GroupStoryId = 91001, StoryKeyItemId = 10006, MemberMovieStoryId = 91002;
+        public const long StoryGroupId = 1, GroupStoryId = 91001, StoryKeyItemId = 10006, StoryKeyShopId = 40001, MemberMovieStoryId = 91002;
+        /// <summary>The story key's icon file, by the name the game gives it (52, then the item id in eight digits).</summary>
+        public const long StoryKeyIcon = 5200000000 + StoryKeyItemId;
         /// <summary>
         /// An item that raises the oshimen's dear points by 10 when used, one sold for 40 leaves, and
         /// the player's first birthday's gift (three leaves), and an awakening item raising a card's
@@ -61,10 +64,10 @@ namespace Stubs
         /// icons (51 and 55, then her id in eight digits), the card's first picture in each size (the
         /// size in two digits, the card id in six, then 01), the card's chibi character (its member in
         /// three digits, its costume in four), the stage set of the stages' scenery (150000, then the
-        /// rounds' background in four digits), the stories' scenarios (their ids) and the movie (its id, then .usm).
+        /// rounds' background in four digits), the story key's icon, the stories' scenarios (their ids) and the movie (its id, then .usm).
         /// </summary>
         public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
-            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm").ToArray();
+            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile, StoryKeyIcon.ToString() }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm").ToArray();
 
         const string ChibiFile = "0010000", StageFile = "1500000001";
 
@@ -109,7 +112,7 @@ namespace Stubs
             new[] { "unlock_level_challenge_limited", "1" }, new[] { "tutorial_appointment_time", "2" }, new[] { "greeting_friend_point", "5" }, new[] { "greeting_receive_friend_point", "3" },
             new[] { "card_enhancement_leaf_n", "10" }, new[] { "card_enhancement_leaf_m", "1" }, new[] { "card_enhancement_leaf_b", "20" },
             new[] { "card_enhancement_exp_n", "50" }, new[] { "card_enhancement_exp_m", "1" }, new[] { "card_enhancement_exp_x", "150" }, new[] { "card_enhancement_exp_b", "0" },
-            new[] { "buyback_fragment_times", "2" }, new[] { "puzzle_continue_coin", "30" }, new[] { "card_awakening_value_limit", "100" }, new[] { "album_story_open_item_id", StoryKeyItemId.ToString() },
+            new[] { "buyback_fragment_times", "2" }, new[] { "puzzle_continue_coin", "30" }, new[] { "card_awakening_value_limit", "100" }, new[] { "album_story_open_item_id", StoryKeyItemId.ToString() }, new[] { "album_story_open_item_shop_id", StoryKeyShopId.ToString() },
             new[] { "tutorial_training_base_card_id", CardId.ToString() }, new[] { "tutorial_training_mat_card_id", TrainingMaterialCardId.ToString() },
         };
 
@@ -183,6 +186,8 @@ namespace Stubs
             all.story_group.Add(new Quanonia.StoryGroup { id = StoryGroupId, card_id = CardId, member1 = MemberId, open_date = Past, close_date = Future });
             all.story.Add(new Quanonia.Story { id = GroupStoryId, story_type = 1, target_id = StoryGroupId, media_type = 1, media_id = GroupStoryId, chapter = "", title = "", publish_date = Past });
             all.item.Add(new Quanonia.Item { id = StoryKeyItemId, name = "" });
+            all.shop.Add(new Quanonia.Shop { id = StoryKeyShopId, type = 1, pay = 3, price = 10, reward_id = StoryKeyShopId, img_id = StoryKeyIcon, open_week = -1, name = "", open_date = Past, close_date = Future });
+            all.reward.Add(new Quanonia.Reward { id = StoryKeyShopId, type = 1, reward_id = StoryKeyItemId, quantity = 1 });
             all.story.Add(new Quanonia.Story { id = MemberMovieStoryId, story_type = 2, target_id = MemberId, media_type = 2, media_id = MemberMovieStoryId, chapter = "", title = "", publish_date = Past });
             all.item.Add(new Quanonia.Item { id = DearPointItemId, type = 27, value = 10, name = "" });
             all.item.Add(new Quanonia.Item { id = SellableItemId, type = 1, price = 40, name = "" });

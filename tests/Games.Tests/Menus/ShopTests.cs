@@ -14,8 +14,8 @@ using Authorization = App.Service.SollevikBridge.Authorization;
 
 namespace Games.Tests.Menus
 {
-    // The shop as its root joins it: the user and the items on sale from the master data and the
-    // user's data, a purchase confirmed in its window and sent to the server, a product for money
+    // The shop as its root joins it: the user and the items on sale from the master data (the
+    // stand-in's story key with those of the test) and the user's data, a purchase confirmed in its window and sent to the server, a product for money
     // sent to the store instead.
     public class ShopTests
     {
@@ -42,10 +42,10 @@ namespace Games.Tests.Menus
                 IShopUser user = null;
                 new ShopUserRepository(service).GetAsync().Subscribe(x => user = x);
                 var items = ShopItems(user).ToList();
-                Assert.Equal(new[] { CoinsForMoney, DrinkForCoins }, items.Select(x => x.ItemId.Value));
+                Assert.Equal(new[] { Stubs.MasterData.StoryKeyShopId, CoinsForMoney, DrinkForCoins }, items.Select(x => x.ItemId.Value));
 
                 var bought = false;
-                user.BuyAsync(items[1]).Subscribe(_ => { }, () => bought = true);
+                user.BuyAsync(items[2]).Subscribe(_ => { }, () => bought = true);
                 ScreenParts.Tap("BuyingConfirmationWindow", "Confirm");
                 Assert.True(EngineLoop.RunUntil(() => bought, 900));
                 var coins = UserService.StoredData.currency;
@@ -103,9 +103,9 @@ namespace Games.Tests.Menus
                 IShopUser user = null;
                 new ShopUserRepository(service).GetAsync().Subscribe(x => user = x);
                 var items = ShopItems(user);
-                Assert.Equal(new[] { CoinsForMoney, DrinkForCoins }, items.Select(x => x.ItemId.Value));
+                Assert.Equal(new[] { Stubs.MasterData.StoryKeyShopId, CoinsForMoney, DrinkForCoins }, items.Select(x => x.ItemId.Value));
 
-                var drink = items[1];
+                var drink = items[2];
                 var stock = StockCount.Unlimited;
                 drink.ObserveStockCount().Subscribe(x => stock = x);
                 Assert.Equal(1, stock.Value);

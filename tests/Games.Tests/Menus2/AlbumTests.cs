@@ -4,6 +4,7 @@ using Assets.Scripts.Application;
 using Assets.Scripts.Application.Menu;
 using Assets.Scripts.Application.Menu.Album;
 using Assets.Scripts.Application.Menu.Album.DB;
+using Assets.Scripts.Application.Menu.Common;
 using Assets.Scripts.Application.Menu.MovieTheater;
 using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.Service;
@@ -22,7 +23,8 @@ namespace Games.Tests.Menus2
     // The album and the library listing what the user owns, as their screens build them from the
     // master and the user's data: a member's stories opened by her dear points, her cards got or
     // not by the user's collection, the main story's chapters opened by the stories played; a sold
-    // card of the collection bought back for its fragments; a locked group story opened for a key;
+    // card of the collection bought back for its fragments; a locked group story opened for a key,
+    // or, with none held, tapped on the album for the key's offer, a key bought there and used;
     // a movie story played from a member's story list, downloaded before the movie theater plays
     // it, then back to the list; the album on the stand-in's own data; a member's dear point
     // history of the seasons begun, from her details.
@@ -142,7 +144,10 @@ namespace Games.Tests.Menus2
         {
             if (scene.name == "gamealbum")
             {
-                album = new SceneBuilder().Carrying<WindowDearPointLogGroup>("prefabWindowDearPointLogGroup").Build<AlbumSceneManager>();
+                album = new SceneBuilder().Apart<UIButton>().Carrying<WindowDearPointLogGroup>("prefabWindowDearPointLogGroup").Carrying<WindowUseStoryKey>("prefabWindowUseStoryKey")
+                    .Carrying<ItemIconNodeController>("prefabItemIconNode").Carrying<GroupStorySelectListNodeController>("prefabGroupStorySelectListNode").Build<AlbumSceneManager>();
+                // The card thumbnails' textures, as many as the scene makes.
+                ScreenParts.Set(album, "textureMakerTexNum", 5);
                 // A member's story list: its rows made from a row of its own, three at a time.
                 var row = new SceneBuilder().Build<MemberStoryViewListNodeController>();
                 row.gameObject.SetActive(false);
@@ -177,6 +182,48 @@ namespace Games.Tests.Menus2
                     var card = album.DBMember.GetMemeberCardData(MasterData.MemberId, MasterData.CardId);
                     Assert.True(card.isGet);
                     Assert.Equal(new[] { true, false, false, false }, card.cardPhotoList.Select(p => p.isOpen));
+                }
+            }
+        }
+
+        /// <summary>Taps a button of the story key's window once it shows the part holding it, with the key's icon loaded from the stand-in's files.</summary>
+        static void TapKeyWindow(string part, string button)
+        {
+            WindowUseStoryKey window = null;
+            Assert.True(EngineLoop.RunUntil(() => (window = UnityEngine.Object.FindObjectsOfType<WindowUseStoryKey>().FirstOrDefault(w => PuzzleWorld.Private<GameObject>(w, part).activeSelf)) != null, 900), part);
+            Assert.True(EngineLoop.RunUntil(() => PuzzleWorld.Private<GameObject>(window, "objectLoadIcon") == null, 900));
+            PuzzleWorld.Private<UIButton>(window, button).onClick.Invoke();
+        }
+
+        [Fact]
+        public void ALockedGroupStoryTappedWithNoKeyOffersTheKeyForCoinsThenOpensTheStoryWithIt()
+        {
+            const long GroupStory = MasterData.GroupStoryId;
+            using (var world = new MenusWorld(state =>
+            {
+                state.Data.story.Add(new Dorvatro.Story { uid = state.Data.user.uid, story_id = GroupStory, status = 0 });
+                state.Data.currency = new Dorvatro.Currency { free_coin = 30, total_coin = 30 };
+            }))
+            {
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                using (ScreenParts.Dialogs())
+                using (OptionTests.Jump("album", Place))
+                {
+                    Assert.True(EngineLoop.RunUntil(() => album != null && album.DBGroup != null, 900));
+                    album.ChangeStateGroupStorySelectStory(album.DBGroup.GetList().Single());
+                    GroupStorySelectListNodeController row = null;
+                    Assert.True(EngineLoop.RunUntil(() => (row = album.GetComponentsInChildren<GroupStorySelectListNodeController>().FirstOrDefault()) != null, 900));
+                    PuzzleWorld.Private<UIButton>(row, "buttonLockItem").onClick.Invoke();
+
+                    TapKeyWindow("objectPurchaseWindowBase", "buttonPurchaseBuy");
+                    Assert.True(EngineLoop.RunUntil(() => AlbumUtil.GetItemNumGroupStoryOpen() == 1, 900));
+                    Assert.Equal(20, UserService.StoredData.currency.total_coin);
+                    TapKeyWindow("objectResultWindowBase", "buttonResultOK");
+                    TapKeyWindow("objectWindowBase", "buttonWindowBaseUnlock");
+                    Assert.True(EngineLoop.RunUntil(() => { lock (world.Server.State) return world.Server.State.Data.story.Single(s => s.story_id == GroupStory).status == 1; }, 900));
+                    // Back on the group's stories, the story open and the key spent.
+                    Assert.True(EngineLoop.RunUntil(() => album.GetStateID() == (int)AlbumSceneManager.State.GroupStorySelectStory, 900));
+                    Assert.Equal((0L, false), (AlbumUtil.GetItemNumGroupStoryOpen(), album.DBGroup.GetList().Single().storyList.Single().isLock));
                 }
             }
         }
