@@ -1,7 +1,7 @@
 // Stand-in for the game's API server: the master data it sends on master/all, the smallest set that
 // is consistent with itself and with GameState.NewUser and that the title, sign-in, home and the menus' jobs read:
 // the tutorial steps, the constants they look up, one member with her picture, card and card
-// property (of rarity 1, whose max level and pictures opened are given, and its active skill), a puzzle clear's bonus skills, the default home background, the player levels, the
+// property (of rarity 1, whose max level and pictures opened are given, and its active skill) and its awakening, a puzzle clear's bonus skills, the default home background, the player levels, the
 // debug panel's coin promotion, leaf and friend point items, home's appointment waits (their rewards
 // and shortening item), the header's AP recovery rows, a memorial photo, a login bonus, the season
 // now, the album's story group and story key, a member's movie story, an item to use and one to
@@ -36,9 +36,11 @@ namespace Stubs
         /// <summary>
         /// An item that raises the oshimen's dear points by 10 when used, one sold for 40 leaves, and
         /// the player's first birthday's gift (three leaves), and an awakening item raising a card's
-        /// kirameki gauge by 30 (the gauge's limit 100).
+        /// kirameki gauge by 30 (the gauge's limit 100); the card's kirameki awakening, by its recipe
+        /// (100 leaves and one material item) into its awakened property, 10 levels more.
         /// </summary>
         public const long DearPointItemId = 10007, SellableItemId = 10008, BirthPlayerRewardId = 30021, AwakeningItemId = 10009;
+        public const long AwakeningRecipeId = 1, AwakeningMaterialItemId = 10010, AwakenedCardPropertyId = 3;
         /// <summary>
         /// The function tutorials: the appointment's, from home, and the trainings' (three
         /// strengthenings and the awakening), from the member screen; the trainings' material card.
@@ -58,13 +60,15 @@ namespace Stubs
         /// <summary>
         /// The files the game loads for the rows below, by the names it gives them: home's background
         /// (its resource id), the member's picture (60, then the resource id in eight digits), her
-        /// icons (51 and 55, then her id in eight digits), the card's first picture in each size (the
-        /// size in two digits, the card id in six, then 01), the card's chibi character (its member in
+        /// icons (51 and 55, then her id in eight digits), the card's pictures in each size and form (the
+        /// size in two digits, the card id in six, then 01, or 02 and 03 awakened), the awakening's
+        /// item icons (52, then the item id in eight digits), the card's chibi character (its member in
         /// three digits, its costume in four), the stage set of the stages' scenery (150000, then the
         /// rounds' background in four digits), the stories' scenarios (their ids) and the movie (its id, then .usm).
         /// </summary>
         public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
-            .Concat(Enumerable.Range(1, 4).Select(size => size.ToString("D2") + CardId.ToString("D6") + "01")).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm").ToArray();
+            .Concat(Enumerable.Range(1, 4).SelectMany(size => Enumerable.Range(1, 3).Select(form => size.ToString("D2") + CardId.ToString("D6") + form.ToString("D2"))))
+            .Concat(new[] { AwakeningItemId, AwakeningMaterialItemId }.Select(item => "52" + item.ToString("D8"))).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm").ToArray();
 
         const string ChibiFile = "0010000", StageFile = "1500000001";
 
@@ -125,9 +129,9 @@ namespace Stubs
             all.member.Add(new Quanonia.Member { id = MemberId, lastname = "", firstname = "", birthday = "2000-04-01", birthplace = "", constellation = "", home_member_picture_id = PictureId, order = 1 });
             all.home_member_picture.Add(new Quanonia.HomeMemberPicture { id = PictureId, target_id = MemberId, resource_id = PictureId, thumbnail_resource_id = PictureId });
             all.home_background.Add(new Quanonia.HomeBackground { id = BackgroundId, resource_id = BackgroundResourceId, thumbnail_resource_id = BackgroundResourceId, is_default = 1 });
-            all.card.Add(new Quanonia.Card { id = CardId, member_id = MemberId, rarity = 1, open_date = "2000-01-01 00:00:00" });
-            all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId, score_attribute = 1, active_skill_id = CardSkillId });
-            all.card_max_level.Add(new Quanonia.CardMaxLevel { id = 1, init_max_lv = 30 });
+            all.card.Add(new Quanonia.Card { id = CardId, member_id = MemberId, rarity = 1, kirameki_awakening_receipe_id = AwakeningRecipeId, open_date = "2000-01-01 00:00:00" });
+            all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId, card_id = CardId, awakening_type = 1, score_attribute = 1, active_skill_id = CardSkillId });
+            all.card_max_level.Add(new Quanonia.CardMaxLevel { id = 1, init_max_lv = 30, awakening = 10 });
             // The pictures a card of rarity 1 opens: awakened, and the first thumbnail at limit-break rank 2.
             all.card_picture_release.Add(new Quanonia.CardPictureRelease { id = 1, awakening = 1, limit_state1 = 2 });
             // The card's skill at the level the user's card holds (a column pop, charged by more pops
@@ -187,10 +191,13 @@ namespace Stubs
             all.item.Add(new Quanonia.Item { id = DearPointItemId, type = 27, value = 10, name = "" });
             all.item.Add(new Quanonia.Item { id = SellableItemId, type = 1, price = 40, name = "" });
             all.item.Add(new Quanonia.Item { id = AwakeningItemId, type = 30, target_id = 2, value = 30, name = "", open_date = Past, close_date = Future });
+            all.item.Add(new Quanonia.Item { id = AwakeningMaterialItemId, type = 7, name = "" });
+            all.awakening_receipe.Add(new Quanonia.AwakeningReceipe { id = AwakeningRecipeId, leaf = 100, material1 = AwakeningMaterialItemId, value1 = 1, material2 = AwakeningMaterialItemId, material3 = AwakeningMaterialItemId });
+            all.card_property.Add(new Quanonia.CardProperty { id = AwakenedCardPropertyId, card_id = CardId, awakening_type = 2, score_attribute = 1, active_skill_id = CardSkillId });
             for (var i = 0; i < FuncTutorialIds.Length; i++)
                 all.func_tutorial.Add(new Quanonia.FuncTutorial { id = FuncTutorialIds[i], title = FuncTutorialTitles[i], org_scene = i == 0 ? "home" : "member", scene = i == 0 ? "functutorialappointment" : "functutorialmember" });
             all.card.Add(new Quanonia.Card { id = TrainingMaterialCardId, member_id = MemberId, rarity = 1, open_date = Past });
-            all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId + 1, card_id = TrainingMaterialCardId });
+            all.card_property.Add(new Quanonia.CardProperty { id = CardPropertyId + 1, card_id = TrainingMaterialCardId, awakening_type = 1 });
             all.birth_player.Add(new Quanonia.BirthPlayer { id = 1, reward_id = BirthPlayerRewardId });
             all.reward.Add(new Quanonia.Reward { id = BirthPlayerRewardId, type = 1, reward_id = LeafItemId, quantity = 3 });
         }

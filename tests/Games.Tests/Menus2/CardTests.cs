@@ -23,7 +23,8 @@ namespace Games.Tests.Menus2
     // reads the user's cards, items and leaves back, with the master rules their screens check;
     // the strengthening's result screen, entered from the member screen, tapped through back to it,
     // and showing a card's level and exp before and after the strengthening; two cards sold from
-    // the leaving list, and an awakening item used from the awakening screen.
+    // the leaving list, and an awakening item used from the awakening screen, then the card awakened
+    // from it to the awakening's result.
     public class CardTests
     {
         const long Base = 11, Twin = 12, ExpMaterial = 13, CardId = 7001, ExpCard = 7900, Rarity = 7, Bead = 7500, Ribbon = 7501;
@@ -240,15 +241,19 @@ namespace Games.Tests.Menus2
         }
 
         static MemberSceneManager member;
+        static Assets.Scripts.Application.Menu.Awakening.AwakeningSceneManager awakening;
 
         // The member scene's objects, as its scene file holds them: each button one of its own, the
         // prefabs its leaving and awakening screens make their rows and dialogs from.
         static void PlaceMember(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
         {
+            if (scene.name == "awakening") awakening = new SceneBuilder().Build<Assets.Scripts.Application.Menu.Awakening.AwakeningSceneManager>();
             if (scene.name != "gamemember") return;
             member = new SceneBuilder().Apart<UIButton>().Carrying<CardRarityGroupController>("cardRarityGroupPrefab")
                 .Carrying<ItemListNodeController>("prefabAwakeningItemListNode").Carrying<AwakeningItemNodeController>("prefabMaterialItemListNode").Carrying<AwakeningMeterController>("prefabAwakeningMeter")
                 .Carrying<ItemIconNodeController>("prefabItemIcon").Carrying<KiramekiBranchController>("prefabKiramekiBranch").Carrying<TokimekiBranchController>("prefabTokimekiBranch").Build<MemberSceneManager>();
+            // The textures its card thumbnails are drawn into.
+            ScreenParts.Set(member, "texMakerTexNum", 10);
             // An awakening item's row moves the screen with a transition of its own.
             var item = PuzzleWorld.Private<GameObject>(member.GetComponentInChildren<AwakeningExecController>(true), "prefabAwakeningItemListNode").GetComponent<ItemListNodeController>();
             ScreenParts.Set(PuzzleWorld.Private<Assets.Scripts.Application.Transision.TransisionAnimationController>(item, "transitionAnimationController"), "presetNameTransisionAnimation", "NormalIn");
@@ -292,23 +297,28 @@ namespace Games.Tests.Menus2
         }
 
         [Fact]
-        public void AnAwakeningItemUsedFromTheAwakeningScreenRaisesItsGaugeUpToTheLimit()
+        public void AnAwakeningItemUsedFromTheAwakeningScreenRaisesItsGaugeThenTheCardAwakensToItsResult()
         {
-            const long Sparkle = MasterData.AwakeningItemId;
+            // The user's first card, of the server's own rows, at its initial max level, with the
+            // recipe's leaves and material and two awakening items.
+            const long First = 1, Sparkle = MasterData.AwakeningItemId;
             using (new MenusWorld(state =>
             {
-                ReadyToAwaken(state);
-                state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Sparkle, quantity = 2 });
-                var card = state.Data.card.Single(c => c.id == Base);
+                var card = state.Data.card.Single(c => c.id == First);
+                card.level = 30;
                 card.kirameki = card.tokimeki = 80;
+                state.Data.user.leaf = 1000;
+                state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = Sparkle, quantity = 2 });
+                state.Data.item.Add(new Dorvatro.Item { uid = state.Data.user.uid, item_id = MasterData.AwakeningMaterialItemId, quantity = 1 });
             }))
             {
                 MenusWorld.Run(Storage.Instance.RequestResourceList(true));
                 member = null;
+                awakening = null;
                 // The awakening screen's items, entered for the card (as it keeps it over a card's details).
-                var awakening = new MemberAwakeningController.RestoreData { SelectCardId = Base, AwakeiningExecState = AwakeningExecController.State.ItemUse };
+                var restore = new MemberAwakeningController.RestoreData { SelectCardId = First, AwakeiningExecState = AwakeningExecController.State.ItemUse };
                 using (ScreenParts.Dialogs())
-                using (OptionTests.Jump("member", PlaceMember, scene => scene.SetJumpArg(new MemberSceneModel { SceneState = SceneState.AwakeningExec, AwakingData = awakening })))
+                using (OptionTests.Jump("member", PlaceMember, scene => scene.SetJumpArg(new MemberSceneModel { SceneState = SceneState.AwakeningExec, AwakingData = restore })))
                 {
                     ItemListNodeController node = null;
                     Assert.True(EngineLoop.RunUntil(() => member != null && (node = member.GetComponentInChildren<ItemListNodeController>()) != null, 900));
@@ -319,11 +329,23 @@ namespace Games.Tests.Menus2
                     Assert.Equal(("80", "100"), (PuzzleWorld.Private<Text>(dialog, "textBeforeAwakeningValue").text, PuzzleWorld.Private<Text>(dialog, "textAfterAwakeningValue").text));
                     PuzzleWorld.Private<UIButton>(dialog, "buttonYes").onClick.Invoke();
                     // The screen's gauge shows what the server answered (the game merges its reply off the main thread).
-                    var gauge = PuzzleWorld.Private<Text>(PuzzleWorld.Private<Component>(member.GetComponentInChildren<AwakeningExecController>(), "controllerKiramekiBranch"), "textNumber");
+                    var exec = member.GetComponentInChildren<AwakeningExecController>();
+                    var gauge = PuzzleWorld.Private<Text>(PuzzleWorld.Private<Component>(exec, "controllerKiramekiBranch"), "textNumber");
                     Assert.True(EngineLoop.RunUntil(() => gauge.text == "100", 900));
-
-                    Assert.Equal((long)CardAwakening.Kirameki, Card(Base).awake_priority);
+                    Assert.Equal((long)CardAwakening.Kirameki, Card(First).awake_priority);
                     Assert.Equal(1, UserService.StoredData.item.Single(i => i.item_id == Sparkle).quantity);
+
+                    // Back to the awakening's conditions, its button and the dialog's Yes awaken the
+                    // card; its pictures loaded, the result shows its max level before and after.
+                    PuzzleWorld.Private<UIButton>(member.GetComponentInChildren<Assets.Scripts.Application.Menu.Member.Common.MemberCommonPartsController>(true), "buttonReturn").onClick.Invoke();
+                    PuzzleWorld.Private<UIButton>(exec, "buttonAwakening").onClick.Invoke();
+                    Assets.Scripts.Application.Dialog.ConfirmationDialog confirm = null;
+                    Assert.True(EngineLoop.RunUntil(() => (confirm = Object.FindObjectOfType<Assets.Scripts.Application.Dialog.ConfirmationDialog>()) != null, 300));
+                    confirm.YesButton.onClick.Invoke();
+                    Assert.True(EngineLoop.RunUntil(() => Player.CurrentSequence() == "awakening" && awakening != null && PuzzleWorld.Private<Text>(awakening, "maxLevelAfterText").text != "", 900));
+                    Assert.Equal(("30", "40"), (PuzzleWorld.Private<Text>(awakening, "maxLevelBeforeText").text, PuzzleWorld.Private<Text>(awakening, "maxLevelAfterText").text));
+                    Assert.Equal(MasterData.AwakenedCardPropertyId, Card(First).card_property_id);
+                    Assert.Equal(0, UserService.StoredData.item.Single(i => i.item_id == MasterData.AwakeningMaterialItemId).quantity);
                 }
             }
         }
