@@ -62,17 +62,20 @@ namespace Stubs
         /// The files the game loads for the rows below, by the names it gives them: home's background
         /// (its resource id), the member's picture (60, then the resource id in eight digits), her
         /// icons (51 and 55, then her id in eight digits), the card's pictures in each size and form (the
-        /// size in two digits, the card id in six, then 01, or 02 and 03 awakened), the awakening's, the
-        /// story key's, the leaf's and the AP recovery rows' item icons (52, then the item id, its resource
-        /// id where it has one, in eight digits), the card's chibi character
+        /// size in two digits, the card id in six, then 01, or 02 and 03 awakened), every item's icon (52,
+        /// then the item id, which is its resource id, in eight digits), the card's chibi character
         /// (its member in three digits, its costume in four), the stage set of the stages' scenery (150000, then the
-        /// rounds' background in four digits), the stories' scenarios (their ids), the movie (its id, then .usm)
-        /// and the beginners' challenge's first page's banner (its folder, 49, 2, the banner's 10001 and the page in two digits).
+        /// rounds' background in four digits), the stories' scenarios (their ids), the movie (its id, then .usm),
+        /// the beginners' challenge's first page's banner (its folder, 49, 2, the banner's 10001 and the page in two digits),
+        /// the live lesson's quest buttons' banner (its folder, 40, 00, 5, then the latest chapter's top resource id, 0
+        /// as none is given), the player's birthday story (95, 0, 03, the member in three digits, the row in two) and
+        /// the scenarios and first oshimen choice's background the tutorials name by fixed ids.
         /// </summary>
         public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
             .Concat(Enumerable.Range(1, 4).SelectMany(size => Enumerable.Range(1, 3).Select(form => size.ToString("D2") + CardId.ToString("D6") + form.ToString("D2"))))
-            .Concat(new[] { AwakeningItemId, AwakeningMaterialItemId, StoryKeyItemId, LeafItemId }.Concat(ApRecoveryIds).Select(item => "52" + item.ToString("D8"))).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm")
-            .Append("640x262/4921000101").ToArray();
+            .Concat(new[] { LeafItemId, FriendPointItemId, AppointmentShortcutItemId, StoryKeyItemId, DearPointItemId, SellableItemId, AwakeningItemId, AwakeningMaterialItemId }.Concat(ApRecoveryIds).Select(item => "52" + item.ToString("D8"))).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm")
+            .Append("640x262/4921000101").Append("652x208/4000500000").Append("95003" + MemberId.ToString("D3") + "01")
+            .Concat(new[] { 9000001000, 9000000001, 9000000002, 9000000003, 9000000011, 9000000012, 1000000006 }.Select(id => id.ToString())).ToArray();
 
         const string ChibiFile = "0010000", StageFile = "1500000001";
 
@@ -145,12 +148,14 @@ namespace Stubs
                 all.active_skill.Add(new Quanonia.ActiveSkill { id = skill, level = 1, name = "", skill_type = 0, area_type = 0, erase_score = 100 });
             all.player.AddRange(Enumerable.Range(1, 99).Select(level => new Quanonia.Player { level = level, exp = 100 * level, limit_follow = 20 + level }));
             all.promotion.Add(new Quanonia.Promotion { id = CoinPromotionId, ios = "", android = "", pc = "", coin = 1 });
-            all.item.Add(new Quanonia.Item { id = LeafItemId, type = 1, name = "", resource_id = LeafItemId });
+            all.item.Add(new Quanonia.Item { id = LeafItemId, type = 1, name = "" });
             all.item.Add(new Quanonia.Item { id = FriendPointItemId, type = 2, name = "" });
             all.version.Add(new Quanonia.Version { platform = "android", application = "1.0.0", master = 1, resource = 1 });
             AddTutorialRows(all);
             AddHomeRows(all);
             AddStoryRows(all);
+            // Some screens name an item's icon from its resource id, others from its id: every item's resource id is its id.
+            foreach (var item in all.item) item.resource_id = item.id;
             return all;
         }
 
@@ -174,7 +179,7 @@ namespace Stubs
             for (var i = 0; i < ApRecoveryIds.Length; i++)
             {
                 all.ap.Add(new Quanonia.Ap { id = ApRecoveryIds[i], name = "", recover_amount = MaxAp * (i + 1) / 2, price = 10 * (i + 1) });
-                all.item.Add(new Quanonia.Item { id = ApRecoveryIds[i], type = 3, name = "", resource_id = ApRecoveryIds[i] });
+                all.item.Add(new Quanonia.Item { id = ApRecoveryIds[i], type = 3, name = "" });
             }
             all.memorial_photo.Add(new Quanonia.MemorialPhoto { id = MemorialPhotoId, character1 = long.Parse("60" + PictureId.ToString("D8")) });
             all.login_bonus.Add(new Quanonia.LoginBonus { id = LoginBonusId, seq_id = LoginBonusId, title = "", open_date = "2000-01-01 00:00:00", close_date = "2099-12-31 23:59:59" });
