@@ -58,25 +58,6 @@ namespace Stubs
         public static readonly long[] TutorialStageIds = { 9011, 9012 }, TutorialStoryIds = { 90124, 90125 };
         public const long MainStoryQuestId = 9001, TutorialChapterId = 9010, TutorialGachaId = 9020;
 
-        /// <summary>
-        /// The files the game loads for the rows below, by the names it gives them: home's background
-        /// (its resource id), the member's picture (60, then the resource id in eight digits), her
-        /// icons (51 and 55, then her id in eight digits), the card's pictures in each size and form (the
-        /// size in two digits, the card id in six, then 01, or 02 and 03 awakened), every item's icon (52,
-        /// then the item id, which is its resource id, in eight digits), the card's chibi character
-        /// (its member in three digits, its costume in four), the stage set of the stages' scenery (150000, then the
-        /// rounds' background in four digits), the stories' scenarios (their ids), the movie (its id, then .usm),
-        /// the beginners' challenge's first page's banner (its folder, 49, 2, the banner's 10001 and the page in two digits),
-        /// the live lesson's quest buttons' banner (its folder, 40, 00, 5, then the latest chapter's top resource id, 0
-        /// as none is given), the player's birthday story (95, 0, 03, the member in three digits, the row in two) and
-        /// the scenarios and first oshimen choice's background the tutorials name by fixed ids.
-        /// </summary>
-        public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
-            .Concat(Enumerable.Range(1, 4).SelectMany(size => Enumerable.Range(1, 3).Select(form => size.ToString("D2") + CardId.ToString("D6") + form.ToString("D2"))))
-            .Concat(new[] { LeafItemId, FriendPointItemId, AppointmentShortcutItemId, StoryKeyItemId, DearPointItemId, SellableItemId, AwakeningItemId, AwakeningMaterialItemId }.Concat(ApRecoveryIds).Select(item => "52" + item.ToString("D8"))).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm")
-            .Append("640x262/4921000101").Append("652x208/4000500000").Append("95003" + MemberId.ToString("D3") + "01")
-            .Concat(new[] { 9000001000, 9000000001, 9000000002, 9000000003, 9000000011, 9000000012, 1000000006 }.Select(id => id.ToString())).ToArray();
-
         const string ChibiFile = "0010000", StageFile = "1500000001";
 
         /// <summary>The bundle of a file that holds a prefab: the stage set, blank; the chibi character, its skeleton and nothing drawn.</summary>
@@ -123,6 +104,25 @@ namespace Stubs
             new[] { "buyback_fragment_times", "2" }, new[] { "puzzle_continue_coin", "30" }, new[] { "card_awakening_value_limit", "100" }, new[] { "album_story_open_item_id", StoryKeyItemId.ToString() }, new[] { "album_story_open_item_shop_id", StoryKeyShopId.ToString() },
             new[] { "tutorial_training_base_card_id", CardId.ToString() }, new[] { "tutorial_training_mat_card_id", TrainingMaterialCardId.ToString() },
         };
+
+        /// <summary>
+        /// The files the game loads for the rows Build makes, by the names it gives them: home's background
+        /// (its resource id), the member's picture (60, then the resource id in eight digits), her
+        /// icons (51 and 55, then her id in eight digits), the card's pictures in each size and form (the
+        /// size in two digits, the card id in six, then 01, or 02 and 03 awakened), every item's icon (52,
+        /// then its resource id, which is its id, in eight digits), the card's chibi character
+        /// (its member in three digits, its costume in four), the stage set of the stages' scenery (150000, then the
+        /// rounds' background in four digits), the stories' scenarios (their ids), the movie (its id, then .usm),
+        /// the beginners' challenge's first page's banner (its folder, 49, 2, the banner's 10001 and the page in two digits),
+        /// the live lesson's quest buttons' banner (its folder, 40, 00, 5, then the latest chapter's top resource id, 0
+        /// as none is given), the player's birthday story (95, 0, 03, the member in three digits, the row in two) and
+        /// the scenarios and first oshimen choice's background the tutorials name by fixed ids.
+        /// </summary>
+        public static readonly string[] Files = new[] { BackgroundResourceId.ToString(), "60" + PictureId.ToString("D8"), "51" + MemberId.ToString("D8"), "55" + MemberId.ToString("D8") }
+            .Concat(Enumerable.Range(1, 4).SelectMany(size => Enumerable.Range(1, 3).Select(form => size.ToString("D2") + CardId.ToString("D6") + form.ToString("D2"))))
+            .Concat(Build().item.Select(item => "52" + item.resource_id.ToString("D8"))).Concat(new[] { ChibiFile, StageFile }).Concat(TutorialStoryIds.Append(GroupStoryId).Select(id => id.ToString())).Append(MemberMovieStoryId + ".usm")
+            .Append("640x262/4921000101").Append("652x208/4000500000").Append("95003" + MemberId.ToString("D3") + "01")
+            .Concat(new[] { 9000001000, 9000000001, 9000000002, 9000000003, 9000000011, 9000000012, 1000000006 }.Select(id => id.ToString())).ToArray();
 
         public static Quanonia.All Build()
         {
