@@ -65,7 +65,7 @@ namespace Games.Tests.Core
             Assert.Equal("notify", Interrupt("home"));
             Assert.Equal("home", Interrupt("event"));
 
-            var today = DateTime.Now;
+            var today = AppTimeUtil.Now;
             lock (state) state.Data.user.birthday = today.Month * 100 + today.Day;
             Assert.Equal("birthplayer", Interrupt("home"));
         }
