@@ -23,8 +23,8 @@ namespace Assets.Scripts.Application.Adventure.CustomCommand
             TargetName = this.ParseCellOptional(AdvColumnName.Arg1, string.Empty);
             MemberId = this.ParseCellOptional(AdvColumnName.Arg3, 0L);
             SequenceId = this.ParseCellOptional(AdvColumnName.Arg4, 0);
-            // Wait keeps the scenario blocked until the controller calls back. That callback is
-            // the only place IsComplete turns true.
+            // Wait keeps the scenario blocked until the controller calls back. IsComplete also
+            // turns true when no controller is found.
             IsComplete = false;
         }
 
@@ -69,8 +69,8 @@ namespace Assets.Scripts.Application.Adventure.CustomCommand
             var controller = this.FindComponent<IBirthdayController>(engine, TargetName);
             if (controller == null)
             {
-                // When no controller is found, IsComplete stays false, so Wait keeps returning
-                // true.
+                // When no controller is found, there is nothing to wait for.
+                IsComplete = true;
                 return;
             }
 
@@ -84,8 +84,8 @@ namespace Assets.Scripts.Application.Adventure.CustomCommand
         /// <returns></returns>
         public override bool Wait(AdvEngine engine)
         {
-            // The thread is held while this returns true. Completion depends entirely on the
-            // callback passed to Initialize.
+            // The thread is held while this returns true. Completion depends on the callback
+            // passed to Initialize, when a controller was found.
             return !IsComplete;
         }
     }
