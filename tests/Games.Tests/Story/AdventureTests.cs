@@ -55,6 +55,8 @@ namespace Games.Tests.Story
             public GameObject Skip;
             public AdvUguiMessageWindowExtension Window;
             public Text PlayerName;
+            public GameObject MainAnim;
+            public Text MainAnimText;
             public AdvUguiManagerExtension Ui;
             public Text[] TitleTexts;
             public TutorialProfileController Profile;
@@ -95,6 +97,12 @@ namespace Games.Tests.Story
                 TitleTexts = new[] { Part<Text>("line 1", title.transform), Part<Text>("line 2", title.transform) };
                 Set(title, "texts", TitleTexts);
                 Set(commands, "titleAnimController", title);
+                MainAnim = new GameObject("main scenario animation", typeof(RectTransform));
+                MainAnim.transform.SetParent(root.transform, false);
+                var group = Part<TextGroupController>("texts", MainAnim.transform);
+                MainAnimText = Part<Text>("line", group.transform);
+                Set(group, "texts", new[] { MainAnimText });
+                Set(commands, "mainScenarioAnim", MainAnim);
                 Profile = Part<TutorialProfileController>("profile", root.transform);
                 Confirm = Part<ProfileConfirmController>("confirm", Profile.transform);
                 foreach (var field in new[] { "nameText", "nickNameText", "birthDayText" })
@@ -135,6 +143,8 @@ namespace Games.Tests.Story
                 new[] { "Title", "The first day" },
                 new[] { "StartupSkipButton", "false" },
                 new[] { "NameType", "Player" },
+                new[] { "MainScenarioAnim", "Away", "", "", "false" },
+                new[] { "MainScenarioAnim", "Back" },
                 new[] { "", "Me", "", "", "", "", "", "", "Good morning." },
                 new[] { "SkipTrue" },
                 new[] { "Selection", "smile", "", "", "", "", "", "", "Smile", "1" },
@@ -152,6 +162,8 @@ namespace Games.Tests.Story
             Assert.Equal("The first day", room.Caption.Title);
             Assert.Equal("Good morning.", room.Engine.MessageWindowManager.CurrentWindow.Text);
             Assert.Equal("Me", room.PlayerName.text);
+            Assert.True(room.MainAnim.activeSelf);
+            Assert.Equal("Back", room.MainAnimText.text);
             Assert.False(room.Skip.activeSelf);
             Assert.False(scene.IsDone());
 

@@ -39,7 +39,7 @@ namespace Assets.Scripts.Application.Adventure.CustomCommand
             // the active state.
             if (Target == null) { return; }
 
-            var controller = Target.GetComponentInChildren<TextGroupController>();
+            var controller = Target.GetComponentInChildren<TextGroupController>(true);
             if (controller == null) { return; }
 
             controller.SetText(Texts);
