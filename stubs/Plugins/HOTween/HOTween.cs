@@ -229,9 +229,15 @@ namespace Holoville.HOTween
             return found.Count;
         }
 
-        public static List<Tweener> GetAllTweens()
+        /// <summary>Kills the tweens with this id; returns how many.</summary>
+        public static int Kill(string p_id)
         {
-            return new List<Tweener>(tweens);
+            var found = tweens.FindAll(tweener => tweener.id == p_id);
+            foreach (var tweener in found)
+            {
+                tweener.Kill();
+            }
+            return found.Count;
         }
     }
 }

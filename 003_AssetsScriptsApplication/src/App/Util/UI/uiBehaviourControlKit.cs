@@ -421,6 +421,11 @@ public class uiBehaviourControlKit : MonoBehaviour
 	[HideInInspector]
 	public float prop;
 
+	private class ValueHolder
+	{
+		public float prop;
+	}
+
 	private static readonly float startValue = 0f;
 
 	private static readonly float endValue = 1f;
@@ -692,13 +697,13 @@ public class uiBehaviourControlKit : MonoBehaviour
 		// Snaps each enabled Out channel to value 0, which is that setting's to value.
 		SetOutTo ();
 
-		//開いているツイートを全て消す
-		foreach(var t in HOTween.GetAllTweens().ToArray())
-		{
-			// Iterates a copy because Kill changes HOTween's tween list. Every tween in HOTween is
-			// ended, not only this object's.
-			t.Kill();
-		}
+		//このオブジェクトのツイーンを消す
+		HOTween.Kill (GetName (moveName));
+		HOTween.Kill (GetName (sizeName));
+		HOTween.Kill (GetName (rotationName));
+		HOTween.Kill (GetName (scaleName));
+		HOTween.Kill (GetName (colorName));
+		HOTween.Kill (GetName (fadeName));
 	}
 
 	private string GetName(string suffix)
@@ -712,19 +717,19 @@ public class uiBehaviourControlKit : MonoBehaviour
 		// 1 lasts 1.5 seconds.
 		var time = setting.valueRateTime ? setting.time * Mathf.Abs(to - from) : setting.time;
 
-		// HOTween tweens the field through the string "prop", so renaming prop breaks every
-		// channel.
-		HOTween.To (this, time,
+		// HOTween tweens the holder's field through the string "prop", so renaming that field
+		// breaks every channel.
+		var holder = new ValueHolder { prop = from };
+		HOTween.To (holder, time,
 			new TweenParms ()
 			.Id(name)
-			.Prop ("prop", 1f)
+			.Prop ("prop", to)
 			.OnUpdate ((p_callbackData) =>
 				{
-					// The tween only ever drives prop toward 1. When the run starts at startValue
-					// the updater receives prop (0 to 1); from any other value it receives 1 -
-					// prop (1 to 0). This is how Out plays backwards through the same tween.
-					SendMessage (onupdate, ((bool)p_callbackData.parms[0]) ? prop : 1f - prop, SendMessageOptions.DontRequireReceiver);
-				}, Mathf.Approximately (from, startValue))
+					// Each run has its own holder, driven from 'from' to 'to'. This is how Out
+					// plays backwards from 1 to 0.
+					SendMessage (onupdate, holder.prop, SendMessageOptions.DontRequireReceiver);
+				})
 			.Ease (setting.ease)
 			.Delay (setting.delay)
 			.OnStart(() =>
@@ -741,7 +746,7 @@ public class uiBehaviourControlKit : MonoBehaviour
 						setting.onCompleteEvent.Invoke();
 					}
 
-					// Resets prop so the next run tweens it up from 0 again.
+					// Resets prop to 0 after a run.
 					prop = 0f;
 				}));
 	}
