@@ -114,7 +114,7 @@ namespace Assets.Scripts
                 // The pair overload removes an entry only if both the key and the value match.
                 // IndexOf is a linear search, so a remove costs O(n). Removing b from [a, b, c]
                 // leaves [a, c], with the values shifting the same way.
-                var i = keys.IndexOf(item.Key);
+                var i = IndexOfKey(item.Key);
                 keys.RemoveAt(i);
                 values.RemoveAt(i);
                 return true;
@@ -152,7 +152,7 @@ namespace Assets.Scripts
             {
                 // The key is known to be present at this point, so i is a valid index for both
                 // lists.
-                var i = keys.IndexOf(key);
+                var i = IndexOfKey(key);
                 keys.RemoveAt(i);
                 values.RemoveAt(i);
                 return true;
@@ -165,6 +165,16 @@ namespace Assets.Scripts
             return internalDictionary.TryGetValue(key, out value);
         }
 
+        private int IndexOfKey(TKey key)
+        {
+            var comparer = ((Dictionary<TKey, TValue>)internalDictionary).Comparer;
+            for (var i = 0; i < keys.Count; i++)
+            {
+                if (comparer.Equals(keys[i], key)) return i;
+            }
+            return -1;
+        }
+
         public TValue this[TKey key]
         {
             get { return internalDictionary[key]; }
@@ -174,7 +184,7 @@ namespace Assets.Scripts
                 {
                     // Replacing a value keeps its position. A new key is appended at the end, so
                     // with three entries it lands at index 3.
-                    values[keys.IndexOf(key)] = value;
+                    values[IndexOfKey(key)] = value;
                     internalDictionary[key] = value;
                 }
                 else //Keyがない場合は追加する。
