@@ -17,16 +17,15 @@ namespace Assets.Scripts
             // Only the value view itself is checked. The casts below assume it also implements
             // ICollection<Int32> and IList<Int32>; if it doesn't, they throw InvalidCastException.
             if (source == null) throw new ArgumentNullException("source");
-            // Sums by index over a Count read once. There is no checked block, so an Int32
-            // overflow follows the project's arithmetic context, which wraps silently under C#'s
-            // default unchecked setting. Example: Int32.MaxValue + 1 gives Int32.MinValue.
+            // Sums by index over a Count read once. The addition is checked, so an Int32
+            // overflow throws OverflowException. Example: Int32.MaxValue + 1 throws.
             Int32 num1 = 0;
             int count = ((ICollection<Int32>) source).Count;
             for (int index = 0; index < count; ++index)
             {
                 // Indexing through IList<Int32> avoids an enumerator. Each index from 0 to Count -
                 // 1 is read once, in order.
-                num1 += ((IList<Int32>) source)[index];
+                num1 = checked(num1 + ((IList<Int32>) source)[index]);
             }
             return num1;
         }
@@ -53,9 +52,9 @@ namespace Assets.Scripts
                     Int32? nullable3 = nullable1;
                     Int32? nullable4 = nullable2;
                     // Both operands have values at this point, so the null branch of the
-                    // conditional is never taken. The addition is unchecked here, as in the
+                    // conditional is never taken. The addition is checked here, as in the
                     // non-nullable overload.
-                    nullable1 = nullable3.HasValue & nullable4.HasValue ? new Int32?(nullable3.GetValueOrDefault() + nullable4.GetValueOrDefault()) : new Int32?();
+                    nullable1 = nullable3.HasValue & nullable4.HasValue ? new Int32?(checked(nullable3.GetValueOrDefault() + nullable4.GetValueOrDefault())) : new Int32?();
                 }
             }
             return nullable1;
@@ -63,14 +62,14 @@ namespace Assets.Scripts
 
         public static Int64 Sum<TKey>(this FastDictionary<TKey, Int64>.IExternalValueCollection source)
         {
-            // Like the Int32 overload: no checked block, so an Int64 overflow follows the
-            // project's arithmetic context.
+            // Like the Int32 overload: the addition is checked, so an Int64 overflow throws
+            // OverflowException.
             if (source == null) throw new ArgumentNullException("source");
             Int64 num1 = 0;
             int count = ((ICollection<Int64>) source).Count;
             for (int index = 0; index < count; ++index)
             {
-                num1 += ((IList<Int64>) source)[index];
+                num1 = checked(num1 + ((IList<Int64>) source)[index]);
             }
             return num1;
         }
@@ -93,7 +92,7 @@ namespace Assets.Scripts
                         nullable1 = new Int64?(0L);
                     Int64? nullable3 = nullable1;
                     Int64? nullable4 = nullable2;
-                    nullable1 = nullable3.HasValue & nullable4.HasValue ? new Int64?(nullable3.GetValueOrDefault() + nullable4.GetValueOrDefault()) : new Int64?();
+                    nullable1 = nullable3.HasValue & nullable4.HasValue ? new Int64?(checked(nullable3.GetValueOrDefault() + nullable4.GetValueOrDefault())) : new Int64?();
                 }
             }
             return nullable1;
