@@ -119,6 +119,7 @@ namespace Assets.Scripts.Application.AsyncLoading
 			dispHeight = a_dispHeight;
 
 			//配置データ
+			dispEndX = -1;
 			deploymentData = new Slot[maxWidth, maxHeight];
 			for (int y = 0; y < maxHeight; y++)
 			{
@@ -154,6 +155,7 @@ namespace Assets.Scripts.Application.AsyncLoading
 		{
 			//情報を入れる
 			deploymentData[positionX, positionY].Set(positionX, positionY, category, dataPath, inDataName, loadingImageID);
+			dispEndX = -1;
 
 			//再配置
 			isRequestLoad = true;
