@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application.AsyncLoading
         {
             // An error is reported whenever no bytes are available, so calling this before IsDone
             // is true may also report one.
-            return www.bytes == null;
+            return www.bytes == null || !string.IsNullOrEmpty(www.error);
         }
 
         public override byte[] GetData()
