@@ -12,12 +12,18 @@ public class BadgeUIController : MonoBehaviour
     private Text text;
     #endregion SerializeField
 
+    // Initialize メソッドが呼ばれたかどうか
+    private bool isInitialized;
+
 
     #region UnityMethod
     private void Awake()
     {
         // The badge starts hidden until one of the Initialize methods shows it.
-        HideBadge();
+        if (!isInitialized)
+        {
+            HideBadge();
+        }
     }
     #endregion UnityMethod
 
@@ -43,6 +49,7 @@ public class BadgeUIController : MonoBehaviour
             HideBadge();
             return;
         }
+        isInitialized = true;
         gameObject.SetActive(true);
 
         text.text = count.ToString();
@@ -55,6 +62,7 @@ public class BadgeUIController : MonoBehaviour
     /// </summary>
     public void InitializeExclamation()
     {
+        isInitialized = true;
         gameObject.SetActive(true);
 
         text.text = "！";
