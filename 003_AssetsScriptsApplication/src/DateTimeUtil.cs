@@ -122,7 +122,7 @@ namespace Assets.Scripts.Application
             }
 
             // 公開時間より前の場合は失敗
-            if (open > timeOfDay)
+            if (open > timeOfDay && !(close < open && timeOfDay <= close))
             {
                 return false;
             }
@@ -216,7 +216,8 @@ namespace Assets.Scripts.Application
             {
                 // パースできない場合はnull
                 TimeSpan output;
-                return TimeSpan.TryParse(term.open_time, out output) ? (TimeSpan?)output : null;
+                TimeSpan close;
+                return TimeSpan.TryParse(term.open_time, out output) && TimeSpan.TryParse(term.close_time, out close) ? (TimeSpan?)output : null;
             }).Where(t => t.HasValue).Select(t => t.Value).ToList();
             // Close times are shifted by a day when they fall before their term's open time. The
             // computed close can then land on the following date.
@@ -229,10 +230,10 @@ namespace Assets.Scripts.Application
                     return (TimeSpan?)null;
                 }
                 TimeSpan open;
-                // openがない場合は何もしない
+                // openがない場合は対象外
                 if (!TimeSpan.TryParse(term.open_time, out open))
                 {
-                    return close;
+                    return (TimeSpan?)null;
                 }
                 // 終了時刻を補正（終了時刻が開始時刻を跨いだ場合）
                 if (close < open)
@@ -265,7 +266,9 @@ namespace Assets.Scripts.Application
                 {
                     open,
                     close
-                }).Where(t => time >= t.open && time <= t.close).OrderBy(t => t.close).FirstOrDefault();
+                }).Where(t => time >= t.open && time <= t.close || time.Add(TimeSpan.FromDays(1)) <= t.close)
+                  .Select(t => new { t.open, close = time >= t.open && time <= t.close ? t.close : t.close.Subtract(TimeSpan.FromDays(1)) })
+                  .OrderBy(t => t.close).FirstOrDefault();
                 if (term != null)
                 {
                     return dateTime.Date.Add(term.close);

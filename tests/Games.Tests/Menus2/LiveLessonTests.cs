@@ -159,6 +159,23 @@ namespace Games.Tests.Menus2
         }
 
         [Fact]
+        public void AChapterWhoseHoursRunPastMidnightIsOpenAfterMidnightUntilItsClose()
+        {
+            using (new MenusWorld(state =>
+            {
+                Lessons(state);
+                // The stand-in's clock at 1 a.m., within the first chapter's hours of 22:00 to 02:00.
+                state.Clock = DateTime.Parse("2030-06-15 01:00:00", System.Globalization.CultureInfo.InvariantCulture) - DateTime.UtcNow.AddHours(9);
+                state.Master.chapter_term.Add(new Quanonia.ChapterTerm { id = 1, chapter_id = First, open_time = "22:00:00", close_time = "02:00:00" });
+            }))
+            {
+                var chapter = ChapterButtonModel.Create(MasterUtil.GetChapter(First), false);
+                Assert.False(chapter.IsLock);
+                Assert.Equal(new DateTime(2030, 6, 15, 2, 0, 0), chapter.NextDateTime);
+            }
+        }
+
+        [Fact]
         public void TheSecretStageOpensOnceEveryStageIsClearedAtItsRankOnTheServerAsItsPageShowsAndTheNextChapterOnceTheChapterIs()
         {
             using (var world = new MenusWorld(state =>
