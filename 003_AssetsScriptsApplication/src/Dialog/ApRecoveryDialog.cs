@@ -95,9 +95,12 @@ namespace Assets.Scripts.Application.Dialog
             SharedInteractableMask.MaskOn(InteractableMask.Default);
             ShopService.RequestBuyRecoverAp(ap.id).ToObservable().Subscribe(u =>
             {
-                // The mask is only lifted on success; an error from the request leaves it on.
+                // The mask is lifted on success and also when the request fails.
                 SharedInteractableMask.MaskOff(InteractableMask.Default);
                 ReqEndDialog();
+            }, ex =>
+            {
+                SharedInteractableMask.MaskOff(InteractableMask.Default);
             }).AddTo(this);
         }
 
