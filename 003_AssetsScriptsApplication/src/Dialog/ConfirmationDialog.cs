@@ -411,8 +411,8 @@ namespace Assets.Scripts.Application.Dialog
                 () =>
                 {
                     StoryLauncherArg arg = null;
-                    // An Event story leaves arg null, and the PreLoad call in the coroutine would
-                    // then throw.
+                    // Any other story type leaves arg null, and the PreLoad call in the coroutine
+                    // would then throw.
                     switch (storyType)
                     {
                         case MasterUtil.StoryType.Member:
@@ -429,6 +429,11 @@ namespace Assets.Scripts.Application.Dialog
                                 break;
                             }
                         case MasterUtil.StoryType.Group:
+                            {
+                                arg = StoryLauncherArg.Create(masterStoryID);
+                                break;
+                            }
+                        case MasterUtil.StoryType.Event:
                             {
                                 arg = StoryLauncherArg.Create(masterStoryID);
                                 break;
