@@ -307,7 +307,7 @@ namespace Assets.Scripts.Application.Dialog
 			// SetParent keeps the world transform by default, so the local position, rotation and
 			// scale are set again right after each reparent.
 			blind.transform.SetParent(transform);
-			blind.transform.localPosition = startPos;
+			blind.transform.localPosition = Vector3.zero;
 			blind.transform.localEulerAngles = Vector3.zero;
 			blind.transform.localScale = Vector3.one;
 
@@ -371,7 +371,7 @@ namespace Assets.Scripts.Application.Dialog
 		{
 			var dotweenAnimation = target.GetDoTweenAnimation(dialogOutAnimation.id) ??
 						target.AddComponent<DOTweenAnimation>();
-			dotweenAnimation.Copy(dialogInAnimation);
+			dotweenAnimation.Copy(dialogOutAnimation);
 			// The out slide ends at endPos, which Awake sets to the same value as startPos.
 			dotweenAnimation.endValueV3 = endPos;
 			dotweenAnimation.target = target.GetComponent<RectTransform>();

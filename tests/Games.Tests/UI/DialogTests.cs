@@ -49,6 +49,7 @@ namespace Games.Tests.UI
             Assert.True(EngineLoop.RunUntil(() => dialog.YesButton.enabled, 60));
             Assert.True(DialogManager.Instance.IsDiaogOpen());
             Assert.Equal(Vector3.zero, dialog.transform.localPosition);
+            Assert.Equal(Vector3.zero, dialog.BlindScreen.transform.localPosition);
             Tap(dialog.YesButton);
 
             Assert.Equal("yes", answer);
