@@ -361,6 +361,13 @@ namespace Effect
 
 								if(color)
 								{
+									meshFlg = gameObject.GetComponent<MeshFilter> () != null;
+
+									if (meshFlg)
+									{
+										mesh = meshAnimeManager.mesh;
+									}
+
 									ColorSet();
 								}
 
@@ -505,7 +512,7 @@ namespace Effect
 					_StartTime = 0f;
 				}
 
-					ThisTime = ThisTime % AnimeTime;
+					ThisTime = ThisTime % (AnimeTime + _StartTime);
 						break;
 			}
 		}
