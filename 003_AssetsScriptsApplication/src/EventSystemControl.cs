@@ -45,10 +45,12 @@ namespace Assets.Scripts.Application
             Instance = this;
 
             // シーンが遷移したタイミングで実行
-            SceneManager.sceneLoaded += (scene, mode) =>
-            {
-                RemoveEventSystemIfMultiple(scene);
-            };
+            SceneManager.sceneLoaded += OnSceneLoaded;
+        }
+
+        private void OnSceneLoaded(UnityEngine.SceneManagement.Scene scene, LoadSceneMode mode)
+        {
+            RemoveEventSystemIfMultiple(scene);
         }
 
         /// <summary>
@@ -56,6 +58,7 @@ namespace Assets.Scripts.Application
         /// </summary>
         private void OnDestroy()
         {
+            SceneManager.sceneLoaded -= OnSceneLoaded;
             Instance = null;
         }
 
