@@ -510,17 +510,20 @@ namespace Assets.Scripts.Application.GameMain
         }
 
         /// <summary>
-        /// The cell is popped with its colour first; the type then sets its behaviour. Listed types
-        /// draw their life and params from PopRatio; any other non-Default type gets all zeros.
+        /// The cell is popped with its colour first; the type then sets its behaviour. A reserved
+        /// drop takes its event's params; otherwise listed types draw their life and params from
+        /// PopRatio, and any other non-Default type gets all zeros.
         /// </summary>
         public void PopRandomCell(int x, int y)
         {
             ColorType popColor;
             CellController.CellType popType;
+            ReserveDrop drop = default(ReserveDrop);
+            bool reserved = this.reserveDropQueue.Any<ReserveDrop>();
             
-            if (this.reserveDropQueue.Any<ReserveDrop>())
+            if (reserved)
             {
-                ReserveDrop drop = this.reserveDropQueue.Dequeue();
+                drop = this.reserveDropQueue.Dequeue();
                 popColor = drop.colorType;
                 popType = drop.cellType;
             }
@@ -531,6 +534,14 @@ namespace Assets.Scripts.Application.GameMain
             }
 
             CellController controller = this.PopCellByColor(x, y, popColor);
+            if (reserved)
+            {
+                if (popType != CellController.CellType.Default)
+                {
+                    controller.ChangeBehaviour(popType, drop.param1, drop.param2, drop.param3);
+                }
+                return;
+            }
 
             PopRatio popRatio = GameMainManager.GetInstance().StageManager.PopRatio;
             switch (popType)    
@@ -731,8 +742,12 @@ namespace Assets.Scripts.Application.GameMain
                     }
                     if (controller != null)
                     {
+                        if (GameMainManager.GetInstance().StageManager.GameProgress.PokeCount.Length == 0)
+                        {
+                            GameMainManager.GetInstance().StageManager.GameProgress.PokeCount = new int[5];
+                        }
                         GameMainManager.GetInstance().StageManager.GameProgress.PokeCount[(int) controller.colorType]++;
-                        GameMainManager.GetInstance().UnitUIManager.AddSkillGaugeFromColor(cell.colorType, cell);
+                        GameMainManager.GetInstance().UnitUIManager.AddSkillGaugeFromColor(controller.colorType, cell);
                     }
                 }
                 this.missionBoardController.UpdateMissionStatus();
