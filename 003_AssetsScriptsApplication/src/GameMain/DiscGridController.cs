@@ -226,7 +226,7 @@ namespace Assets.Scripts.Application.GameMain
         public void InitializeGridLines()
         {
             int index = 0;
-            foreach (GridTileController tile in gridList)
+            foreach (GridTileController tile in gridList.Where(t => t.transform.parent == gridPivot.transform))
             {
                 SetLinesByIndex(tile, index);
                 index++;
@@ -400,6 +400,10 @@ namespace Assets.Scripts.Application.GameMain
                 { 1,new List<int>(){ 0, _gridRange - 1 } },
                 { _gridRange - 1,new List<int>(){ 0, _gridRange - 1 } }
             };
+            foreach (GridTileController tile in gridList.Where(t => t.transform.parent == gridPivot.transform))
+            {
+                tile.gameObject.SetActive(true);
+            }
 
             // Column 0 and the corners stay null in gridWall; only valid slots get a GridWall and
             // a wall object.
