@@ -183,8 +183,11 @@ namespace Assets.Scripts.Application.GameMain {
 
 		public void PlayInterludeVoice() {
 
-			// Dequeue throws on an empty queue. RandomizeInterludeVoice must run first, and with
-			// no unlocked voices the queue stays empty.
+			// Nothing plays while the queue is empty: before RandomizeInterludeVoice runs, or
+			// with no unlocked voices.
+			if (this.interludeVoiceQueue.Count == 0) {
+				return;
+			}
 			var cueName = this.interludeVoiceQueue.Dequeue();
 
 			Singleton<Sound>.Instance.PlayVoice(cueName);

@@ -232,6 +232,8 @@ namespace Games.Tests.Puzzle
             {
                 var puzzle = PuzzleMaster.Add(s, missionValue: 1000000);
                 PuzzleMaster.Board(puzzle, (x, y) => new long[] { (x + y / 3) % 5, 1, 0 });
+                // A card with no interlude voice open, so a move has none to play.
+                s.Data.card.Single().interlude_voice1 = 0;
             }))
             {
                 var manager = world.Start(PuzzleMaster.StageId);
