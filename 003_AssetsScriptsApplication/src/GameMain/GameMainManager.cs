@@ -263,11 +263,11 @@ namespace Assets.Scripts.Application.GameMain
             // Set first, so any later GetInstance call in this scene finds this instance.
             sharedInstance = this;
             commonDialogCamera = DialogManager.Instance.GetComponentInChildren<Camera>();
-            // The shared dialog camera is turned on only when no dialog is open under the
+            // The shared dialog camera is turned off only when no dialog is open under the
             // DialogManager.
             if(DialogManager.Instance.GetComponentInChildren<DialogBase>() == null)
             {
-                commonDialogCamera.enabled = true;
+                commonDialogCamera.enabled = false;
             }
             
             // The stage camera renders into a texture sized to the RawImage rect at wake time,
