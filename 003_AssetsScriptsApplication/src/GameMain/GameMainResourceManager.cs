@@ -226,6 +226,7 @@ namespace Assets.Scripts.Application.GameMain
                 var updator = cell.Updator;
                 updator.InitializeIndex(x, y, false);
                 cell.transform.SetParent(GameMainManager.GetInstance().DiscController.pivot);
+                cell.transform.localScale = Vector3.one;
                 cellCache.Add(cell);
             }
 
