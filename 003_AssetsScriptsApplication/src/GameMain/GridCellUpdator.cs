@@ -90,6 +90,9 @@ namespace Assets.Scripts.Application.GameMain {
             // With popOuter, the cell starts GridRange rows off its slot on Y, so the next
             // reposition moves it in.
             transform.position = GetPositionFromIndex (popOuter);
+            if (popOuter) {
+                updatedIndex = true;
+            }
         }
 
         List<WarpIndex> warpList = new List<WarpIndex>();
