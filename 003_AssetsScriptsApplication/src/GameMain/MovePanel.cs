@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application.GameMain
 
             yield return YieldCache.WaitForSeconds(0.3f);
 
-            GameMainManager.GetInstance().DiscGridController.InitializeCell(cell, cell.Updator.positionX + moveX, cell.Updator.positionY + moveY);
+            GameMainManager.GetInstance().DiscGridController.InitializeCell(cell, cell.Updator.positionX, cell.Updator.positionY);
         }
     }
 }
