@@ -90,7 +90,7 @@ namespace Assets.Scripts.Application.GameMain
                 } while (time < duration);
 
                 // Snap to the exact target so rounding in the last Lerp step leaves no error.
-                tempModelSetting.bloom = targetSetting;
+                tempModelSetting = blooomModel.settings;
                 tempProfile.bloom.settings = tempModelSetting;
 
                 yield break;
