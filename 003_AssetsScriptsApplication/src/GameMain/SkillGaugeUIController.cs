@@ -86,6 +86,7 @@ namespace Assets.Scripts.Application.GameMain
             else
             {
                 // The bar stops at full even when the count overshoots.
+                gauge.enabled = true;
                 slider.DOValue((float)skill.invoke_count, 0.3f)
                     .OnComplete(() =>
                     {
