@@ -274,11 +274,12 @@ namespace Assets.Scripts.Application.GameMain
             // range counts scan passes. A range of 0 is treated as 1, which scans only the pivot
             // column.
             if (range == 0) range = 1;
+            var originX = pivotX;
             for (var i = 1; i <= range; i++)
             {
                 var nextY = (i % 2 != 0);
-                if (nextY) pivotX += i / 2;
-                else pivotX -= i / 2;
+                if (nextY) pivotX = originX + i / 2;
+                else pivotX = originX - i / 2;
 
                 if (back != 0)
                 {
@@ -345,12 +346,13 @@ namespace Assets.Scripts.Application.GameMain
         private void SelectHorizontalInternal(int pivotX, int pivotY, int back, int range)
         {
             if (range == 0) range = 1;
+            var originY = pivotY;
             for (var i = 1; i <= range; i++)
             {
                 // range counts scan passes, as in the vertical scan; 0 scans only the pivot row.
                 var nextY = (i % 2 != 0);
-                if (nextY) pivotY -= i / 2;
-                else pivotY += i / 2;
+                if (nextY) pivotY = originY - i / 2;
+                else pivotY = originY + i / 2;
 
                 if (back != 0)
                 {
@@ -805,13 +807,14 @@ namespace Assets.Scripts.Application.GameMain
 
             // When EffectParam1 is set, list is replaced by every Default cell on the board of
             // those source colours that is not already a destination colour. When it is 0, the
-            // search result is kept.
+            // Default cells of the search result are kept.
             if (order.behaviour.EffectParam1 != 0)
             {
                 var targetColorList = GetColorTypesFromValue(order.behaviour.EffectParam1);
                 PickupColorFromAll(targetColorList, colorList);
             }
 
+            RemoveNotDefaultFromTargetList();
             // EffectParam3 caps how many cells change colour; 0 keeps all of them.
             TakeFromTargetList(order.behaviour.EffectParam3);
 

@@ -76,6 +76,24 @@ namespace Games.Tests.Puzzle
                 Assert.True(manager.StageManager.GameProgress.Score - score >= 100 * column.Length);
                 Assert.Empty(world.Exceptions);
             }
+
+            // A skill recolouring the whole board to red leaves its gimmicks (a row of locks) be.
+            using (var world = new PuzzleWorld(s =>
+            {
+                var puzzle = PuzzleMaster.Add(s, missionValue: 1000000, invokeCount: 1);
+                PuzzleMaster.Board(puzzle, (x, y) => y == 6 ? new long[] { 0, (long)CellController.CellType.Lock, 3 } : new long[] { (x + y / 3) % 5, 1, 0 });
+                var skill = s.Master.active_skill.Single(k => k.id == PuzzleMaster.SkillId);
+                skill.skill_type = (long)SkillEffectType.TransColor;
+                skill.area_type = (long)SkillAreaType.All;
+                skill.skill_param2 = 1;
+            }))
+            {
+                var manager = world.Start(PuzzleMaster.StageId, auto: true);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainSkillDoneState>()));
+                Assert.True(world.RunUntil(() => !world.IsIn<GameMainSkillDoneState>()));
+                Assert.Contains(manager.DiscController.cellList, cell => cell.behaviourType == CellController.CellType.Lock);
+                Assert.Empty(world.Exceptions);
+            }
         }
 
         [Fact]
