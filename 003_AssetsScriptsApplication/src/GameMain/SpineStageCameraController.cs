@@ -85,13 +85,13 @@ namespace Assets.Scripts.Application.GameMain
                 return;
             }
 
-            // Rerolls until the pick differs from the last one. With a single clip and lastIndex 0
-            // this never ends.
+            // Rerolls until the pick differs from the last one. With a single clip that clip is
+            // played again.
             var index = 0;
             do
             {
                 index = UnityEngine.Random.Range(0, clipNames.Count);
-            } while (index == lastIndex);
+            } while (index == lastIndex && clipNames.Count > 1);
 
             // Rewinds first so a clip that played before starts again from the beginning.
             anim[clipNames[index]].time = 0.0f;
