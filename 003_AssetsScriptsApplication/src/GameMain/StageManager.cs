@@ -829,8 +829,7 @@ namespace Assets.Scripts.Application.GameMain
         /// </summary>
         private void ApplyComboPassiveSkill(ref int baseScore)
         {
-            this.ApplyPassiveSkill(ref baseScore, PassiveSkillType.SwipeScoreUpValue);
-            this.ApplyPassiveSkill(ref baseScore, PassiveSkillType.SwipeScoreUpRate);
+            this.ApplyPassiveSkill(ref baseScore, PassiveSkillType.ComboScoreUpValue);
         }
 
         /// <summary>
