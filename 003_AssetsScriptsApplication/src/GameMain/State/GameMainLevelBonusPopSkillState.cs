@@ -158,6 +158,12 @@ namespace Assets.Scripts.Application.GameMain.State
             // was found.
             count--;
 
+            if (target == null)
+            {
+                GameMainManager.GetInstance().TextAnimationController.OnCompleteClearBonus();
+                yield break;
+            }
+
             GameMainManager.GetInstance().DiscController.SkillStandBy.Clear();
             GameMainManager.GetInstance().DiscController.SkillStandBy.Enqueue(target);
 			GameMainManager.GetInstance().
