@@ -243,7 +243,7 @@ namespace Assets.Scripts.Application.GameMain.State
             }
             else if (backGroundTapList.IndexOf(cell) == (backGroundTapList.Count - 2))
             {
-                backGroundTapList.Remove(cell);
+                backGroundTapList.RemoveAt(backGroundTapList.Count - 1);
                 GameMainManager.GetInstance().DiscController.ConnectLineManager.RemoveConnectLineOnBackground();
             }
         }
