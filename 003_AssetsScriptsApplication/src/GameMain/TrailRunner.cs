@@ -47,7 +47,7 @@ namespace Assets.Scripts.Application.GameMain {
 				this.effectCache.Add(target);
 			}
 			target.transform.localScale = Vector3.one * scale;
-			yield return StartCoroutine(StartTrailInternal(target.gameObject, param));
+			yield return StartCoroutine(StartTrailInternal(target.gameObject, param, startDelay));
 			yield return YieldCache.WaitForSeconds(endDelay);
 
 			// Deactivating returns the object to the pool before onComplete runs, so the callback
