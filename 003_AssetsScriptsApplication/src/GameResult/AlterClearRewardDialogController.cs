@@ -104,6 +104,7 @@ namespace Assets.Scripts.Application.GameResult
 
 			yield return YieldCache.WaitForSeconds(0.5f);
 
+			routine = null;
 			onCompleteShowReward();
 		}
 
