@@ -126,6 +126,7 @@ namespace Assets.Scripts.Application.GameResult
 				icon.PopBonus();
 			}
 
+			routine = null;
 			onCompleteShowReward();
 		}
 
