@@ -366,6 +366,8 @@ namespace Assets.Scripts.Application.GameResult
             {
                 StopCoroutine(animationRoutine);
             }
+            normalProgressBar.DOKill();
+            bonusProgressBar.DOKill();
 
             // One effect covers every level skipped by forcing completion.
             if (cardLevel < resultCard.level)
