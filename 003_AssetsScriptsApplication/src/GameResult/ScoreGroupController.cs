@@ -114,6 +114,7 @@ namespace Assets.Scripts.Application.GameResult
 				StopCoroutine(animationRoutine);
 			}
 
+			expBar.DOKill();
 			InitializeResultState();
 		}
 
