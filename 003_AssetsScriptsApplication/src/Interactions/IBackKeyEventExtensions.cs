@@ -86,6 +86,10 @@ namespace Assets.Scripts.Application.Interactions
             public void Dispose()
             {
                 disposed = true;
+                var disposableBody = body as IDisposable;
+                if (disposableBody != null) {
+                    disposableBody.Dispose();
+                }
             }
 
             public bool MoveNext()

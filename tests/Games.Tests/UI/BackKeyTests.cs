@@ -112,6 +112,32 @@ namespace Games.Tests.UI
         }
 
         [Fact]
+        public void TheKeyIsHeardAgainOnceTheScreenOfARequestCoroutineIsGone()
+        {
+            var heard = 0;
+            IEnumerator Request()
+            {
+                while (true)
+                {
+                    yield return null;
+                }
+            }
+
+            using (BackKeyEvent.AsInterface().PushEventListenerOnBackKeyClicked(() => heard++))
+            {
+                var runner = new GameObject("scene").AddComponent<Image>();
+                runner.StartCoroutine(BackKeyEvent.AsInterface().IgnoreClickWithCoroutine(Request).AddTo(runner));
+                EngineLoop.RunFrames(2);
+                PressBack();
+                UnityEngine.Object.Destroy(runner.gameObject);
+                EngineLoop.RunFrames(2);
+                PressBack();
+            }
+
+            Assert.Equal(1, heard);
+        }
+
+        [Fact]
         public void TheKeyClicksTheButtonItIsRedirectedToOnlyWhileAPlayerCouldTapIt()
         {
             var button = new GameObject("close", typeof(RectTransform)).AddComponent<Button>();
