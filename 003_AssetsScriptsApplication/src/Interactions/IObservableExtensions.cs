@@ -31,9 +31,10 @@ namespace Assets.Scripts.Application.Interactions
 
             // Defer makes each subscription push its own ignore handle when it subscribes, not
             // when this method is called. The handle is disposed when that subscription's sequence
-            // completes.
+            // completes, errors or is unsubscribed.
             return Observable.DeferWithState2(observable, backKeyEvent, (o, bke) => {
-                return o.DoOnCompletedWithState(bke.IgnoreClick(), d => d.Dispose());
+                var ignoreHandle = bke.IgnoreClick();
+                return o.Finally(() => ignoreHandle.Dispose());
             });
         }
     }
