@@ -152,10 +152,13 @@ namespace Assets.Scripts.Application
         /// <param name="key"></param>
         public void DeleteSaveData(string key)
         {
-            if (_localSavedata != null && _localSavedata.ContainsKey(key))
+            lock (lockTaskSaveLocalSaveData)
             {
-                _localSavedata.Remove(key);
-                _isSaveRequestLocalSaveData = true;
+                if (_localSavedata != null && _localSavedata.ContainsKey(key))
+                {
+                    _localSavedata.Remove(key);
+                    _isSaveRequestLocalSaveData = true;
+                }
             }
         }
 
@@ -275,8 +278,11 @@ namespace Assets.Scripts.Application
         {
             // Clearing marks the data dirty and starts the write immediately, so the file is
             // emptied as well.
-            _localSavedata.Clear();
-            _isSaveRequestLocalSaveData = true;
+            lock (lockTaskSaveLocalSaveData)
+            {
+                _localSavedata.Clear();
+                _isSaveRequestLocalSaveData = true;
+            }
             this.SaveLocalSaveData();
         }
     }
