@@ -47,6 +47,10 @@ namespace Assets.Scripts.Application
 		{
 			// Each comma-separated entry is parsed as a long. Entries of zero or less are skipped,
 			// so "0" means no prerequisite chapter.
+			if (string.IsNullOrEmpty(chapter.unlock_chapter_ids))
+			{
+				return true;
+			}
 			string[] array = chapter.unlock_chapter_ids.Split(",".ToArray());
 			string[] array2 = array;
 			foreach (string text in array2)
