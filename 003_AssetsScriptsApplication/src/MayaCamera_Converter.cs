@@ -89,6 +89,7 @@ public class MayaCamera_Converter : MonoBehaviour {
 				currentLocator.transform.localRotation = Quaternion.identity;
 				currentLocator.transform.localScale = Vector3.one;
 			}
+			return true;
 		}
 		return false;
 	}
