@@ -25,6 +25,7 @@ namespace Assets.Scripts.Application.MemorialPhoto
 		Component targetComponent;
 		Coroutine cameraStartCoroutine;
 		Coroutine waitUpdateCoroutine;
+		Texture2D previewTexture;
 
 		public bool IsFront
 		{
@@ -141,6 +142,11 @@ namespace Assets.Scripts.Application.MemorialPhoto
 			{
 				return;
 			}
+			if (previewTexture != null)
+			{
+				Destroy(previewTexture);
+			}
+			previewTexture = texture;
 			SetTexture(target, texture);
 			var rectTransform = target.GetComponent<RectTransform>();
 			if (rectTransform == null)
