@@ -107,6 +107,12 @@ namespace Assets.Scripts.Application.MemorialPhoto
 			}
 			this.CreateTexture(delegate(Texture2D texture)
 			{
+				Texture2D previous;
+				if (this.previewTextures.TryGetValue(rawImage, out previous) && previous != null && previous != texture)
+				{
+					Destroy(previous);
+				}
+				this.previewTextures[rawImage] = texture;
 				rawImage.texture = texture;
 				rawImage.color = Color.white;
 				RectTransform component = rawImage.GetComponent<RectTransform>();
@@ -160,5 +166,7 @@ namespace Assets.Scripts.Application.MemorialPhoto
 		private RenderTexture renderTexture;
 
 		private Coroutine onCreateCoroutine;
+
+		private Dictionary<RawImage, Texture2D> previewTextures = new Dictionary<RawImage, Texture2D>();
 	}
 }
