@@ -23,9 +23,9 @@ namespace Assets.Scripts.Application.MemorialPhoto.UI
 		public bool IsActive { get { return isActive; } }
 		public void ChangeActive(bool active)
 		{
-			// Compares against activeSelf, not isActive, so a panel that is still fading out is
-			// already active and a call to show it does nothing.
-			if(gameObject.activeSelf == active) return;
+			// Compares against both activeSelf and isActive, so a panel that is still fading out
+			// can be shown again.
+			if(gameObject.activeSelf == active && isActive == active) return;
 			// Stops a running fade so two tweens do not drive alpha at once.
 			if(tweener != null && !tweener.isComplete)
 			{
