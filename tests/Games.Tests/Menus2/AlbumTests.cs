@@ -182,6 +182,11 @@ namespace Games.Tests.Menus2
                     var card = album.DBMember.GetMemeberCardData(MasterData.MemberId, MasterData.CardId);
                     Assert.True(card.isGet);
                     Assert.Equal(new[] { true, false, false, false }, card.cardPhotoList.Select(p => p.isOpen));
+                    // The card tab pressed: the tab strip lights the card tab as its list opens.
+                    var tabs = album.GetComponentInChildren<AlbumTabGroupController>(true);
+                    tabs.OnClickCardTab();
+                    Assert.Equal(1, PuzzleWorld.Private<UITab>(tabs, "tab").TabIndex);
+                    Assert.True(EngineLoop.RunUntil(() => album.GetStateID() == (int)AlbumSceneManager.State.MemberStoryTabCardList, 300));
                 }
             }
         }

@@ -220,7 +220,7 @@ namespace Assets.Scripts.Application.Menu.Album
                 {
                     tabState.SetNext(1);
                     isChangeFromTab = true;
-                    tab.ChangeAt(ConvertTabIndexToTabType(currentTabType));
+                    tab.ChangeAt(ConvertTabIndexToTabType(TabType.MemberStory));
                 }
             });
             buttonTabCardStory.onClick.AddListener(() =>
@@ -231,7 +231,7 @@ namespace Assets.Scripts.Application.Menu.Album
                 {
                     tabState.SetNext(2);
                     isChangeFromTab = true;
-                    tab.ChangeAt(ConvertTabIndexToTabType(currentTabType));
+                    tab.ChangeAt(ConvertTabIndexToTabType(TabType.Card));
                 }
             });
             
@@ -241,7 +241,7 @@ namespace Assets.Scripts.Application.Menu.Album
                 {
                     tabState.SetNext(4);
                     isChangeFromTab = true;
-                    tab.ChangeAt(ConvertTabIndexToTabType(currentTabType));
+                    tab.ChangeAt(ConvertTabIndexToTabType(TabType.PhotoList));
                 }
             });
             buttonTabVoiceList.onClick.AddListener(() =>
@@ -250,7 +250,7 @@ namespace Assets.Scripts.Application.Menu.Album
                 {
                     tabState.SetNext(5);
                     isChangeFromTab = true;
-                    tab.ChangeAt(ConvertTabIndexToTabType(currentTabType));
+                    tab.ChangeAt(ConvertTabIndexToTabType(TabType.VoiceList));
                 }
             });
 
