@@ -128,7 +128,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
                     if (eventStoryData.isBeforeLock && eventStoryData.isAfterLock)
                       eventStoryData.isNodeLock = true;
                     if (eventStoryData.isBeforeNew || eventStoryData.isAfterNew)
-                      eventStoryData.isNodeNew = false;
+                      eventStoryData.isNodeNew = true;
                   }
                   eventListData.eventStoryList.Add(eventStoryData);
                 }
@@ -164,10 +164,10 @@ namespace Assets.Scripts.Application.Menu.Album.DB
       if (eventStoryData == null)
         return;
       if (isAfter)
-        eventStoryData.isBeforeNew = !isPlayed;
-      else
         eventStoryData.isAfterNew = !isPlayed;
-      if (!eventStoryData.isBeforeNew && !eventStoryData.isAfterNew)
+      else
+        eventStoryData.isBeforeNew = !isPlayed;
+      if (eventStoryData.isBeforeNew || eventStoryData.isAfterNew)
         return;
       eventStoryData.isNodeNew = false;
     }
