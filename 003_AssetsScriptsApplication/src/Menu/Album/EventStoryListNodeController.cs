@@ -128,6 +128,10 @@ namespace Assets.Scripts.Application.Menu.Album
 		private void LoadRequestIcon()
 		{
 			// LOADING中アイコン表示.
+			if( this.loadIcon != null )
+			{
+				Destroy( this.loadIcon );
+			}
 			this.loadIcon = LoadingIcon.CreateLoadingIcon( this.objectLoadingImage.transform, Vector3.zero );
 			this.loadIcon.SetActive( true );
 			this.objectLoadingImage.SetActive( true );
