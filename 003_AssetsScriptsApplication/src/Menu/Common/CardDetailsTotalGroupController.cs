@@ -447,7 +447,7 @@ namespace Assets.Scripts.Application.Menu.Common
 
         public void EnableImageLoadingPicture(bool isEnable)
         {
-            objectLoadImageCardNode.SetActive(true);
+            objectLoadImageCardNode.SetActive(isEnable);
         }
 
         public void EnableImageLoadingPictureRawImage(bool isEnable)
