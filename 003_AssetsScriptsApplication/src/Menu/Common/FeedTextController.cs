@@ -80,10 +80,10 @@ namespace Assets.Scripts.Application.Menu.Common
                 moveStartPosX = (rectStreachParent.rect.width / 2f) + adjuster;
                 moveEndPosX = -(rectStreachParent.rect.width / 2f) - adjuster;
             }else{
-                // Both ends are shifted by +adjuster. With the default 360 and -360 and adjuster
-                // 250, this runs from 610 to -110.
+                // The start is shifted by +adjuster and the end by -adjuster. With the default 360
+                // and -360 and adjuster 250, this runs from 610 to -610.
                 moveStartPosX = startPos + adjuster;
-                moveEndPosX = endPos + adjuster;
+                moveEndPosX = endPos - adjuster;
             }
             // moveX holds the unrounded position so that fractional steps add up. Only the
             // displayed x is floored.
