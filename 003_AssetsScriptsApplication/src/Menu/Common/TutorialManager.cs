@@ -32,7 +32,7 @@ namespace Assets.Scripts.Application.Menu.Common
 			{
 				get
 				{
-					return this.enumerator;
+					return this.enumerator.Current;
 				}
 			}
 
