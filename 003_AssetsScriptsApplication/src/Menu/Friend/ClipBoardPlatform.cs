@@ -8,8 +8,8 @@ namespace Assets.Scripts.Application.Menu.Friend
 
         public static ClipBoardPlatform Instance
         {
-            // Created lazily on first access. The instance is always the Android subclass.
-            get { return instance ?? (instance = new ClipBoardPlatformAndroid()); }
+            // Created lazily on first access. The Android subclass is used only on an Android player.
+            get { return instance ?? (instance = UnityEngine.Application.platform == RuntimePlatform.Android ? new ClipBoardPlatformAndroid() : new ClipBoardPlatform()); }
         }
 
         public virtual void SetClipboard(string value)
