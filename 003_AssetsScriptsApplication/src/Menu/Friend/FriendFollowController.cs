@@ -234,6 +234,8 @@ namespace Assets.Scripts.Application.Menu.Friend
 			// リストに落とし込む
 			if (FriendSceneManager.Instance.followCount > 0)
 			{
+				nobodyObjFollow.SetActive(false);
+
 				// ユーザーリザルトに落とし込む
 				var nodedatas = datas.Select(data =>
 					new FriendListNode.NodeData() {
@@ -288,6 +290,8 @@ namespace Assets.Scripts.Application.Menu.Friend
 			// リストに落とし込む
 			if (FriendSceneManager.Instance.followerCount > 0)
 			{
+				nobodyObjFollower.SetActive(false);
+
 				// ユーザーリザルトに落とし込む
 				var nodedatas = datas.Select(data =>
 					new FriendListNode.NodeData()
