@@ -44,7 +44,7 @@ namespace Assets.Scripts.Application.Menu.Friend
 
         /// <summary>
         /// Adds the button listeners, so it must run once per controller or handlers are added
-        /// twice. The follow max shows limit_follow for the current level.
+        /// twice. The follow max shows the follow limit held by the scene manager.
         /// </summary>
         protected override void OnInitailize()
         {
@@ -56,7 +56,7 @@ namespace Assets.Scripts.Application.Menu.Friend
             Quanonia.Player playerInfoCheck = MasterUtil.GetPlayerMasterFromLevel((int)UserService.User.level);
             userIdText.text = UserService.User.uid.ToString();
             followNumText.text = FriendSceneManager.Instance.followCount.ToString();
-            followMaxText.text = playerInfoCheck.limit_follow.ToString();
+            followMaxText.text = FriendSceneManager.Instance.followLimit.ToString();
             searchButton.onClick.AddListener(() => {
                 int searchUid = 0;
                 // Non-numeric or out-of-range input, for example anything above 2147483647, is
