@@ -45,8 +45,8 @@ namespace Assets.Scripts.Application.Menu.Gacha.Args
 				}
 				Debug.LogErrorFormat("bonus card is null. id:{0}, type:{1},", new object[]
 				{
-					card.Params.Id,
-					card.Params.Type
+					goods.target_id,
+					goods.catetory
 				});
 				return null;
 			}).Where(delegate(Card card)
