@@ -83,6 +83,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 				});
 
 			// カード詳細ステータスを表示する
+			this.compositeDisposable.Clear();
 			this.showStatusSubject.Subscribe(_ =>
 				{
 					// The close button is visible but disabled until the open animation ends, so
