@@ -118,6 +118,10 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 
 		private void OnEnable()
 		{
+			if (this.gachaResultTimeLineManager == null)
+			{
+				return;
+			}
 			foreach (var obj in this.gachaResultTimeLineManager.timeLineObjects)
 			{
 				if (obj != this.gameObject)
