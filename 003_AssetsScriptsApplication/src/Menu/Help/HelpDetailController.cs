@@ -94,7 +94,7 @@ namespace Assets.Scripts.Application.Menu.Help
                     // E.g. lines of 9000 and 7000 chars: the first block holds 9001 chars with its
                     // newline, and 9001 + 7000 exceeds 15000, so the second line starts a new
                     // block.
-                    if (sb.Length + line.Length > MaxChars)
+                    if (sb.Length > 0 && sb.Length + line.Length > MaxChars)
                     {
                         this.AddText(textIndex, sb.ToString());
                         sb.Length = 0;
