@@ -59,7 +59,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
     {
       // Compares held coins with the shorten cost. On a shortage, a yes/no dialog offers a diamond
       // purchase instead of sending the request.
-      var num = (int) UserService.StoredData.currency.total_coin;
+      var num = UserService.StoredData.currency == null ? 0 : (int) UserService.StoredData.currency.total_coin;
       var num2 = AppointmentService.CalcShortenCoin();
       if (num < num2)
       {
