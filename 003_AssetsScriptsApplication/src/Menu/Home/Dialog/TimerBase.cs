@@ -116,7 +116,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
             if (!isPlaying)
             {
                 isPlaying = true;
-                timer.Start();
+                StartCoroutine(timer.Start());
             }
         }
 
