@@ -53,12 +53,15 @@ namespace Assets.Scripts.Application.Menu.HomeSettingsEdit
                 throw new ArgumentNullException("selectBackgroundService");
             }
 
-            // First throws unless storedData.member has an entry for the user's oshimen_id. The
+            // With a chosen member, First throws unless storedData.member has an entry for the
+            // user's oshimen_id; with no chosen member the photo id is 0. The
             // photo list holds only that member's master photos whose ids appear in
             // member_picture.
             photoSettings = new PhotoSettings(
-                new PhotoId(storedData.member
-                    .First(x => x.member_id == storedData.user.oshimen_id).member_picture_id),
+                new PhotoId(storedData.user.oshimen_id != 0
+                    ? storedData.member
+                        .First(x => x.member_id == storedData.user.oshimen_id).member_picture_id
+                    : 0),
                 new PhotoCollection(masterPhotoRepository
                     .GetByMemberId(new Item.MemberId(storedData.user.oshimen_id))
                     .Where(x => storedData.member_picture.Any(p => p.member_picture_id == x.PhotoId.Value))),
