@@ -17,8 +17,10 @@ namespace Assets.Scripts.Application.Menu.Icon.Contents
             this.MasterItem = item;
         }
         public MasterItemContents(long masterItemId)
-            : this(MasterUtil.GetItemFromId(masterItemId))
-        { }
+            : base(masterItemId)
+        {
+            this.MasterItem = MasterUtil.GetItemFromId(masterItemId);
+        }
 
 
         /// <summary>
