@@ -23,6 +23,12 @@ namespace Assets.Scripts.Application.Menu.Icon
         /// </summary>
         public virtual void Dispose()
         {
+            if (this.loadContentsDisposable != null)
+            {
+                this.loadContentsDisposable.Dispose();
+                this.loadContentsDisposable = null;
+            }
+
             if (this.Contents != null && this.Contents is IDisposable)
             {
                 var disposable = this.Contents as IDisposable;
@@ -103,6 +109,16 @@ namespace Assets.Scripts.Application.Menu.Icon
         protected void SetContents(IContents contents)
         {
             this.Contents = contents;
+            if (this.loadContentsDisposable != null)
+            {
+                this.loadContentsDisposable.Dispose();
+                this.loadContentsDisposable = null;
+            }
+
+            if (this.LoadingIcon != null)
+            {
+                this.LoadingIcon.SetActive(false);
+            }
             if (this.Contents == null)
             {
                 this.UpdateContents(null);
@@ -370,7 +386,7 @@ namespace Assets.Scripts.Application.Menu.Icon
             loadingIcon.transform.localPosition = Vector3.zero;
             loadingIcon.transform.localRotation = Quaternion.identity;
             loadingIcon.transform.localScale = Vector3.one;
-            var rectTrans = parent.GetComponent<RectTransform>();
+            var rectTrans = loadingIcon.GetComponent<RectTransform>();
             if (rectTrans == null)
             {
                 return;
