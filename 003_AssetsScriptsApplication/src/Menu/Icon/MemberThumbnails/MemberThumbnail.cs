@@ -217,11 +217,12 @@ namespace Assets.Scripts.Application.Menu.Icon.MemberThumbnails
 					{
 						loading = textureLoader.LoadAsync(memberId, out currentMemberTextureHandle);
 					}
-					finally
+					catch
 					{
 						//IDの取得に失敗する可能性があるので持っているハンドルは無効化しておく
 						//IDの取得に失敗する理由：ローダーにメモリーが足りないなどで失敗する場合
 						currentMemberTextureHandle = Guid.Empty;
+						throw;
 					}
 
 					// Each texture received is assigned and then shown. Disposing the returned
@@ -237,7 +238,7 @@ namespace Assets.Scripts.Application.Menu.Icon.MemberThumbnails
 			//旧ハンドルはあるか
 			if( currentMemberTextureHandle != Guid.Empty )
 			{
-				TextureLoader.Free( currentMemberTextureHandle );
+				textureLoader.Free( currentMemberTextureHandle );
 
 				//使用済みのハンドルを無効にする
 				currentMemberTextureHandle = Guid.Empty;
