@@ -379,7 +379,7 @@ namespace Assets.Scripts.Application.Menu.Icon
 				// the same resource again.
 				this.texRes = null;
 				// The resource is released by the card's thumbnail file name.
-				SingletonBehaviour<MenuResourceManager>.Instance.ThumbnailTexResDicManager.ReleaseThumbnailTextureResource(MasterUtil.GetCardFileName(CardSize.Thumbnail, this.UserCard));
+				SingletonBehaviour<MenuResourceManager>.Instance.ThumbnailTexResDicManager.ReleaseThumbnailTextureResource(GetTextureFileName());
 			}
 
 			loadingImage.texture = null;
@@ -866,7 +866,10 @@ namespace Assets.Scripts.Application.Menu.Icon
 			// Static counterpart of CreateParamScheme. It builds the key from data and a condition
 			// instead of from live UI state. It returns an empty string when userCard is null.
 			StringBuilder builder = new StringBuilder();
-			builder.Append(MasterUtil.GetCardFileName(CardSize.Thumbnail, userCard));
+			CardResourceIndex awakeningType = (CardResourceIndex)userCard.resource_idx;
+			if (condition.ThumbnailType == ThumbnailType.AwakeningTokimeki) { awakeningType = CardResourceIndex.Tokimeki; }
+			else if (condition.ThumbnailType == ThumbnailType.AwakeningKirameki) { awakeningType = CardResourceIndex.Kirameki; }
+			builder.Append(MasterUtil.GetCardFileName(CardSize.Thumbnail, userCard, awakeningType));
 			builder.AppendFormat("/{0:D1}", condition.IsEnableSelect ? 1 : 0);
 
 			// Frameパーツ
@@ -1111,7 +1114,12 @@ namespace Assets.Scripts.Application.Menu.Icon
 				}
 				else
 				{
-					if (propetyCard.active_skill_id != 0 && userCard.active_skill_level > 0)
+					if (masterCard == null || masterCard.type != (long)CardType.Kyaraful || condition.ThumbnailType == ThumbnailType.Memorial)
+					{
+						builder.AppendFormat(SchemeFormat,
+							CreateParamSchemeValue(true, false, false));
+					}
+					else if (propetyCard.active_skill_id != 0 && userCard.active_skill_level > 0)
 					{
 						builder.AppendFormat(SchemeFormat,
 							CreateParamSchemeValue(true, true, true));
@@ -1760,7 +1768,7 @@ namespace Assets.Scripts.Application.Menu.Icon
 			public static void CreateParamSchemeInfo(StringBuilder builder, ParamSchemeCondition condition, Card userCard, Quanonia.Card masterCard, CardProperty propetyCard)
 			{
 				if (!PartOptionArray.ContainsKey(condition.ThumbnailType) ||
-					!PartOptionArray[condition.ThumbnailType].IsCheckCountParts)
+					!PartOptionArray[condition.ThumbnailType].IsMemoriesParts)
 				{
 					// 表示しない
 					builder.AppendFormat(SchemeFormat,
@@ -1936,7 +1944,7 @@ namespace Assets.Scripts.Application.Menu.Icon
 				{
 					// 表示しない
 					builder.AppendFormat(SchemeFormat,
-						0);
+						false);
 				}
 				else
 				{
