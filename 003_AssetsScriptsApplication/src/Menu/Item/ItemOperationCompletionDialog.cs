@@ -49,6 +49,11 @@ namespace Assets.Scripts.Application.Menu.Item
 		private bool closed = false;
 		private bool destroyed = false;
 
+		private void OnDestroy()
+		{
+			OnDestory();
+		}
+
 		protected virtual void OnDestory()
 		{
 			if (destroyed) { return; }
