@@ -91,6 +91,7 @@ namespace Assets.Scripts.Application.Menu.Item
 					// Waits until the dialog reference compares equal to null, and only then
 					// cancels.
 					yield return new WaitWhile(() => errorDialog != null);
+					tasks.Dispose();
 					throw new OperationCancelError();
 				}
 			}
@@ -110,6 +111,7 @@ namespace Assets.Scripts.Application.Menu.Item
 			{
 				yield return window.ExitAsync().ToYieldInstruction();
 				yield return window.CloseAsync().ToYieldInstruction();
+				tasks.Dispose();
 				throw new OperationCancelError();
 			}
 
@@ -121,10 +123,17 @@ namespace Assets.Scripts.Application.Menu.Item
 			// the window exit. They come off only after the dialog is created and set up.
 			MenuResourceManager.SetActiveBlindScreen(true);
 			ObjectScreenMask.LoadingObjectOn(ScreenMask.ApperConnect);
-			yield return Observable.WhenAll(
+			var coreInstruction = Observable.WhenAll(
 				DoAsyncCore(item, targetCount),
 				window.ExitAsync()
-			).ToYieldInstruction();
+			).ToYieldInstruction(false);
+			yield return coreInstruction;
+			if (coreInstruction.HasError)
+			{
+				MenuResourceManager.SetActiveBlindScreen(false);
+				ObjectScreenMask.LoadingObjectOff(ScreenMask.ApperConnect);
+				throw coreInstruction.Error;
+			}
 
 			yield return window.CloseAsync().ToYieldInstruction();
 
