@@ -384,15 +384,15 @@ namespace Assets.Scripts.Application.Menu.Item
                             case States.Disabled:
                             {
                                 _slider.Disable();
-                                _buttonToIncrease.Deactivate();
-                                _buttonToDecrease.Deactivate();
+                                if (_buttonToIncrease != null) _buttonToIncrease.Deactivate();
+                                if (_buttonToDecrease != null) _buttonToDecrease.Deactivate();
                                 break;
                             }
                             default:
                             {
                                 _slider.Enable();
-                                _buttonToIncrease.Activate();
-                                _buttonToDecrease.Activate();
+                                if (_buttonToIncrease != null) _buttonToIncrease.Activate();
+                                if (_buttonToDecrease != null) _buttonToDecrease.Activate();
                                 break;
                             }
                         }
