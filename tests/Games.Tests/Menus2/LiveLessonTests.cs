@@ -155,6 +155,12 @@ namespace Games.Tests.Menus2
                 Assert.Equal("Lesson 1", rewards.StageDescription);
                 var reward = MasterUtil.GetRewardsFromId(scene.CurrentStage.firstclear_reward_id).Single();
                 Assert.Equal((Item, 3L), (reward.reward_id, reward.quantity));
+
+                // The chapter cleared while its stage is played, the map it returns to opens the goal.
+                scene.SaveUnlockStageList();
+                UserService.StoredData.chapter.Add(new Dorvatro.Chapter { uid = UserService.StoredData.user.uid, chapter_id = First, status = 2 });
+                scene.Setup();
+                Assert.True(scene.IsUnlockStageGoal());
             }
         }
 

@@ -882,6 +882,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson
 
             SavedUnlockStageList =
                 MasterUtil.GetStageUnlockedList(CurrentChapter.Value.ChapterId).Select(s => s.id).ToList();
+            SavedNextChapterEnable = NextChapter != null;
             SavedStageRankList = MasterUtil.GetStageList(CurrentChapter.Value.ChapterId).ToDictionary(
                 stage => stage.id,
                 stage => LiveLessonService.GetUserStageRank(stage.id));
