@@ -256,7 +256,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage
         {
             // Assigning here disposes a load still in flight, so only the latest creation is
             // placed.
-            this.loadDisposable.Disposable = LoadAsObservable().First().Subscribe(
+            this.loadDisposable.Disposable = LoadAsObservable().FirstOrDefault().Subscribe(
                 chibiChar =>
                 {
                     // 仕切り直し
@@ -347,6 +347,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage
             // destroyed. CurrentSequence is kept.
             this.loadDisposable.Disposable = null;
             this.sequencePlayDisposable.Disposable = null;
+            this.IsPlayingOneShotSequence = false;
 
             if (this.ChibiController != null)
             {
