@@ -191,6 +191,7 @@ namespace Assets.Scripts.Application.Menu.LiveLesson.StageSelectPage
             {
                 return State == StateType.Selectable
                         && (UserStage == null || UserStage.score <= 0)
+                        && Stage != null
                         && !LocalSaveDataUtil.IsStageAlreadyRead(Stage.id);
             }
         }
