@@ -223,7 +223,10 @@ namespace Assets.Scripts.Application.Menu.Member
                 MySceneModel.AwakingData = new MemberAwakeningController.RestoreData();
             }
 
-            MySceneModel.AwakingData.SelectCardId = baseCardInfo.UserCard.id;
+            if (baseCardInfo != null && baseCardInfo.UserCard != null)
+            {
+                MySceneModel.AwakingData.SelectCardId = baseCardInfo.UserCard.id;
+            }
             MySceneModel.AwakingData.AwakeiningExecState = state;
 
             if (UnitThumbnailBase != null)
