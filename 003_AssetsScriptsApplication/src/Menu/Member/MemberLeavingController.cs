@@ -214,6 +214,8 @@ namespace Assets.Scripts.Application.Menu.Member
                         {
                             return;
                         }
+                        thumbnail.IconCondition.IsCheckCountParts = false;
+                        OnSetCardThumnbail(thumbnail);
                         thumbnail.RequestTexutreShooting(1);
                     });
                 }
