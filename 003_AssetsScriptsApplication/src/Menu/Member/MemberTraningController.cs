@@ -972,7 +972,7 @@ namespace Assets.Scripts.Application.Menu.Member
                 return;
 			}
 
-            if (this.baseCardInfo.UserCard.card_id == cardThumbnail.UserCard.card_id)
+            if (this.baseCardInfo.UserCard.id == cardThumbnail.UserCard.id)
             {
             	cardThumbnail.IconCondition.IsBasing = true;
             	return;
