@@ -654,9 +654,9 @@ namespace Assets.Scripts.Application.Menu
 
 				UnityEngine.Object.DontDestroyOnLoad(instance);
 
-				go.GetComponentInChildren<Camera>().useOcclusionCulling = false;
-				go.GetComponentInChildren<Camera>().allowHDR = false;
-				go.GetComponentInChildren<Camera>().allowMSAA = false;
+				instance.GetComponentInChildren<Camera>(true).useOcclusionCulling = false;
+				instance.GetComponentInChildren<Camera>(true).allowHDR = false;
+				instance.GetComponentInChildren<Camera>(true).allowMSAA = false;
 			}
 
 			// The resident prefab is released once the persistent instance holds the manager.
