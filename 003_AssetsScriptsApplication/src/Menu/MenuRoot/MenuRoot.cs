@@ -451,7 +451,7 @@ namespace Assets.Scripts.Application.Menu.MenuRoot
 
 		public IObservable<Unit> ObserveReady()
 		{
-			return currentPart.Select(x => x != MenuParts.Empty).Take(1).AsUnitObservable();
+			return currentPart.Where(x => x != MenuParts.Empty).Take(1).AsUnitObservable();
 		}
 
 		/// <summary>
