@@ -123,7 +123,7 @@ namespace Assets.Scripts.Application.Menu.Option
                     string addressHead = ScriptLocalization.Get(LabelOutputAddress) ?? string.Empty;
                     string codeHead = ScriptLocalization.Get(LabelOpuputInheritCode) ?? string.Empty;
                     string body = addressHead + this.window.MailAddress + "\n" + codeHead + this.window.ResultInheritCode;
-                    UnityEngine.Application.OpenURL("mailto:?subject=" + subject + "&body=" + body);
+                    UnityEngine.Application.OpenURL("mailto:?subject=" + System.Uri.EscapeDataString(subject) + "&body=" + System.Uri.EscapeDataString(body));
                 });
 
         }
