@@ -42,7 +42,7 @@ namespace Assets.Scripts.Application.Menu.OptionMenu
                     // Take(1) ends the click stream so that the chained fetch can run. Repeat
                     // subscribes again only after the fetch completes. Clicks that arrive during a
                     // fetch are dropped rather than queued, so only one request runs at a time.
-                    ui.ObserveDisplayTermsOfService().Take(1).ChainTo(() => AsyncOperationEffects.BlockUIInProgress(GetTermsOfServiceAsync(), TimeSpan.FromSeconds(0.5))).Repeat()
+                    ui.ObserveDisplayTermsOfService().Take(1).ChainTo(() => AsyncOperationEffects.BlockUIInProgress(GetTermsOfServiceAsync(), TimeSpan.FromSeconds(0.5)).Where(text => text.Title != null)).Repeat()
                         .SubscribeWithState(prefabOfTextWindow, (text, prefab) => DisplayText(prefab, text.Title, text.Body)).AddTo(this);
                 }
             }
@@ -257,10 +257,11 @@ namespace Assets.Scripts.Application.Menu.OptionMenu
                 }, x =>
                 {
                     Debug.LogError("[" + x.Code + "] " + x.Message);
+                    completed = true;
                 });
             }
 
-            // Only the success callback sets completed. The error callback just logs.
+            // Both callbacks set completed. The error callback leaves the slot empty.
             yield return new WaitWhile(() => !completed);
         }
     }
