@@ -8,7 +8,7 @@ namespace Assets.Scripts.Application.Menu.Shop
 	{
 		/// <summary>
 		/// Blocks the UI on each subscription, and the minimum time also runs from there. The UI is
-		/// restored when the combined sequence completes.
+		/// restored when the combined sequence ends, by completion, error or disposal.
 		/// </summary>
 		public static IObservable<T> BlockUIInProgress<T>(
 			this IObservable<T> observable,
@@ -25,7 +25,7 @@ namespace Assets.Scripts.Application.Menu.Shop
 
 					return Observable.Mix(o, Observable.Timer(t), default(T), 0L, true);
 				})
-				.DoOnCompleted(RestoreUI)
+				.Finally(RestoreUI)
 				.Select(x => x.Item1);
 		}
 
