@@ -244,7 +244,7 @@ namespace Assets.Scripts.Application.Menu.Shop
         {
             item
                 .AddTo(this)
-                .Where(x => x.Item1 != null)
+                .Where(x => x != null && x.Item1 != null)
                 .Subscribe(x =>
                 {
                     // Disposing the previous item's subscriptions and presenters stops them from
