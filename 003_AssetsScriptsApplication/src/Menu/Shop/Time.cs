@@ -45,7 +45,7 @@ namespace Assets.Scripts.Application.Menu.Shop
 				// None compares greater than any available value and equal to another none.
 				return other.IsNone ? 0 : 1;
 			}
-			return this.Value.CompareTo(other.Value);
+			return other.IsNone ? -1 : this.Value.CompareTo(other.Value);
 		}
 
 		public bool Equals(Time other)
