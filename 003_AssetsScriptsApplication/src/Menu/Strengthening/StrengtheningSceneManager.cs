@@ -1712,7 +1712,7 @@ namespace Assets.Scripts.Application.Menu.Strengthening
 					if ( !IsAuto() )
 					{
 						controllerStrengthening.PlayAnimation( BaseTapAnimationName, 0.0f, 0.0f );
-						controllerVoiceText.PlayAnimation( ClosenessGroupTapAnimationName );
+						controllerVoiceText.PlayAnimation( VoiceTextTapAnimationName );
 						controllerVoiceGroup.PlayAnimation( directionData.voiceAnimationEndName );
 
 						if ( !IsPlaySE )
