@@ -141,13 +141,18 @@ namespace Assets.Scripts.Application.Scene
 
             global::Utage.AdvImportScenarios scenarios = null;
             // Polled every frame with no timeout. Exits without assigning if the model is cleared.
-            while ((scenarios = SingletonBehaviour<AsyncLoadingManager>.Instance.GetData<global::Utage.AdvImportScenarios>(model.AssetBundleName, model.AssetBundleFileName)) == null)
+            while (model != null && (scenarios = SingletonBehaviour<AsyncLoadingManager>.Instance.GetData<global::Utage.AdvImportScenarios>(model.AssetBundleName, model.AssetBundleFileName)) == null)
             {
                 if (model == null)
                 {
                     yield break;
                 }
                 yield return null;
+            }
+
+            if (model == null)
+            {
+                yield break;
             }
 
             model.Scenarios = scenarios;

@@ -175,6 +175,18 @@ namespace Games.Tests.Story
             Assert.Equal("A smile", room.Caption.SubTitle);
             Assert.Equal(1, model.ChoicedIndex);
             Assert.True(room.Skip.activeSelf);
+
+            // A story left while its sheet is still loading stops there, with no error.
+            var left = new StoryScene();
+            var errors = 0;
+            Application.LogCallback count = (message, trace, type) => { if (type == LogType.Exception) errors++; };
+            Application.logMessageReceived += count;
+            room.Engine.StartCoroutine(left.Initialize(AdventureModel.CreateFromScenarioId("1009")));
+            EngineLoop.RunFrames(2);
+            room.Engine.StartCoroutine(left.Destroy());
+            EngineLoop.RunFrames(3);
+            Application.logMessageReceived -= count;
+            Assert.Equal(0, errors);
         }
 
         [Fact]
