@@ -554,6 +554,12 @@ namespace Assets.Scripts.Application.Scene
         Singleton<GameManager>.Instance.GameStageInfo.PuzzleList.First());
       Singleton<Cri.Sound>.Instance.PlayBGM(round.bgm);
 
+      // An encore chooses its own sub state after this returns.
+      if (this is EncoreGameMain)
+      {
+        yield break;
+      }
+
       var stageId = Singleton<GameManager>.Instance.GameStageInfo.Stage.id;
       var tutorial = Singleton<GameManager>.Instance.GameStageInfo.Stage.tutorial;
       if (tutorial != 0)
@@ -620,16 +626,16 @@ namespace Assets.Scripts.Application.Scene
     /// <param name="arg">引数</param>
     public override IEnumerator Initialize(object arg)
     {
-      // This runs the whole of GameMain2.Initialize first, including its BGM, its tutorial check
-      // and its own sub-state change. The assignments below come after it, so the Encore scene and
+      // This runs GameMain2.Initialize first, including its BGM; for an encore it returns before its
+      // tutorial check and sub-state change. The assignments below come after it, so the Encore scene and
       // game type replace the ones it set.
       yield return base.Initialize(arg);
 
       GameMainManager.GetInstance().Scene = this;
       GameMainManager.GetInstance().GameType = GameType.Encore;
 
-      // The state is changed here a second time with no tutorial check, so an encore always enters
-      // the rule state last, whatever the base chose.
+      // The state is changed here once with no tutorial check, so an encore always enters
+      // the rule state.
       GameMainManager.GetInstance().RootState.ChangeSubState<GameMainInitializeRuleState>(null);
     }
 
