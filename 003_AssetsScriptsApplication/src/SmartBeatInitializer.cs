@@ -37,6 +37,7 @@ public static class SmartBeatInitializer
 
 
         var obj = new GameObject("SmartBeat");
+        UnityEngine.Object.DontDestroyOnLoad(obj);
         obj.AddComponent<SmartBeatBehaviour>();
     }
 }
