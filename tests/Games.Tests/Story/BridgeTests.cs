@@ -282,6 +282,14 @@ namespace Games.Tests.Story
                 log.SendRecord();
                 Assert.True(BridgeWorld.Wait(() => { lock (world.Server.State) return world.Server.State.ActionLogs.Count > 1; }));
                 Assert.Contains("\"type\":\"ar::start\"", world.Server.State.ActionLogs.Last());
+
+                // An event logged while a record is on its way stays queued for the next one.
+                Assert.True(BridgeWorld.Wait(() => queue.Count == 0));
+                Singleton<ActionLog>.Instance.SendLog(ActionLog.TypePv);
+                log.SendRecord();
+                Singleton<ActionLog>.Instance.SendLog(ActionLog.TypeArStart);
+                Assert.True(BridgeWorld.Wait(() => queue.Count < 2));
+                Assert.Single(queue);
             }
         }
     }

@@ -181,17 +181,18 @@ namespace Sollevik.Services {
 	using (var sw = new StreamWriter (stream)) {
 	  sw.Write (JsonFx.JsonWriter.Serialize (commonParams));
 	}
+	var sentCount = data.Count;
 
 	var record = new PutRecordRequest () {
 	  Data = stream,
 	  PartitionKey = platform.GetGuid(),
-          StreamName = StreamName
+          StreamName = AuthArn == AuthArnProduction ? StreamName : StreamNameSandbox
 	};
 		
 	Client.PutRecordAsync (record, responseObject => {
 	  if (responseObject.Exception == null) {
 	    Debug.Log("PutRecord success:" + responseObject.Response);
-	    data.Clear();
+	    data.RemoveRange(0, Math.Min(sentCount, data.Count));
 	  } else {
 	    Debug.Log("PutRecord failed: " + responseObject.Exception);
 	    AmazonServiceException e = responseObject.Exception as AmazonServiceException;
