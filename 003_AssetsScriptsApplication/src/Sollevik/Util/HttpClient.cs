@@ -174,7 +174,7 @@ namespace Sollevik.Util
 
         /// <summary>
         /// Builds "key=value&amp;" pairs, common fields first, then Body; null values are skipped.
-        /// Only spaces are encoded, as '+', and a trailing '&amp;' is always left. Example: Body
+        /// Values are URL-escaped, spaces as '+', and a trailing '&amp;' is always left. Example: Body
         /// {product_id: "a b"} ends the string with "product_id=a+b&amp;".
         /// </summary>
         private string _queryString(HttpMethod method)
@@ -198,12 +198,12 @@ namespace Sollevik.Util
 
             foreach (KeyValuePair<string, object> items in query) {
                 if (items.Value != null) {
-                    queryString += string.Format("{0}={1}&", items.Key, items.Value.ToString().Replace(' ', '+'));
+                    queryString += string.Format("{0}={1}&", items.Key, WWW.EscapeURL(items.Value.ToString()));
                 }
             }
             foreach (KeyValuePair<string, string> items in Body) {
                 if (items.Value != null) {
-                    queryString += string.Format("{0}={1}&", items.Key, items.Value.ToString().Replace(' ', '+'));
+                    queryString += string.Format("{0}={1}&", items.Key, WWW.EscapeURL(items.Value.ToString()));
                 }
             }
 
