@@ -68,7 +68,8 @@ namespace Assets.Scripts.Application
 			effect.SetActive(true);
 			// Checked every frame: the effect goes back to the pool once none of its particle
 			// systems is playing.
-			this.gameObject.UpdateAsObservable().Subscribe(delegate
+			IDisposable subscription = null;
+			subscription = this.gameObject.UpdateAsObservable().Subscribe(delegate
 			{
 				bool flag = false;
 				ParticleSystem[] componentsInChildren = effect.GetComponentsInChildren<ParticleSystem>();
@@ -83,6 +84,10 @@ namespace Assets.Scripts.Application
 				if (!flag)
 				{
 					SpawningPool.ReturnToCache(effect);
+					if (subscription != null)
+					{
+						subscription.Dispose();
+					}
 				}
 			}).AddTo(effect);
 		}
