@@ -15,18 +15,21 @@ namespace Assets.Scripts.Application
     
             if( typeName.Contains(".") == true ) {
                 // The text before the first dot is taken as an assembly name, so "A.B.C" loads
-                // assembly "A". That prefix must be a loadable assembly, because Assembly.Load
-                // throws when none exists.
+                // assembly "A". If that prefix is not a loadable assembly, the referenced
+                // assemblies below are searched instead.
                 string TypeNameNamespace = typeName.Substring( 0, typeName.IndexOf( '.' ) );
                 
-                Assembly assembly = Assembly.Load( TypeNameNamespace );
-                if( assembly == null ){
-                    return null;
+                Assembly assembly = null;
+                try {
+                    assembly = Assembly.Load( TypeNameNamespace );
+                } catch( System.IO.FileNotFoundException ) {
+                    assembly = null;
                 }
-        
-                type = assembly.GetType( typeName );
-                if( type != null ) {
-                    return type;
+                if( assembly != null ){
+                    type = assembly.GetType( typeName );
+                    if( type != null ) {
+                        return type;
+                    }
                 }
             }
     
