@@ -145,7 +145,7 @@ namespace Assets.Scripts.Application.UI
         public static T[] GetRange3At<T>(int index, List<T> list)
             where T : class
         {
-            if (index >= list.Count)
+            if (list.Count > 0 && index >= list.Count)
             {
                 Debug.LogErrorFormat("Index out of range {0}/{1}", index, list.Count);
                 return new T[] {null, list[0], null};
@@ -225,7 +225,7 @@ namespace Assets.Scripts.Application.UI
         /// </summary>
         public void Setup(int count, int index = 0)
         {
-            if (index >= count)
+            if (index >= count || (indicators.Count > 0 && index >= indicators.Count))
             {
                 if (count != 0)
                 {
@@ -834,14 +834,14 @@ namespace Assets.Scripts.Application.UI
                     CheckAngle(xZero, delta))
                 {
                     //右方向
-                    MoveTo(dragShift - skipCount, Direction.Reverse);
+                    MoveTo(loop ? dragShift - skipCount : Mathf.Max(dragShift - skipCount, 0), Direction.Reverse);
                     return;
                 }
                 else if (delta.x < 0f &&
                          CheckAngle(xOne, delta))
                 {
                     //左方向
-                    MoveTo(dragShift + skipCount, Direction.Forward);
+                    MoveTo(loop ? dragShift + skipCount : Mathf.Min(dragShift + skipCount, maxIndex), Direction.Forward);
                     return;
                 }
             }
