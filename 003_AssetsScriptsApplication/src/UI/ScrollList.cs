@@ -416,6 +416,7 @@ namespace Assets.Scripts.Application.UI
                     break;
                 case Direction.Horizontal:
                     target.x -= padding.x;
+                    target.x *= -1;
                     target.y = content.anchoredPosition.y;
                     break;
             }
