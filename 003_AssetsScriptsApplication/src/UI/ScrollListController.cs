@@ -253,7 +253,7 @@ namespace Assets.Scripts.Application.UI
 		/** 指定したインデックスのnodeを取得 */
 		public T GetScrollListNodeAtIndex<T>(int index) where T : ScrollListNode
 		{
-			return this.GetNodeList<T>().FirstOrDefault(n => n.Index == index % scrollList.instantateNodeCount);
+			return this.GetNodeList<T>().FirstOrDefault(n => n.Index == index);
 		}
 
 		/** nodeのリストを取得 */
