@@ -102,6 +102,10 @@ namespace Assets.Scripts.Application.UI
 					break;
 				case GradationType.FourColor:
 					//4色をLerp
+					if (vertexList.Count == 0)
+					{
+						return;
+					}
 					var minX = vertexList[0].position.x;
 					var maxY = vertexList[0].position.y;
 					var maxX = vertexList[0].position.x;
@@ -153,13 +157,13 @@ namespace Assets.Scripts.Application.UI
 					var minYDis = float.MaxValue;
 					var maxXDis = float.MinValue;
 					var maxYDis = float.MinValue;
-					// At angle 0, rotVec is (1, 0), so dX is x and dY is y.
+					// At angle 0, rotVec is (1, 0), so dX is -x and dY is y.
 					var rotVec = new Vector2(Mathf.Cos((float)(Mathf.Deg2Rad * angle)),
 						Mathf.Sin((float)(Mathf.Deg2Rad * angle)));
 
 					foreach (var vertex in vertexList)
 					{
-						var dX = vertex.position.x * rotVec.x + vertex.position.y * rotVec.y;
+						var dX = vertex.position.x * -rotVec.x + vertex.position.y * rotVec.y;
 						var dY = vertex.position.x * rotVec.y + vertex.position.y * rotVec.x;
 
 						//距離
