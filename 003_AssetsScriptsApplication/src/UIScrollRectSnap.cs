@@ -81,9 +81,9 @@ public class UIScrollRectSnap : ScrollRect
 			AnchoredPosition = 0f;
 		}
 
-		if (AnchoredPosition >= ChildScale * content.childCount)
+		if (AnchoredPosition >= ChildScale * (content.childCount - 1))
 		{
-			AnchoredPosition = ChildScale * content.childCount;
+			AnchoredPosition = ChildScale * (content.childCount - 1);
 		}
 
 		if (remainder > ChildScale / 2)
