@@ -41,8 +41,8 @@ namespace Assets.Scripts.Application.Util
           length = key.length,
           isLoop = key.isLooping
         };
-        // Add throws if the controller's clip list holds the same name twice.
-        dictionaryClip.Add(hash, info);
+        // A name listed more than once in the controller's clip list keeps a single entry.
+        dictionaryClip[hash] = info;
       }
     }
     private float animationLength;
