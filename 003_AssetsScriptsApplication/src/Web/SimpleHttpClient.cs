@@ -84,23 +84,37 @@ namespace Assets.Scripts.Application.Web
 			var data = handler.data;
 			// Decoding is moved off the main thread; the coroutine polls the task once per frame
 			// instead of blocking.
-			var task = Task.Run(() =>
+			var parseCompletion = new TaskCompletionSource<bool>();
+			Task.Run(() =>
 			{
 				ParseScheduler.Schedule(() =>
 					{
-						Deserializer = Deserializer ?? new ProtoBufferDeserializer();
-						Result = Deserializer.Deserialize<T>(data);
-						// Replies served from cache skip the user-state check.
-						if (!IsCache)
+						try
 						{
-							UserService.CheckResponse(Result);
+							Deserializer = Deserializer ?? new ProtoBufferDeserializer();
+							Result = Deserializer.Deserialize<T>(data);
+							// Replies served from cache skip the user-state check.
+							if (!IsCache)
+							{
+								UserService.CheckResponse(Result);
+							}
+							parseCompletion.SetResult(true);
+						}
+						catch (Exception e)
+						{
+							parseCompletion.SetException(e);
 						}
 					}
 				);
 			});
+			var task = parseCompletion.Task;
 			while (!task.IsCompleted)
 			{
 				yield return null;
+			}
+			if (task.IsFaulted)
+			{
+				throw task.Exception.GetBaseException();
 			}
 			// A default result is only logged; the request still counts as completed.
 			if (object.Equals(Result, default(T)))
