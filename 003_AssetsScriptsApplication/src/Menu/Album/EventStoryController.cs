@@ -591,7 +591,7 @@ namespace Assets.Scripts.Application.Menu.Album
 				this.RestoreScrollYStoryList = scrollRectEventStorySelectList.verticalNormalizedPosition;
 
 				// 読んだフラグを立てる.
-				AlbumSceneManager.Instance.DBEvent.UpdatePlayed(true, menuItemStory.data.masterFeatureID, menuItemStory.data.storyTarget, false );
+				AlbumSceneManager.Instance.DBEvent.UpdatePlayed(true, menuItemStory.data.masterFeatureID, menuItemStory.data.storyTarget, true );
 				
 				// ストーリー再生.
 				AlbumSceneManager.Instance.PlayStory( menuItemStory.data.storyIDAfter, menuItemStory.controller.GetTransitionAnimationControllerButton02() );
