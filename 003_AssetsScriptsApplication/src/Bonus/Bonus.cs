@@ -356,7 +356,7 @@ namespace Assets.Scripts.Application.Bonus
 
         public override IContents ToIcon()
         {
-            return new MasterItemContents(this.GetMaster());
+            return new MasterItemContents(this.Params.Id);
         }
 
         public override Quanonia.Item GetMaster()
