@@ -85,139 +85,139 @@ public sealed partial class ProtoSerializer:TypeModel {
 	/// reader at once, before any of its fields are read, and every branch below repeats this so
 	/// that the first field, whichever it is, creates the object.
 	/// </summary>
-	private static global::Dorvatro.OtherUser Read(global::Dorvatro.OtherUser _, ProtoReader source){
+	private static global::Dorvatro.OtherUser Read(global::Dorvatro.OtherUser obj, ProtoReader source){
 		int field;
 		// ReadFieldHeader returns zero at the end of the stream or of the current sub-message,
 		// which ends the loop. Fields may come in any order. If a scalar field appears twice, the
 		// last value wins.
 		while((field = source.ReadFieldHeader())>0) {
 		if(field == 1){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			// The value is read as a varint. For example, 300 takes two bytes, while a negative
 			// value such as -1 always takes ten.
 			var val = source.ReadInt64();
-			_.uid = val;
+			obj.uid = val;
 		continue;
 		} else
 		if(field == 2){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadString();
 			// A null result leaves the current name in place instead of clearing it.
-			if(val!=null) _.name = val;
+			if(val!=null) obj.name = val;
 		continue;
 		} else
 		if(field == 3){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadString();
-			if(val!=null) _.comment = val;
+			if(val!=null) obj.comment = val;
 		continue;
 		} else
 		if(field == 4){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.card_id = val;
+			obj.card_id = val;
 		continue;
 		} else
 		if(field == 5){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.card_level = val;
+			obj.card_level = val;
 		continue;
 		} else
 		if(field == 6){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.active_skill_level = val;
+			obj.active_skill_level = val;
 		continue;
 		} else
 		if(field == 7){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadString();
-			if(val!=null) _.last_access_date = val;
+			if(val!=null) obj.last_access_date = val;
 		continue;
 		} else
 		if(field == 8){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			// The existing nested object is passed in so incoming fields merge into it. Read for
 			// this type always returns an instance, so the assignment below always happens.
-			var val = _.following;
+			var val = obj.following;
 			var __tok0 = ProtoReader.StartSubItem( source);
 			var newVal = Read(val,source);
 			ProtoReader.EndSubItem(__tok0, source);
-			if(newVal!=null)_.following= newVal;
+			if(newVal!=null)obj.following= newVal;
 		continue;
 		} else
 		if(field == 9){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.message = val;
+			obj.message = val;
 		continue;
 		} else
 		if(field == 10){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.level = val;
+			obj.level = val;
 		continue;
 		} else
 		{
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUser();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			// An unrecognised field number is stored on the object instead of being thrown away,
 			// so Write can emit it again.
-			source.AppendExtensionData(_);
+			source.AppendExtensionData(obj);
 		}
 	}
 	// A message with no fields at all still gets a fresh instance here, so Read never returns
 	// null. Callers that check for null after a sub-item read depend on this.
-	if((_ as object)==null){
+	if(obj==null){
 		var __lastRef = new global::Dorvatro.OtherUser();
 		ProtoReader.NoteObject(__lastRef, source);
-		_ = __lastRef;
+		obj = __lastRef;
 	}
-	return _;
+	return obj;
 	}
 	private static void Write(global::Dorvatro.OtherUserList obj, ProtoWriter dest){
 		if((object)obj.GetType()!=typeof(global::Dorvatro.OtherUserList))ThrowUnexpectedSubtype( typeof(global::Dorvatro.OtherUserList),obj.GetType());
@@ -241,17 +241,17 @@ public sealed partial class ProtoSerializer:TypeModel {
 		}
 		ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, dest);
 	}
-	private static global::Dorvatro.OtherUserList Read(global::Dorvatro.OtherUserList _, ProtoReader source){
+	private static global::Dorvatro.OtherUserList Read(global::Dorvatro.OtherUserList obj, ProtoReader source){
 		int field;
 		while((field = source.ReadFieldHeader())>0) {
 		if(field == 1){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUserList();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 // When list already holds items, the new ones are added after them rather than replacing them.
-var __tmp0 = _.list; if(__tmp0==null) __tmp0 = new System.Collections.Generic.List<global::Dorvatro.OtherUser>();
+var __tmp0 = obj.list; if(__tmp0==null) __tmp0 = new System.Collections.Generic.List<global::Dorvatro.OtherUser>();
 // One pass takes every entry in a row with the same field number. TryReadFieldHeader moves on only
 // when the next header matches num0. Otherwise it leaves that header for the outer loop.
 var num0 = source.FieldNumber;
@@ -265,20 +265,20 @@ __tmp0.Add(newVal);
 		continue;
 		} else
 		{
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.OtherUserList();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
-			source.AppendExtensionData(_);
+			source.AppendExtensionData(obj);
 		}
 	}
-	if((_ as object)==null){
+	if(obj==null){
 		var __lastRef = new global::Dorvatro.OtherUserList();
 		ProtoReader.NoteObject(__lastRef, source);
-		_ = __lastRef;
+		obj = __lastRef;
 	}
-	return _;
+	return obj;
 	}
 	private static void Write(global::Dorvatro.Profile obj, ProtoWriter dest){
 		if((object)obj.GetType()!=typeof(global::Dorvatro.Profile))ThrowUnexpectedSubtype( typeof(global::Dorvatro.Profile),obj.GetType());
@@ -356,114 +356,114 @@ __tmp0.Add(newVal);
 		}
 		ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, dest);
 	}
-	private static global::Dorvatro.Profile Read(global::Dorvatro.Profile _, ProtoReader source){
+	private static global::Dorvatro.Profile Read(global::Dorvatro.Profile obj, ProtoReader source){
 		int field;
 		while((field = source.ReadFieldHeader())>0) {
 		if(field == 1){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.uid = val;
+			obj.uid = val;
 		continue;
 		} else
 		if(field == 2){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadString();
-			if(val!=null) _.name = val;
+			if(val!=null) obj.name = val;
 		continue;
 		} else
 		if(field == 3){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.birthday = val;
+			obj.birthday = val;
 		continue;
 		} else
 		if(field == 4){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadString();
-			if(val!=null) _.constellation = val;
+			if(val!=null) obj.constellation = val;
 		continue;
 		} else
 		if(field == 5){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadString();
-			if(val!=null) _.comment = val;
+			if(val!=null) obj.comment = val;
 		continue;
 		} else
 		if(field == 6){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.following = val;
+			obj.following = val;
 		continue;
 		} else
 		if(field == 7){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
-			var val = _.other_leader;
+			var val = obj.other_leader;
 			var __tok0 = ProtoReader.StartSubItem( source);
 			var newVal = Read(val,source);
 			ProtoReader.EndSubItem(__tok0, source);
-			if(newVal!=null)_.other_leader= newVal;
+			if(newVal!=null)obj.other_leader= newVal;
 		continue;
 		} else
 		if(field == 8){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
-			var val = _.owner_leader;
+			var val = obj.owner_leader;
 			var __tok1 = ProtoReader.StartSubItem( source);
 			var newVal = Read(val,source);
 			ProtoReader.EndSubItem(__tok1, source);
-			if(newVal!=null)_.owner_leader= newVal;
+			if(newVal!=null)obj.owner_leader= newVal;
 		continue;
 		} else
 		if(field == 9){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.friendship = val;
+			obj.friendship = val;
 		continue;
 		} else
 		if(field == 10){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 // As with the user list, units are added to an existing list in arrival order, and a run of
 // field-10 entries is read in one pass.
-var __tmp1 = _.unit; if(__tmp1==null) __tmp1 = new System.Collections.Generic.List<global::Dorvatro.ProfileUnit>();
+var __tmp1 = obj.unit; if(__tmp1==null) __tmp1 = new System.Collections.Generic.List<global::Dorvatro.ProfileUnit>();
 var num1 = source.FieldNumber;
 do {
 			var __tok2 = ProtoReader.StartSubItem( source);
@@ -476,20 +476,20 @@ __tmp1.Add(newVal);
 		continue;
 		} else
 		{
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Profile();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
-			source.AppendExtensionData(_);
+			source.AppendExtensionData(obj);
 		}
 	}
-	if((_ as object)==null){
+	if(obj==null){
 		var __lastRef = new global::Dorvatro.Profile();
 		ProtoReader.NoteObject(__lastRef, source);
-		_ = __lastRef;
+		obj = __lastRef;
 	}
-	return _;
+	return obj;
 	}
 	/// <summary>
 	/// A card is three integers. One with all three at zero writes an empty body, apart from any
@@ -514,54 +514,54 @@ __tmp1.Add(newVal);
 		}
 		ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, dest);
 	}
-	private static global::Dorvatro.ProfileCard Read(global::Dorvatro.ProfileCard _, ProtoReader source){
+	private static global::Dorvatro.ProfileCard Read(global::Dorvatro.ProfileCard obj, ProtoReader source){
 		int field;
 		while((field = source.ReadFieldHeader())>0) {
 		if(field == 1){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.ProfileCard();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.id = val;
+			obj.id = val;
 		continue;
 		} else
 		if(field == 2){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.ProfileCard();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.level = val;
+			obj.level = val;
 		continue;
 		} else
 		if(field == 3){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.ProfileCard();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.active_skill_level = val;
+			obj.active_skill_level = val;
 		continue;
 		} else
 		{
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.ProfileCard();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
-			source.AppendExtensionData(_);
+			source.AppendExtensionData(obj);
 		}
 	}
-	if((_ as object)==null){
+	if(obj==null){
 		var __lastRef = new global::Dorvatro.ProfileCard();
 		ProtoReader.NoteObject(__lastRef, source);
-		_ = __lastRef;
+		obj = __lastRef;
 	}
-	return _;
+	return obj;
 	}
 	private static void Write(global::Dorvatro.ProfileUnit obj, ProtoWriter dest){
 		if((object)obj.GetType()!=typeof(global::Dorvatro.ProfileUnit))ThrowUnexpectedSubtype( typeof(global::Dorvatro.ProfileUnit),obj.GetType());
@@ -584,47 +584,47 @@ __tmp1.Add(newVal);
 		}
 		ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, dest);
 	}
-	private static global::Dorvatro.ProfileUnit Read(global::Dorvatro.ProfileUnit _, ProtoReader source){
+	private static global::Dorvatro.ProfileUnit Read(global::Dorvatro.ProfileUnit obj, ProtoReader source){
 		int field;
 		while((field = source.ReadFieldHeader())>0) {
 		if(field == 1){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.ProfileUnit();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.idx = val;
+			obj.idx = val;
 		continue;
 		} else
 		if(field == 2){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.ProfileUnit();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
-			var val = _.card;
+			var val = obj.card;
 			var __tok0 = ProtoReader.StartSubItem( source);
 			var newVal = Read(val,source);
 			ProtoReader.EndSubItem(__tok0, source);
-			if(newVal!=null)_.card= newVal;
+			if(newVal!=null)obj.card= newVal;
 		continue;
 		} else
 		{
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.ProfileUnit();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
-			source.AppendExtensionData(_);
+			source.AppendExtensionData(obj);
 		}
 	}
-	if((_ as object)==null){
+	if(obj==null){
 		var __lastRef = new global::Dorvatro.ProfileUnit();
 		ProtoReader.NoteObject(__lastRef, source);
-		_ = __lastRef;
+		obj = __lastRef;
 	}
-	return _;
+	return obj;
 	}
 	/// <summary>
 	/// uid is an integer at field 1 and puid a string at field 2. They are separate fields and must
@@ -707,153 +707,153 @@ __tmp1.Add(newVal);
 		}
 		ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, dest);
 	}
-	private static global::Dorvatro.Puzzle Read(global::Dorvatro.Puzzle _, ProtoReader source){
+	private static global::Dorvatro.Puzzle Read(global::Dorvatro.Puzzle obj, ProtoReader source){
 		int field;
 		while((field = source.ReadFieldHeader())>0) {
 		if(field == 1){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.uid = val;
+			obj.uid = val;
 		continue;
 		} else
 		if(field == 2){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadString();
-			if(val!=null) _.puid = val;
+			if(val!=null) obj.puid = val;
 		continue;
 		} else
 		if(field == 3){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.status = val;
+			obj.status = val;
 		continue;
 		} else
 		if(field == 4){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.retry_count = val;
+			obj.retry_count = val;
 		continue;
 		} else
 		if(field == 5){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.continue_count = val;
+			obj.continue_count = val;
 		continue;
 		} else
 		if(field == 6){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.stage_id = val;
+			obj.stage_id = val;
 		continue;
 		} else
 		if(field == 7){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.round_id = val;
+			obj.round_id = val;
 		continue;
 		} else
 		if(field == 8){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.score = val;
+			obj.score = val;
 		continue;
 		} else
 		if(field == 9){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.remain_second = val;
+			obj.remain_second = val;
 		continue;
 		} else
 		if(field == 10){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.remain_count = val;
+			obj.remain_count = val;
 		continue;
 		} else
 		if(field == 11){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.helper_uid = val;
+			obj.helper_uid = val;
 		continue;
 		} else
 		if(field == 12){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadInt64();
-			_.helper_use = val;
+			obj.helper_use = val;
 		continue;
 		} else
 		if(field == 13){
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
 			var val = source.ReadString();
-			if(val!=null) _.started_at = val;
+			if(val!=null) obj.started_at = val;
 		continue;
 		} else
 		{
-			if((_ as object)==null){
+			if(obj==null){
 				var __newRef = new global::Dorvatro.Puzzle();
 				ProtoReader.NoteObject(__newRef, source);
-				_ = __newRef;
+				obj = __newRef;
 			}
-			source.AppendExtensionData(_);
+			source.AppendExtensionData(obj);
 		}
 	}
-	if((_ as object)==null){
+	if(obj==null){
 		var __lastRef = new global::Dorvatro.Puzzle();
 		ProtoReader.NoteObject(__lastRef, source);
-		_ = __lastRef;
+		obj = __lastRef;
 	}
-	return _;
+	return obj;
 	}
 }

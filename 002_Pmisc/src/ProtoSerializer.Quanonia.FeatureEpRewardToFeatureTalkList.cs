@@ -8,7 +8,7 @@ public sealed partial class ProtoSerializer : TypeModel
     /// the first field, so a caller can pass null. If a field number repeats, the last value wins
     /// because each case simply assigns. Fields that are absent keep the default of zero.
     /// </summary>
-    private static Quanonia.FeatureEpReward Read(Quanonia.FeatureEpReward encoded, ProtoBuf.ProtoReader source)
+    private static Quanonia.FeatureEpReward Read(Quanonia.FeatureEpReward obj, ProtoBuf.ProtoReader source)
     {
     while (source.ReadFieldHeader() > 0)
     {
@@ -16,65 +16,65 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             case 1:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureEpReward();
+                        obj = new Quanonia.FeatureEpReward();
                         // NoteObject registers the new instance with the reader right after
                         // creation, before any field is set. This allows reference tracking to
                         // resolve back to it.
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.id = source.ReadInt64();
+                    obj.id = source.ReadInt64();
                     continue;
                 }
             case 2:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureEpReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureEpReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.feature_id = source.ReadInt64();
+                    obj.feature_id = source.ReadInt64();
                     continue;
                 }
             case 3:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureEpReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureEpReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.type = source.ReadInt64();
+                    obj.type = source.ReadInt64();
                     continue;
                 }
             case 4:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureEpReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureEpReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.ep = source.ReadInt64();
+                    obj.ep = source.ReadInt64();
                     continue;
                 }
             case 5:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureEpReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureEpReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.loop_ep = source.ReadInt64();
+                    obj.loop_ep = source.ReadInt64();
                     continue;
                 }
             case 6:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureEpReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureEpReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.reward_id = source.ReadInt64();
+                    obj.reward_id = source.ReadInt64();
                     continue;
                 }
             // Unknown field numbers are stored as extension data instead of being skipped, so a
@@ -82,24 +82,24 @@ public sealed partial class ProtoSerializer : TypeModel
             // goes on reading headers.
             default:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureEpReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureEpReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    source.AppendExtensionData(encoded);
+                    source.AppendExtensionData(obj);
                     break;
                 }
         }
     }
     // Reached when the message had no fields at all. An empty sub-message still becomes a default
     // object rather than null.
-    if (encoded == null)
+    if (obj == null)
     {
-        encoded = new Quanonia.FeatureEpReward();
-        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+        obj = new Quanonia.FeatureEpReward();
+        ProtoBuf.ProtoReader.NoteObject(obj, source);
     }
-    return encoded;
+    return obj;
     } // Read
     
     /// <summary>
@@ -107,13 +107,13 @@ public sealed partial class ProtoSerializer : TypeModel
     /// null list writes no entries, and so does an empty one. The two cannot be told apart once
     /// read back.
     /// </summary>
-    private static void Write(Quanonia.FeatureEpRewardList encoded, ProtoBuf.ProtoWriter sink)
+    private static void Write(Quanonia.FeatureEpRewardList obj, ProtoBuf.ProtoWriter sink)
     {
-    if (encoded.GetType() != typeof(Quanonia.FeatureEpRewardList))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureEpRewardList), encoded.GetType());
-        if (encoded.list != null)
+    if (obj.GetType() != typeof(Quanonia.FeatureEpRewardList))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureEpRewardList), obj.GetType());
+        if (obj.list != null)
         {
-            foreach (Quanonia.FeatureEpReward subItem in encoded.list)
+            foreach (Quanonia.FeatureEpReward subItem in obj.list)
             {
                 // Field 1 uses the length-delimited wire type because each element is an embedded
                 // message.
@@ -128,7 +128,7 @@ public sealed partial class ProtoSerializer : TypeModel
         }
         // Unknown fields that were kept from an earlier read are appended after all known fields.
         // Their original position in the stream is not preserved.
-        ProtoBuf.ProtoWriter.AppendExtensionData(encoded, sink);
+        ProtoBuf.ProtoWriter.AppendExtensionData(obj, sink);
     }
     
     /// <summary>
@@ -136,7 +136,7 @@ public sealed partial class ProtoSerializer : TypeModel
     /// FeatureEpReward that is decoded into a fresh object. Unknown fields are kept as extension
     /// data. The result is never null: an empty message still yields a new instance.
     /// </summary>
-    private static Quanonia.FeatureEpRewardList Read(Quanonia.FeatureEpRewardList encoded, ProtoBuf.ProtoReader source)
+    private static Quanonia.FeatureEpRewardList Read(Quanonia.FeatureEpRewardList obj, ProtoBuf.ProtoReader source)
     {
     while (source.ReadFieldHeader() > 0)
     {
@@ -144,14 +144,14 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             case 1:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureEpRewardList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureEpRewardList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     // The list is created here only when the field is actually present. A message
                     // with no field-1 entries never allocates one at this step.
-                    var tmp2 = encoded.list;
+                    var tmp2 = obj.list;
                     if (tmp2 == null)
                         tmp2 = new System.Collections.Generic.List<Quanonia.FeatureEpReward>();
                     // Records the field number so the inner loop can keep taking entries for the
@@ -177,22 +177,22 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
             default:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureEpRewardList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureEpRewardList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    source.AppendExtensionData(encoded);
+                    source.AppendExtensionData(obj);
                     break;
                 }
         }
     }
-    if (encoded == null)
+    if (obj == null)
     {
-        encoded = new Quanonia.FeatureEpRewardList();
-        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+        obj = new Quanonia.FeatureEpRewardList();
+        ProtoBuf.ProtoReader.NoteObject(obj, source);
     }
-    return encoded;
+    return obj;
     } // Read
     
     /// <summary>
@@ -200,12 +200,12 @@ public sealed partial class ProtoSerializer : TypeModel
     /// and so are string fields that are null or empty. A page whose values are all defaults
     /// therefore encodes to nothing but its extension data.
     /// </summary>
-    private static void Write(Quanonia.FeatureHowto encoded, ProtoBuf.ProtoWriter sink)
+    private static void Write(Quanonia.FeatureHowto obj, ProtoBuf.ProtoWriter sink)
     {
-    if (encoded.GetType() != typeof(Quanonia.FeatureHowto))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureHowto), encoded.GetType());
+    if (obj.GetType() != typeof(Quanonia.FeatureHowto))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureHowto), obj.GetType());
         {
-            var tmp9 = encoded.feature_id;
+            var tmp9 = obj.feature_id;
             // A zero value is omitted because an absent field reads back as the default zero
             // anyway. Writing it would only add bytes.
             if (tmp9 != (long)0)
@@ -215,7 +215,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp10 = encoded.no;
+            var tmp10 = obj.no;
             if (tmp10 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, sink);
@@ -223,7 +223,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp11 = encoded.header;
+            var tmp11 = obj.header;
             // Null and empty strings are both skipped. When read back, either one leaves header at
             // whatever the new object holds by default, so an empty string does not survive a
             // round trip as written.
@@ -234,7 +234,7 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
         }
         {
-            var tmp12 = encoded.body;
+            var tmp12 = obj.body;
             if (tmp12 != null)
                 if (!(tmp12=="")) {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, sink);
@@ -242,7 +242,7 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
         }
         {
-            var tmp13 = encoded.resource_id;
+            var tmp13 = obj.resource_id;
             if (tmp13 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, sink);
@@ -250,7 +250,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp14 = encoded.link_type;
+            var tmp14 = obj.link_type;
             if (tmp14 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, sink);
@@ -258,7 +258,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp15 = encoded.link;
+            var tmp15 = obj.link;
             if (tmp15 != null)
                 if (!(tmp15=="")) {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.String, sink);
@@ -266,7 +266,7 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
         }
         {
-            var tmp16 = encoded.link_text;
+            var tmp16 = obj.link_text;
             if (tmp16 != null)
                 if (!(tmp16=="")) {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.String, sink);
@@ -274,7 +274,7 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
         }
         {
-            var tmp17 = encoded.btn_term;
+            var tmp17 = obj.btn_term;
             if (tmp17 != null)
                 if (!(tmp17=="")) {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.String, sink);
@@ -282,14 +282,14 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
         }
         // Extension data is always written last, after the known fields.
-        ProtoBuf.ProtoWriter.AppendExtensionData(encoded, sink);
+        ProtoBuf.ProtoWriter.AppendExtensionData(obj, sink);
     }
     
     /// <summary>
     /// Reads one help page. The object is created on the first field of any number, and absent
     /// fields keep their defaults. For strings, only a non-null value replaces the current one.
     /// </summary>
-    private static Quanonia.FeatureHowto Read(Quanonia.FeatureHowto encoded, ProtoBuf.ProtoReader source)
+    private static Quanonia.FeatureHowto Read(Quanonia.FeatureHowto obj, ProtoBuf.ProtoReader source)
     {
     while (source.ReadFieldHeader() > 0)
     {
@@ -297,141 +297,141 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             case 1:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
+                        obj = new Quanonia.FeatureHowto();
                         // Registered before any field is set, as in every reader here.
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.feature_id = source.ReadInt64();
+                    obj.feature_id = source.ReadInt64();
                     continue;
                 }
             case 2:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowto();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.no = source.ReadInt64();
+                    obj.no = source.ReadInt64();
                     continue;
                 }
             case 3:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowto();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     var tmp0 = source.ReadString();
                     // The null check means a string read from the stream only ever overwrites with
                     // a real value and never clears the field.
                     if (tmp0 != null)
-                        encoded.header = tmp0;
+                        obj.header = tmp0;
                     continue;
                 }
             case 4:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowto();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     var tmp1 = source.ReadString();
                     if (tmp1 != null)
-                        encoded.body = tmp1;
+                        obj.body = tmp1;
                     continue;
                 }
             case 5:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowto();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.resource_id = source.ReadInt64();
+                    obj.resource_id = source.ReadInt64();
                     continue;
                 }
             case 6:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowto();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.link_type = source.ReadInt64();
+                    obj.link_type = source.ReadInt64();
                     continue;
                 }
             case 7:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowto();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     var tmp2 = source.ReadString();
                     if (tmp2 != null)
-                        encoded.link = tmp2;
+                        obj.link = tmp2;
                     continue;
                 }
             case 8:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowto();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     var tmp3 = source.ReadString();
                     if (tmp3 != null)
-                        encoded.link_text = tmp3;
+                        obj.link_text = tmp3;
                     continue;
                 }
             case 9:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowto();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     var tmp4 = source.ReadString();
                     if (tmp4 != null)
-                        encoded.btn_term = tmp4;
+                        obj.btn_term = tmp4;
                     continue;
                 }
             // Unknown fields are kept as extension data, and reading then continues with the next
             // header.
             default:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowto();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowto();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    source.AppendExtensionData(encoded);
+                    source.AppendExtensionData(obj);
                     break;
                 }
         }
     }
     // A message with no fields still returns a new, default FeatureHowto.
-    if (encoded == null)
+    if (obj == null)
     {
-        encoded = new Quanonia.FeatureHowto();
-        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+        obj = new Quanonia.FeatureHowto();
+        ProtoBuf.ProtoReader.NoteObject(obj, source);
     }
-    return encoded;
+    return obj;
     } // Read
     
     /// <summary>
     /// Writes a help page list, with one length-delimited field-1 entry per element. A null list is
     /// skipped.
     /// </summary>
-    private static void Write(Quanonia.FeatureHowtoList encoded, ProtoBuf.ProtoWriter sink)
+    private static void Write(Quanonia.FeatureHowtoList obj, ProtoBuf.ProtoWriter sink)
     {
-    if (encoded.GetType() != typeof(Quanonia.FeatureHowtoList))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureHowtoList), encoded.GetType());
-        if (encoded.list != null)
+    if (obj.GetType() != typeof(Quanonia.FeatureHowtoList))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureHowtoList), obj.GetType());
+        if (obj.list != null)
         {
-            foreach (Quanonia.FeatureHowto subItem in encoded.list)
+            foreach (Quanonia.FeatureHowto subItem in obj.list)
             {
                 // The length-delimited wire type is used because every page is a nested message.
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, sink);
@@ -443,7 +443,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         // Kept unknown fields go after the list entries.
-        ProtoBuf.ProtoWriter.AppendExtensionData(encoded, sink);
+        ProtoBuf.ProtoWriter.AppendExtensionData(obj, sink);
     }
     
     /// <summary>
@@ -451,7 +451,7 @@ public sealed partial class ProtoSerializer : TypeModel
     /// readers: consecutive field-1 entries are read in one pass, each into a new FeatureHowto, and
     /// unknown fields are kept.
     /// </summary>
-    private static Quanonia.FeatureHowtoList Read(Quanonia.FeatureHowtoList encoded, ProtoBuf.ProtoReader source)
+    private static Quanonia.FeatureHowtoList Read(Quanonia.FeatureHowtoList obj, ProtoBuf.ProtoReader source)
     {
     while (source.ReadFieldHeader() > 0)
     {
@@ -459,13 +459,13 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             case 1:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowtoList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowtoList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     // Allocated only when at least one field-1 entry is present.
-                    var tmp2 = encoded.list;
+                    var tmp2 = obj.list;
                     if (tmp2 == null)
                         tmp2 = new System.Collections.Generic.List<Quanonia.FeatureHowto>();
                     var tmp3 = source.FieldNumber;
@@ -482,35 +482,35 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
             default:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureHowtoList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureHowtoList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    source.AppendExtensionData(encoded);
+                    source.AppendExtensionData(obj);
                     break;
                 }
         }
     }
-    if (encoded == null)
+    if (obj == null)
     {
-        encoded = new Quanonia.FeatureHowtoList();
-        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+        obj = new Quanonia.FeatureHowtoList();
+        ProtoBuf.ProtoReader.NoteObject(obj, source);
     }
-    return encoded;
+    return obj;
     } // Read
     
     /// <summary>
     /// Writes the event list. It follows the same framing as the other list writers, and only the
     /// exact FeatureList type is accepted.
     /// </summary>
-    private static void Write(Quanonia.FeatureList encoded, ProtoBuf.ProtoWriter sink)
+    private static void Write(Quanonia.FeatureList obj, ProtoBuf.ProtoWriter sink)
     {
-    if (encoded.GetType() != typeof(Quanonia.FeatureList))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureList), encoded.GetType());
-        if (encoded.list != null)
+    if (obj.GetType() != typeof(Quanonia.FeatureList))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureList), obj.GetType());
+        if (obj.list != null)
         {
-            foreach (Quanonia.Feature subItem in encoded.list)
+            foreach (Quanonia.Feature subItem in obj.list)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, sink);
                 // The length prefix for each Feature is produced by this token and filled in when
@@ -520,14 +520,14 @@ public sealed partial class ProtoSerializer : TypeModel
                 ProtoBuf.ProtoWriter.EndSubItem(token, sink);
             }
         }
-        ProtoBuf.ProtoWriter.AppendExtensionData(encoded, sink);
+        ProtoBuf.ProtoWriter.AppendExtensionData(obj, sink);
     }
     
     /// <summary>
     /// Reads the event list message. Each field-1 entry is a length-delimited Feature read into a
     /// fresh object, and the result is never null.
     /// </summary>
-    private static Quanonia.FeatureList Read(Quanonia.FeatureList encoded, ProtoBuf.ProtoReader source)
+    private static Quanonia.FeatureList Read(Quanonia.FeatureList obj, ProtoBuf.ProtoReader source)
     {
     while (source.ReadFieldHeader() > 0)
     {
@@ -535,12 +535,12 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             case 1:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    var tmp2 = encoded.list;
+                    var tmp2 = obj.list;
                     if (tmp2 == null)
                         tmp2 = new System.Collections.Generic.List<Quanonia.Feature>();
                     var tmp3 = source.FieldNumber;
@@ -557,22 +557,22 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
             default:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    source.AppendExtensionData(encoded);
+                    source.AppendExtensionData(obj);
                     break;
                 }
         }
     }
-    if (encoded == null)
+    if (obj == null)
     {
-        encoded = new Quanonia.FeatureList();
-        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+        obj = new Quanonia.FeatureList();
+        ProtoBuf.ProtoReader.NoteObject(obj, source);
     }
-    return encoded;
+    return obj;
     } // Read
     
     /// <summary>
@@ -580,12 +580,12 @@ public sealed partial class ProtoSerializer : TypeModel
     /// or empty strings. For example, upper = 10 with lower = 0 writes field 4 only, and reading it
     /// back gives lower = 0 again.
     /// </summary>
-    private static void Write(Quanonia.FeatureRankingReward encoded, ProtoBuf.ProtoWriter sink)
+    private static void Write(Quanonia.FeatureRankingReward obj, ProtoBuf.ProtoWriter sink)
     {
-    if (encoded.GetType() != typeof(Quanonia.FeatureRankingReward))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureRankingReward), encoded.GetType());
+    if (obj.GetType() != typeof(Quanonia.FeatureRankingReward))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureRankingReward), obj.GetType());
         {
-            var tmp28 = encoded.id;
+            var tmp28 = obj.id;
             if (tmp28 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, sink);
@@ -593,7 +593,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp29 = encoded.feature_id;
+            var tmp29 = obj.feature_id;
             if (tmp29 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, sink);
@@ -601,7 +601,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp30 = encoded.type;
+            var tmp30 = obj.type;
             if (tmp30 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, sink);
@@ -609,7 +609,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp31 = encoded.upper;
+            var tmp31 = obj.upper;
             if (tmp31 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, sink);
@@ -617,7 +617,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp32 = encoded.lower;
+            var tmp32 = obj.lower;
             if (tmp32 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, sink);
@@ -625,7 +625,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp33 = encoded.special;
+            var tmp33 = obj.special;
             // special is omitted when it is null or empty. On read, the new object's default takes
             // its place.
             if (tmp33 != null)
@@ -635,7 +635,7 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
         }
         {
-            var tmp34 = encoded.reward_id;
+            var tmp34 = obj.reward_id;
             if (tmp34 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, sink);
@@ -643,14 +643,14 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         // Extension data kept from reading is written after the known fields.
-        ProtoBuf.ProtoWriter.AppendExtensionData(encoded, sink);
+        ProtoBuf.ProtoWriter.AppendExtensionData(obj, sink);
     }
     
     /// <summary>
     /// Reads one ranking reward. The object is created lazily, a repeated field keeps its last
     /// value, and unknown fields are preserved.
     /// </summary>
-    private static Quanonia.FeatureRankingReward Read(Quanonia.FeatureRankingReward encoded, ProtoBuf.ProtoReader source)
+    private static Quanonia.FeatureRankingReward Read(Quanonia.FeatureRankingReward obj, ProtoBuf.ProtoReader source)
     {
     while (source.ReadFieldHeader() > 0)
     {
@@ -658,109 +658,109 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             case 1:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.id = source.ReadInt64();
+                    obj.id = source.ReadInt64();
                     continue;
                 }
             case 2:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.feature_id = source.ReadInt64();
+                    obj.feature_id = source.ReadInt64();
                     continue;
                 }
             case 3:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.type = source.ReadInt64();
+                    obj.type = source.ReadInt64();
                     continue;
                 }
             case 4:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.upper = source.ReadInt64();
+                    obj.upper = source.ReadInt64();
                     continue;
                 }
             case 5:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.lower = source.ReadInt64();
+                    obj.lower = source.ReadInt64();
                     continue;
                 }
             case 6:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     var tmp5 = source.ReadString();
                     // Only a non-null string is assigned, so the default is kept otherwise.
                     if (tmp5 != null)
-                        encoded.special = tmp5;
+                        obj.special = tmp5;
                     continue;
                 }
             case 7:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.reward_id = source.ReadInt64();
+                    obj.reward_id = source.ReadInt64();
                     continue;
                 }
             default:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingReward();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingReward();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     // The unknown field is saved, then the loop goes on.
-                    source.AppendExtensionData(encoded);
+                    source.AppendExtensionData(obj);
                     break;
                 }
         }
     }
     // A message with no fields still returns a default instance rather than null.
-    if (encoded == null)
+    if (obj == null)
     {
-        encoded = new Quanonia.FeatureRankingReward();
-        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+        obj = new Quanonia.FeatureRankingReward();
+        ProtoBuf.ProtoReader.NoteObject(obj, source);
     }
-    return encoded;
+    return obj;
     } // Read
     
     /// <summary>
     /// Writes a ranking reward list. It follows the same framing rules as the other list writers.
     /// </summary>
-    private static void Write(Quanonia.FeatureRankingRewardList encoded, ProtoBuf.ProtoWriter sink)
+    private static void Write(Quanonia.FeatureRankingRewardList obj, ProtoBuf.ProtoWriter sink)
     {
-    if (encoded.GetType() != typeof(Quanonia.FeatureRankingRewardList))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureRankingRewardList), encoded.GetType());
-        if (encoded.list != null)
+    if (obj.GetType() != typeof(Quanonia.FeatureRankingRewardList))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureRankingRewardList), obj.GetType());
+        if (obj.list != null)
         {
-            foreach (Quanonia.FeatureRankingReward subItem in encoded.list)
+            foreach (Quanonia.FeatureRankingReward subItem in obj.list)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, sink);
                 // Each reward is framed with its own length prefix through this token.
@@ -769,13 +769,13 @@ public sealed partial class ProtoSerializer : TypeModel
                 ProtoBuf.ProtoWriter.EndSubItem(token, sink);
             }
         }
-        ProtoBuf.ProtoWriter.AppendExtensionData(encoded, sink);
+        ProtoBuf.ProtoWriter.AppendExtensionData(obj, sink);
     }
     
     /// <summary>
     /// Reads a ranking reward list message. It follows the same pattern as the other list readers.
     /// </summary>
-    private static Quanonia.FeatureRankingRewardList Read(Quanonia.FeatureRankingRewardList encoded, ProtoBuf.ProtoReader source)
+    private static Quanonia.FeatureRankingRewardList Read(Quanonia.FeatureRankingRewardList obj, ProtoBuf.ProtoReader source)
     {
     while (source.ReadFieldHeader() > 0)
     {
@@ -783,12 +783,12 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             case 1:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingRewardList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingRewardList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    var tmp2 = encoded.list;
+                    var tmp2 = obj.list;
                     if (tmp2 == null)
                         tmp2 = new System.Collections.Generic.List<Quanonia.FeatureRankingReward>();
                     var tmp3 = source.FieldNumber;
@@ -805,34 +805,34 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
             default:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureRankingRewardList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureRankingRewardList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    source.AppendExtensionData(encoded);
+                    source.AppendExtensionData(obj);
                     break;
                 }
         }
     }
-    if (encoded == null)
+    if (obj == null)
     {
-        encoded = new Quanonia.FeatureRankingRewardList();
-        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+        obj = new Quanonia.FeatureRankingRewardList();
+        ProtoBuf.ProtoReader.NoteObject(obj, source);
     }
-    return encoded;
+    return obj;
     } // Read
     
     /// <summary>
     /// Writes one talk line: id, feature_id and chapter_id when they are nonzero, and message when
     /// it is neither null nor empty.
     /// </summary>
-    private static void Write(Quanonia.FeatureTalk encoded, ProtoBuf.ProtoWriter sink)
+    private static void Write(Quanonia.FeatureTalk obj, ProtoBuf.ProtoWriter sink)
     {
-    if (encoded.GetType() != typeof(Quanonia.FeatureTalk))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureTalk), encoded.GetType());
+    if (obj.GetType() != typeof(Quanonia.FeatureTalk))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureTalk), obj.GetType());
         {
-            var tmp35 = encoded.id;
+            var tmp35 = obj.id;
             if (tmp35 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, sink);
@@ -840,7 +840,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp36 = encoded.feature_id;
+            var tmp36 = obj.feature_id;
             if (tmp36 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, sink);
@@ -848,7 +848,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp37 = encoded.chapter_id;
+            var tmp37 = obj.chapter_id;
             if (tmp37 != (long)0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, sink);
@@ -856,7 +856,7 @@ public sealed partial class ProtoSerializer : TypeModel
             }
         }
         {
-            var tmp38 = encoded.message;
+            var tmp38 = obj.message;
             // An empty message is not written, so it reads back as the object's default value.
             if (tmp38 != null)
                 if (!(tmp38=="")) {
@@ -865,14 +865,14 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
         }
         // Kept unknown fields are always appended last.
-        ProtoBuf.ProtoWriter.AppendExtensionData(encoded, sink);
+        ProtoBuf.ProtoWriter.AppendExtensionData(obj, sink);
     }
     
     /// <summary>
     /// Reads one talk line. The object is created on the first field, absent fields stay at their
     /// defaults, and unknown fields are stored.
     /// </summary>
-    private static Quanonia.FeatureTalk Read(Quanonia.FeatureTalk encoded, ProtoBuf.ProtoReader source)
+    private static Quanonia.FeatureTalk Read(Quanonia.FeatureTalk obj, ProtoBuf.ProtoReader source)
     {
     while (source.ReadFieldHeader() > 0)
     {
@@ -880,79 +880,79 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             case 1:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureTalk();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureTalk();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.id = source.ReadInt64();
+                    obj.id = source.ReadInt64();
                     continue;
                 }
             case 2:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureTalk();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureTalk();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.feature_id = source.ReadInt64();
+                    obj.feature_id = source.ReadInt64();
                     continue;
                 }
             case 3:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureTalk();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureTalk();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    encoded.chapter_id = source.ReadInt64();
+                    obj.chapter_id = source.ReadInt64();
                     continue;
                 }
             case 4:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureTalk();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureTalk();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     var tmp3 = source.ReadString();
                     // Only a non-null string replaces message.
                     if (tmp3 != null)
-                        encoded.message = tmp3;
+                        obj.message = tmp3;
                     continue;
                 }
             default:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureTalk();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureTalk();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     // The unknown field is stored so that a later write can emit it again.
-                    source.AppendExtensionData(encoded);
+                    source.AppendExtensionData(obj);
                     break;
                 }
         }
     }
     // Even an empty message returns a FeatureTalk, never null.
-    if (encoded == null)
+    if (obj == null)
     {
-        encoded = new Quanonia.FeatureTalk();
-        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+        obj = new Quanonia.FeatureTalk();
+        ProtoBuf.ProtoReader.NoteObject(obj, source);
     }
-    return encoded;
+    return obj;
     } // Read
     
     /// <summary>
     /// Writes a talk line list. A null list writes only the extension data.
     /// </summary>
-    private static void Write(Quanonia.FeatureTalkList encoded, ProtoBuf.ProtoWriter sink)
+    private static void Write(Quanonia.FeatureTalkList obj, ProtoBuf.ProtoWriter sink)
     {
-    if (encoded.GetType() != typeof(Quanonia.FeatureTalkList))
-        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureTalkList), encoded.GetType());
-        if (encoded.list != null)
+    if (obj.GetType() != typeof(Quanonia.FeatureTalkList))
+        ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Quanonia.FeatureTalkList), obj.GetType());
+        if (obj.list != null)
         {
-            foreach (Quanonia.FeatureTalk subItem in encoded.list)
+            foreach (Quanonia.FeatureTalk subItem in obj.list)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, sink);
                 // Each talk line gets its own length-delimited frame, opened here and closed by
@@ -962,13 +962,13 @@ public sealed partial class ProtoSerializer : TypeModel
                 ProtoBuf.ProtoWriter.EndSubItem(token, sink);
             }
         }
-        ProtoBuf.ProtoWriter.AppendExtensionData(encoded, sink);
+        ProtoBuf.ProtoWriter.AppendExtensionData(obj, sink);
     }
     
     /// <summary>
     /// Reads a talk line list message. It follows the same pattern as the other list readers.
     /// </summary>
-    private static Quanonia.FeatureTalkList Read(Quanonia.FeatureTalkList encoded, ProtoBuf.ProtoReader source)
+    private static Quanonia.FeatureTalkList Read(Quanonia.FeatureTalkList obj, ProtoBuf.ProtoReader source)
     {
     while (source.ReadFieldHeader() > 0)
     {
@@ -976,12 +976,12 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             case 1:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureTalkList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureTalkList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    var tmp2 = encoded.list;
+                    var tmp2 = obj.list;
                     if (tmp2 == null)
                         tmp2 = new System.Collections.Generic.List<Quanonia.FeatureTalk>();
                     var tmp3 = source.FieldNumber;
@@ -998,22 +998,22 @@ public sealed partial class ProtoSerializer : TypeModel
                 }
             default:
                 {
-                    if (encoded == null)
+                    if (obj == null)
                     {
-                        encoded = new Quanonia.FeatureTalkList();
-                        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+                        obj = new Quanonia.FeatureTalkList();
+                        ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
-                    source.AppendExtensionData(encoded);
+                    source.AppendExtensionData(obj);
                     break;
                 }
         }
     }
-    if (encoded == null)
+    if (obj == null)
     {
-        encoded = new Quanonia.FeatureTalkList();
-        ProtoBuf.ProtoReader.NoteObject(encoded, source);
+        obj = new Quanonia.FeatureTalkList();
+        ProtoBuf.ProtoReader.NoteObject(obj, source);
     }
-    return encoded;
+    return obj;
     } // Read
     
 } // ProtoSerializer
