@@ -800,7 +800,7 @@ namespace UniRx
         /// are dropped. The first value is therefore about 1.0 to 1.2, and each later one is about
         /// 0.2 larger.
         /// </summary>
-        public static IObservable<float> OnPointerContinuousDonAsObservable(this UIBehaviour uiBehaviour, float borderSeconds = 1f, float intervalSeconds = 0.2f)
+        public static IObservable<float> OnPointerContinuousDownAsObservable(this UIBehaviour uiBehaviour, float borderSeconds = 1f, float intervalSeconds = 0.2f)
         {
             if (uiBehaviour == null) throw new ArgumentNullException("uiBehaviour");
             // Converted once here, so every press in this subscription uses the same threshold.

@@ -195,7 +195,7 @@ namespace Games.Tests.UniRx
         public void ContinuousDownReportsTheHeldTimeUntilRelease()
         {
             var held = new List<float>();
-            target.OnPointerContinuousDonAsObservable(1f, 0.2f).Subscribe(held.Add);
+            target.OnPointerContinuousDownAsObservable(1f, 0.2f).Subscribe(held.Add);
 
             Press();
             Seconds(0.9f);
@@ -217,7 +217,7 @@ namespace Games.Tests.UniRx
             int fired = 0;
             bool completed = false;
             var subscription = target.OnPointerLongDownAsObservable(1f).Subscribe(_ => fired++);
-            target.OnPointerContinuousDonAsObservable().Subscribe(_ => fired++, () => completed = true);
+            target.OnPointerContinuousDownAsObservable().Subscribe(_ => fired++, () => completed = true);
 
             Press();
             subscription.Dispose();

@@ -59,7 +59,7 @@ namespace Assets.Scripts.Application.Menu.MenuRoot
 			// Returns a stream that never emits, not null, so callers can subscribe without
 			// checking.
 			if (button == null) return Observable.Never<ContinuousDownEvent>();
-			return button.OnPointerContinuousDonAsObservable(borderSeconds,intervalSeconds).Select(x=>new ContinuousDownEvent()
+			return button.OnPointerContinuousDownAsObservable(borderSeconds,intervalSeconds).Select(x=>new ContinuousDownEvent()
 			{
 				ContinuousTime = TimeSpan.FromSeconds(x)
 			});
