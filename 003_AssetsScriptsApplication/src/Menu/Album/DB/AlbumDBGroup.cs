@@ -42,7 +42,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
         {
             // Returns null when no group matches; with duplicate IDs the first in build order
             // wins.
-            return this.groupList.Find((Predicate<AlbumDBGroup.GroupListData>) (d => d.storyGroupID == masterStoryGroupID));
+            return this.groupList.Find(d => d.storyGroupID == masterStoryGroupID);
         }
 
         private void MakeData(bool noAlbumScene = false)
@@ -91,7 +91,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
                                 AlbumDBGroup.GroupStoryData groupStoryData = new AlbumDBGroup.GroupStoryData();
                                 // Any user record for the story makes it open, whatever its
                                 // status.
-                                Dorvatro.Story story = storyList1.Find((Predicate<Dorvatro.Story>) (d => d.story_id == current.id));
+                                Dorvatro.Story story = storyList1.Find(d => d.story_id == current.id);
                                 groupStoryData.storyID = current.id;
                                 groupStoryData.storyGroupID = groupListData.storyGroupID;
                                 groupStoryData.storyConditionCardLv = current.card_lv;
@@ -118,16 +118,16 @@ namespace Assets.Scripts.Application.Menu.Album.DB
                     }
                     // Counts open stories flagged new. Three open stories with statuses 0, 1 and 2
                     // give newNum 2.
-                    groupListData.newNum = groupListData.storyList.Sum<AlbumDBGroup.GroupStoryData>((Func<AlbumDBGroup.GroupStoryData, int>) (d =>
+                    groupListData.newNum = groupListData.storyList.Sum<AlbumDBGroup.GroupStoryData>(d =>
                     {
                         if (!d.isOpen || !d.isNew)
                             return 0;
                         return 1;
-                    }));
+                    });
                     groupListData.isNew = groupListData.newNum > 0;
                     // A group is locked when none of its stories is open, so a group with no
                     // published stories also counts as locked.
-                    groupListData.isLock = !groupListData.storyList.Any<AlbumDBGroup.GroupStoryData>((Func<AlbumDBGroup.GroupStoryData, bool>) (d => d.isOpen));
+                    groupListData.isLock = !groupListData.storyList.Any<AlbumDBGroup.GroupStoryData>(d => d.isOpen);
                     this.groupList.Add(groupListData);
                 }
             }
@@ -145,10 +145,10 @@ namespace Assets.Scripts.Application.Menu.Album.DB
             if (data.storyConditionCardLv <= 1L)
             {
                 conditionText = "Album/LabelGroupStoryConditionBegin";
-                return string.Format((string) conditionText, (object) cardMaster.name);
+                return string.Format((string) conditionText, cardMaster.name);
             }
             conditionText = "Album/LabelGroupStoryConditionLv";
-            return string.Format((string) conditionText, (object) cardMaster.name, (object) data.storyConditionCardLv.ToString());
+            return string.Format((string) conditionText, cardMaster.name, data.storyConditionCardLv.ToString());
         }
 
         /// <summary>
@@ -156,10 +156,10 @@ namespace Assets.Scripts.Application.Menu.Album.DB
         /// </summary>
         public void UpdatePlayed(bool isPlayed, long storyGroupID, long storyID)
         {
-            AlbumDBGroup.GroupListData groupListData = this.groupList.FirstOrDefault<AlbumDBGroup.GroupListData>((Func<AlbumDBGroup.GroupListData, bool>) (d => d.storyGroupID == storyGroupID));
+            AlbumDBGroup.GroupListData groupListData = this.groupList.FirstOrDefault<AlbumDBGroup.GroupListData>(d => d.storyGroupID == storyGroupID);
             if (groupListData == null)
                 return;
-            AlbumDBGroup.GroupStoryData groupStoryData = groupListData.storyList.FirstOrDefault<AlbumDBGroup.GroupStoryData>((Func<AlbumDBGroup.GroupStoryData, bool>) (d => d.storyID == storyID));
+            AlbumDBGroup.GroupStoryData groupStoryData = groupListData.storyList.FirstOrDefault<AlbumDBGroup.GroupStoryData>(d => d.storyID == storyID);
             if (groupStoryData == null)
                 return;
             groupStoryData.isNew = !isPlayed;
@@ -170,10 +170,10 @@ namespace Assets.Scripts.Application.Menu.Album.DB
 
         public void UpdateLocked(bool isLocked, long storyGroupID, long storyID)
         {
-            AlbumDBGroup.GroupListData groupListData = this.groupList.FirstOrDefault<AlbumDBGroup.GroupListData>((Func<AlbumDBGroup.GroupListData, bool>) (d => d.storyGroupID == storyGroupID));
+            AlbumDBGroup.GroupListData groupListData = this.groupList.FirstOrDefault<AlbumDBGroup.GroupListData>(d => d.storyGroupID == storyGroupID);
             if (groupListData == null)
                 return;
-            AlbumDBGroup.GroupStoryData groupStoryData = groupListData.storyList.FirstOrDefault<AlbumDBGroup.GroupStoryData>((Func<AlbumDBGroup.GroupStoryData, bool>) (d => d.storyID == storyID));
+            AlbumDBGroup.GroupStoryData groupStoryData = groupListData.storyList.FirstOrDefault<AlbumDBGroup.GroupStoryData>(d => d.storyID == storyID);
             if (groupStoryData == null)
                 return;
             // Only the story flag changes. The group's isLock is not worked out again.

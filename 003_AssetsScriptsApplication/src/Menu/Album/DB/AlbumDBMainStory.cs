@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
     {
       // A current quest of type 1 must exist, because quest.id is read on the next lines without a
       // null check.
-      Quanonia.Quest quest = MasterUtil.GetQuestCurrentList().FirstOrDefault<Quanonia.Quest>((Func<Quanonia.Quest, bool>) (d => d.type == 1L));
+      Quanonia.Quest quest = MasterUtil.GetQuestCurrentList().FirstOrDefault<Quanonia.Quest>(d => d.type == 1L);
       List<Quanonia.Story> storyList1 = MasterUtil.GetStoryList();
       List<Dorvatro.Story> storyList2 = UserService.StoredData.story;
       List<Quanonia.Chapter> chapterList = !this.IsGetAllChapterWrap() ? MasterUtil.GetChapterCurrentPublishList(quest.id) : MasterUtil.GetChapterList(quest.id);
@@ -70,7 +70,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
           bool flag1 = true;
           foreach (Quanonia.Stage stage in stageList)
           {
-            List<Quanonia.Story> list = storyList1.Where<Quanonia.Story>((Func<Quanonia.Story, bool>) (d => stage.id == d.target_id)).ToList<Quanonia.Story>();
+            List<Quanonia.Story> list = storyList1.Where<Quanonia.Story>(d => stage.id == d.target_id).ToList<Quanonia.Story>();
             if (list.Count != 0)
             {
               AlbumDBMainStory.StageData current2 = new AlbumDBMainStory.StageData();
@@ -89,8 +89,8 @@ namespace Assets.Scripts.Application.Menu.Album.DB
                 if (story.story_type == 5L)
                   current2.storyIDAfter = story.id;
               }
-              bool flag2 = storyList2.FirstOrDefault<Dorvatro.Story>((Func<Dorvatro.Story, bool>) (d => d.status == 2L && d.story_id == current2.storyIDBefore)) != null;
-              bool flag3 = storyList2.FirstOrDefault<Dorvatro.Story>((Func<Dorvatro.Story, bool>) (d => d.status == 2L && d.story_id == current2.storyIDAfter)) != null;
+              bool flag2 = storyList2.FirstOrDefault<Dorvatro.Story>(d => d.status == 2L && d.story_id == current2.storyIDBefore) != null;
+              bool flag3 = storyList2.FirstOrDefault<Dorvatro.Story>(d => d.status == 2L && d.story_id == current2.storyIDAfter) != null;
               // Playing either story unlocks the stage and its before story. The after story
               // unlocks only once it has been played itself.
               if (flag2 || flag3)
@@ -124,10 +124,10 @@ namespace Assets.Scripts.Application.Menu.Album.DB
 
     public void UpdatePlayed(bool isPlayed, long chapterID, long stageID, bool isBefore)
     {
-      AlbumDBMainStory.ChapterData chapterData = this.chapterList.FirstOrDefault<AlbumDBMainStory.ChapterData>((Func<AlbumDBMainStory.ChapterData, bool>) (d => d.masterChapterID == chapterID));
+      AlbumDBMainStory.ChapterData chapterData = this.chapterList.FirstOrDefault<AlbumDBMainStory.ChapterData>(d => d.masterChapterID == chapterID);
       if (chapterData == null)
         return;
-      AlbumDBMainStory.StageData stageData = chapterData.stageList.FirstOrDefault<AlbumDBMainStory.StageData>((Func<AlbumDBMainStory.StageData, bool>) (d => d.masterStageID == stageID));
+      AlbumDBMainStory.StageData stageData = chapterData.stageList.FirstOrDefault<AlbumDBMainStory.StageData>(d => d.masterStageID == stageID);
       if (stageData == null)
         return;
       if (isBefore)
@@ -169,7 +169,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
 
     public AlbumDBMainStory.ChapterData GetChapterData(long masterChapterID)
     {
-      return this.chapterList.Find((Predicate<AlbumDBMainStory.ChapterData>) (d => d.masterChapterID == masterChapterID));
+      return this.chapterList.Find(d => d.masterChapterID == masterChapterID);
     }
 
     private bool IsGetAllChapterWrap()
