@@ -117,21 +117,20 @@ namespace Assets.Scripts.Application
             this.tutorialCompleteButton.interactable = UserService.IsInTutorial();
             // Reset is enabled only when the user is not already at the first tutorial step.
             this.tutorialResetButton.interactable = UserService.StoredData.user.tutorial != MasterUtil.GetFirstTutorial().step;
-            // num counts options and num2 keeps the index whose step equals the user's current
-            // step. If no step matches, the selection falls back to index 0.
-            int num = 0;
-            int num2 = 0;
+            // If no step equals the user's current step, the selection falls back to index 0.
+            int optionIndex = 0;
+            int currentStepIndex = 0;
             this.tutorialStepList.ClearOptions();
             foreach (Quanonia.Tutorial tutorial in MasterUtil.GetTutorialList())
             {
                 this.tutorialStepList.AddOptions(new List<Dropdown.OptionData> { new Dropdown.OptionData(string.Format("{0}. {1}", tutorial.step, tutorial.title)) });
                 if (UserService.User.tutorial == tutorial.step)
                 {
-                    num2 = num;
+                    currentStepIndex = optionIndex;
                 }
-                num++;
+                optionIndex++;
             }
-            this.tutorialStepList.value = num2;
+            this.tutorialStepList.value = currentStepIndex;
             this.funcTutorialList.ClearOptions();
             foreach (Quanonia.FuncTutorial functutorial in MasterUtil.GetFuncTutorialList())
             {

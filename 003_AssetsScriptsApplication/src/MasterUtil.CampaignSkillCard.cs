@@ -42,20 +42,20 @@ namespace Assets.Scripts.Application
                         // Sentinel that starts the first card of each boost at priority 0. Equal
                         // values continue the run and a new value resets it, so values 50, 50, 30
                         // get priorities 0, 1, 0.
-                        long num = 0x7fffffffffffffffL;
-                        int num2 = 0;
+                        long previousValue = 0x7fffffffffffffffL;
+                        int priority = 0;
                         foreach (BoostCardInfo info in collection)
                         {
-                            if (info.value == num)
+                            if (info.value == previousValue)
                             {
-                                num2++;
+                                priority++;
                             }
                             else
                             {
-                                num2 = 0;
+                                priority = 0;
                             }
-                            info.priority = num2;
-                            num = info.value;
+                            info.priority = priority;
+                            previousValue = info.value;
                         }
                         list.AddRange(collection);
                     }
@@ -667,11 +667,11 @@ namespace Assets.Scripts.Application
             CardProperty cardPropertyFromCard = GetCardPropertyFromCard(master);
             // Pow(1, k) is always 1, so a maxLevel of 1 or a coefficient of 0 makes this
             // denominator zero and the float result infinite or NaN.
-            float num2 = ((float) (cardPropertyFromCard.max_score - cardPropertyFromCard.min_score)) / (Mathf.Pow((float) maxLevelFromCardMaster, (float) cardPropertyFromCard.socre_coefficient) - Mathf.Pow(1f, (float) cardPropertyFromCard.socre_coefficient));
-            float num3 = ((float) cardPropertyFromCard.min_score) - (num2 * Mathf.Pow(1f, (float) cardPropertyFromCard.socre_coefficient));
-            float num4 = (num2 * Mathf.Pow(level, (float) cardPropertyFromCard.socre_coefficient)) + num3;
+            float scale = ((float) (cardPropertyFromCard.max_score - cardPropertyFromCard.min_score)) / (Mathf.Pow((float) maxLevelFromCardMaster, (float) cardPropertyFromCard.socre_coefficient) - Mathf.Pow(1f, (float) cardPropertyFromCard.socre_coefficient));
+            float offset = ((float) cardPropertyFromCard.min_score) - (scale * Mathf.Pow(1f, (float) cardPropertyFromCard.socre_coefficient));
+            float score = (scale * Mathf.Pow(level, (float) cardPropertyFromCard.socre_coefficient)) + offset;
             // The cast truncates toward zero, so 544.4 becomes 544.
-            return (long) num4;
+            return (long) score;
         }
     }
 }

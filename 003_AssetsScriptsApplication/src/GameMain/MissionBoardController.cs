@@ -162,10 +162,10 @@ namespace Assets.Scripts.Application.GameMain
 			// PokeCount is indexed by the colour's int value. The remaining count is target minus
 			// removed, floored at 0. For example, a target of 30 with 34 removed shows 0 and the
 			// check.
-			int num = gameProgress.PokeCount[(int)this.GetColorTypeFromMission(mission)];
+			int removedCount = gameProgress.PokeCount[(int)this.GetColorTypeFromMission(mission)];
 			MissionBoardContentController missionBoardContentController = this.contentDict[mission];
-			int num2 = Mathf.Max((int)mission.mission_value - num, 0);
-			missionBoardContentController.UpdateStatus((long)num2, num2 == 0);
+			int remainingCount = Mathf.Max((int)mission.mission_value - removedCount, 0);
+			missionBoardContentController.UpdateStatus((long)remainingCount, remainingCount == 0);
 		}
 
 		private void UpdateReachChainMission(Mission mission)

@@ -115,9 +115,9 @@ namespace Assets.Scripts.Application.Util
             var format = (string)(LocalizedString)"UICommon/LabelFraction3";
 
             // Each side is capped separately: 1500 of 2000 shows as 999/999.
-            var num1 = Math.Min(molecule, 999);
-            var num2 = Math.Min(denominator, 999);
-            return string.Format(format, num1, num2);
+            var cappedMolecule = Math.Min(molecule, 999);
+            var cappedDenominator = Math.Min(denominator, 999);
+            return string.Format(format, cappedMolecule, cappedDenominator);
         }
 
         public static string CardStoryCondition(Story story)

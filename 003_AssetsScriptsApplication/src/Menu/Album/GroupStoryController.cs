@@ -279,9 +279,9 @@ namespace Assets.Scripts.Application.Menu.Album
 
         private void LoadRequestIcon(GameObject gameObject, RawImage image, long memberID)
         {
-            GameObject obj2 = LoadingIcon.CreateLoadingIcon(gameObject.transform, new Vector3(0f, 0f, 0f));
-            obj2.SetActive(true);
-            this.loadIconList.Add(memberID, obj2);
+            GameObject loadingIcon = LoadingIcon.CreateLoadingIcon(gameObject.transform, new Vector3(0f, 0f, 0f));
+            loadingIcon.SetActive(true);
+            this.loadIconList.Add(memberID, loadingIcon);
             gameObject.SetActive(true);
             string meberIconSFileName = MasterUtil.GetMeberIconSFileName(memberID);
             // When the load completes, the texture is shown and that member's spinner is removed.

@@ -96,15 +96,15 @@ namespace Assets.Scripts.Application.Menu.Album
 
         private void LoadRequestIcon(GameObject gameObject, RawImage image, long memberID)
         {
-            GameObject obj2 = LoadingIcon.CreateLoadingIcon(gameObject.transform, new Vector3(0f, 0f, 0f));
-            obj2.SetActive(true);
+            GameObject loadingIcon = LoadingIcon.CreateLoadingIcon(gameObject.transform, new Vector3(0f, 0f, 0f));
+            loadingIcon.SetActive(true);
             // A pending load for the same member is cleared first. Otherwise Add would throw on
             // the duplicate key.
             if (this.loadIconList.ContainsKey(memberID))
             {
                 this.ClearLoadedIcon(memberID);
             }
-            this.loadIconList.Add(memberID, obj2);
+            this.loadIconList.Add(memberID, loadingIcon);
             gameObject.SetActive(true);
             string meberIconSFileName = MasterUtil.GetMeberIconSFileName(memberID);
             SingletonBehaviour<AsyncLoadingManager>.Instance.Request(0x9cc8, AsyncLoadingManager.Category.AssetBundle, meberIconSFileName, meberIconSFileName, AsyncLoadingManager.Option.None, delegate (AsyncLoadingManager.Slot req) {

@@ -164,14 +164,14 @@ namespace Assets.Scripts.Application.Menu.Member
         {
             SortFilterButtonController.SortFilterData.SaveData saveData = this.cardlistButtonContller.SettingData.savedata;
             List<Dorvatro.Card> list = SortFilterDialog.SortList(this.unitCardList, saveData.order, saveData.setting);
-            List<Dorvatro.Card> list2 = list.FindAll(card => CheckAwaking(card, MasterUtil.GetCardMaster(card)));
-            if (list2.Count > 0)
+            List<Dorvatro.Card> awakenableList = list.FindAll(card => CheckAwaking(card, MasterUtil.GetCardMaster(card)));
+            if (awakenableList.Count > 0)
             {
-                foreach (Dorvatro.Card card in list2)
+                foreach (Dorvatro.Card card in awakenableList)
                 {
                     list.Remove(card);
                 }
-                list.InsertRange(0, list2);
+                list.InsertRange(0, awakenableList);
             }
             this.listWindow.SetUnitList(list, saveData.setting.sortType);
         }

@@ -111,21 +111,21 @@ namespace Assets.Scripts.Application.Menu.Member
             base.gameObject.SetActive(true);
             DialogManager.Instance.StartDialogAnimation(base.gameObject, null);
             IEnumerable<Reward> source = MasterUtil.GetRewardsFromTypeAndId(MasterUtil.RewardType.Item, item.id);
-            List<Stage> list2 = MasterUtil.GetStageMasterListFormDropRewardList(source);
+            List<Stage> dropStageList = MasterUtil.GetStageMasterListFormDropRewardList(source);
             this.stageInfoModelList.Clear();
             this.stageInfoModelCloseList.Clear();
-            List<StageInfoNodeModel> list3 = new List<StageInfoNodeModel>();
-            List<StageInfoNodeModel> list4 = new List<StageInfoNodeModel>();
-            List<StageInfoNodeModel> list5 = new List<StageInfoNodeModel>();
-            List<StageInfoNodeModel> list6 = new List<StageInfoNodeModel>();
-            List<StageInfoNodeModel> list7 = new List<StageInfoNodeModel>();
-            List<StageInfoNodeModel> list8 = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> openStageList = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> lockedStageList = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> lockedEventStageList = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> openDailyStageList = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> closedDailyStageList = new List<StageInfoNodeModel>();
+            List<StageInfoNodeModel> openEventStageList = new List<StageInfoNodeModel>();
             // Player level has reached the event unlock level. This decides whether in-session
             // event stages appear open or locked.
-            bool flag = MasterUtil.IsUnlockLevel(ConstantKeyString.unlock_level_event, UserService.User.level);
-            long constantValue = MasterUtil.GetConstantValue<long>(ConstantKeyString.awakening_stage_reward_weight, 0L);
-            long num2 = MasterUtil.GetConstantValue<long>(ConstantKeyString.awakening_stage_reward_num, 0L);
-            foreach (Stage stage in list2)
+            bool isEventUnlocked = MasterUtil.IsUnlockLevel(ConstantKeyString.unlock_level_event, UserService.User.level);
+            long minRewardWeight = MasterUtil.GetConstantValue<long>(ConstantKeyString.awakening_stage_reward_weight, 0L);
+            long stageCap = MasterUtil.GetConstantValue<long>(ConstantKeyString.awakening_stage_reward_num, 0L);
+            foreach (Stage stage in dropStageList)
             {
                 StageInfoNodeModel model = new StageInfoNodeModel {
                     MasterStage = stage,
@@ -139,7 +139,7 @@ namespace Assets.Scripts.Application.Menu.Member
                         model.MasterReward = this.GetStageRewardItemTopWeight(stage, item.id);
                         // Quest types 2 and 3 are always kept. Other stages need a reward weight
                         // of at least awakening_stage_reward_weight (default 0).
-                        if ((model.MasterReward != null) && (((model.MasterQuest.type == 2L) || (model.MasterQuest.type == 3L)) || (model.MasterReward.weight >= constantValue)))
+                        if ((model.MasterReward != null) && (((model.MasterQuest.type == 2L) || (model.MasterQuest.type == 3L)) || (model.MasterReward.weight >= minRewardWeight)))
                         {
                             model.MasterFeature = MasterUtil.GetFeatureByFeatureId(model.MasterQuest.feature_id);
                             model.IsStageOpen = MasterUtil.IsStageUnlock(model.MasterStage) && MasterUtil.IsChapterUnlock(model.MasterChapter);
@@ -147,87 +147,87 @@ namespace Assets.Scripts.Application.Menu.Member
                             {
                                 if (model.MasterFeature == null)
                                 {
-                                    // Buckets: list6 open type-2 chapters; list7 type-2 chapters
-                                    // that are closed or locked; list3 unlocked stages without a
-                                    // feature; list8 in-session events the player may enter; list5
-                                    // in-session events that are locked or above the player's
-                                    // level; list4 locked stages in published chapters. Events
+                                    // Buckets: open and closed type-2 (daily) chapters' stages;
+                                    // unlocked stages without a feature; in-session events the
+                                    // player may enter, and those that are locked or above the
+                                    // player's level; locked stages in published chapters. Events
                                     // outside their session are dropped.
                                     if ((model.MasterQuest.type == 2L) && (model.MasterQuest.type != 3L))
                                     {
                                         if (MasterUtil.IsChapterOpened(model.MasterChapter))
                                         {
-                                            list6.Add(model);
+                                            openDailyStageList.Add(model);
                                         }
                                         else
                                         {
-                                            list7.Add(model);
+                                            closedDailyStageList.Add(model);
                                         }
                                     }
                                     else
                                     {
-                                        list3.Add(model);
+                                        openStageList.Add(model);
                                     }
                                 }
                                 else if (MasterUtil.IsFeatureSession(model.MasterFeature, AppTimeUtil.Now))
                                 {
-                                    if (flag)
+                                    if (isEventUnlocked)
                                     {
-                                        list8.Add(model);
+                                        openEventStageList.Add(model);
                                     }
                                     else
                                     {
                                         // Below the event unlock level the stage is shown as
                                         // locked even though it is unlocked.
                                         model.IsStageOpen = false;
-                                        list5.Add(model);
+                                        lockedEventStageList.Add(model);
                                     }
                                 }
                             }
                             else if ((model.MasterQuest.type == 2L) && (model.MasterQuest.type != 3L))
                             {
-                                list7.Add(model);
+                                closedDailyStageList.Add(model);
                             }
                             else if (model.MasterFeature != null)
                             {
                                 if (MasterUtil.IsFeatureSession(model.MasterFeature, AppTimeUtil.Now))
                                 {
-                                    list5.Add(model);
+                                    lockedEventStageList.Add(model);
                                 }
                             }
                             else if (MasterUtil.IsChapterPublish(model.MasterChapter))
                             {
-                                list4.Add(model);
+                                lockedStageList.Add(model);
                             }
                         }
                     }
                 }
             }
-            // Final order: list6, capped list8, then list3 filling the rest of the cap; after that
-            // list7, capped list5, then list4 filling its cap. Example: cap 3 with one list8 stage
-            // leaves room for 2 from list3.
-            this.stageInfoModelList.AddRange(list6);
+            // Final order: open daily stages, capped open event stages, then open stages filling
+            // the rest of the cap; after that closed daily stages, capped locked event stages, then
+            // locked stages filling its cap. Example: cap 3 with one open event stage leaves room
+            // for 2 open stages.
+            this.stageInfoModelList.AddRange(openDailyStageList);
             // Sorting by ascending weight and then reversing gives descending weight. Equal
             // weights come out in reverse insertion order.
-            list8 = (from a in list8 orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
-            long num3 = num2 - list8.Count;
+            openEventStageList = (from a in openEventStageList orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
+            long remainingCap = stageCap - openEventStageList.Count;
             // The count is clamped to the list size so GetRange does not throw when there are
             // fewer stages than the cap.
-            this.stageInfoModelList.AddRange(list8.GetRange(0, Math.Min((int) num2, list8.Count)));
-            if (num3 > 0L)
+            this.stageInfoModelList.AddRange(openEventStageList.GetRange(0, Math.Min((int) stageCap, openEventStageList.Count)));
+            if (remainingCap > 0L)
             {
-                list3 = (from a in list3 orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
-                this.stageInfoModelList.AddRange(list3.GetRange(0, Math.Min((int) num3, list3.Count)));
+                openStageList = (from a in openStageList orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
+                this.stageInfoModelList.AddRange(openStageList.GetRange(0, Math.Min((int) remainingCap, openStageList.Count)));
             }
             // Type-2 stages are added without any cap.
-            this.stageInfoModelList.AddRange(list7);
-            list5 = (from a in list5 orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
-            num3 = num2 - list5.Count;
-            this.stageInfoModelList.AddRange(list5.GetRange(0, Math.Min((int) num2, list5.Count)));
-            if (num3 > 0L)
+            this.stageInfoModelList.AddRange(closedDailyStageList);
+            lockedEventStageList = (from a in lockedEventStageList orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
+            remainingCap = stageCap - lockedEventStageList.Count;
+            this.stageInfoModelList.AddRange(lockedEventStageList.GetRange(0, Math.Min((int) stageCap, lockedEventStageList.Count)));
+            if (remainingCap > 0L)
             {
-                list4 = (from a in list4 orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
-                this.stageInfoModelList.AddRange(list4.GetRange(0, Mathf.Min((int) num3, list4.Count)));
+                lockedStageList = (from a in lockedStageList orderby a.MasterReward.weight select a).Reverse<StageInfoNodeModel>().ToList<StageInfoNodeModel>();
+                this.stageInfoModelList.AddRange(lockedStageList.GetRange(0, Mathf.Min((int) remainingCap, lockedStageList.Count)));
             }
             this.scrollListController.Initialize(null);
             this.scrollListController.UpdateList(this.stageInfoModelList);

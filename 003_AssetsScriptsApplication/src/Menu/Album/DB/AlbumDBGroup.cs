@@ -48,9 +48,9 @@ namespace Assets.Scripts.Application.Menu.Album.DB
         private void MakeData(bool noAlbumScene = false)
         {
             List<Quanonia.StoryGroup> storyGroupList = MasterUtil.GetStoryGroupList();
-            List<Dorvatro.Story> storyList1 = UserService.StoredData.story;
+            List<Dorvatro.Story> userStoryList = UserService.StoredData.story;
             List<Dorvatro.Book> bookList = UserService.StoredData.book;
-            int num1 = 0;
+            int groupIndex = 0;
             foreach (Quanonia.StoryGroup storyGroup in storyGroupList)
             {
                 // Inclusion depends only on open_date and close_date compared with now.
@@ -59,7 +59,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
                 {
                     AlbumDBGroup.GroupListData groupListData = new AlbumDBGroup.GroupListData();
                     // index counts only included groups, so it has no gaps.
-                    groupListData.index = num1++;
+                    groupListData.index = groupIndex++;
                     groupListData.storyGroupID = storyGroup.id;
                     groupListData.masterKeyCardID = storyGroup.card_id;
                     // A zero member slot means empty. The other IDs keep slot order, so member1
@@ -85,16 +85,16 @@ namespace Assets.Scripts.Application.Menu.Album.DB
                     {
                         while (enumerator.MoveNext())
                         {
-                            Quanonia.Story current = enumerator.Current;
-                            if (AlbumUtil.IsPublishStory(current) || this.IsOpenAllStoryWrap())
+                            Quanonia.Story masterStory = enumerator.Current;
+                            if (AlbumUtil.IsPublishStory(masterStory) || this.IsOpenAllStoryWrap())
                             {
                                 AlbumDBGroup.GroupStoryData groupStoryData = new AlbumDBGroup.GroupStoryData();
                                 // Any user record for the story makes it open, whatever its
                                 // status.
-                                Dorvatro.Story story = storyList1.Find(d => d.story_id == current.id);
-                                groupStoryData.storyID = current.id;
+                                Dorvatro.Story story = userStoryList.Find(d => d.story_id == masterStory.id);
+                                groupStoryData.storyID = masterStory.id;
                                 groupStoryData.storyGroupID = groupListData.storyGroupID;
-                                groupStoryData.storyConditionCardLv = current.card_lv;
+                                groupStoryData.storyConditionCardLv = masterStory.card_lv;
                                 groupStoryData.masterKeyCardID = groupListData.masterKeyCardID;
                                 groupStoryData.isOpen = null != story;
                                 if (null != story)
@@ -111,7 +111,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
                                         groupStoryData.isLock = false;
                                     groupStoryData.isNew = null != story && story.status != 2L;
                                 }
-                                groupStoryData.mediaType = (MasterUtil.StoryMediaType) (int) current.media_type;
+                                groupStoryData.mediaType = (MasterUtil.StoryMediaType) (int) masterStory.media_type;
                                 groupListData.storyList.Add(groupStoryData);
                             }
                         }

@@ -44,8 +44,8 @@ namespace Assets.Scripts.Application.Menu.Album.DB
       // A current quest of type 1 must exist, because quest.id is read on the next lines without a
       // null check.
       Quanonia.Quest quest = MasterUtil.GetQuestCurrentList().FirstOrDefault<Quanonia.Quest>(d => d.type == 1L);
-      List<Quanonia.Story> storyList1 = MasterUtil.GetStoryList();
-      List<Dorvatro.Story> storyList2 = UserService.StoredData.story;
+      List<Quanonia.Story> masterStoryList = MasterUtil.GetStoryList();
+      List<Dorvatro.Story> userStoryList = UserService.StoredData.story;
       List<Quanonia.Chapter> chapterList = !this.IsGetAllChapterWrap() ? MasterUtil.GetChapterCurrentPublishList(quest.id) : MasterUtil.GetChapterList(quest.id);
       foreach (Quanonia.Chapter chapter in chapterList)
       {
@@ -61,63 +61,63 @@ namespace Assets.Scripts.Application.Menu.Album.DB
       {
         while (enumerator.MoveNext())
         {
-          AlbumDBMainStory.ChapterData current1 = enumerator.Current;
-          List<Quanonia.Stage> stageList = MasterUtil.GetStageList(current1.masterChapterID);
+          AlbumDBMainStory.ChapterData chapterItem = enumerator.Current;
+          List<Quanonia.Stage> stageList = MasterUtil.GetStageList(chapterItem.masterChapterID);
           // stageNo advances for every master stage, including stages skipped for having no story.
           // So numbers can have gaps: if stage 2 has no story, the kept stages are numbered 1 and
           // 3.
           int stageNo = 1;
-          bool flag1 = true;
+          bool isChapterLock = true;
           foreach (Quanonia.Stage stage in stageList)
           {
-            List<Quanonia.Story> list = storyList1.Where<Quanonia.Story>(d => stage.id == d.target_id).ToList<Quanonia.Story>();
-            if (list.Count != 0)
+            List<Quanonia.Story> stageStoryList = masterStoryList.Where<Quanonia.Story>(d => stage.id == d.target_id).ToList<Quanonia.Story>();
+            if (stageStoryList.Count != 0)
             {
-              AlbumDBMainStory.StageData current2 = new AlbumDBMainStory.StageData();
-              current2.masterStageID = stage.id;
-              current2.chapterID = current1.masterChapterID;
-              current2.stageNo = stageNo;
-              current2.isStageLock = true;
-              current2.isStoryBeforeLock = true;
-              current2.isStoryAfterLock = true;
+              AlbumDBMainStory.StageData stageData = new AlbumDBMainStory.StageData();
+              stageData.masterStageID = stage.id;
+              stageData.chapterID = chapterItem.masterChapterID;
+              stageData.stageNo = stageNo;
+              stageData.isStageLock = true;
+              stageData.isStoryBeforeLock = true;
+              stageData.isStoryAfterLock = true;
               // Type 4 is the before story and type 5 the after story. If there are several of one
               // type the last wins; if there are none, the ID stays 0.
-              foreach (Quanonia.Story story in list)
+              foreach (Quanonia.Story story in stageStoryList)
               {
                 if (story.story_type == 4L)
-                  current2.storyIDBefore = story.id;
+                  stageData.storyIDBefore = story.id;
                 if (story.story_type == 5L)
-                  current2.storyIDAfter = story.id;
+                  stageData.storyIDAfter = story.id;
               }
-              bool flag2 = storyList2.FirstOrDefault<Dorvatro.Story>(d => d.status == 2L && d.story_id == current2.storyIDBefore) != null;
-              bool flag3 = storyList2.FirstOrDefault<Dorvatro.Story>(d => d.status == 2L && d.story_id == current2.storyIDAfter) != null;
+              bool isBeforePlayed = userStoryList.FirstOrDefault<Dorvatro.Story>(d => d.status == 2L && d.story_id == stageData.storyIDBefore) != null;
+              bool isAfterPlayed = userStoryList.FirstOrDefault<Dorvatro.Story>(d => d.status == 2L && d.story_id == stageData.storyIDAfter) != null;
               // Playing either story unlocks the stage and its before story. The after story
               // unlocks only once it has been played itself.
-              if (flag2 || flag3)
+              if (isBeforePlayed || isAfterPlayed)
               {
-                current2.isStageLock = false;
-                if (!flag3)
-                  current2.isStoryBeforeLock = false;
+                stageData.isStageLock = false;
+                if (!isAfterPlayed)
+                  stageData.isStoryBeforeLock = false;
                 else
-                  current2.isStoryBeforeLock = current2.isStoryAfterLock = false;
+                  stageData.isStoryBeforeLock = stageData.isStoryAfterLock = false;
               }
               // A chapter stays locked only if every kept stage is locked, or if it has no kept
               // stages at all.
-              if (!current2.isStageLock)
-                flag1 = false;
+              if (!stageData.isStageLock)
+                isChapterLock = false;
               if (!noAlbumScene)
               {
-                current2.isStoryBeforeNew = false;
-                current2.isStoryAfterNew = false;
+                stageData.isStoryBeforeNew = false;
+                stageData.isStoryAfterNew = false;
               }
-              current1.newNum += current2.isStoryBeforeNew ? 1 : 0;
-              current1.newNum += current2.isStoryAfterNew ? 1 : 0;
-              current1.stageList.Add(current2);
+              chapterItem.newNum += stageData.isStoryBeforeNew ? 1 : 0;
+              chapterItem.newNum += stageData.isStoryAfterNew ? 1 : 0;
+              chapterItem.stageList.Add(stageData);
             }
             ++stageNo;
           }
-          current1.isLock = flag1;
-          current1.isNew = current1.newNum > 0;
+          chapterItem.isLock = isChapterLock;
+          chapterItem.isNew = chapterItem.newNum > 0;
         }
       }
     }
