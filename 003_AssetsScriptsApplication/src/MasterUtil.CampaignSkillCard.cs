@@ -42,7 +42,7 @@ namespace Assets.Scripts.Application
                         // Sentinel that starts the first card of each boost at priority 0. Equal
                         // values continue the run and a new value resets it, so values 50, 50, 30
                         // get priorities 0, 1, 0.
-                        long previousValue = 0x7fffffffffffffffL;
+                        long previousValue = long.MaxValue;
                         int priority = 0;
                         foreach (BoostCardInfo info in collection)
                         {
@@ -64,7 +64,7 @@ namespace Assets.Scripts.Application
             // The top 7 are picked by value and then by priority, so each boost's best card beats
             // another boost's second card of equal value. The picked cards are then re-sorted by
             // value and member id for display.
-            return (from x in list.OrderByDescending<BoostCardInfo, long>(x => x.value).ThenBy<BoostCardInfo, int>(x => x.priority).Take<BoostCardInfo>(7).ToList<BoostCardInfo>() orderby x.value descending, x.card.member_id
+            return (from x in list.OrderByDescending<BoostCardInfo, long>(x => x.value).ThenBy<BoostCardInfo, int>(x => x.priority).Take<BoostCardInfo>(BoostMaxMemberNum).ToList<BoostCardInfo>() orderby x.value descending, x.card.member_id
                 select x).ToList<BoostCardInfo>();
         }
 
@@ -149,7 +149,7 @@ namespace Assets.Scripts.Application
             Quest quest = GetQuest(questId);
             // Only quests of type 3 map to a challenge campaign. Challenge3 takes precedence over
             // Challenge4 when both are running.
-            if (quest.type != 3L)
+            if (quest.type != (long)QuestType.Gerira)
             {
                 return CampaignType.None;
             }

@@ -251,7 +251,7 @@ namespace Assets.Scripts.Application.Adventure
 			}
 
 			// Only media type 1 maps to a scenario; other story types give no model.
-			if(story.media_type != 1/*adventure*/)
+			if(story.media_type != (long)MasterUtil.StoryMediaType.Story)
 			{
 				return null;
 			}

@@ -56,7 +56,7 @@ namespace Assets.Scripts.Application.Scene
             {
                 return DefaultSequenceName;
             }
-            if ((int) quest.type != 4)
+            if ((int) quest.type != (int) MasterUtil.QuestType.Event)
             {
                 return DefaultSequenceName;
             }

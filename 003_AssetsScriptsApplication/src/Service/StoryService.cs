@@ -88,7 +88,7 @@ namespace Assets.Scripts.Application.Service
 
 			// Status codes as these checks read them: 0 locked, 1 unread, 2 read. A story with no
 			// user record counts as none of the three.
-			return userStory.status == 0;
+			return userStory.status == (long)MasterUtil.UserStoryStatus.Lock;
 		}
 
 		/// <summary>
@@ -106,7 +106,7 @@ namespace Assets.Scripts.Application.Service
 				return false;
 			}
 
-			return userStory.status == 1;
+			return userStory.status == (long)MasterUtil.UserStoryStatus.Unread;
 		}
 
 		/// <summary>
@@ -124,7 +124,7 @@ namespace Assets.Scripts.Application.Service
 				return false;
 			}
 
-			return userStory.status == 2;
+			return userStory.status == (long)MasterUtil.UserStoryStatus.Readed;
 		}
 
 		/// <summary>
@@ -138,7 +138,7 @@ namespace Assets.Scripts.Application.Service
 			Quanonia.Story masterStory = MasterUtil.GetStory(story_id);
 
 			// インストール読みだものは「強化」の度に一回閲覧するのでこんな感じ
-			if(masterStory.story_type == 4 || masterStory.story_type == 5)
+			if(masterStory.story_type == (long)MasterUtil.StoryType.PuzzleBefore || masterStory.story_type == (long)MasterUtil.StoryType.PuzzleAfter)
 			{
 				// Types 4 and 5 ignore card_story records. They stay postable until the status is
 				// 2, including when no user story exists.

@@ -157,7 +157,7 @@ namespace Assets.Scripts.Application.Menu.Member
                     this.button.enabled = true;
                     // Quest types 2 and 3, or any stage with a feature, are timed. Other open
                     // stages get no countdown and stay clickable.
-                    if ((this.myStageModel.MasterQuest.type == 2L) || (this.myStageModel.MasterQuest.type == 3L) || (this.myStageModel.MasterFeature != null))
+                    if ((this.myStageModel.MasterQuest.type == (long)MasterUtil.QuestType.Daily) || (this.myStageModel.MasterQuest.type == (long)MasterUtil.QuestType.Gerira) || (this.myStageModel.MasterFeature != null))
                     {
                         if (this.myStageModel.MasterFeature != null)
                         {

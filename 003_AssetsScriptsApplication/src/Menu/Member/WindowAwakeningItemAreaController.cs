@@ -139,7 +139,7 @@ namespace Assets.Scripts.Application.Menu.Member
                         model.MasterReward = this.GetStageRewardItemTopWeight(stage, item.id);
                         // Quest types 2 and 3 are always kept. Other stages need a reward weight
                         // of at least awakening_stage_reward_weight (default 0).
-                        if ((model.MasterReward != null) && (((model.MasterQuest.type == 2L) || (model.MasterQuest.type == 3L)) || (model.MasterReward.weight >= minRewardWeight)))
+                        if ((model.MasterReward != null) && (((model.MasterQuest.type == (long)MasterUtil.QuestType.Daily) || (model.MasterQuest.type == (long)MasterUtil.QuestType.Gerira)) || (model.MasterReward.weight >= minRewardWeight)))
                         {
                             model.MasterFeature = MasterUtil.GetFeatureByFeatureId(model.MasterQuest.feature_id);
                             model.IsStageOpen = MasterUtil.IsStageUnlock(model.MasterStage) && MasterUtil.IsChapterUnlock(model.MasterChapter);
@@ -152,7 +152,7 @@ namespace Assets.Scripts.Application.Menu.Member
                                     // player may enter, and those that are locked or above the
                                     // player's level; locked stages in published chapters. Events
                                     // outside their session are dropped.
-                                    if ((model.MasterQuest.type == 2L) && (model.MasterQuest.type != 3L))
+                                    if ((model.MasterQuest.type == (long)MasterUtil.QuestType.Daily) && (model.MasterQuest.type != (long)MasterUtil.QuestType.Gerira))
                                     {
                                         if (MasterUtil.IsChapterOpened(model.MasterChapter))
                                         {
@@ -183,7 +183,7 @@ namespace Assets.Scripts.Application.Menu.Member
                                     }
                                 }
                             }
-                            else if ((model.MasterQuest.type == 2L) && (model.MasterQuest.type != 3L))
+                            else if ((model.MasterQuest.type == (long)MasterUtil.QuestType.Daily) && (model.MasterQuest.type != (long)MasterUtil.QuestType.Gerira))
                             {
                                 closedDailyStageList.Add(model);
                             }

@@ -106,10 +106,10 @@ namespace Assets.Scripts.Application.Menu.Album.DB
                                     // Status 0 means locked and any status other than 2 means new,
                                     // so a status 0 record is both locked and new.
                                     if (null != story)
-                                        groupStoryData.isLock = story.status == 0L;
+                                        groupStoryData.isLock = story.status == (long)MasterUtil.UserStoryStatus.Lock;
                                     else
                                         groupStoryData.isLock = false;
-                                    groupStoryData.isNew = null != story && story.status != 2L;
+                                    groupStoryData.isNew = null != story && story.status != (long)MasterUtil.UserStoryStatus.Readed;
                                 }
                                 groupStoryData.mediaType = (MasterUtil.StoryMediaType) (int) masterStory.media_type;
                                 groupListData.storyList.Add(groupStoryData);

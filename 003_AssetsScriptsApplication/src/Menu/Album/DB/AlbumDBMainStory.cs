@@ -43,7 +43,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
     {
       // A current quest of type 1 must exist, because quest.id is read on the next lines without a
       // null check.
-      Quanonia.Quest quest = MasterUtil.GetQuestCurrentList().FirstOrDefault<Quanonia.Quest>(d => d.type == 1L);
+      Quanonia.Quest quest = MasterUtil.GetQuestCurrentList().FirstOrDefault<Quanonia.Quest>(d => d.type == (long)MasterUtil.QuestType.MainStory);
       List<Quanonia.Story> masterStoryList = MasterUtil.GetStoryList();
       List<Dorvatro.Story> userStoryList = UserService.StoredData.story;
       List<Quanonia.Chapter> chapterList = !this.IsGetAllChapterWrap() ? MasterUtil.GetChapterCurrentPublishList(quest.id) : MasterUtil.GetChapterList(quest.id);
@@ -84,13 +84,13 @@ namespace Assets.Scripts.Application.Menu.Album.DB
               // type the last wins; if there are none, the ID stays 0.
               foreach (Quanonia.Story story in stageStoryList)
               {
-                if (story.story_type == 4L)
+                if (story.story_type == (long)MasterUtil.StoryType.PuzzleBefore)
                   stageData.storyIDBefore = story.id;
-                if (story.story_type == 5L)
+                if (story.story_type == (long)MasterUtil.StoryType.PuzzleAfter)
                   stageData.storyIDAfter = story.id;
               }
-              bool isBeforePlayed = userStoryList.FirstOrDefault<Dorvatro.Story>(d => d.status == 2L && d.story_id == stageData.storyIDBefore) != null;
-              bool isAfterPlayed = userStoryList.FirstOrDefault<Dorvatro.Story>(d => d.status == 2L && d.story_id == stageData.storyIDAfter) != null;
+              bool isBeforePlayed = userStoryList.FirstOrDefault<Dorvatro.Story>(d => d.status == (long)MasterUtil.UserStoryStatus.Readed && d.story_id == stageData.storyIDBefore) != null;
+              bool isAfterPlayed = userStoryList.FirstOrDefault<Dorvatro.Story>(d => d.status == (long)MasterUtil.UserStoryStatus.Readed && d.story_id == stageData.storyIDAfter) != null;
               // Playing either story unlocks the stage and its before story. The after story
               // unlocks only once it has been played itself.
               if (isBeforePlayed || isAfterPlayed)

@@ -450,7 +450,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
                         // holds a record for it whose status is not 2. Without a record it is not
                         // new, and locked stories keep the default false.
                         Dorvatro.Story userStoryData = storyList.Find(d => d.story_id == memberStory.masterStoryID);
-                        memberStory.isNewBadge = (userStoryData != null) && (userStoryData.status != 2L);
+                        memberStory.isNewBadge = (userStoryData != null) && (userStoryData.status != (long)MasterUtil.UserStoryStatus.Readed);
                     }
 
                     memberList.memberStoryList.Add(memberStory);
@@ -747,7 +747,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
 
             MemberCardStoryOne memberCardStoryOne = new MemberCardStoryOne();
             memberCardStoryOne.masterStoryID = story.id;
-            memberCardStoryOne.isStoryLock = (storyList.Find(d => (d.status == 2L) && (d.story_id == story.id)) == null);
+            memberCardStoryOne.isStoryLock = (storyList.Find(d => (d.status == (long)MasterUtil.UserStoryStatus.Readed) && (d.story_id == story.id)) == null);
             memberCardStoryOne.isStoryNew = false;
             memberCardStoryOne.mediaType = (MasterUtil.StoryMediaType)(int)story.media_type;
             return memberCardStoryOne;
