@@ -307,31 +307,31 @@ namespace Assets.Scripts.Application
                         break;
                     }
                 case 2:
-                    using (List<Quanonia.Card>.Enumerator enumerator2 = Singleton<MasterCacher>.Instance.GetMaster<Quanonia.Card>().ToList<Quanonia.Card>().GetEnumerator())
+                    using (List<Quanonia.Card>.Enumerator enumerator = Singleton<MasterCacher>.Instance.GetMaster<Quanonia.Card>().ToList<Quanonia.Card>().GetEnumerator())
                     {
-                        while (enumerator2.MoveNext())
+                        while (enumerator.MoveNext())
                         {
-                            Quanonia.Card c = enumerator2.Current;
+                            Quanonia.Card c = enumerator.Current;
                             content.AddOptions(new List<Dropdown.OptionData> { new Dropdown.OptionData(c.name) });
                         }
                         break;
                     }
                 case 3:
-                    using (List<Quanonia.Promotion>.Enumerator enumerator3 = Singleton<MasterCacher>.Instance.GetMaster<Quanonia.Promotion>().ToList<Quanonia.Promotion>().GetEnumerator())
+                    using (List<Quanonia.Promotion>.Enumerator enumerator = Singleton<MasterCacher>.Instance.GetMaster<Quanonia.Promotion>().ToList<Quanonia.Promotion>().GetEnumerator())
                     {
-                        while (enumerator3.MoveNext())
+                        while (enumerator.MoveNext())
                         {
-                            Quanonia.Promotion p = enumerator3.Current;
+                            Quanonia.Promotion p = enumerator.Current;
                             content.AddOptions(new List<Dropdown.OptionData> { new Dropdown.OptionData(p.id.ToString()) });
                         }
                         break;
                     }
                 case 4:
-                    using (List<Quanonia.HomeBackground>.Enumerator enumerator4 = Singleton<MasterCacher>.Instance.GetMaster<Quanonia.HomeBackground>().ToList<Quanonia.HomeBackground>().GetEnumerator())
+                    using (List<Quanonia.HomeBackground>.Enumerator enumerator = Singleton<MasterCacher>.Instance.GetMaster<Quanonia.HomeBackground>().ToList<Quanonia.HomeBackground>().GetEnumerator())
                     {
-                        while (enumerator4.MoveNext())
+                        while (enumerator.MoveNext())
                         {
-                            Quanonia.HomeBackground background = enumerator4.Current;
+                            Quanonia.HomeBackground background = enumerator.Current;
                             // Backgrounds flagged as default are left out, so they can never be
                             // granted from here.
                             if (1L != background.is_default)
@@ -342,11 +342,11 @@ namespace Assets.Scripts.Application
                         break;
                     }
                 case 5:
-                    using (List<Quanonia.HomeMemberPicture>.Enumerator enumerator5 = Singleton<MasterCacher>.Instance.GetMaster<Quanonia.HomeMemberPicture>().ToList<Quanonia.HomeMemberPicture>().GetEnumerator())
+                    using (List<Quanonia.HomeMemberPicture>.Enumerator enumerator = Singleton<MasterCacher>.Instance.GetMaster<Quanonia.HomeMemberPicture>().ToList<Quanonia.HomeMemberPicture>().GetEnumerator())
                     {
-                        while (enumerator5.MoveNext())
+                        while (enumerator.MoveNext())
                         {
-                            Quanonia.HomeMemberPicture p = enumerator5.Current;
+                            Quanonia.HomeMemberPicture p = enumerator.Current;
                             // A picture with target_type 1 is listed only when its target member
                             // exists and the picture is not that member's own
                             // home_member_picture_id.
@@ -716,12 +716,12 @@ namespace Assets.Scripts.Application
             // otherwise "3. 期間限定" becomes "3". Both values "0" is the same request that
             // ChallengeResetAllRoutine sends.
             string challengeid = string.IsNullOrEmpty(this.challengeID.text) ? "0" : this.challengeID.text;
-            string str2 = "0";
+            string challengeType = "0";
             if (this.challengeTypeList.value > 0)
             {
-                str2 = this.GetIdString(this.challengeTypeList.options[this.challengeTypeList.value].text, @"\..*", string.Empty);
+                challengeType = this.GetIdString(this.challengeTypeList.options[this.challengeTypeList.value].text, @"\..*", string.Empty);
             }
-            yield return DebugService.RequestPostChallengeReset(challengeid, str2);
+            yield return DebugService.RequestPostChallengeReset(challengeid, challengeType);
         }
 
         private IEnumerator ChallengeResetAllRoutine()

@@ -144,7 +144,7 @@ namespace Assets.Scripts.Application.Menu.Album
 
         protected override void UpdateNodeInner(object data)
         {
-            AlbumDBGroup.GroupListData data2 = data as AlbumDBGroup.GroupListData;
+            AlbumDBGroup.GroupListData groupListData = data as AlbumDBGroup.GroupListData;
             // Only the first three members ever get icons, so only those three are cleared.
             // Nothing is cleared on first use, while nodeData is null.
             if (this.nodeData != null)
@@ -176,7 +176,7 @@ namespace Assets.Scripts.Application.Menu.Album
                 this.cardThumbnail.Release();
                 this.cardThumbnail = null;
             }
-            this.nodeData = data2;
+            this.nodeData = groupListData;
             // A new thumbnail is made on every update. It goes under the neutral or locked base
             // depending on isLock.
             this.cardThumbnail = AlbumUtil.CreateCardThumbnail(this.nodeData.masterKeyCardID, AlbumSceneManager.Instance);

@@ -109,11 +109,11 @@ namespace Assets.Scripts.Application.Menu.Shop
             var minutes = totalMinutes % 60;
             seconds %= 60;
 
-            string source2;
+            string format;
             return I2.Loc.LocalizationManager.TryGetTermTranslation(
                 this.GetFormatLabelByTime(days, hours, minutes, seconds),
-                out source2)
-                ? string.Format(source2, days, hours, minutes, seconds)
+                out format)
+                ? string.Format(format, days, hours, minutes, seconds)
                 : string.Empty;
         }
 

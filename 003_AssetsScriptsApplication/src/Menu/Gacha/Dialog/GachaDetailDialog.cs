@@ -110,11 +110,11 @@ public class GachaDetailDialog : GachaDialogBase
 		List<Quanonia.Card> list = (from pickup in MasterUtil.GetGachaPickups(master.id)
 		select MasterUtil.GetCardMaster(pickup.card_id)).ToList<Quanonia.Card>();
 		string key = GachaDetailDialog.PrefabKey(this.cardDetailNodePrafab);
-		foreach (Quanonia.Card current in list)
+		foreach (Quanonia.Card card in list)
 		{
-			string cardFileName = MasterUtil.GetCardFileName(CardSize.S, current, CardResourceIndex.Defalut);
-			MenuResourceManager.TextureResource textureResource2 = this.GetTextureResource(cardFileName, cardFileName);
-			this.Spawn<GachaCardDetailNode>(key, this.cardDetailParent).UpdateNode(current, textureResource2);
+			string cardFileName = MasterUtil.GetCardFileName(CardSize.S, card, CardResourceIndex.Defalut);
+			MenuResourceManager.TextureResource textureResource = this.GetTextureResource(cardFileName, cardFileName);
+			this.Spawn<GachaCardDetailNode>(key, this.cardDetailParent).UpdateNode(card, textureResource);
 		}
 		List<GachaProbability> probability;
 		// Odds are calculated once per gacha id and kept for the life of this dialog.
@@ -128,16 +128,16 @@ public class GachaDetailDialog : GachaDialogBase
 		{
 			// Group slots are 1-based by rarity: slot 0 shows rarity 1. A missing rarity hides its
 			// slot, and TryGetValue leaves value at 0.
-			int key2 = j + 1;
+			int rarity = j + 1;
 			float value;
-			this.rareGroups[j].obj.SetActive(dictionary.TryGetValue(key2, out value));
+			this.rareGroups[j].obj.SetActive(dictionary.TryGetValue(rarity, out value));
 			// The percent format multiplies by 100, so 0.035 shows as 3.5%.
 			this.rareGroups[j].text.text = value.ToString("0.0%");
 		}
-		string key3 = GachaDetailDialog.PrefabKey(this.lineupNodePrefab);
-		foreach (GachaProbability current2 in probability)
+		string lineupKey = GachaDetailDialog.PrefabKey(this.lineupNodePrefab);
+		foreach (GachaProbability lineupProbability in probability)
 		{
-			this.Spawn<GachaLineupNode>(key3, this.lineupParent).UpdateNode(current2);
+			this.Spawn<GachaLineupNode>(lineupKey, this.lineupParent).UpdateNode(lineupProbability);
 		}
 		// While the dialog is set, the back key acts as OK. The back-key redirect and the cleanup
 		// below are disposed together in EndAnimationCallBack.
@@ -226,13 +226,13 @@ public class GachaDetailDialog : GachaDialogBase
 				}
 			}
 		}
-		using (List<RawImage>.Enumerator enumerator2 = this.banners.GetEnumerator())
+		using (List<RawImage>.Enumerator enumerator = this.banners.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (enumerator.MoveNext())
 			{
-				RawImage current2 = enumerator2.Current;
-				current2.enabled = false;
-				current2.texture = null;
+				RawImage banner = enumerator.Current;
+				banner.enabled = false;
+				banner.texture = null;
 			}
 		}
 	}
