@@ -51,9 +51,8 @@ namespace Assets.Scripts.Application
 			{
 				return true;
 			}
-			string[] array = chapter.unlock_chapter_ids.Split(",".ToArray());
-			string[] array2 = array;
-			foreach (string text in array2)
+			string[] unlockChapterIds = chapter.unlock_chapter_ids.Split(",".ToArray());
+			foreach (string text in unlockChapterIds)
 			{
 				long num = System.Convert.ToInt64(text);
 				if (num > 0)
@@ -432,10 +431,10 @@ namespace Assets.Scripts.Application
 				Debug.LogError("login num less than zero.");
 				return null;
 			}
-			int num2 = num - 1;
-			if (num2 < seqs.Count)
+			int seqIndex = num - 1;
+			if (seqIndex < seqs.Count)
 			{
-				return Assets.Scripts.Application.MasterUtil.GetRewardFromId(seqs[num2].reward_id);
+				return Assets.Scripts.Application.MasterUtil.GetRewardFromId(seqs[seqIndex].reward_id);
 			}
 			return null;
 		}
