@@ -47,80 +47,80 @@ namespace Assets.Scripts.Application.Menu.Album.DB
     /// </summary>
     public AlbumDBEvent.EventListData GetEventListData(long masterFeatureID)
     {
-      return this.eventList.Find((Predicate<AlbumDBEvent.EventListData>) (d => d.masterFeatureID == masterFeatureID));
+      return this.eventList.Find(d => d.masterFeatureID == masterFeatureID);
     }
 
     private void MakeData(bool noAlbumScene = false)
     {
       List<Quanonia.Feature> featureList = MasterUtil.GetFeatureList();
-      List<Dorvatro.Story> storyList1 = UserService.StoredData.story;
+      List<Dorvatro.Story> userStoryList = UserService.StoredData.story;
       // index counts only features that are added, so it has no gaps: features A, B, C with B
       // skipped give A index 0 and C index 1.
-      int num1 = 0;
-      foreach (Quanonia.Feature feature1 in featureList)
+      int featureIndex = 0;
+      foreach (Quanonia.Feature feature in featureList)
       {
-        List<Quanonia.Story> eventStoryList = MasterUtil.GetEventStoryList(feature1.id);
+        List<Quanonia.Story> eventStoryList = MasterUtil.GetEventStoryList(feature.id);
         // A feature is added only once its open date has passed and the player has a record for at
         // least one of its stories. IsAllOpenEventWrap always returns false here.
-        if (this.IsRegistFeature(feature1, eventStoryList, storyList1) || this.IsAllOpenEventWrap())
+        if (this.IsRegistFeature(feature, eventStoryList, userStoryList) || this.IsAllOpenEventWrap())
         {
           AlbumDBEvent.EventListData eventListData = new AlbumDBEvent.EventListData();
-          eventListData.index = num1++;
-          eventListData.masterFeatureID = feature1.id;
+          eventListData.index = featureIndex++;
+          eventListData.masterFeatureID = feature.id;
           // If start_date does not parse, TryParse leaves startDataTime at DateTime.MinValue
           // instead of throwing.
-          DateTime.TryParse(feature1.start_date, out eventListData.startDataTime);
+          DateTime.TryParse(feature.start_date, out eventListData.startDataTime);
           // isOpen is taken from the clock at build time and is not refreshed afterwards.
-          eventListData.isOpen = AppTimeUtil.IsInDateRange(AppTimeUtil.Now, feature1.start_date, feature1.end_date);
+          eventListData.isOpen = AppTimeUtil.IsInDateRange(AppTimeUtil.Now, feature.start_date, feature.end_date);
           using (List<Quanonia.Story>.Enumerator enumerator = eventStoryList.GetEnumerator())
           {
             while (enumerator.MoveNext())
             {
-              Quanonia.Story current = enumerator.Current;
-              if (AlbumUtil.IsPublishStory(current) || this.IsAllOpenEventWrap())
+              Quanonia.Story masterStory = enumerator.Current;
+              if (AlbumUtil.IsPublishStory(masterStory) || this.IsAllOpenEventWrap())
               {
                 // Type 5 stories get no entry of their own; each is attached as the "after" half
                 // of the entry whose story has the same target_id.
-                if (current.story_type != 5L)
+                if (masterStory.story_type != (long)MasterUtil.StoryType.PuzzleAfter)
                 {
                   AlbumDBEvent.EventStoryData eventStoryData = new AlbumDBEvent.EventStoryData();
                   eventStoryData.masterFeatureID = eventListData.masterFeatureID;
                   // Type 6 stories stand alone. Only the node lock and storyIDBefore are set, and
                   // the after fields keep their defaults.
-                  if (current.story_type == 6L)
+                  if (masterStory.story_type == (long)MasterUtil.StoryType.Event)
                   {
-                    eventStoryData.storyType = current.story_type;
-                    eventStoryData.storyTarget = current.target_id;
-                    eventStoryData.storyIDBefore = current.id;
+                    eventStoryData.storyType = masterStory.story_type;
+                    eventStoryData.storyTarget = masterStory.target_id;
+                    eventStoryData.storyIDBefore = masterStory.id;
                     // Locked means the player has no record of this story with status 2.
-                    eventStoryData.isNodeLock = !storyList1.Any<Dorvatro.Story>((Func<Dorvatro.Story, bool>) (d => d.status == 2L && d.story_id == current.id));
+                    eventStoryData.isNodeLock = !userStoryList.Any<Dorvatro.Story>(d => d.status == (long)MasterUtil.UserStoryStatus.Readed && d.story_id == masterStory.id);
                     if (!eventStoryData.isNodeLock)
                       eventStoryData.isNodeNew = false;
                   }
                   else
                   {
-                    eventStoryData.storyType = current.story_type;
-                    eventStoryData.storyTarget = current.target_id;
-                    eventStoryData.storyIDBefore = current.id;
-                    eventStoryData.isBeforeLock = !storyList1.Any<Dorvatro.Story>((Func<Dorvatro.Story, bool>) (d => d.status == 2L && d.story_id == current.id));
+                    eventStoryData.storyType = masterStory.story_type;
+                    eventStoryData.storyTarget = masterStory.target_id;
+                    eventStoryData.storyIDBefore = masterStory.id;
+                    eventStoryData.isBeforeLock = !userStoryList.Any<Dorvatro.Story>(d => d.status == (long)MasterUtil.UserStoryStatus.Readed && d.story_id == masterStory.id);
                     if (!eventStoryData.isBeforeLock)
                     {
                       // Uses the first user record with this story ID. isBeforeNew is true only if
                       // that record exists and its status is not 2.
-                      Dorvatro.Story story = storyList1.Find((Predicate<Dorvatro.Story>) (d => d.story_id == eventStoryData.storyIDBefore));
-                      eventStoryData.isBeforeNew = null != story && story.status != 2L;
+                      Dorvatro.Story story = userStoryList.Find(d => d.story_id == eventStoryData.storyIDBefore);
+                      eventStoryData.isBeforeNew = null != story && story.status != (long)MasterUtil.UserStoryStatus.Readed;
                     }
                     // The partner is the first type 5 story in this feature with the same
                     // target_id. Every non-type-6 story needs one, because afterStory.id is read
                     // without a null check.
-                    Quanonia.Story afterStory = eventStoryList.Find((Predicate<Quanonia.Story>) (d =>
+                    Quanonia.Story afterStory = eventStoryList.Find(d =>
                     {
-                      if (d.story_type == 5L)
-                        return d.target_id == current.target_id;
+                      if (d.story_type == (long)MasterUtil.StoryType.PuzzleAfter)
+                        return d.target_id == masterStory.target_id;
                       return false;
-                    }));
+                    });
                     eventStoryData.storyIDAfter = afterStory.id;
-                    eventStoryData.isAfterLock = !storyList1.Any<Dorvatro.Story>((Func<Dorvatro.Story, bool>) (d => d.status == 2L && d.story_id == afterStory.id));
+                    eventStoryData.isAfterLock = !userStoryList.Any<Dorvatro.Story>(d => d.status == (long)MasterUtil.UserStoryStatus.Readed && d.story_id == afterStory.id);
                     if (!eventStoryData.isAfterLock)
                       eventStoryData.isAfterNew = false;
                     // A node counts as locked only when both halves are locked, so one unlocked
@@ -144,7 +144,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
     {
       if (AppTimeUtil.IsPrevious(AppTimeUtil.Now, feature.open_date))
         return false;
-      return featureStoryList.Any<Quanonia.Story>((Func<Quanonia.Story, bool>) (d => 
+      return featureStoryList.Any<Quanonia.Story>(d => 
       {
         foreach (Dorvatro.Story userStory in userStoryList)
         {
@@ -152,15 +152,15 @@ namespace Assets.Scripts.Application.Menu.Album.DB
             return true;
         }
         return false;
-      }));
+      });
     }
 
     public void UpdatePlayed(bool isPlayed, long masterFeatureID, long stageID, bool isAfter)
     {
-      AlbumDBEvent.EventListData eventListData = this.eventList.FirstOrDefault<AlbumDBEvent.EventListData>((Func<AlbumDBEvent.EventListData, bool>) (d => d.masterFeatureID == masterFeatureID));
+      AlbumDBEvent.EventListData eventListData = this.eventList.FirstOrDefault<AlbumDBEvent.EventListData>(d => d.masterFeatureID == masterFeatureID);
       if (eventListData == null)
         return;
-      AlbumDBEvent.EventStoryData eventStoryData = eventListData.eventStoryList.FirstOrDefault<AlbumDBEvent.EventStoryData>((Func<AlbumDBEvent.EventStoryData, bool>) (d => d.storyTarget == stageID));
+      AlbumDBEvent.EventStoryData eventStoryData = eventListData.eventStoryList.FirstOrDefault<AlbumDBEvent.EventStoryData>(d => d.storyTarget == stageID);
       if (eventStoryData == null)
         return;
       if (isAfter)
@@ -193,7 +193,7 @@ namespace Assets.Scripts.Application.Menu.Album.DB
     public static string GetTextEventStoryOpenCondition(AlbumDBEvent.EventStoryData data)
     {
       string str = string.Empty;
-      if (data.storyType == 6L)
+      if (data.storyType == (long)MasterUtil.StoryType.Event)
       {
         if (data.storyTarget == 2L)
         {
@@ -206,12 +206,12 @@ namespace Assets.Scripts.Application.Menu.Album.DB
       else
       {
         List<Quanonia.Stage> stageList = MasterUtil.GetStageList();
-        Quanonia.Stage stage = stageList.Find((Predicate<Quanonia.Stage>) (d => d.id == data.storyTarget));
+        Quanonia.Stage stage = stageList.Find(d => d.id == data.storyTarget);
         Quanonia.Chapter chapter = MasterUtil.GetChapter(stage.chapter_id);
         LocalizedString releaseCondition = "Album/LabelEventStoryReleaseCondition";
         // Chapter and stage names are joined with a full-width space (U+3000) and inserted into
         // the template's {0}.
-        str = string.Format((string) releaseCondition, (object) (chapter.name + "\u3000" + stage.name));
+        str = string.Format((string) releaseCondition, chapter.name + "\u3000" + stage.name);
       }
       return str;
     }
