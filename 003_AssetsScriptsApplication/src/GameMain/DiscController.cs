@@ -72,18 +72,18 @@ namespace Assets.Scripts.Application.GameMain
             {
                 while (enumerator.MoveNext())
                 {
-                    CellController current = enumerator.Current;
-                    if (current.behaviourType == CellController.CellType.Default)
+                    CellController tapCell = enumerator.Current;
+                    if (tapCell.behaviourType == CellController.CellType.Default)
                     {
-                        if (!dictionary.ContainsKey(current.colorType))
+                        if (!dictionary.ContainsKey(tapCell.colorType))
                         {
-                            dictionary.Add(current.colorType, 0);
+                            dictionary.Add(tapCell.colorType, 0);
                         }
-                        dictionary[current.colorType]++;
+                        dictionary[tapCell.colorType]++;
                     }
                 }
             }
-            int num2 = 0;
+            int colorScore = 0;
             // The base score is reset before the per-colour calls add to it.
             GameMainManager.GetInstance().StageManager.InitializebaseScore();
             using (Dictionary<ColorType, int>.Enumerator enumerator2 = dictionary.GetEnumerator())
@@ -93,15 +93,15 @@ namespace Assets.Scripts.Application.GameMain
                     KeyValuePair<ColorType, int> kvp = enumerator2.Current;
                     // For each colour it passes the cells of that colour whose Param1 is 1 and
                     // whose Param1 is 2, whatever their behaviour type.
-                    num2 += GameMainManager.GetInstance().StageManager.AddSwipeScore(kvp.Key, kvp.Value, this.tapList.Count<CellController>(arg => (arg.colorType == kvp.Key) && (arg.Behaviour.Param1 == 1)), this.tapList.Count<CellController>(arg => (arg.colorType == kvp.Key) && (arg.Behaviour.Param1 == 2)));
+                    colorScore += GameMainManager.GetInstance().StageManager.AddSwipeScore(kvp.Key, kvp.Value, this.tapList.Count<CellController>(arg => (arg.colorType == kvp.Key) && (arg.Behaviour.Param1 == 1)), this.tapList.Count<CellController>(arg => (arg.colorType == kvp.Key) && (arg.Behaviour.Param1 == 2)));
                 }
             }
             // Each Default ColorType.All cell adds a flat 500; two such cells add 1000.
-            int num3 = this.tapList.Where<CellController>(arg => (arg.behaviourType == CellController.CellType.Default) && (arg.colorType == ColorType.All)).Count<CellController>() * 500;
+            int allColorBonus = this.tapList.Where<CellController>(arg => (arg.behaviourType == CellController.CellType.Default) && (arg.colorType == ColorType.All)).Count<CellController>() * 500;
             // The popup shows the per-colour total plus the bonus, but only the bonus is passed to
             // AddScore here.
-            GameMainManager.GetInstance().ScoreCountController.ShowCount(num2 + num3, this.tapList.Last<CellController>().gameObject.transform.position);
-            GameMainManager.GetInstance().StageManager.AddScore(num3);
+            GameMainManager.GetInstance().ScoreCountController.ShowCount(colorScore + allColorBonus, this.tapList.Last<CellController>().gameObject.transform.position);
+            GameMainManager.GetInstance().StageManager.AddScore(allColorBonus);
         }
 
         /// <summary>
@@ -191,7 +191,7 @@ namespace Assets.Scripts.Application.GameMain
             int num = 0;
             num += GameMainManager.GetInstance().DiscController.cellList.Count<CellController>(arg1 => arg1.behaviourType == CellController.CellType.Skill);
             List<CellController> list = new List<CellController>();
-            List<CellController> list2 = new List<CellController>();
+            List<CellController> connectList = new List<CellController>();
             foreach (CellController controller in GameMainManager.GetInstance().DiscGridController.CellGrid)
             {
                 // Every visited cell, including null slots, goes into list, so a group is counted
@@ -203,16 +203,16 @@ namespace Assets.Scripts.Application.GameMain
                         list.Add(controller);
                         continue;
                     }
-                    list2.Clear();
-                    this.FindConnectListRecursive(ref list2, controller);
-                    foreach (CellController controller2 in list2)
+                    connectList.Clear();
+                    this.FindConnectListRecursive(ref connectList, controller);
+                    foreach (CellController connectedCell in connectList)
                     {
-                        if (!list.Contains(controller2))
+                        if (!list.Contains(connectedCell))
                         {
-                            list.Add(controller2);
+                            list.Add(connectedCell);
                         }
                     }
-                    if (list2.Count >= 3)
+                    if (connectList.Count >= 3)
                     {
                         num++;
                     }
@@ -319,12 +319,12 @@ namespace Assets.Scripts.Application.GameMain
             if (popRatio != null)
             {
                 int index = 0;
-                int num2 = UnityEngine.Random.Range(0, (int) this.colorTotalWegiht);
-                int num3 = 0;
+                int randomWeight = UnityEngine.Random.Range(0, (int) this.colorTotalWegiht);
+                int weightSum = 0;
                 while (index < this.colorWeight.Length)
                 {
-                    num3 += (int) this.colorWeight[index];
-                    if (num3 > num2)
+                    weightSum += (int) this.colorWeight[index];
+                    if (weightSum > randomWeight)
                     {
                         break;
                     }
@@ -345,12 +345,12 @@ namespace Assets.Scripts.Application.GameMain
             if (popRatio != null)
             {
                 int index = 0;
-                int num2 = UnityEngine.Random.Range(0, (int) this.typeTotalWeight);
-                int num3 = 0;
+                int randomWeight = UnityEngine.Random.Range(0, (int) this.typeTotalWeight);
+                int weightSum = 0;
                 while (index < this.typeWeight.Length)
                 {
-                    num3 += (int) this.typeWeight[index];
-                    if (num3 > num2)
+                    weightSum += (int) this.typeWeight[index];
+                    if (weightSum > randomWeight)
                     {
                         break;
                     }
@@ -364,8 +364,8 @@ namespace Assets.Scripts.Application.GameMain
                 {
                     if (type == CellController.CellType.Chest)
                     {
-                        int num4 = GameMainManager.GetInstance().StageManager.GameProgress.ChestCount + this.cellList.Count<CellController>(arg => arg.behaviourType == CellController.CellType.Chest);
-                        if (num4 >= item.mission_value)
+                        int chestCount = GameMainManager.GetInstance().StageManager.GameProgress.ChestCount + this.cellList.Count<CellController>(arg => arg.behaviourType == CellController.CellType.Chest);
+                        if (chestCount >= item.mission_value)
                         {
                             type = CellController.CellType.Default;
                         }
@@ -717,27 +717,27 @@ namespace Assets.Scripts.Application.GameMain
                     // else the nearest one later. A chain made only of all-colour cells counts
                     // nothing.
                     CellController controller = null;
-                    int num3 = i;
-                    while (num3 >= 0)
+                    int earlierIndex = i;
+                    while (earlierIndex >= 0)
                     {
-                        if (this.tapList[num3].colorType != ColorType.All)
+                        if (this.tapList[earlierIndex].colorType != ColorType.All)
                         {
-                            controller = this.tapList[num3];
+                            controller = this.tapList[earlierIndex];
                             break;
                         }
-                        num3--;
+                        earlierIndex--;
                     }
                     if (controller == null)
                     {
-                        int num2 = i;
-                        while (num2 < this.tapList.Count)
+                        int laterIndex = i;
+                        while (laterIndex < this.tapList.Count)
                         {
-                            if (this.tapList[num2].colorType != ColorType.All)
+                            if (this.tapList[laterIndex].colorType != ColorType.All)
                             {
-                                controller = this.tapList[num2];
+                                controller = this.tapList[laterIndex];
                                 break;
                             }
-                            num2++;
+                            laterIndex++;
                         }
                     }
                     if (controller != null)

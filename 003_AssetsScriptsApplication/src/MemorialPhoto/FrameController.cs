@@ -40,9 +40,9 @@ namespace Assets.Scripts.Application.MemorialPhoto
 			}
 
 			// Sizes match the preview rect rounded up, for example 199.5 wide gives 200.
-			int num = Mathf.CeilToInt(this.TargetPreview.rectTransform.rect.width);
-			int num2 = Mathf.CeilToInt(this.TargetPreview.rectTransform.rect.height);
-			this.renderTexture = new RenderTexture(num, num2, 16, RenderTextureFormat.ARGB32)
+			int width = Mathf.CeilToInt(this.TargetPreview.rectTransform.rect.width);
+			int height = Mathf.CeilToInt(this.TargetPreview.rectTransform.rect.height);
+			this.renderTexture = new RenderTexture(width, height, 16, RenderTextureFormat.ARGB32)
 			{
 				antiAliasing = 1,
 				autoGenerateMips = false,

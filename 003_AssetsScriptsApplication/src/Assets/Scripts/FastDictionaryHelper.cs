@@ -19,15 +19,15 @@ namespace Assets.Scripts
             if (source == null) throw new ArgumentNullException("source");
             // Sums by index over a Count read once. The addition is checked, so an Int32
             // overflow throws OverflowException. Example: Int32.MaxValue + 1 throws.
-            Int32 num1 = 0;
+            Int32 sum = 0;
             int count = ((ICollection<Int32>) source).Count;
             for (int index = 0; index < count; ++index)
             {
                 // Indexing through IList<Int32> avoids an enumerator. Each index from 0 to Count -
                 // 1 is read once, in order.
-                num1 = checked(num1 + ((IList<Int32>) source)[index]);
+                sum = checked(sum + ((IList<Int32>) source)[index]);
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>
@@ -65,13 +65,13 @@ namespace Assets.Scripts
             // Like the Int32 overload: the addition is checked, so an Int64 overflow throws
             // OverflowException.
             if (source == null) throw new ArgumentNullException("source");
-            Int64 num1 = 0;
+            Int64 sum = 0;
             int count = ((ICollection<Int64>) source).Count;
             for (int index = 0; index < count; ++index)
             {
-                num1 = checked(num1 + ((IList<Int64>) source)[index]);
+                sum = checked(sum + ((IList<Int64>) source)[index]);
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>
@@ -105,13 +105,13 @@ namespace Assets.Scripts
         public static Single Sum<TKey>(this FastDictionary<TKey, Single>.IExternalValueCollection source)
         {
             if (source == null) throw new ArgumentNullException("source");
-            Single num1 = 0;
+            Single sum = 0;
             int count = ((ICollection<Single>) source).Count;
             for (int index = 0; index < count; ++index)
             {
-                num1 += ((IList<Single>) source)[index];
+                sum += ((IList<Single>) source)[index];
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>
@@ -144,13 +144,13 @@ namespace Assets.Scripts
         public static Double Sum<TKey>(this FastDictionary<TKey, Double>.IExternalValueCollection source)
         {
             if (source == null) throw new ArgumentNullException("source");
-            Double num1 = 0;
+            Double sum = 0;
             int count = ((ICollection<Double>) source).Count;
             for (int index = 0; index < count; ++index)
             {
-                num1 += ((IList<Double>) source)[index];
+                sum += ((IList<Double>) source)[index];
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>
@@ -183,13 +183,13 @@ namespace Assets.Scripts
         public static Decimal Sum<TKey>(this FastDictionary<TKey, Decimal>.IExternalValueCollection source)
         {
             if (source == null) throw new ArgumentNullException("source");
-            Decimal num1 = 0;
+            Decimal sum = 0;
             int count = ((ICollection<Decimal>) source).Count;
             for (int index = 0; index < count; ++index)
             {
-                num1 += ((IList<Decimal>) source)[index];
+                sum += ((IList<Decimal>) source)[index];
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace Assets.Scripts
             // even for an empty view.
             if (source == null) throw new ArgumentNullException("source");
             if (selector == null) throw new ArgumentNullException("selector");
-            Int32 num1 = 0;
+            Int32 sum = 0;
             // Unlike the overload without a selector, the addition is checked, so an Int32
             // overflow throws OverflowException. Example: adding 1 to a running total of
             // Int32.MaxValue throws.
@@ -234,10 +234,10 @@ namespace Assets.Scripts
                 {
                     // The selector is called exactly once per element, in index order. An
                     // exception from it ends the sum without a partial result.
-                    num1 += selector(((IList<TValue>) source)[index]);
+                    sum += selector(((IList<TValue>) source)[index]);
                 }
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>
@@ -277,16 +277,16 @@ namespace Assets.Scripts
         {
             if (source == null) throw new ArgumentNullException("source");
             if (selector == null) throw new ArgumentNullException("selector");
-            Int64 num1 = 0;
+            Int64 sum = 0;
             checked
             {
                 int count = ((ICollection<TValue>) source).Count;
                 for (int index = 0; index < count; ++index)
                 {
-                    num1 += selector(((IList<TValue>) source)[index]);
+                    sum += selector(((IList<TValue>) source)[index]);
                 }
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>
@@ -325,16 +325,16 @@ namespace Assets.Scripts
         {
             if (source == null) throw new ArgumentNullException("source");
             if (selector == null) throw new ArgumentNullException("selector");
-            Single num1 = 0;
+            Single sum = 0;
             checked
             {
                 int count = ((ICollection<TValue>) source).Count;
                 for (int index = 0; index < count; ++index)
                 {
-                    num1 += selector(((IList<TValue>) source)[index]);
+                    sum += selector(((IList<TValue>) source)[index]);
                 }
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>
@@ -372,16 +372,16 @@ namespace Assets.Scripts
         {
             if (source == null) throw new ArgumentNullException("source");
             if (selector == null) throw new ArgumentNullException("selector");
-            Double num1 = 0;
+            Double sum = 0;
             checked
             {
                 int count = ((ICollection<TValue>) source).Count;
                 for (int index = 0; index < count; ++index)
                 {
-                    num1 += selector(((IList<TValue>) source)[index]);
+                    sum += selector(((IList<TValue>) source)[index]);
                 }
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>
@@ -419,16 +419,16 @@ namespace Assets.Scripts
         {
             if (source == null) throw new ArgumentNullException("source");
             if (selector == null) throw new ArgumentNullException("selector");
-            Decimal num1 = 0;
+            Decimal sum = 0;
             checked
             {
                 int count = ((ICollection<TValue>) source).Count;
                 for (int index = 0; index < count; ++index)
                 {
-                    num1 += selector(((IList<TValue>) source)[index]);
+                    sum += selector(((IList<TValue>) source)[index]);
                 }
             }
-            return num1;
+            return sum;
         }
 
         /// <summary>

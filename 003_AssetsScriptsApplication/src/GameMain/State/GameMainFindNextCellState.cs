@@ -55,8 +55,7 @@ namespace Assets.Scripts.Application.GameMain.State
 			tapList[0].Select(cellScalingRatio);
 			// UI raycasters are off during the drag so the drag cannot hit UI. OnStateExit turns
 			// them back on.
-			GraphicRaycaster[] array = raycasters;
-			foreach (GraphicRaycaster graphicRaycaster in array)
+			foreach (GraphicRaycaster graphicRaycaster in raycasters)
 			{
 				if (graphicRaycaster != null)
 				{
@@ -74,8 +73,7 @@ namespace Assets.Scripts.Application.GameMain.State
 		{
 			base.OnStateExit();
 			GameMainManager.GetInstance().RootState.ToggleBackgroundSwipe(true);
-			GraphicRaycaster[] array = raycasters;
-			foreach (GraphicRaycaster graphicRaycaster in array)
+			foreach (GraphicRaycaster graphicRaycaster in raycasters)
 			{
 				if (graphicRaycaster != null)
 				{
@@ -131,16 +129,16 @@ namespace Assets.Scripts.Application.GameMain.State
 						tapList.Add(cell);
 						connectLineManager.AddConnectLine(cell);
 						cell.Select(cellScalingRatio);
-						int num = GameMainManager.GetInstance().DiscController.CurrentChainCount();
-						chainCountController.ShowCount(num, tapList.Last().transform.position);
+						int chainCount = GameMainManager.GetInstance().DiscController.CurrentChainCount();
+						chainCountController.ShowCount(chainCount, tapList.Last().transform.position);
 					}
 					else if (tapList.IndexOf(cell) == tapList.Count - 2)
 					{
 						connectLineManager.RemoveConnectLine();
 						tapList.RemoveAt(tapList.Count - 1);
 						cell.Select(cellScalingRatio);
-						int num2 = GameMainManager.GetInstance().DiscController.CurrentChainCount();
-						chainCountController.ShowCount(num2, tapList.Last().transform.position);
+						int chainCount = GameMainManager.GetInstance().DiscController.CurrentChainCount();
+						chainCountController.ShowCount(chainCount, tapList.Last().transform.position);
 					}
 				}
 			}

@@ -59,9 +59,9 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
     {
       // Compares held coins with the shorten cost. On a shortage, a yes/no dialog offers a diamond
       // purchase instead of sending the request.
-      var num = UserService.StoredData.currency == null ? 0 : (int) UserService.StoredData.currency.total_coin;
-      var num2 = AppointmentService.CalcShortenCoin();
-      if (num < num2)
+      var totalCoin = UserService.StoredData.currency == null ? 0 : (int) UserService.StoredData.currency.total_coin;
+      var shortenCoin = AppointmentService.CalcShortenCoin();
+      if (totalCoin < shortenCoin)
       {
         var confirmationDialog = DialogManager.CreateYesNoDialog("Dialog/LabelShortageDiamond", "Dialog/LabelShortageDiamondMessage", "Dialog/LabelDiamondPurchase", "Dialog/LabelCancel", ShowDiamonPurchase);
         // While the confirmation is open, the back key goes to it. The redirect is released with
@@ -176,13 +176,13 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
       backKeyButton = cancelButton;
       // One node per distinct wait_group, in master order. UpdateTutorial relies on the same order
       // for node indices.
-      List<long> list = Enumerable.ToList(MasterCacher.Instance.GetMaster<Appointment>().Select(a =>{return a.wait_group;}).Distinct());
-      List<AppointmentTimer> list2 = new List<AppointmentTimer>();
-      foreach (long current in list) {
-        list2.Add(new AppointmentTimer(current));
+      List<long> waitGroupList = Enumerable.ToList(MasterCacher.Instance.GetMaster<Appointment>().Select(a =>{return a.wait_group;}).Distinct());
+      List<AppointmentTimer> timerList = new List<AppointmentTimer>();
+      foreach (long waitGroup in waitGroupList) {
+        timerList.Add(new AppointmentTimer(waitGroup));
       }
 
-      for (int i = 0; i < list2.Count; i++) {
+      for (int i = 0; i < timerList.Count; i++) {
         RectTransform rectTransform = Instantiate<GameObject>(timeListPrefab).GetComponent<RectTransform>();
         rectTransform.gameObject.SetActive(false);
         rectTransform.SetParent(scrollRect.content.transform, false);
@@ -194,7 +194,7 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
           return;
         }
         
-        component.UpdateTimer(list2[i]);
+        component.UpdateTimer(timerList[i]);
         rectTransform.gameObject.SetActive(true);
       }
 
@@ -316,15 +316,15 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
       SetShortenItemList();
       // Outside the tutorial tutorialAppointment is null. Example: 5430 s shows hours 1 and
       // minutes 30; with the fallback format, 3660 s shows "1:1".
-      int num = AppointmentService.CalcRemainingSecond(homeAppointmentDialog.tutorialAppointment);
+      int remainSecond = AppointmentService.CalcRemainingSecond(homeAppointmentDialog.tutorialAppointment);
       string message;
       if (!LocalizationManager.TryGetTermTranslation(RemainHourMinuteTerm, out message)) {
         message = "{0}:{1}";
       }
 
-      int num2 = num / 3600;
-      int num3 = num % 3600 / 60;
-      remainText.text = string.Format(message, num2, num3);
+      int hours = remainSecond / 3600;
+      int minutes = remainSecond % 3600 / 60;
+      remainText.text = string.Format(message, hours, minutes);
       Dorvatro.Currency currency = UserService.StoredData.currency;
       if (currency == null) {
         UserCoinText.Number = 0;
@@ -341,9 +341,9 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
     /// only after that.
     /// </summary>
     public override void EndAnimationCallBack() {
-      foreach (HomeAppointmentShortenItemNode current in nodeList) {
-        current.UnloadIcon();
-        Destroy(current.gameObject);
+      foreach (HomeAppointmentShortenItemNode node in nodeList) {
+        node.UnloadIcon();
+        Destroy(node.gameObject);
       }
 
       nodeList.Clear();
