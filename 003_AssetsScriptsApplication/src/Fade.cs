@@ -175,9 +175,9 @@ namespace Assets.Scripts.Application
         }
 
         /// <summary>
-        /// Returns true while the transition is still running, despite the name.
+        /// Returns true while the transition is still running.
         /// </summary>
-        public bool IsDone(Priolity priolity)
+        public bool IsRunning(Priolity priolity)
         {
             return _setting[priolity].IsRunning;
         }

@@ -494,7 +494,7 @@ namespace Assets.Scripts.Application
 
         private IEnumerator WaitEndFade()
         {
-            do { yield return null; } while (Fade.Instance.IsDone(Fade.Priolity.Sequence));
+            do { yield return null; } while (Fade.Instance.IsRunning(Fade.Priolity.Sequence));
         }
         
         /// <summary>

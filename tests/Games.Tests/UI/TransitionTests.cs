@@ -43,7 +43,7 @@ namespace Games.Tests.UI
             controller.SetTransisionAnimation("NormalOut");
             Assert.True(controller.RequestTransision(Fade.Priolity.Sequence));
             var start = Time.time;
-            Assert.True(EngineLoop.RunUntil(() => !Fade.Instance.IsDone(Fade.Priolity.Sequence), 120));
+            Assert.True(EngineLoop.RunUntil(() => !Fade.Instance.IsRunning(Fade.Priolity.Sequence), 120));
 
             Assert.InRange(Time.time - start, 0.3f, 0.36f);
             Assert.Equal(new Color(0f, 0f, 0f, 1f), rig.FadeImage.color);
@@ -51,7 +51,7 @@ namespace Games.Tests.UI
 
             controller.SetTransisionAnimation("NormalIn");
             Assert.True(controller.RequestTransision(Fade.Priolity.Sequence));
-            Assert.True(EngineLoop.RunUntil(() => !Fade.Instance.IsDone(Fade.Priolity.Sequence), 120));
+            Assert.True(EngineLoop.RunUntil(() => !Fade.Instance.IsRunning(Fade.Priolity.Sequence), 120));
 
             Assert.Equal(0f, rig.FadeImage.color.a);
             Assert.False(rig.FadeImage.gameObject.activeSelf);
@@ -64,7 +64,7 @@ namespace Games.Tests.UI
             var controller = new GameObject("transition").AddComponent<TransisionAnimationController>();
 
             Assert.False(controller.RequestTransision(Fade.Priolity.Game));
-            Assert.False(Fade.Instance.IsDone(Fade.Priolity.Game));
+            Assert.False(Fade.Instance.IsRunning(Fade.Priolity.Game));
         }
     }
 }

@@ -423,7 +423,7 @@ namespace Assets.Scripts.Application.Menu.MenuRoot
 					yield break;
 				}
 				Fade.Instance.Start(Fade.Priolity.Game, TransisionAnimationPresetSettings.Instance["NormalOut"]);
-				while (Fade.Instance.IsDone(Fade.Priolity.Game))
+				while (Fade.Instance.IsRunning(Fade.Priolity.Game))
 				{
 					yield return null;
 				}
@@ -442,7 +442,7 @@ namespace Assets.Scripts.Application.Menu.MenuRoot
 					yield break;
 				}
 				Fade.Instance.Start(Fade.Priolity.Game, TransisionAnimationPresetSettings.Instance["NormalIn"]);
-				while (Fade.Instance.IsDone(Fade.Priolity.Game))
+				while (Fade.Instance.IsRunning(Fade.Priolity.Game))
 				{
 					yield return null;
 				}
