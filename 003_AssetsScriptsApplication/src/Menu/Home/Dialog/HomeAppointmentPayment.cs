@@ -45,8 +45,8 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
 
       string text;
       // If the term is missing, "{0}" still shows the bare cost.
-      var badAwful = LocalizationManager.TryGetTermTranslation("Appointment/LabelAppointmentShortenPayment", out text);
-      if (!badAwful) {
+      var isTranslated = LocalizationManager.TryGetTermTranslation("Appointment/LabelAppointmentShortenPayment", out text);
+      if (!isTranslated) {
         text = "{0}";
       }
 
@@ -115,8 +115,8 @@ namespace Assets.Scripts.Application.Menu.Home.Dialog
     public override void UpdateTutorial() {
       base.UpdateTutorial();
       string text;
-      var badAwful = LocalizationManager.TryGetTermTranslation("Appointment/LabelAppointmentShortenPayment", out text);
-      if (!badAwful) {
+      var isTranslated = LocalizationManager.TryGetTermTranslation("Appointment/LabelAppointmentShortenPayment", out text);
+      if (!isTranslated) {
         text = "{0}";
       }
 
