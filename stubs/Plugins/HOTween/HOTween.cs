@@ -221,22 +221,19 @@ namespace Holoville.HOTween
         /// <summary>Completes the tweens with this id; returns how many.</summary>
         public static int Complete(string p_id)
         {
-            var found = tweens.FindAll(tweener => tweener.id == p_id);
-            foreach (var tweener in found)
-            {
-                tweener.Complete();
-            }
-            return found.Count;
+            return ForEachWithId(p_id, tweener => tweener.Complete());
         }
 
         /// <summary>Kills the tweens with this id; returns how many.</summary>
         public static int Kill(string p_id)
         {
+            return ForEachWithId(p_id, tweener => tweener.Kill());
+        }
+
+        private static int ForEachWithId(string p_id, Action<Tweener> action)
+        {
             var found = tweens.FindAll(tweener => tweener.id == p_id);
-            foreach (var tweener in found)
-            {
-                tweener.Kill();
-            }
+            found.ForEach(action);
             return found.Count;
         }
     }
