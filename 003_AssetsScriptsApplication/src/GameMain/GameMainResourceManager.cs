@@ -421,8 +421,8 @@ namespace Assets.Scripts.Application.GameMain
         }
 
         /// <summary>
-        /// Matches on the mapped area type and the range count. For example, AbsCross with range 2
-        /// finds the Cross set with count 2.
+        /// Matches on the current board size, the mapped area type and the range count. For
+        /// example, AbsCross with range 2 finds the Cross set with count 2 for the board's size.
         /// </summary>
         public SkillAreaParticlePrefabSet GetSkillAreaParticleSet(SkillAreaType type, int range)
         {
@@ -430,7 +430,7 @@ namespace Assets.Scripts.Application.GameMain
             return skillAreaParticle.FirstOrDefault((arg) => 
             {
                 return
-                    arg.size == BoardSize.Large &&
+                    arg.size == boardSize &&
                     arg.type == absoluteAreaTypeConverter[type] &&
                     arg.count == range;
             });

@@ -60,6 +60,13 @@ namespace Games.Tests.Puzzle
             using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s, missionValue: 1000000, invokeCount: 1)))
             {
                 var manager = world.Start(PuzzleMaster.StageId, auto: true);
+                // The scene's area effects of one range, one a board size for each area type.
+                var sets = PuzzleWorld.Private<SkillAreaParticlePrefabSet[]>(manager.ResourceManager, "skillAreaParticle");
+                for (int i = 0; i < sets.Length; i++)
+                {
+                    sets[i].size = (BoardSize)(i % 3);
+                    sets[i].count = 1;
+                }
                 CellController pivot = null;
                 Assert.True(world.RunUntil(() => (pivot = manager.DiscController.SkillStandBy.FirstOrDefault()) != null && world.IsIn<GameMainSkillStageState>()));
                 Assert.True(world.RunUntil(() => world.IsIn<GameMainSkillDoneState>()));
@@ -74,6 +81,9 @@ namespace Games.Tests.Puzzle
                 Assert.True(manager.StageManager.GameProgress.UseSkillCount >= 1);
                 Assert.True(manager.StageManager.GameProgress.PokeCount.Sum() - pokes >= column.Length);
                 Assert.True(manager.StageManager.GameProgress.Score - score >= 100 * column.Length);
+                // The column's area effect is the one of the (small) board's size.
+                var effects = PuzzleWorld.Private<UnityEngine.Transform>(world.Scene.Get<SkillRunner>(), "skillEffectRoot");
+                Assert.Contains(effects.Cast<UnityEngine.Transform>(), effect => effect.name == "skillAreaParticleVertical0effect(Clone)");
                 Assert.Empty(world.Exceptions);
             }
 
