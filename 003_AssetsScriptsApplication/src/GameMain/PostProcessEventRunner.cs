@@ -27,7 +27,7 @@ namespace Assets.Scripts.Application.GameMain
 
 		private Coroutine currentRoutine;
 
-		private PostProcessorEventType currentEventType;
+		private PostProcessorEventType? currentEventType;
 
 		private void Awake()
 		{
@@ -70,7 +70,6 @@ namespace Assets.Scripts.Application.GameMain
 
 		public void RunEventByName(PostProcessorEventType eventName)
 		{
-			nodeIndex = 0;
 			if (eventName == currentEventType)
 			{
 				return;
@@ -81,6 +80,7 @@ namespace Assets.Scripts.Application.GameMain
 			{
 				StopCoroutine(currentRoutine);
 			}
+			nodeIndex = 0;
 			currentEventType = eventName;
 			currentRoutine = StartCoroutine(Run(eventName));
 		}
@@ -91,6 +91,7 @@ namespace Assets.Scripts.Application.GameMain
 			{
 				StopCoroutine(currentRoutine);
 			}
+			currentEventType = null;
 		}
 
 		private IEnumerator Run(PostProcessorEventType eventType)
@@ -109,6 +110,7 @@ namespace Assets.Scripts.Application.GameMain
 				yield return StartCoroutine(eventDictionary[node.type](node));
 				nodeIndex++;
 			}
+			currentEventType = null;
 		}
 
 		private IEnumerator FadeCommand(PostProcessorEventNode node)

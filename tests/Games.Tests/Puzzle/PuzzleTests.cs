@@ -17,7 +17,7 @@ namespace Games.Tests.Puzzle
     // master data played by the automatic player to its clear, a unit card's skill popping its
     // column, a guest called onto the board, an ameba dividing and a countdown ticking with each
     // move until it fails the stage, the continue that follows or the give-up (of a stage or an encore), a tutorial puzzle; then the rules of
-    // a swipe, the shuffle and the scene's branches.
+    // a swipe, the shuffle, the stage's light and fade effects and the scene's branches.
     public class PuzzleTests
     {
         /// <summary>A stage whose board holds a bomb of this many moves (column 4's top) among cells of five colours, with a score out of reach.</summary>
@@ -302,6 +302,30 @@ namespace Games.Tests.Puzzle
                 Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
                 Assert.True(manager.DiscController.EnableSelect());
                 Assert.Equal(20, manager.StageManager.GameProgress.RemainTapCount);
+                Assert.Empty(world.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AStageEffectAskedForAgainGoesOnWhileItRunsAndStartsOverOnceStopped()
+        {
+            using (var world = new PuzzleWorld(s => PuzzleMaster.Add(s)))
+            {
+                var manager = world.Start(PuzzleMaster.StageId);
+                Assert.True(world.RunUntil(() => world.IsIn<GameMainIdleState>()));
+                var runner = manager.SpineStageController.PostProcessEventRunner;
+                int node = 0;
+                runner.RunEventByName(PostProcessorEventType.Win);
+                Assert.True(world.RunUntil(() => (node = PuzzleWorld.Private<int>(runner, "nodeIndex")) >= 2));
+                // Asked for again while it runs, it goes on from the node it is at.
+                runner.RunEventByName(PostProcessorEventType.Win);
+                Assert.Equal(node, PuzzleWorld.Private<int>(runner, "nodeIndex"));
+
+                // Once stopped, it starts over from its first node.
+                runner.ForceStop();
+                runner.RunEventByName(PostProcessorEventType.Win);
+                Assert.Equal(0, PuzzleWorld.Private<int>(runner, "nodeIndex"));
+                Assert.True(world.RunUntil(() => PuzzleWorld.Private<int>(runner, "nodeIndex") >= 2, 60));
                 Assert.Empty(world.Exceptions);
             }
         }
