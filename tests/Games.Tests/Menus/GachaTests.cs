@@ -5,9 +5,11 @@ using Assets.Scripts.Application.Menu.Gacha;
 using Assets.Scripts.Application.Menu.GachaCommon;
 using Assets.Scripts.Application.Menu.Gacha.Model;
 using Assets.Scripts.Application.Menu.GachaCommon.Dialog;
+using Assets.Scripts.Application.Menu.GachaResult;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
 using Assets.Scripts.Application.Web;
+using Effect.TimeLineLike;
 using Games.Tests.Menus2;
 using Games.Tests.Puzzle;
 using UnityPlayer;
@@ -22,7 +24,8 @@ namespace Games.Tests.Menus
     // A draw in the gacha sequence: the gachas in session from its scene, a lump draw priced by its
     // option and checked against the user's coins, confirmed in the gacha's dialog, bought by the
     // purchase routine (its card's picture loaded under the download indicator) and the result
-    // handed to the result sequence; then the rules of pricing and paid draws.
+    // handed to the result sequence, whose reveal steps card by card; then the rules of pricing
+    // and paid draws.
     public class GachaTests
     {
         const long Premium = 500;
@@ -45,6 +48,7 @@ namespace Games.Tests.Menus
 
         internal static GachaSceneManager placed;
         internal static GachaConfirmDialog confirmTemplate;
+        static GachaResultSceneManager drawn;
 
         static T Field<T>(object target, string name)
         {
@@ -53,9 +57,16 @@ namespace Games.Tests.Menus
 
         // The gacha scene's objects, as its scene file holds them, placed as it loads: its manager
         // with the draw buttons and the purchase with its dialogs, the confirmation's OK a button
-        // of its own.
+        // of its own; then the result scene's manager with its next and skip buttons.
         internal static void Place(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
         {
+            if (scene.name == "gacharesult")
+            {
+                // The reveal's cuts, each its own; the three-card layout's three places.
+                drawn = new SceneBuilder().Apart<TimeLineLike>().Length("directors", 7).Length("layouts2positions", 3).Build<GachaResultSceneManager>();
+                foreach (var field in new[] { "nextButton", "skipButton" })
+                    ScreenParts.Set(drawn, field, ScreenParts.UiButton(field));
+            }
             if (scene.name != "gachatop") return;
             new SceneBuilder().Build<GachaDialogManager>();
             var manager = new SceneBuilder().Build<GachaSceneManager>();
@@ -91,6 +102,17 @@ namespace Games.Tests.Menus
                     Assert.Equal(3, result.GetCards().Count(c => c.card_id == MasterData.CardId));
                     Assert.Equal(50, UserService.StoredData.currency.total_coin);
                     Assert.False(gacha.Lump(gacha.GetOption(gacha.NextStep())).CanPurchase());
+
+                    // The reveal: next, shown once the first card is, goes on to the second card's
+                    // jump-in, the skip button still shown.
+                    Assert.True(EngineLoop.RunUntil(() => drawn != null && Field<GachaResultCardGroup>(drawn, "cardGroup").gameObject.activeSelf, 900));
+                    EngineLoop.RunFrames(120);
+                    var next = Field<UIButton>(drawn, "nextButton");
+                    Assert.True(next.gameObject.activeSelf);
+                    next.onClick.Invoke();
+                    EngineLoop.RunFrames(10);
+                    Assert.True(Field<UIButton>(drawn, "skipButton").gameObject.activeSelf);
+                    Assert.True(Field<GachaResultTimeLineManager>(drawn, "timeLineManager").GetCut(GachaResultTimeLineManager.Cut.ChrJumpIn).gameObject.activeSelf);
                 }
             }
         }

@@ -150,6 +150,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 					})
 				.AddTo(this);
 
+			this.nextButton.gameObject.SetActive(true);
 			this.skipButton.gameObject.SetActive(true);
 
 			this.skipButton.onClick.AsObservable()
@@ -233,7 +234,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 				sequence.Add(cardSetupSeq);
 
 				// CardWaitSequence never finishes on its own, so this step ends only through a
-				// skip click.
+				// next or skip click.
 				var cardWaitSeq = new GachaResultSequence {
 					observable = this.CardWaitSequence(masterCard, cardWaitDisposable).ToObservable(),
 					skip = () =>
@@ -261,7 +262,7 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 
 				// TakeWhile is checked only when a click arrives, so each subscription ends at the
 				// first click after its step has finished.
-				this.skipButton.onClick.AsObservable()
+				this.nextButton.onClick.AsObservable()
 					.TakeWhile(_ => wait && !sq.disableSkip)
 					.Subscribe(_ =>
 					{
