@@ -24,8 +24,8 @@ namespace Games.Tests.Menus
     // A draw in the gacha sequence: the gachas in session from its scene, a lump draw priced by its
     // option and checked against the user's coins, confirmed in the gacha's dialog, bought by the
     // purchase routine (its card's picture loaded under the download indicator) and the result
-    // handed to the result sequence, whose reveal steps card by card; then the rules of pricing
-    // and paid draws.
+    // handed to the result sequence, whose reveal steps card by card and ends on skip; then the
+    // rules of pricing and paid draws.
     public class GachaTests
     {
         const long Premium = 500;
@@ -104,8 +104,9 @@ namespace Games.Tests.Menus
                     Assert.False(gacha.Lump(gacha.GetOption(gacha.NextStep())).CanPurchase());
 
                     // The reveal: next, shown once the first card is, goes on to the second card's
-                    // jump-in, the skip button still shown.
+                    // jump-in; skip then ends the reveal, and nothing of that card's step comes back.
                     Assert.True(EngineLoop.RunUntil(() => drawn != null && Field<GachaResultCardGroup>(drawn, "cardGroup").gameObject.activeSelf, 900));
+                    var group = Field<GachaResultCardGroup>(drawn, "cardGroup");
                     EngineLoop.RunFrames(120);
                     var next = Field<UIButton>(drawn, "nextButton");
                     Assert.True(next.gameObject.activeSelf);
@@ -113,6 +114,9 @@ namespace Games.Tests.Menus
                     EngineLoop.RunFrames(10);
                     Assert.True(Field<UIButton>(drawn, "skipButton").gameObject.activeSelf);
                     Assert.True(Field<GachaResultTimeLineManager>(drawn, "timeLineManager").GetCut(GachaResultTimeLineManager.Cut.ChrJumpIn).gameObject.activeSelf);
+                    Field<UIButton>(drawn, "skipButton").onClick.Invoke();
+                    EngineLoop.RunFrames(300);
+                    Assert.False(group.gameObject.activeSelf);
                 }
             }
         }

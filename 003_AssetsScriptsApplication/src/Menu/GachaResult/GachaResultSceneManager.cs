@@ -272,6 +272,11 @@ namespace Assets.Scripts.Application.Menu.GachaResult
 						wait = false;
 					});
 
+				// A skip of the whole reveal also stops a step that the next button cannot skip.
+				this.skipButton.onClick.AsObservable()
+					.TakeWhile(_ => wait)
+					.Subscribe(_ => seqDisposable.Dispose());
+
 				// Holds here until the step's observable completes or the step is skipped.
 				yield return new WaitWhile(() => wait);
 
