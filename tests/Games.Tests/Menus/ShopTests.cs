@@ -117,6 +117,37 @@ namespace Games.Tests.Menus
             }
         }
 
+        [Fact]
+        public void ASoldOutItemComesBackAfterItsIntervalEachTimeAndItsCountdownEndsWithIt()
+        {
+            using (new MenusWorld(Stock))
+            {
+                var service = new BuyingService(new BuyingConfirmer(ScreenParts.Prefab<BuyingConfirmationWindow>().gameObject), new PurchaseConfirmer(ScreenParts.Prefab<PurchaseConfirmationWindow>().gameObject));
+                IShopUser user = null;
+                new ShopUserRepository(service).GetAsync().Subscribe(x => user = x);
+                // One drink in stock, back two seconds after it was bought; each purchase counted in its history.
+                var master = new MasterShopItem(new ShopItemId(DrinkForCoins), Shops.NormalShop, Currencies.Diamond, 50, 1, "drink", null, null, default(SaleSchedule),
+                    new StockCount(1), new ResaleSettings(TimeSpan.FromSeconds(2)), ShopItemFlags.None, new ContentId(new Assets.Scripts.Application.Menu.ItemId(Drink)), 0, true, default(MasterCard), new ShopItemOrder(2));
+                var history = new ShopBuyingHistory(master.ShopItemId);
+                var item = new Item(master, history, user);
+                var stock = StockCount.Unlimited;
+                item.ObserveStockCount().Subscribe(x => stock = x);
+                for (int sale = 0; sale < 2; sale++)
+                {
+                    history.UpdateHistory();
+                    Assert.True(stock.IsZero);
+                    Assert.True(EngineLoop.RunUntil(() => !stock.IsZero, 300));
+                }
+                // Disposed while it counts down, its ticker stops.
+                history.UpdateHistory();
+                var timeToResale = Games.Tests.Puzzle.PuzzleWorld.Private<ReactiveProperty<Assets.Scripts.Application.Menu.Shop.Time>>(item, "timeToResale");
+                var left = timeToResale.Value;
+                item.Dispose();
+                EngineLoop.RunFrames(300);
+                Assert.Equal(left, timeToResale.Value);
+            }
+        }
+
         /// <summary>The items the normal shop lists, as its root asks for them.</summary>
         static IItem[] ShopItems(IShopUser user)
         {

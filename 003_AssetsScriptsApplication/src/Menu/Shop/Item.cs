@@ -85,13 +85,20 @@ namespace Assets.Scripts.Application.Menu.Shop
 
 						{
 								// The running per-second ticker. It is shared so that restocking
-								// can also stop it.
+								// and Dispose can also stop it.
 								CompositeDisposable countDownTasks = null;
-								// Pairwise skips the first value. Only a change from None to a
-								// time starts a countdown.
+								Disposable.Create(() => {
+										if (countDownTasks != null) {
+												countDownTasks.Dispose();
+										}
+								})
+										.AddTo(compositeDisposable);
+								// Pairwise skips the first value. Only a change to a time from
+								// None, or from the Zero that an earlier resale left, starts a
+								// countdown.
 								timeToResale
 										.Pairwise()
-										.Where(x => x.Previous.IsNone && (!x.Current.IsNone))
+										.Where(x => (x.Previous.IsNone || x.Previous == Time.Zero) && (!x.Current.IsNone))
 										.Select(x => x.Current)
 										.SubscribeWithState(this.buyingHistory, (time, history) => {
 												if (countDownTasks != null) {
