@@ -24,7 +24,7 @@ namespace Games.Tests.Menus2
     // the strengthening's result screen, entered from the member screen, tapped through back to it,
     // and showing a card's level and exp before and after the strengthening; two cards sold from
     // the leaving list, and an awakening item used from the awakening screen, then the card awakened
-    // from it to the awakening's result.
+    // from it to the awakening's result; the leaving list refreshed twice with one list of cards.
     public class CardTests
     {
         const long Base = 11, Twin = 12, ExpMaterial = 13, CardId = 7001, ExpCard = 7900, Rarity = 7, Bead = 7500, Ribbon = 7501;
@@ -292,6 +292,31 @@ namespace Games.Tests.Menus2
                     Assert.Equal(new[] { 1, Base }, CardService.CardList.Select(c => c.id));
                     Assert.Equal((1000 + 30 + 50, 2L), (UserService.User.leaf, UserService.User.fragment));
                     Assert.Equal(1, BookService.GetBookCardFromCardId(CardId).sell);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheLeavingListGivenTheSameCardsAgainStartsWithOneEmptyNodeAndLeavesTheCardsAsTheyWere()
+        {
+            using (new MenusWorld(Cards))
+            {
+                MenusWorld.Run(Storage.Instance.RequestResourceList(true));
+                member = null;
+                using (ScreenParts.Dialogs())
+                using (OptionTests.Jump("member", PlaceMember, scene => scene.SetJumpArg(new MemberSceneModel { SceneState = SceneState.CardLeaving })))
+                {
+                    CardScrollListController list = null;
+                    Assert.True(EngineLoop.RunUntil(() => member != null && (list = member.GetComponentInChildren<CardScrollListController>()) != null
+                        && PuzzleWorld.Private<System.Collections.Generic.List<Dorvatro.Card>>(list, "unitCardList") != null, 900));
+                    // A list whose scene puts one empty node first, refreshed twice with one list of the cards.
+                    ScreenParts.Set(list, "offsetStartCard", 1);
+                    var cards = UserService.StoredData.card.ToList();
+                    var ids = cards.Select(c => c.id).ToArray();
+                    list.SetUnitList(cards, Assets.Scripts.Application.Dialog.SortFilterDialog.SortType.LabelLvOrder);
+                    list.SetUnitList(cards, Assets.Scripts.Application.Dialog.SortFilterDialog.SortType.LabelLvOrder);
+                    Assert.Equal(ids, cards.Select(c => c.id));
+                    Assert.Equal(new[] { 0L }.Concat(ids), PuzzleWorld.Private<System.Collections.Generic.List<Dorvatro.Card>>(list, "unitCardList").Select(c => c.id));
                 }
             }
         }

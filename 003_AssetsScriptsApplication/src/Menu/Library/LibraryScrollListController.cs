@@ -36,7 +36,7 @@ namespace Assets.Scripts.Application.Menu.Library
         protected override void ActiveList(List<Card> list)
         {
             SetCardListOffset(list);
-            base.ActiveList(list);
+            base.ActiveList(unitCardList);
         }
 
         protected override UnityEngine.RectTransform CreateNode()
@@ -126,14 +126,15 @@ namespace Assets.Scripts.Application.Menu.Library
             this.UpdateList(unitCardList);
         }
         /// <summary>
-        /// Inserts the placeholders into the list passed in, not a copy. Each insert at 0 pushes
-        /// the earlier ones back.
+        /// Inserts the placeholders into a copy of the list passed in, so the caller's list is left
+        /// as it was. Each insert at 0 pushes the earlier ones back.
         /// </summary>
         void SetCardListOffset(List<Card> list)
         {
             unitCardList = list;
             if (this.offsetStartCard > 0)
             {
+                unitCardList = new List<Card>(list);
                 for (var i = 0; i < this.offsetStartCard; i++)
                 {
                     unitCardList.Insert(0, new Card());

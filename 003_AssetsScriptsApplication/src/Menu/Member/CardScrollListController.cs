@@ -36,7 +36,7 @@ namespace Assets.Scripts.Application.Menu.Member
             // The offset is applied before the base call so the placeholders count as list
             // entries.
             SetCardListOffset(list);
-            base.ActiveList(list);
+            base.ActiveList(unitCardList);
         }
 
         protected override RectTransform CreateNode()
@@ -132,14 +132,15 @@ namespace Assets.Scripts.Application.Menu.Member
         }
 
 		/// <summary>
-		/// This changes the caller's list in place. Each call puts offsetStartCard more
-		/// placeholders at its front, so passing the same list twice doubles them.
+		/// The placeholders go into a copy, so the caller's list is left as it was and passing
+		/// the same list again puts offsetStartCard placeholders at the front once.
 		/// </summary>
 		void SetCardListOffset(List<Dorvatro.Card> list)
 		{
 			unitCardList = list;
 			if(offsetStartCard > 0) 
 			{
+                unitCardList = new List<Dorvatro.Card>(list);
                 for (int i = 0; i < offsetStartCard; i++)
                 {
                     unitCardList.Insert(0, new Dorvatro.Card());
