@@ -125,8 +125,8 @@ namespace Assets.Scripts.Application {
 				var PreDictionaryTask_D = Task.Run(() => {
 					// Serialises this read with the cache write further below.
 					lock (taskLock) {
-						using (FileStream strm = File.Open(filenameD, FileMode.Open)) {
-							try {
+						try {
+							using (FileStream strm = File.Open(filenameD, FileMode.Open)) {
 								// The header is the ASCII prefix (3 bytes) plus an Int32 format
 								// version (4 bytes), 7 bytes in all. Both sides use BitConverter,
 								// so they share the same byte order.
@@ -165,12 +165,12 @@ namespace Assets.Scripts.Application {
 								// keep stale lists.
 								hashtable.Clear ();
 								CompleteLoadMaster (result);
-							} catch (Exception e) {
-								errorMessage = e.ToString();
-								// Any read or format failure falls through to the server request
-								// below.
-								isNeedRequest = true;
 							}
+						} catch (Exception e) {
+							errorMessage = e.ToString();
+							// Any open, read or format failure falls through to the server
+							// request below.
+							isNeedRequest = true;
 						}
 					}
 				});
@@ -211,9 +211,9 @@ namespace Assets.Scripts.Application {
 				// 端末に保存
 				var PreDictionaryTask = Task.Run (() => {
 					lock (taskLock) {
-						// FileMode.Create truncates any existing cache.
-						using (FileStream strm = File.Open (filenameD, FileMode.Create, FileAccess.Write)) {
-							try {
+						try {
+							// FileMode.Create truncates any existing cache.
+							using (FileStream strm = File.Open (filenameD, FileMode.Create, FileAccess.Write)) {
 								// The raw server bytes follow the header unchanged, so the read
 								// path can deserialize them as they are.
 								strm.Write (Encoding.ASCII.GetBytes (MASTER_CACHE_PREFIX), 0, MASTER_CACHE_PREFIX.Length);
@@ -222,9 +222,9 @@ namespace Assets.Scripts.Application {
 								strm.Close ();
 								hashtable.Clear ();
 								CompleteLoadMaster (client.Result);
-							} catch (Exception e) {
-								errorMessage = e.ToString();
 							}
+						} catch (Exception e) {
+							errorMessage = e.ToString();
 						}
 					}
 				});

@@ -1,4 +1,6 @@
+using System.IO;
 using Assets.Scripts.Application;
+using Assets.Scripts.Application.AsyncLoading;
 using Assets.Scripts.Application.ResourceFile;
 using Xunit;
 using Authorization = App.Service.SollevikBridge.Authorization;
@@ -6,7 +8,8 @@ using Authorization = App.Service.SollevikBridge.Authorization;
 namespace Games.Tests.Core
 {
     // The master data kept on the device: read back from the cache file while the server's master
-    // and resource versions are those it was saved with, fetched again once the master version moves.
+    // and resource versions are those it was saved with, fetched again once the master version moves;
+    // a master fetched but not saved is not taken as loaded.
     public class MasterCacheTests
     {
         [Fact]
@@ -47,6 +50,27 @@ namespace Games.Tests.Core
                 {
                     state.Master.tutorial.Remove(added);
                 }
+            }
+        }
+
+        [Fact]
+        public void AMasterThatCannotBeSavedIsNotLoaded()
+        {
+            CoreWorld.Start();
+            CoreWorld.Run(Authorization.RequestAutorizeWithDevice());
+            CoreWorld.Run(AppHttpClient.RequestToken(true));
+            // A folder where the cache file goes makes opening the file for writing fail.
+            string cache = Path.Combine(GamePath.RootDirectory, "masterCacheD.dat");
+            File.Delete(cache);
+            Directory.CreateDirectory(cache);
+            try
+            {
+                CoreWorld.Run(MasterCacher.Instance.DownloadMaster(false));
+                Assert.False(MasterUtil.IsLoaded);
+            }
+            finally
+            {
+                Directory.Delete(cache);
             }
         }
     }
