@@ -535,8 +535,8 @@ namespace Assets.Scripts.Application.UI
             // Flags combine bitwise. The button stays locked until every set flag has been
             // removed, and removing a flag that was never set changes nothing.
             lockFlag |= flag;
-            isLock = lockFlag != SharedInteractableState.LockFlag.None;
             resetLock = isReset;
+            isLock = lockFlag != SharedInteractableState.LockFlag.None;
         }
 
         public void UnLock(SharedInteractableState.LockFlag flag, bool isReset)

@@ -76,5 +76,20 @@ namespace Games.Tests.UI
             Assert.Equal(1, plainClicks[0]);
             Assert.Equal(1, dialogClicks[0]);
         }
+
+        [Fact]
+        public void AMaskRaisedDuringAPressLetsTheButtonGo()
+        {
+            int[] clicks;
+            var button = MakeButton(out clicks);
+            var pressed = Sprite.Create(new Texture2D(2, 2), new Rect(0f, 0f, 2f, 2f), new Vector2(0.5f, 0.5f));
+            button.spriteState = new SpriteState { pressedSprite = pressed };
+
+            ExecuteEvents.Execute(button.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerDownHandler);
+            Assert.Same(pressed, button.image.overrideSprite);
+            SharedInteractableMask.MaskOn(InteractableMask.DialogOver);
+
+            Assert.Null(button.image.overrideSprite);
+        }
     }
 }
