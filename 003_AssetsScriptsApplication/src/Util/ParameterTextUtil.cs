@@ -27,9 +27,9 @@ namespace Assets.Scripts.Application.Util
 
         public static string LevelAndMaxLevel(long level, long maxLevel)
         {
-            // Uses the same LabelLv term as Level. maxLevel appears only if the translation
-            // contains {1}, because string.Format ignores unused arguments.
-            return string.Format((string)(LocalizedString)"UICommon/LabelLv", level, maxLevel);
+            // The LabelLv term has one placeholder, so it is given the level and max level as
+            // one Fraction.
+            return string.Format((string)(LocalizedString)"UICommon/LabelLv", Fraction(level, maxLevel));
         }
 
         public static string ScoreAttribute(long scoreAttribute)

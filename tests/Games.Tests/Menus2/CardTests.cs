@@ -8,6 +8,7 @@ using Assets.Scripts.Application.Menu.Strengthening;
 using Assets.Scripts.Application.ResourceFile;
 using Assets.Scripts.Application.Service;
 using Assets.Scripts.Application.UI;
+using Assets.Scripts.Application.Util;
 using Games.Tests.Menus;
 using Games.Tests.Puzzle;
 using Stubs;
@@ -24,7 +25,8 @@ namespace Games.Tests.Menus2
     // the strengthening's result screen, entered from the member screen, tapped through back to it,
     // and showing a card's level and exp before and after the strengthening; two cards sold from
     // the leaving list, and an awakening item used from the awakening screen, then the card awakened
-    // from it to the awakening's result; the leaving list refreshed twice with one list of cards.
+    // from it to the awakening's result; the leaving list refreshed twice with one list of cards;
+    // a card's skill level shown with its max level.
     public class CardTests
     {
         const long Base = 11, Twin = 12, ExpMaterial = 13, CardId = 7001, ExpCard = 7900, Rarity = 7, Bead = 7500, Ribbon = 7501;
@@ -128,6 +130,16 @@ namespace Games.Tests.Menus2
                 UserService.StoredData.item.Single(i => i.item_id == Bead).quantity = 2;
                 Assert.True(MemberAwakeningController.CheckAwaking(card, master));
                 Assert.False(MemberAwakeningController.CheckAwaking(Card(ExpMaterial), MasterUtil.GetCardMaster(Card(ExpMaterial))));
+            }
+        }
+
+        [Fact]
+        public void ACardsSkillLevelIsShownWithItsMaxLevel()
+        {
+            using (new MenusWorld(Cards))
+            {
+                // The level term's one value is the fraction term's level and max level.
+                Assert.Equal("3 5", ParameterTextUtil.LevelAndMaxLevel(3, 5));
             }
         }
 
